@@ -1,0 +1,13 @@
+public partial struct BuildConstructionInfoSingle {
+
+    /// <summary>
+    /// IsNull marks the value as absent. Other fields stay at their defaults.
+    /// </summary>
+    public static BuildConstructionInfoSingle Null()
+    {
+        return new BuildConstructionInfoSingle()
+        {
+            IsNull = true,
+        };
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Chicken00 : Animal
+{
+	public Chicken00()
+	{
+	}
+}

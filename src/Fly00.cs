@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Fly00 : Animal
+{
+	public Fly00()
+	{
+	}
+}

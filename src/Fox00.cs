@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Fox00 : Animal
+{
+	public Fox00()
+	{
+	}
+}

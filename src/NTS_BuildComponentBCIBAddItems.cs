@@ -1,0 +1,7 @@
+/// <summary>
+/// Batch of slot additions applied in one message.
+/// </summary>
+public struct NTS_BuildComponentBCIBAddItems
+{
+	public NTS_BuildComponentBCIBAddItem[] NTS_BuildComponentBCIBAddItem;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Identifies the creature whose stay job converts an animal part.
+/// </summary>
+public struct NTS_CreatureJobStayAnimalConvertPartInit
+{
+    public Int32 NTItentidyIDCreature;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Reply that an unequip of the given type could not be done.
+/// </summary>
+public struct NTS_CreatureUnequipItemInvalid
+{
+    public Int32 NTIdentityIDCreature;
+    public byte  Type;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Respawns an item container on a terrain block.
+/// </summary>
+public struct NTS_ItemContainerRespawn
+{
+    public Int32 NTIdentityID;
+    public Int32 TerrainBlock;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Count of one item kind.
+/// </summary>
+public struct NTS_ItemCountInfo
+{
+    public Int32 ItemID;
+    public Int32 Count;
+}

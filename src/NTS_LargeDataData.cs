@@ -1,0 +1,12 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// One chunk of a large payload; Index orders the chunks when joining them.
+/// </summary>
+public struct NTS_LargeDataData
+{
+    public Int32   Index;
+    public byte[] Data;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Header sent before large data chunks with the full byte size expected.
+/// </summary>
+public struct NTS_LargeDataHead
+{
+    public Int32    TotalSize;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using KSNet;
+
+/// <summary>
+/// Identity whose settings are loaded.
+/// </summary>
+public struct NTS_LoadNTSettings
+{
+    public int NTIdentityID;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using KSNet;
+
+/// <summary>
+/// Identity of the build component being moved.
+/// </summary>
+public struct NTS_MoveBuildComponentAction
+{
+    public int NTIdentidyID;
+}

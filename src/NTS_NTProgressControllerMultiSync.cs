@@ -1,0 +1,12 @@
+using System.Security.Cryptography.X509Certificates;
+using UnityEngine;
+using KSNet;
+using NTS;
+
+/// <summary>
+/// Several progress updates batched in one message.
+/// </summary>
+public struct NTS_NTProgressControllerMultiSync
+{
+    public NTS_NTProgressControllerSync[] NTS_NTProgressControllerSync;
+}

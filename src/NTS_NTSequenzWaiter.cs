@@ -1,0 +1,12 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Wait index and type for a sequenced step.
+/// </summary>
+public struct NTS_NTSequenzWaiter
+{
+    public Int32    WaitIndex;
+    public byte     Type;
+}

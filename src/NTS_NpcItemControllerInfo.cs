@@ -1,0 +1,11 @@
+using UnityEngine;
+using KSNet;
+
+/// <summary>
+/// The two item units held by an NPC.
+/// </summary>
+public struct NTS_NpcItemControllerInfo
+{
+    public NTS_ItemUnitResource NTS_ItemUnit0;
+    public NTS_ItemUnitResource NTS_ItemUnit1;
+}

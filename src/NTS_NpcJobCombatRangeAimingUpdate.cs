@@ -1,0 +1,15 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Aiming state of a ranged attacker with a seed for matching random results.
+/// </summary>
+public struct NTS_NpcJobCombatRangeAimingUpdate
+{
+    public Int64 TimeStamp;
+    public Int32  NTIdentityCreature;
+    public Boolean IsAiming;
+
+    public int RandomSeed;
+}

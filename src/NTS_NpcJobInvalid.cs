@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+using KSNet;
+
+/// <summary>
+/// Reports that an NPC job is invalid and why.
+/// </summary>
+public struct NTS_NpcJobInvalid
+{
+    public Int32     NTIdentityID;
+    public JVF.INVALID Invalid;
+}

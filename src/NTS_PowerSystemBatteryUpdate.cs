@@ -1,0 +1,12 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Stored power units of one battery.
+/// </summary>
+public struct NTS_PowerSystemBatteryUpdate
+{
+    public Int32 NTIdentityIDBuildComponent;
+    public Single CurrentPowerUnits;
+}

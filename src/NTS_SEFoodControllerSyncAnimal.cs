@@ -1,0 +1,12 @@
+using System;
+using KSNet;
+
+/// <summary>
+/// New food value of one animal.
+/// </summary>
+public struct NTS_SEFoodControllerSyncAnimal
+{
+    public Int64 TimeStamp;
+    public Int32 NTIdentityIDObject;
+    public Single NewValue;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Why a science action was refused for an owner.
+/// </summary>
+public struct NTS_ScienceActionInvalid
+{
+    public Int32 OwnerID;
+    public Int32 Reason;
+}

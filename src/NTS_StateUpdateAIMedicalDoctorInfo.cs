@@ -1,0 +1,12 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Whether an NPC may work as doctor.
+/// </summary>
+public struct NTS_StateUpdateAIMedicalDoctorInfo
+{
+    public Int32 NTIDNpc;
+    public Boolean IsEnabled;
+}

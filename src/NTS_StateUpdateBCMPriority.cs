@@ -1,0 +1,12 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Priority of a build component.
+/// </summary>
+public struct NTS_StateUpdateBCMPriority
+{
+    public Int32 NTIdentityIDBuildComponent;
+    public Int32 Priority;
+}

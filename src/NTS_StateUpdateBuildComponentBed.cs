@@ -1,0 +1,12 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Type of a bed.
+/// </summary>
+public struct NTS_StateUpdateBuildComponentBed
+{
+    public Int32    NTIdentityIDBuildComponent;
+    public byte     Type;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Setting value of a deep drill.
+/// </summary>
+public struct NTS_StateUpdateBuildComponentDeepDrilling
+{
+    public Int32 NTIdentityIDBuildComponent;
+    public Int32 Value;
+}

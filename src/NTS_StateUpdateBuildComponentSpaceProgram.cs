@@ -1,0 +1,11 @@
+using System;
+using KSNet;
+
+/// <summary>
+/// Pause state of a space program.
+/// </summary>
+public struct NTS_StateUpdateBuildComponentSpaceProgram
+{
+    public Int32   NTIdentityIDBuildComponent;
+    public Boolean IsPaused;
+}

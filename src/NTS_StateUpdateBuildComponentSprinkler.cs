@@ -1,0 +1,11 @@
+using System;
+using KSNet;
+
+/// <summary>
+/// Sprinkle time of a sprinkler.
+/// </summary>
+public struct NTS_StateUpdateBuildComponentSprinkler
+{
+    public Int32   NTIdentityIDBuildComponent;
+    public Int32   SprinkleTime;
+}

@@ -1,0 +1,12 @@
+using System;
+using KSNet;
+using UnityEngine;
+
+/// <summary>
+/// Whether a component is forbidden.
+/// </summary>
+public struct NTS_StateUpdateBuildForbidModule
+{
+    public Int32 NTIdentityIDBuildComponent;
+    public Boolean  IsForbid;
+}

@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+using KSNet;
+using NTS;
+
+/// <summary>
+/// Fill and refuel limits per fuel slot; both arrays are read by the same index.
+/// </summary>
+public struct NTS_StateUpdateBuildFuelModule
+{
+    public Int32    NTIdentityIDBuildComponent;
+    public Int32[]  CurrentMaxFillCount;
+    public Int32[]  CurrentRefuelLimitCount;
+}

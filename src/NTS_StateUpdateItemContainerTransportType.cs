@@ -1,0 +1,12 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Transport type of an item container.
+/// </summary>
+public struct NTS_StateUpdateItemContainerTransportType
+{
+    public Int32 NTIdentityIDItemContainer;
+    public byte  Type;
+}

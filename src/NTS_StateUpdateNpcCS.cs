@@ -1,0 +1,13 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Whether an NPC attacks animals or its own build components.
+/// </summary>
+public struct NTS_StateUpdateNpcCS
+{
+    public Int32 NTIdentityIDNpc;
+    public Boolean IsAttackingAnimals;
+    public Boolean IsAttackingOwnBCs;
+}

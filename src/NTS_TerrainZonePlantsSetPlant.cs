@@ -1,0 +1,12 @@
+using System;
+using KSNet;
+
+/// <summary>
+/// Sets the plant for a zone.
+/// </summary>
+public struct NTS_TerrainZonePlantsSetPlant
+{
+    public Int64 TimeStamp;
+    public Int32   NTIdentityIdZone;
+    public Int32   ItemID;
+}

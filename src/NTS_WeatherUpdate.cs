@@ -1,0 +1,13 @@
+using UnityEngine;
+using System;
+using KSNet;
+
+/// <summary>
+/// Rain and night state.
+/// </summary>
+public struct NTS_WeatherUpdate
+{
+    public Int64    TimeStamp;
+    public Boolean  IsRaining;
+    public Boolean  IsNightTime;
+}

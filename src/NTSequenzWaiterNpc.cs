@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+using KSNet;
+
+/// <summary>
+/// Links a sequenced NPC controller to general and NPC wait IDs.
+/// </summary>
+public struct NTSequenzWaiterNpc
+{
+    public NTSequenzedControllerNpc NTSequenzedControllerNpc;
+
+    public Int32 WaitIDGeneral;
+    public Int32 WaitIDNpc;
+}
