@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Playables;
 using UnityEngine.Rendering;
 using UnityEngine.UI;
-using AC;
 
 public static class AICF 
 {

@@ -1,4 +1,3 @@
-using States;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using TOR.ObjectTypes;
-using TOR.Localisation;
 using System;
 using System.Collections.Generic;
 

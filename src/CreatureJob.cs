@@ -1,4 +1,3 @@
-using Pathfinding;
 using UnityEngine;
 
 public abstract class CreatureJob : JobBase 

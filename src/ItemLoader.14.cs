@@ -1,9 +1,7 @@
 using UnityEngine;
-using fastJSON;
 using System.Collections.Generic;
 using System;
 using Random = UnityEngine.Random;
-using ProceduralImage;
 
 public static partial class ItemLoader
 {    

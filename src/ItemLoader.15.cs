@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
-using UnityEngine.Profiling;
 public static partial class ItemLoader
 {
 	public partial class JsonPSI

@@ -2,12 +2,9 @@ using System;
 using System.Linq;
 using System.Text;
 using UnityEngine;
-using Pathfinding;
-using Pathfinding.Serialization;
 using System.Linq.Expressions;
 using Object = UnityEngine.Object;
 using TMPro;
-using Gaximus;
 using UnityEngine.Rendering;
 
 public static partial class ItemLoader

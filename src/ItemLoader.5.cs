@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Cyrivan;
 
 public static partial class ItemLoader
 {

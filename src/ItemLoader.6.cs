@@ -10,25 +10,17 @@ public static partial class ItemLoader {
     #region PATH_AND_NAMES
 
     //ai
-    public const string LOC_AIACHIEVEMENT = "ai/aiachievements/aiachievements.json";
     /// <summary>
     /// All paths are relative. Each loader passes its path through CreatePath before reading.
     /// </summary>
-    public const string LOC_AIRADIOMESSAGES = "ai/airadiomessages/airadiomessages.json";
 
     //attributes
-    public const string LOC_NPC_SKILLS = "attributes/skills/skills.json";
-    public const string LOC_NPC_TRAITS = "attributes/traits/traits.json";
-    public const string LOC_NPC_EXPECTATIONS = "attributes/expectations/expectations.json";
 
     //creature
-    public const string LOC_COLONISTCREATOR = "creatures/colonistcreator/colonistcreator.json";
 
     //wall decoration
-    public const string LOC_PICTUREINFOS = "build/walldecorations/pictureinfos/pictureinfos.json";
 
     //tutorial
-    public const string LOC_TUTORIAL = "tutorial/tutorial.json";
 
     #endregion
 

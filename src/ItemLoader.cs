@@ -1,6 +1,4 @@
 using System;
-using garvaNoV6.Utility;
-using NetStateSystem;
 using UnityEngine;
 
 public static partial class ItemLoader

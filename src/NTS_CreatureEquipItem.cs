@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Message that equips an item on a creature, either from item table data or from a build component

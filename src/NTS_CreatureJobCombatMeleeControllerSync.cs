@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Carries a shared random seed so host and clients roll the same melee outcomes for one creature.

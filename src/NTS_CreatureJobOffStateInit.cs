@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Initialises a creature's off-state job, optionally tied to a build component slot.

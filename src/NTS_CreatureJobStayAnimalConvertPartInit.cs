@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Identifies the creature whose stay job converts an animal part.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Picks up Count items from an item container for one creature.

@@ -1,5 +1,4 @@
 using System;
-using KSNet;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using KSNet;
 
 /// <summary>
 /// Destroys several objects at once and carries the NPC skill data for the action.

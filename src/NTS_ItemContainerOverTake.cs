@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Result of taking over an item container; TypeInvalid gives the reason when IsValid is false.

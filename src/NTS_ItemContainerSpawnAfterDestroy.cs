@@ -1,5 +1,4 @@
 using UnityEngine;
-using KSNet;
 
 /// <summary>
 /// Pairs a respawn with a spawn so both apply after a destroy.

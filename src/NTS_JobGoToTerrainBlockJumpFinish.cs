@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// End of a jump between terrain blocks, with wait time and final rotation so every peer finishes

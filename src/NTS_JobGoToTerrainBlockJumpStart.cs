@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Start of a jump between terrain blocks; all wait times are sent so every peer runs the same

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// One chunk of a large payload; Index orders the chunks when joining them.

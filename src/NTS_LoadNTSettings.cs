@@ -1,5 +1,4 @@
 using UnityEngine;
-using KSNet;
 
 /// <summary>
 /// Identity whose settings are loaded.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Maps an owner ID stored in a save to the owner ID used in this session.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using KSNet;
-using NTS;
 
 /// <summary>
 /// List of owner ID mappings sent together.

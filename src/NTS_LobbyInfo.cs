@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using KSNet;
 
 /// <summary>
 /// Lobby size limit.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using KSNet;
 
 /// <summary>
 /// Identity of the build component being moved.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using KSNet;
 
 /// <summary>
 /// Many identity IDs that belong to one owner.

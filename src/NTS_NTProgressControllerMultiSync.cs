@@ -1,7 +1,5 @@
 using System.Security.Cryptography.X509Certificates;
 using UnityEngine;
-using KSNet;
-using NTS;
 
 /// <summary>
 /// Several progress updates batched in one message.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using KSNet;
 
 /// <summary>
 /// Progress value for one object; FailChance goes with it so peers judge failure alike.

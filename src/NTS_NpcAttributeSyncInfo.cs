@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Sets one attribute value on an NPC, addressed by ID and two type keys.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using KSNet;
 
 /// <summary>
 /// Reports why an NPC attribute change was refused.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using KSNet;
 
 /// <summary>
 /// The two item units held by an NPC.

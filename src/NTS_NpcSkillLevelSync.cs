@@ -1,8 +1,6 @@
 using System;
 using System.Security.Cryptography.X509Certificates;
 using UnityEngine;
-using NTS;
-using KSNet;
 
 /// <summary>
 /// Level of one NPC skill.

@@ -1,5 +1,4 @@
 using System;
-using KSNet;
 
 /// <summary>
 /// New food value of one animal.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using KSNet;
 
 /// <summary>
 /// Moves a virus to a new state; the old damage is kept so the change can be undone on the peer.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Ends a mood entry; server and client IDs let each side find its own copy.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Adds a temporary mood entry with its value and cause; server and client IDs let each side find

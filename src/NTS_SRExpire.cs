@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Ends an entry tied to an object and a key object, carrying the value it held.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Adds a science point in a field; COF and the NPC skills used travel with it.

@@ -1,10 +1,9 @@
 using UnityEngine;
-using KSNet;
 
 /// <summary>
 /// Game speed mode.
 /// </summary>
 public struct NTS_SetSpeedMode
 {
-    public SyncTimeManager.SPEEDMODE SpeedMode;
+    public NTTimeManager.SPEEDMODE SpeedMode;
 }

@@ -1,5 +1,4 @@
 using System;
-using KSNet;
 
 /// <summary>
 /// Reload setting and ammo limit of artillery.

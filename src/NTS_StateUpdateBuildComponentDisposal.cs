@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Per entry flags and limits of a disposal; both arrays are read by the same index.

@@ -1,5 +1,4 @@
 using System;
-using KSNet;
 
 /// <summary>
 /// Schedule and state of a power switch.

@@ -1,5 +1,4 @@
 using System;
-using KSNet;
 
 /// <summary>
 /// Generation index, cooling and alarm of a reactor part.

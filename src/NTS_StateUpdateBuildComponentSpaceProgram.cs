@@ -1,5 +1,4 @@
 using System;
-using KSNet;
 
 /// <summary>
 /// Pause state of a space program.

@@ -1,5 +1,4 @@
 using System;
-using KSNet;
 
 /// <summary>
 /// Sprinkle time of a sprinkler.

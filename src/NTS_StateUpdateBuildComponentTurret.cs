@@ -1,5 +1,4 @@
 using System;
-using KSNet;
 
 /// <summary>
 /// Which NPC and animal groups a turret looks for.

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using KSNet;
-using NTS;
 
 /// <summary>
 /// Fill and refuel limits per fuel slot; both arrays are read by the same index.

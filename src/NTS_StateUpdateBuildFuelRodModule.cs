@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using KSNet;
-using NTS;
 
 /// <summary>
 /// Refuel limit and enabled flag per fuel rod slot, read by the same index.

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using KSNet;
-using NTS;
 
 /// <summary>
 /// On or off per power module slot.

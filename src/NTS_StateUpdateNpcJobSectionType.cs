@@ -1,5 +1,4 @@
 using UnityEngine;
-using KSNet;
 
 /// <summary>
 /// Job section type value.

@@ -1,4 +1,3 @@
-using KSNet;
 using System;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Health levels an NPC stays in bed until, with medicine and meal levels allowed and food

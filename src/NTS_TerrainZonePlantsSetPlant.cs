@@ -1,5 +1,4 @@
 using System;
-using KSNet;
 
 /// <summary>
 /// Sets the plant for a zone.

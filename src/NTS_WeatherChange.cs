@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using KSNet;
 
 /// <summary>
 /// Starts a weather change with its transition time and a seed for matching lightning strikes.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using KSNet;
 using System;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using KSNet;
 
 /// <summary>
 /// Links a sequenced NPC controller to general and NPC wait IDs.

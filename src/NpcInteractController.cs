@@ -1,4 +1,3 @@
-using Pathfinding;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Lortedo.Utils.CompactUI;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -2,7 +2,6 @@ using System;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using UTIL;
 
 /// <summary>
 /// Rename pop-up with one field for objects, or first and last name fields for NPCs; the result is

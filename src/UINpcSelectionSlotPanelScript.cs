@@ -1,5 +1,4 @@
 using TMPro;
-using UIWidgets;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

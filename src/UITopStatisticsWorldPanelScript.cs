@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Panel that rebuilds world and per-player statistics lists each time UpdatePanel is called; the

@@ -1,4 +1,4 @@
-using System; using DarkTonic.MasterAudio;
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 

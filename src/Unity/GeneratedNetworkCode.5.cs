@@ -259,6 +259,7 @@ namespace Unity
         }
 
         // Array Write: Int32[]
+#if false // repeat of _WriteArrayInt32_None, built once in GeneratedNetworkCode.cs (same bytes)
         public static void _WriteArrayInt32_None(UnityEngine.Networking.NetworkWriter writer, int[] value)
         {
             // A null array is sent as a count of zero, so the receiver cannot tell null from
@@ -279,6 +280,7 @@ namespace Unity
                 writer.WritePackedUInt32((uint)value[i]);
             }
         }
+#endif
 
         // Message 'NTS_BuildComponentPowerSwitchSetUpdateState.'
         public static void _WriteNTS_BuildComponentPowerSwitchSetUpdateState_None(UnityEngine.Networking.NetworkWriter writer, NTS_BuildComponentPowerSwitchSetUpdateState value)

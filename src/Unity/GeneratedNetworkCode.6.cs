@@ -3,9 +3,7 @@ namespace Unity
   using System;
   using UnityEngine;
   using UnityEngine.Networking;
-  using UnityEngine.Networking.NetworkSystem;
   using UnityEngine.Events;
-  using UnityEngine.Scripting;
 
   public partial class GeneratedNetworkCode
   {

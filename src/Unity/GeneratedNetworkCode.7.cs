@@ -1,7 +1,6 @@
 using System;
 using UnityEngine.Networking;
 using UnityEngine;
-using UnityEngine.Networking.NetworkSystem;
 namespace Unity
 {
     public partial class GeneratedNetworkCode

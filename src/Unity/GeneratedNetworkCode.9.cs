@@ -465,6 +465,7 @@ public partial class GeneratedNetworkCode
         {
            IsInPeaceMode = reader.ReadBoolean()        };
     }
+#if false // repeat of _WriteArrayInt32_None, built once in GeneratedNetworkCode.cs (same bytes)
     public static void _WriteArrayInt32_None(NetworkWriter writer, int[] value)
     {
         if (value == null)
@@ -481,6 +482,7 @@ public partial class GeneratedNetworkCode
             writer.WritePackedUInt32((uint)value[(int)index]);
         }
     }
+#endif
     public static void _WriteNTS_AIMPControlPing_None(NetworkWriter writer, NTS_AIMPControlPing value)
     {
         // Position is a raw Vector3 at the start of the message, ahead of the packed fields.
@@ -569,6 +571,7 @@ public partial class GeneratedNetworkCode
         {
            NTIdentityID = (int)reader.ReadPackedUInt32(), FirstName = reader.ReadString(), LastName = reader.ReadString(), Type = (byte)reader.ReadPackedUInt32()        };
     }
+#if false // repeat of _WriteArrayBoolean_None, built once in GeneratedNetworkCode.4.cs (same bytes)
     public static void _WriteArrayBoolean_None(NetworkWriter writer, bool[] value)
     {
         if (value == null)
@@ -584,6 +587,7 @@ public partial class GeneratedNetworkCode
             writer.Write(value[(int)index]);
         }
     }
+#endif
     /// <summary>
     /// This uses the same byte layout as _WriteArrayBoolean_None: a two-byte count, then one bool
     /// per element, with null written as a zero count.

@@ -1,0 +1,8 @@
+/// <summary>
+/// Server-to-client job message (the other part, in NTMS_.cs, holds SequenzID, Serialize and
+/// Deserialize).
+/// </summary>
+public partial class NTMS_NpcJobTransportItemFromBuildComponentInit : NTMessageBase
+{
+    public NTS_NpcJobTransportItemFromBuildComponentInit NTS_NpcJobTransportItemFromBuildComponentInit;
+}

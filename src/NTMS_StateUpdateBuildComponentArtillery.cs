@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.Networking;
+
+/// <summary>
+/// Server-to-client state update (build component artillery) that a client sent; OwnerID is that
+/// client, so it can skip its own update.
+/// </summary>
+public class NTMS_StateUpdateBuildComponentArtillery : NTMessageBase
+{
+    public int SequenzID;
+    public int OwnerID;
+    public NTS_StateUpdateBuildComponentArtillery NTS_StateUpdateBuildComponentArtillery;
+
+    /// <summary>
+    /// The wire order is SequenzID, OwnerID, then the payload; Deserialize reads the same order.
+    /// </summary>
+    public override void Serialize(NetworkWriter writer)
+    {
+        writer.WritePackedUInt32((uint)SequenzID);
+        writer.WritePackedUInt32((uint)OwnerID);
+        Unity.GeneratedNetworkCode._WriteNTS_StateUpdateBuildComponentArtillery_None(writer, NTS_StateUpdateBuildComponentArtillery);
+    }
+
+    public override void Deserialize(NetworkReader reader)
+    {
+        SequenzID = (int)reader.ReadPackedUInt32();
+        OwnerID = (int)reader.ReadPackedUInt32();
+        NTS_StateUpdateBuildComponentArtillery = Unity.GeneratedNetworkCode._ReadNTS_StateUpdateBuildComponentArtillery_None(reader);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Start of a job in which an npc carries an item away from a build component. No caller reads a
+/// field of it yet.
+/// </summary>
+public struct NTS_NpcJobTransportItemFromBuildComponentInit
+{
+}

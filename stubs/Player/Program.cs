@@ -1,0 +1,127 @@
+// Stand-in for the engine's player: the start of the game. It does the engine's part and no more:
+// sets the paths, builds the scene around MainManager (SceneBuilder), answers Resources.Load of
+// unknown paths with blank prefabs, runs the frame loop and delivers the player's input (PlayerInput).
+//
+//   dotnet run --project stubs/Player -- [DATA] [--data DATA] [--main TYPE] [--frames N]
+//
+//   DATA        the game's data folder, default <repo>/data (it may not exist yet). The game reads it
+//               through Resources.Load<TextAsset>, so it becomes Resources.TextFolder.
+//   --main TYPE the component type the scene is built around (default MainManager); if it is not in
+//               the build the player says so and exits with code 2.
+//   --frames N  run N frames (or until Application.Quit); default: until quit or end of input.
+//
+// Paths: the game writes init.json, statistics.json, updates.json and saves/ at Application.dataPath
+// + "/../", so Application.dataPath is <repo>/run/data and persistentDataPath <repo>/run/persistent:
+// everything the game writes lands in <repo>/run/, which .gitignore keeps out of the repository.
+// <repo> is the nearest folder above the working directory (or else above this program) that holds
+// src/AColony.csproj, else the working directory.
+//
+// Output: what the player does goes to standard output, lines starting with "[player]"; the game's
+// Debug log goes to standard error. Exit code: the one given to Application.Quit, 0 at the end of
+// input or frames, 1 for a bad argument, 2 when the root type is not built yet.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace PlayerStandIn
+{
+    static class Program
+    {
+        static int Main(string[] args)
+        {
+            string repo = FindRepo();
+            string data = Path.Combine(repo, "data"), main = "MainManager";
+            int frames = -1;
+            for (int i = 0; i < args.Length; i++)
+            {
+                string a = args[i];
+                bool hasValue = i + 1 < args.Length;
+                if (a == "--data" && hasValue) data = args[++i];
+                else if (a == "--main" && hasValue) main = args[++i];
+                else if (a == "--frames" && hasValue && int.TryParse(args[i + 1], out frames) && frames >= 0) i++;
+                else if (!a.StartsWith("-")) data = a;
+                else
+                {
+                    Console.WriteLine("usage: Player [DATA] [--data DATA] [--main TYPE] [--frames N]");
+                    return 1;
+                }
+            }
+
+            string run = Path.Combine(repo, "run");
+            Directory.CreateDirectory(Path.Combine(run, "data"));
+            Directory.CreateDirectory(Path.Combine(run, "persistent"));
+            Application.dataPath = Path.Combine(run, "data");
+            Application.persistentDataPath = Path.Combine(run, "persistent");
+            Resources.TextFolder = Path.GetFullPath(data);
+            Log("data folder " + Resources.TextFolder + (Directory.Exists(data) ? "" : " (does not exist yet)"));
+            Log("Application.dataPath " + Application.dataPath + ", persistentDataPath " + Application.persistentDataPath);
+
+            Assembly game = Assembly.Load("AColony");
+            Type rootType = PlayerInput.FindType(game, main);
+            if (rootType == null || !typeof(MonoBehaviour).IsAssignableFrom(rootType))
+            {
+                Log(main + " is not built yet" + (rootType == null ? "" : " as a component") + ": no scene to build");
+                return 2;
+            }
+
+            int prefabs = 0;
+            Resources.Provider = (path, type) =>
+            {
+                bool component = typeof(Component).IsAssignableFrom(type) && !type.IsAbstract;
+                if (!component && type != typeof(GameObject) && type != typeof(Object)) return null;
+                prefabs++;
+                return SceneBuilder.BuildPrefab(game, path, component ? type : null);
+            };
+
+            SceneBuilder scene = SceneBuilder.BuildScene(game, rootType, out Component root);
+            if (root == null) return 2;
+            Log("scene built around " + rootType.Name + " with " + scene.ComponentCount + " components on "
+                + scene.GameObjectCount + " GameObjects");
+
+            var input = new PlayerInput(game);
+            bool pace = !Console.IsInputRedirected; // typed input: frames at the engine's pace, not flat out
+            var clock = Stopwatch.StartNew();
+            int frame = 0;
+            while (!PlayerLoopStandIn.QuitRequested && frame != frames)
+            {
+                PlayerLoopStandIn.RunFrame();
+                frame++;
+                input.EndFrame();
+                if (PlayerLoopStandIn.QuitRequested) break;
+                bool ended = input.Ended;
+                if (input.TryTake(out string line)) input.Deliver(line);
+                else if (ended && frames < 0) break;
+                if (pace)
+                {
+                    double ahead = frame * PlayerLoopStandIn.FrameStep - clock.Elapsed.TotalSeconds;
+                    if (ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));
+                }
+            }
+
+            Log("ran " + frame + " frames (" + Time.time.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture)
+                + " s of game time), " + PlayerLoopStandIn.ExceptionCount + " script exceptions, "
+                + prefabs + " blank prefabs for unknown resource paths");
+            if (PlayerLoopStandIn.QuitRequested) Log("Application.Quit(" + PlayerLoopStandIn.ExitCode + "): quit");
+            else Log(frame == frames ? "frame count reached: stop" : "end of input: stop");
+            return PlayerLoopStandIn.QuitRequested ? PlayerLoopStandIn.ExitCode : 0;
+        }
+
+        public static void Log(string text) => Console.WriteLine("[player] " + text);
+
+        static string FindRepo()
+        {
+            foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+            {
+                for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
+                {
+                    if (File.Exists(Path.Combine(d.FullName, "src", "AColony.csproj"))) return d.FullName;
+                }
+            }
+            return Directory.GetCurrentDirectory();
+        }
+    }
+}

@@ -1,0 +1,126 @@
+// Stand-in for the engine's player: builds the scene (and blank prefabs) from the code, the way the
+// engine would load them from the game's scene and prefab files, which are not part of the scripts.
+//
+// Generic, by reflection: for each serialized field (public, or private/protected with
+// [SerializeField]) of each component made here,
+//   - a component type of the game's assembly is made once (on its own GameObject) and shared by every
+//     field of that type; its own serialized fields are filled the same way, recursively;
+//   - an engine component (Button, Image, TextMeshProUGUI, Transform, ...) gets a GameObject of its own;
+//   - a GameObject field gets a blank GameObject;
+//   - a list or an array stays empty (a null one becomes empty, as the engine's loading does);
+//   - any other value stays as it is (abstract component types too).
+// In the scene every object is built inactive and activated at the end, in reverse creation order
+// (what a component refers to wakes first), so Awake runs on filled fields, as after a scene load.
+// In a prefab every object is a child of the prefab root and stays an asset (no messages) until
+// Object.Instantiate copies it.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace PlayerStandIn
+{
+    sealed class SceneBuilder
+    {
+        readonly Assembly m_Game;
+        readonly GameObject m_PrefabRoot; // null when building the scene
+        readonly Dictionary<Type, Component> m_Made = new Dictionary<Type, Component>();
+        readonly List<GameObject> m_Objects = new List<GameObject>();
+
+        public int ComponentCount { get; private set; }
+        public int GameObjectCount => m_Objects.Count;
+
+        SceneBuilder(Assembly game, GameObject prefabRoot)
+        {
+            m_Game = game;
+            m_PrefabRoot = prefabRoot;
+        }
+
+        /// <summary>Builds the scene around one component of rootType, then wakes it up.</summary>
+        public static SceneBuilder BuildScene(Assembly game, Type rootType, out Component root)
+        {
+            var b = new SceneBuilder(game, null);
+            root = b.Make(rootType, rootType.Name);
+            for (int i = b.m_Objects.Count - 1; i >= 0; i--) b.m_Objects[i].SetActive(true);
+            return b;
+        }
+
+        /// <summary>A blank prefab named after the path, holding a component of the type if one is given.</summary>
+        public static Object BuildPrefab(Assembly game, string path, Type componentType)
+        {
+            string name = path.Substring(path.LastIndexOf('/') + 1);
+            var b = new SceneBuilder(game, PlayerLoopStandIn.NewPrefab(name));
+            if (componentType == null) return b.m_PrefabRoot;
+            return b.Make(componentType, name);
+        }
+
+        GameObject NewObject(string name)
+        {
+            if (m_PrefabRoot != null && m_Objects.Count == 0)
+            {
+                m_Objects.Add(m_PrefabRoot);
+                return m_PrefabRoot;
+            }
+            GameObject go;
+            if (m_PrefabRoot != null) go = PlayerLoopStandIn.NewPrefab(name, m_PrefabRoot.transform);
+            else
+            {
+                go = new GameObject(name);
+                go.SetActive(false);
+            }
+            m_Objects.Add(go);
+            return go;
+        }
+
+        Component Make(Type type, string name)
+        {
+            if (m_Made.TryGetValue(type, out Component made)) return made;
+            Component c = null;
+            try
+            {
+                c = NewObject(name).AddComponent(type);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("[player] could not make " + type.Name + ": " + (e.InnerException ?? e).Message);
+            }
+            m_Made[type] = c;
+            if (c == null) return null;
+            ComponentCount++;
+            Fill(c);
+            return c;
+        }
+
+        void Fill(Component c)
+        {
+            for (Type t = c.GetType(); t != null && t.Assembly == m_Game; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
+                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                    object value = ValueFor(f.FieldType, c.GetType().Name + "." + f.Name, f.GetValue(c));
+                    if (value != null) f.SetValue(c, value);
+                }
+            }
+        }
+
+        /// <summary>The value for a field, or null to leave it as it is.</summary>
+        object ValueFor(Type type, string name, object current)
+        {
+            if (type.IsArray) return current == null ? Array.CreateInstance(type.GetElementType(), 0) : null;
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+                return current == null ? Activator.CreateInstance(type) : null;
+            if (current is Object o && o) return null;
+            if (type == typeof(GameObject)) return NewObject(name);
+            if (!typeof(Component).IsAssignableFrom(type)) return null;
+            if (type.Assembly == m_Game) return type.IsAbstract || type.ContainsGenericParameters ? null : Make(type, type.Name);
+            if (type.IsAssignableFrom(typeof(Transform))) return NewObject(name).transform;
+            if (type.IsAbstract) return null;
+            Component c = NewObject(name).AddComponent(type);
+            if (c != null) ComponentCount++;
+            return c;
+        }
+    }
+}

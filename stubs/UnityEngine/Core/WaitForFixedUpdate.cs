@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine (UnityEngine): WaitForFixedUpdate, resumes a coroutine after the
+// next FixedUpdate step.
+namespace UnityEngine
+{
+    public sealed class WaitForFixedUpdate : YieldInstruction
+    {
+    }
+}
