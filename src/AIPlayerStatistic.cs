@@ -62,6 +62,7 @@ public class AIPlayerStatistic
     public SaveAIPlayerStatistic Save()
     {
         SaveAIPlayerStatistic save = new SaveAIPlayerStatistic();
+        save.AIPlayerID = AIPlayerID;
 
         foreach (var it in CreatureStatistics)
         {

@@ -28,7 +28,7 @@ public class BuildComponentCraft : BuildComponentConsumer
 
 	public void Load(SaveBuildComponentCraft save)
 	{
-		IsAutoSwitch = IsAutoSwitch;
+		IsAutoSwitch = save.IsAutoSwitch;
 		NTProgressController.Load(save.SaveNTProgressController);
 
 		CraftInfo.Init(this);

@@ -74,7 +74,7 @@ public static class BuildMoveManager
         float single = Vector3.Distance(b.transform.position, positionTarget);
         float standardized = MathFunctions.Map0To1(single, 0f, BuildMoveManager.MAX_RANGE_BUILD_TIME);
         buildTime += standardized * buildTime * BuildMoveManager.MAX_MODIFIER_BUILD_TRIME;
-        return 5f;
+        return buildTime;
     }
 
     /// <summary>

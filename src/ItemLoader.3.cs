@@ -628,8 +628,8 @@ public static partial class ItemLoader
                 SpriteIconStairLeft00   = LoadSprite(jc.JsonStairMaterialInfosFull[i].SpriteIconStairLeft, false),
                 MaterialIconKey         = jc.JsonStairMaterialInfosFull[i].MaterialIconKey,
                 MatItemInfoStraight     = JsonPSI.Convert(jc.JsonStairMaterialInfosFull[i].JsonPSIMatInfosStraight),
-                MatItemInfoRight        = JsonPSI.Convert(jc.JsonStairMaterialInfosFull[i].JsonPSIMatInfosStraight),
-                MatItemInfoLeft         = JsonPSI.Convert(jc.JsonStairMaterialInfosFull[i].JsonPSIMatInfosStraight),
+                MatItemInfoRight        = JsonPSI.Convert(jc.JsonStairMaterialInfosFull[i].JsonPSIMatInfosRight),
+                MatItemInfoLeft         = JsonPSI.Convert(jc.JsonStairMaterialInfosFull[i].JsonPSIMatInfosLeft),
                 ConstructionMaterial    = BuildComponent.GetConstructionMaterialOfKey(jc.JsonStairMaterialInfosFull[i].ConstructionMaterial),
                 MaterialColorInfoTotal  = JsonMaterialColorInfoTotal.Convert(jc.JsonStairMaterialInfosFull[i].MaterialColorInfoTotal)
             });

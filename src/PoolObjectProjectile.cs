@@ -75,6 +75,7 @@ public class PoolObjectProjectile : PoolObject
         isHit = save.IsHit;
         hitPosition = save.HitPosition;
         maxDistance = save.MaxDistance;
+        seed = save.Seed;
         damageDealer = NTIdentityManager.GetObjectAs<object>(save.DamageDealer);
         // Item, combat info and damage dealer are looked up again by ID, since references cannot
         // be saved.

@@ -55,7 +55,6 @@ public static class STNetworkManager {
     }
 
     public static void ResetToNull() {
-        STNetworkClient = null;
         isWaitingForP2PConnection = false;
         isP22RequestSent = false;
         syncTimerCDP2PSessionRequest.SetMin();
@@ -65,6 +64,7 @@ public static class STNetworkManager {
             SteamNetworking.CloseP2PSessionWithUser(((STNetworkConnection)STNetworkClient.connection).SteamID);
             STNetworkClient.Disconnect();
         }
+        STNetworkClient = null;
         networkConnectionSteamClients.Clear();
 
         STUserManager.ResetToNull();

@@ -208,7 +208,7 @@ public class UINameChangePanelScript : MonoBehaviour
 
 		oldText1 = inputField1.InputField.text;
 
-		inputField0.InputField.DeactivateInputField();
+		inputField1.InputField.DeactivateInputField();
 	}
 
 	/// <summary>

@@ -116,7 +116,7 @@ namespace Unity
             // The Int64 timestamp goes through UInt64 and is cast back on read, so negative values
             // still round-trip.
             writer.WritePackedUInt64((UInt64)value.TimeStamp);
-            _WriteArrayPacked32Int32_None(writer, value.NTIdentidyIDsPre);
+            _WriteArrayInt32_None(writer, value.NTIdentidyIDsPre);
             _WriteArrayNTS_NTIdentity_None(writer, value.NTS_NTIdentities);
             _WriteNTS_NpcSkillSyncInfo_None(writer, value.NTS_NpcSkillSyncInfo);
             _WriteNTS_PowerSystemStateChanges_None(writer, value.NTS_PowerSystemStateChanges);

@@ -8,6 +8,14 @@ public partial class GeneratedNetworkCode
     /// Reads the nested CreatureJobNpcInit block first, then target, type, execute flag and seed.
     /// Whatever writes this message must emit the fields in exactly that order.
     /// </summary>
+    public static void _WriteNTS_NpcJobCombatRangeInit_None(NetworkWriter writer, NTS_NpcJobCombatRangeInit value)
+    {
+        _WriteNTS_CreatureJobNpcInit_None(writer, value.NTS_NpcJobNpcInit);
+        writer.WritePackedUInt32((uint)value.NTIdentityIDTarget);
+        writer.WritePackedUInt32((uint)value.Type);
+        writer.Write(value.IsExecute);
+        writer.WritePackedUInt32((uint)value.RandomSeed);
+    }
     public static NTS_NpcJobCombatRangeInit _ReadNTS_NpcJobCombatRangeInit_None(NetworkReader reader)
     {
         return new NTS_NpcJobCombatRangeInit

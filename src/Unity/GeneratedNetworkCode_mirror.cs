@@ -22,12 +22,12 @@ namespace Unity
             // The reader decodes this position with _ReadArrayBoolean_None: a ushort count
             // followed by one boolean per element. Whatever is written here has to match that
             // layout, or every later field is misread.
-            GeneratedNetworkCode.chf(writer, value.IsOn);
+            _WriteArrayBoolean_None(writer, value.IsOn);
             // This must stay between IsOn and IsOnSubDoctor, because the reader consumes the
             // fields in this order.
             writer.WriteBytesFull(value.PrioritiesSubDoctor);
             // This is read back with the same ushort-count boolean-array layout as IsOn.
-            GeneratedNetworkCode.chg(writer, value.IsOnSubDoctor);
+            _WriteArrayBooleanSecondary_None(writer, value.IsOnSubDoctor);
         }
         /// <summary>
         /// Reads one update in the order its writer wrote it. The field initialisers run top to

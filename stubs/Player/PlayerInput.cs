@@ -80,8 +80,8 @@ namespace PlayerStandIn
                 Program.Log("MainCommandManager is not built yet: console line not delivered");
                 return;
             }
-            Invoke(apply, null, new object[] { line });
             Program.Log("console line handed to MainCommandManager.TryApplyCommand");
+            Invoke(apply, null, new object[] { line }, out _);
         }
 
         void Call(List<string> words)
@@ -111,24 +111,27 @@ namespace PlayerStandIn
                     Program.Log("no " + type.Name + " in the scene to call " + methodName + " on");
                     return;
                 }
-                object result = Invoke(m, m.IsStatic ? null : target, values);
-                Program.Log("called " + type.Name + "." + methodName + (m.ReturnType == typeof(void) ? "" : " -> " + (result ?? "null")));
+                Program.Log("calling " + type.Name + "." + methodName);
+                if (Invoke(m, m.IsStatic ? null : target, values, out object result) && m.ReturnType != typeof(void))
+                    Program.Log(type.Name + "." + methodName + " returned " + (result ?? "null"));
                 return;
             }
             Program.Log("no public method " + type.Name + "." + methodName + " taking " + args.Count + " argument(s) like those");
         }
 
-        static object Invoke(MethodInfo m, object target, object[] values)
+        static bool Invoke(MethodInfo m, object target, object[] values, out object result)
         {
+            result = null;
             try
             {
-                return m.Invoke(target, values);
+                result = m.Invoke(target, values);
+                return true;
             }
             catch (TargetInvocationException e)
             {
                 Debug.LogException(e.InnerException); // the engine logs a script's exception and goes on
-                Program.Log("the call threw " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
-                return null;
+                Program.Log("it threw " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+                return false;
             }
         }
 

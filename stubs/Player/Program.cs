@@ -10,15 +10,20 @@
 //               the build the player says so and exits with code 2.
 //   --frames N  run N frames (or until Application.Quit); default: until quit or end of input.
 //
+// Input: the lines of standard input (see PlayerInput), one delivered after each frame. Frames run
+// flat out while lines are waiting or input is closed, and at the engine's pace (FrameStep in real
+// time, 60 a second) while input is open and no line is waiting.
+//
 // Paths: the game writes init.json, statistics.json, updates.json and saves/ at Application.dataPath
 // + "/../", so Application.dataPath is <repo>/run/data and persistentDataPath <repo>/run/persistent:
-// everything the game writes lands in <repo>/run/, which .gitignore keeps out of the repository.
+// everything the game writes lands in <repo>/run/ (made here), which .gitignore keeps out of the
+// repository. The game reads nothing else from dataPath: its data comes through Resources, from DATA.
 // <repo> is the nearest folder above the working directory (or else above this program) that holds
 // src/AColony.csproj, else the working directory.
 //
 // Output: what the player does goes to standard output, lines starting with "[player]"; the game's
 // Debug log goes to standard error. Exit code: the one given to Application.Quit, 0 at the end of
-// input or frames, 1 for a bad argument, 2 when the root type is not built yet.
+// input or frames, 1 for a bad argument, 2 when the root type is not built yet (or cannot be made).
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -83,11 +88,11 @@ namespace PlayerStandIn
                 + scene.GameObjectCount + " GameObjects");
 
             var input = new PlayerInput(game);
-            bool pace = !Console.IsInputRedirected; // typed input: frames at the engine's pace, not flat out
             var clock = Stopwatch.StartNew();
             int frame = 0;
             while (!PlayerLoopStandIn.QuitRequested && frame != frames)
             {
+                double frameStart = clock.Elapsed.TotalSeconds;
                 PlayerLoopStandIn.RunFrame();
                 frame++;
                 input.EndFrame();
@@ -95,10 +100,11 @@ namespace PlayerStandIn
                 bool ended = input.Ended;
                 if (input.TryTake(out string line)) input.Deliver(line);
                 else if (ended && frames < 0) break;
-                if (pace)
+                else if (!ended)
                 {
-                    double ahead = frame * PlayerLoopStandIn.FrameStep - clock.Elapsed.TotalSeconds;
-                    if (ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));
+                    // waiting for the player: frames run at the engine's pace, not flat out
+                    double wait = PlayerLoopStandIn.FrameStep - (clock.Elapsed.TotalSeconds - frameStart);
+                    if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
                 }
             }
 

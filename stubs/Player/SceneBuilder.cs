@@ -11,7 +11,9 @@
 //   - any other value stays as it is (abstract component types too).
 // In the scene every object is built inactive and activated at the end, in reverse creation order
 // (what a component refers to wakes first), so Awake runs on filled fields, as after a scene load.
-// In a prefab every object is a child of the prefab root and stays an asset (no messages) until
+// A prefab is blank: its root holds the one component asked for (if any), whose engine component and
+// GameObject fields get children of the root; its fields of the game's component types stay null
+// (making them would put the game's managers in every copy). It stays an asset (no messages) until
 // Object.Instantiate copies it.
 using System;
 using System.Collections.Generic;
@@ -109,13 +111,14 @@ namespace PlayerStandIn
         /// <summary>The value for a field, or null to leave it as it is.</summary>
         object ValueFor(Type type, string name, object current)
         {
-            if (type.IsArray) return current == null ? Array.CreateInstance(type.GetElementType(), 0) : null;
+            if (type.IsArray) return current == null && type.GetArrayRank() == 1 ? Array.CreateInstance(type.GetElementType(), 0) : null;
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
                 return current == null ? Activator.CreateInstance(type) : null;
             if (current is Object o && o) return null;
             if (type == typeof(GameObject)) return NewObject(name);
             if (!typeof(Component).IsAssignableFrom(type)) return null;
-            if (type.Assembly == m_Game) return type.IsAbstract || type.ContainsGenericParameters ? null : Make(type, type.Name);
+            if (type.Assembly == m_Game)
+                return m_PrefabRoot != null || type.IsAbstract || type.ContainsGenericParameters ? null : Make(type, type.Name);
             if (type.IsAssignableFrom(typeof(Transform))) return NewObject(name).transform;
             if (type.IsAbstract) return null;
             Component c = NewObject(name).AddComponent(type);

@@ -18,12 +18,6 @@ namespace UnityEngine
         {
         }
 
-        public Material(Shader shader)
-        {
-            this.shader = shader;
-            name = string.Empty;
-        }
-
         /// <summary>A copy with the same shader and the same property values.</summary>
         public Material(Material source)
         {

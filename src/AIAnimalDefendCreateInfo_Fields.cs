@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// The (min, max) ranges of AIAnimalDefendCreateInfo. The constructor in AIAnimalDefendCreateInfo.cs gives
+/// their defaults and the loader overwrites them from the file.
+/// </summary>
+public partial class AIAnimalDefendCreateInfo
+{
+    /// <summary>
+    /// Share of the spawn slots filled at the start, as a (min, max) range.
+    /// </summary>
+    public Vector2 StartSpawnFactor;
+
+    /// <summary>
+    /// Seconds a unit waits between jobs after spawning, (min, max).
+    /// </summary>
+    public Vector2 JobWaitTimeStart;
+
+    /// <summary>
+    /// Seconds a unit waits between jobs while attacking, (min, max).
+    /// </summary>
+    public Vector2 JobWaitTimeAttack;
+
+    /// <summary>
+    /// Seconds a unit waits between jobs while defending, (min, max).
+    /// </summary>
+    public Vector2 JobWaitTimeDefend;
+
+    /// <summary>
+    /// Seconds a unit waits before it leaves the map, (min, max).
+    /// </summary>
+    public Vector2 JobWaitTimeLeaveMap;
+
+    /// <summary>
+    /// Seconds a unit waits between jump jobs while defending, (min, max).
+    /// </summary>
+    public Vector2 JobWaitTimeJobJumpDefend;
+
+    /// <summary>
+    /// Seconds a unit waits between jump jobs while attacking, (min, max).
+    /// </summary>
+    public Vector2 JobWaitTimeJobJumpAttack;
+}

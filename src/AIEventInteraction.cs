@@ -1,0 +1,131 @@
+/// <summary>
+/// A player's npc (NpcInteractor) talking to or trading with an AI npc (NpcTarget). It opens the
+/// interaction panel instead of the info panel and lasts while both npcs are there; the
+/// interaction job removes it when the talk ends.
+/// </summary>
+public class AIEventInteraction : AIEvent
+{
+    /// <summary>
+    /// Commands of the interaction (AIEventInteraction.INTERACTIONTYPE_ID in the network structs):
+    /// NULL closes the view, TRADE sends the trade that was set up, CLOSE ends the interaction.
+    /// </summary>
+    public static class TYPE
+    {
+        public const byte NULL = 0;
+        public const byte TRADE = 1;
+        public const byte CLOSE = 2;
+    }
+
+    public Npc NpcInteractor;
+
+    public Npc NpcTarget;
+
+    public AIEventInteraction()
+    {
+
+    }
+
+    /// <summary>
+    /// The target's dialogs are pointed at this event so their answers reach it.
+    /// </summary>
+    public void AfterInit(Npc npcInteractor, Npc npcTarget)
+    {
+        this.NpcInteractor = npcInteractor;
+        this.NpcTarget = npcTarget;
+
+        if (npcTarget != null)
+        {
+            npcTarget.NpcInteractController.LinkAIEventInteraction(this);
+        }
+    }
+
+    public override bool CheckOwnerTypeActionClientDirect(byte type)
+    {
+        if (IsWFSV())
+        {
+            return false;
+        }
+
+        if (type == TYPE.NULL)
+        {
+            Close();
+
+            return false;
+        }
+
+        if (type == TYPE.CLOSE)
+        {
+            Remove();
+        }
+
+        MarkWFSV();
+        return true;
+    }
+
+    public override void MakeOwnerTypeActionServer(int ownerID, byte type)
+    {
+        if (UpdateAIEventAndCheckDestroy() != REMOVE_REASON.NULL)
+        {
+            return;
+        }
+
+        base.MakeOwnerTypeActionServer(ownerID, type);
+    }
+
+    /// <summary>
+    /// Ends when either npc is gone or dead, when a player accepted the trade, or when every
+    /// player closed it.
+    /// </summary>
+    public override REMOVE_REASON UpdateAIEventAndCheckDestroy()
+    {
+        if (NpcInteractor == null || NpcTarget == null || NpcInteractor.NpcStatusController.IsDead() || NpcTarget.NpcStatusController.IsDead())
+        {
+            return REMOVE_REASON.ENDED;
+        }
+
+        foreach (int ownerID in GetOwnerIDs())
+        {
+            if (GetOwnerState(ownerID) == TYPE.TRADE)
+            {
+                return REMOVE_REASON.TRADE_ACCEPT_WA;
+            }
+        }
+
+        if (AllClientsSameState(TYPE.CLOSE))
+        {
+            return REMOVE_REASON.FINISHED;
+        }
+
+        return REMOVE_REASON.NULL;
+    }
+
+    public override string TimeLeft()
+    {
+        return "-";
+    }
+
+    public override string GetName()
+    {
+        if (NpcTarget == null)
+        {
+            return base.GetName();
+        }
+
+        return base.GetName() + " - " + NpcTarget.CreatureControlInfo.GetFullName();
+    }
+
+    public override bool IsGoToLocationVisible()
+    {
+        return NpcTarget != null;
+    }
+
+    public override bool TryGoToLocation(int ownerID)
+    {
+        if (NpcTarget == null)
+        {
+            return base.TryGoToLocation(ownerID);
+        }
+
+        return LogInfo.TryGoToTargetPositionFromObject(NpcTarget);
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Wall block with an opening for a door.
+/// </summary>
+public class BuildComponentDoorFrame : BuildComponentConstructionWall
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Stair connecting two levels.
+/// </summary>
+public class BuildComponentStair : BuildComponent
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Window set into a window frame.
+/// </summary>
+public class BuildComponentWindow : BuildComponent
+{
+}

@@ -1,0 +1,492 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Keeps every finished build component, sorted into one list per kind that jobs, AI and events
+/// search, plus the list of damaged components waiting for repair. It holds the building
+/// sub-managers (construction, meshes, pictures, power, blueprints, rooms, walls, wind turbines)
+/// and the shared helpers to turn footprints by a component's rotation.
+/// </summary>
+public class BuildingManager : MonoBehaviour
+{
+    /// <summary>
+    /// Side of a block a power cable or a zone line lies on; TOP lies flat on the ground.
+    /// Sent as int.
+    /// </summary>
+    public enum DIRECTION_TYPE { TOP, BOTTOM, LEFT, RIGHT, FRONT, BACK }
+
+    /// <summary>
+    /// What area of the build mode an item is placed with.
+    /// </summary>
+    public enum BUILD_TYPE_TYPE { NULL, CONSTRUCTION, ROOF, FURNITURE, POWER_CABLE, FENCE }
+
+    public enum BUILD_FURNITURE_TYPE { NULL, FURNITURE, DOOR, WINDOW, ON_WALL, WALL_SLOT, STAIR, FOUNDATION, CHIMNEY }
+
+    /// <summary>
+    /// Tab of the build menu.
+    /// </summary>
+    public enum BUILD_TYPE_SECTION { NULL, CONSTRUCTION, ROOFS, DOORS, CRAFT, FURNITURE, POWER, DEFENCE }
+
+    public enum BUILD_TYPE_WINDOW_SECTION { NULL, DOORS, WINDOWS }
+
+    public enum BUILD_TYPE_CRAFT_SECTION { NULL, WORKBENCH, KITCHEN, SCIENCE, RESOURCES, MEDICAL }
+
+    public enum BUILD_TYPE_ENTERTAINMENT_SECTION { NULL, BEDS, TABLES, ENTERTAINMENT, DECORATION, STORAGE }
+
+    public enum BUILD_TYPE_POWER_SECTION { NULL, GENERATORS, STORAGE, CABLES, CONSUMERS, REACTOR }
+
+    public enum BUILD_TYPE_DEFENCE_SECTION { NULL, WALLS, TURRETS, TRAPS }
+
+    [SerializeField]
+    public BuildConstructionManager BuildConstructionManager;
+    [SerializeField]
+    public BuildMeshManager BuildMeshManager;
+    [SerializeField]
+    public BuildPictureManager BuildPictureManager;
+    [SerializeField]
+    public BuildPowerManager BuildPowerManager;
+    [SerializeField]
+    public BuildPreManager BuildPreManager;
+    [SerializeField]
+    public BuildRoomManager BuildRoomManager;
+    [SerializeField]
+    public BuildWallManager BuildWallManager;
+    [SerializeField]
+    public BuildWindTurbineManager BuildWindTurbineManager;
+
+    public List<BuildComponent> BuildComponentsToRepair = new List<BuildComponent>();
+
+    /// <summary>
+    /// Every registered component, whatever its kind.
+    /// </summary>
+    public List<BuildComponent> BuildComponentsAll = new List<BuildComponent>();
+
+    public List<BuildComponentBeautification> BuildComponentsBeautification = new List<BuildComponentBeautification>();
+    public List<BuildComponentBed> BuildComponentsBed = new List<BuildComponentBed>();
+    public List<BuildComponentClothes> BuildComponentsClothes = new List<BuildComponentClothes>();
+    public List<BuildComponentCraft> BuildComponentsCraft = new List<BuildComponentCraft>();
+    public List<BuildComponentDoor> BuildComponentsDoor = new List<BuildComponentDoor>();
+    public List<BuildComponentFence> BuildComponentsFence = new List<BuildComponentFence>();
+    public List<BuildComponentFoundation> BuildComponentsFoundation = new List<BuildComponentFoundation>();
+    public List<BuildComponentGrave> BuildComponentsGrave = new List<BuildComponentGrave>();
+    public List<BuildComponentInteraction> BuildComponentsInteraction = new List<BuildComponentInteraction>();
+    public List<BuildComponentLightningProtector> BuildComponentsLightningProtector = new List<BuildComponentLightningProtector>();
+    public List<BuildComponentPowerGenerator> BuildComponentsPowerGenerator = new List<BuildComponentPowerGenerator>();
+    public List<BuildComponentPowerStorage> BuildComponentsPowerStorage = new List<BuildComponentPowerStorage>();
+    public List<BuildComponentPowerSwitch> BuildComponentsPowerSwitch = new List<BuildComponentPowerSwitch>();
+    public List<BuildComponentRadioComponent> BuildComponentsRadioComponent = new List<BuildComponentRadioComponent>();
+    public List<BuildComponentReactorComponent> BuildComponentsReactorComponent = new List<BuildComponentReactorComponent>();
+    public List<BuildComponentResourceBurner> BuildComponentsResourceBurner = new List<BuildComponentResourceBurner>();
+    public List<BuildComponentRoof> BuildComponentsRoof = new List<BuildComponentRoof>();
+    public List<BuildComponentScience> BuildComponentsScience = new List<BuildComponentScience>();
+    public List<BuildComponentPowerSolarGenerator> BuildComponentsSolarGenerator = new List<BuildComponentPowerSolarGenerator>();
+    public List<BuildComponentStair> BuildComponentsStair = new List<BuildComponentStair>();
+    public List<BuildComponentTable> BuildComponentsTable = new List<BuildComponentTable>();
+    public List<BuildComponentTurret> BuildComponentsTurret = new List<BuildComponentTurret>();
+    public List<BuildComponentWall> BuildComponentsWall = new List<BuildComponentWall>();
+    public List<BuildComponentWeatherForecastMachine> BuildComponentsWeatherForecastMachine = new List<BuildComponentWeatherForecastMachine>();
+    public List<BuildComponentWindow> BuildComponentsWindow = new List<BuildComponentWindow>();
+
+    /// <summary>
+    /// Filled by FillInModifiedTerrainBlocks with the footprint of one component (turned and placed)
+    /// and emptied again by ClearModifiedTerrainBlocks; the two calls are always used as a pair.
+    /// </summary>
+    public static List<TerrainBlock> ModifiedTerrainBlocks = new List<TerrainBlock>();
+    public static List<TerrainBlockConnector> ModifiedTerrainBlocksConnector = new List<TerrainBlockConnector>();
+    public static List<TerrainBlockReactorConnector> ModifiedTerrainBlocksReactorConnector = new List<TerrainBlockReactorConnector>();
+
+    #region Init
+
+    public void Init()
+    {
+        ClearAllLists();
+        ClearModifiedTerrainBlocks();
+    }
+
+    private void ClearAllLists()
+    {
+        BuildComponentsToRepair.Clear();
+        BuildComponentsAll.Clear();
+        BuildComponentsBeautification.Clear();
+        BuildComponentsBed.Clear();
+        BuildComponentsClothes.Clear();
+        BuildComponentsCraft.Clear();
+        BuildComponentsDoor.Clear();
+        BuildComponentsFence.Clear();
+        BuildComponentsFoundation.Clear();
+        BuildComponentsGrave.Clear();
+        BuildComponentsInteraction.Clear();
+        BuildComponentsLightningProtector.Clear();
+        BuildComponentsPowerGenerator.Clear();
+        BuildComponentsPowerStorage.Clear();
+        BuildComponentsPowerSwitch.Clear();
+        BuildComponentsRadioComponent.Clear();
+        BuildComponentsReactorComponent.Clear();
+        BuildComponentsResourceBurner.Clear();
+        BuildComponentsRoof.Clear();
+        BuildComponentsScience.Clear();
+        BuildComponentsSolarGenerator.Clear();
+        BuildComponentsStair.Clear();
+        BuildComponentsTable.Clear();
+        BuildComponentsTurret.Clear();
+        BuildComponentsWall.Clear();
+        BuildComponentsWeatherForecastMachine.Clear();
+        BuildComponentsWindow.Clear();
+    }
+
+    #endregion Init
+
+    #region Register
+
+    /// <summary>
+    /// Registers a finished component in the list of its kind (a solar generator is also a power
+    /// generator). A damaged one also goes on the repair list.
+    /// </summary>
+    public void AddBuildComponent(BuildComponent b)
+    {
+        if (b == null)
+        {
+            return;
+        }
+        if (!BuildComponentsAll.Contains(b))
+        {
+            BuildComponentsAll.Add(b);
+        }
+        TryAdd(BuildComponentsBeautification, b);
+        TryAdd(BuildComponentsBed, b);
+        TryAdd(BuildComponentsClothes, b);
+        TryAdd(BuildComponentsCraft, b);
+        TryAdd(BuildComponentsDoor, b);
+        TryAdd(BuildComponentsFence, b);
+        TryAdd(BuildComponentsFoundation, b);
+        TryAdd(BuildComponentsGrave, b);
+        TryAdd(BuildComponentsInteraction, b);
+        TryAdd(BuildComponentsLightningProtector, b);
+        TryAdd(BuildComponentsPowerGenerator, b);
+        TryAdd(BuildComponentsPowerStorage, b);
+        TryAdd(BuildComponentsPowerSwitch, b);
+        TryAdd(BuildComponentsRadioComponent, b);
+        TryAdd(BuildComponentsReactorComponent, b);
+        TryAdd(BuildComponentsResourceBurner, b);
+        TryAdd(BuildComponentsRoof, b);
+        TryAdd(BuildComponentsScience, b);
+        TryAdd(BuildComponentsSolarGenerator, b);
+        TryAdd(BuildComponentsStair, b);
+        TryAdd(BuildComponentsTable, b);
+        TryAdd(BuildComponentsTurret, b);
+        TryAdd(BuildComponentsWall, b);
+        TryAdd(BuildComponentsWeatherForecastMachine, b);
+        TryAdd(BuildComponentsWindow, b);
+        if (b.BuildComponentStatusController != null && !b.BuildComponentStatusController.IsMaxHealth() && !BuildComponentsToRepair.Contains(b))
+        {
+            BuildComponentsToRepair.Add(b);
+        }
+        TryResetRooms(b);
+    }
+
+    /// <summary>
+    /// Walls, doors, windows, roofs and foundations change what encloses a room.
+    /// </summary>
+    private void TryResetRooms(BuildComponent b)
+    {
+        if (BuildRoomManager == null)
+        {
+            return;
+        }
+        if (b is BuildComponentConstructionWall || b is BuildComponentConstructionFloor || b is BuildComponentDoor || b is BuildComponentWindow)
+        {
+            BuildRoomManager.ResetRooms();
+        }
+    }
+
+    /// <summary>
+    /// Takes a component out of every list, the repair list included.
+    /// </summary>
+    public void RemoveBuildComponent(BuildComponent b)
+    {
+        if (b == null)
+        {
+            return;
+        }
+        BuildComponentsToRepair.Remove(b);
+        BuildComponentsAll.Remove(b);
+        TryRemove(BuildComponentsBeautification, b);
+        TryRemove(BuildComponentsBed, b);
+        TryRemove(BuildComponentsClothes, b);
+        TryRemove(BuildComponentsCraft, b);
+        TryRemove(BuildComponentsDoor, b);
+        TryRemove(BuildComponentsFence, b);
+        TryRemove(BuildComponentsFoundation, b);
+        TryRemove(BuildComponentsGrave, b);
+        TryRemove(BuildComponentsInteraction, b);
+        TryRemove(BuildComponentsLightningProtector, b);
+        TryRemove(BuildComponentsPowerGenerator, b);
+        TryRemove(BuildComponentsPowerStorage, b);
+        TryRemove(BuildComponentsPowerSwitch, b);
+        TryRemove(BuildComponentsRadioComponent, b);
+        TryRemove(BuildComponentsReactorComponent, b);
+        TryRemove(BuildComponentsResourceBurner, b);
+        TryRemove(BuildComponentsRoof, b);
+        TryRemove(BuildComponentsScience, b);
+        TryRemove(BuildComponentsSolarGenerator, b);
+        TryRemove(BuildComponentsStair, b);
+        TryRemove(BuildComponentsTable, b);
+        TryRemove(BuildComponentsTurret, b);
+        TryRemove(BuildComponentsWall, b);
+        TryRemove(BuildComponentsWeatherForecastMachine, b);
+        TryRemove(BuildComponentsWindow, b);
+        TryResetRooms(b);
+    }
+
+    private static void TryAdd<T>(List<T> list, BuildComponent b) where T : class
+    {
+        T t = b as T;
+        if (t != null && !list.Contains(t))
+        {
+            list.Add(t);
+        }
+    }
+
+    private static void TryRemove<T>(List<T> list, BuildComponent b) where T : class
+    {
+        T t = b as T;
+        if (t != null)
+        {
+            list.Remove(t);
+        }
+    }
+
+    #endregion Register
+
+    #region Update
+
+    /// <summary>
+    /// Drops components from the repair list that were destroyed or are fully repaired.
+    /// </summary>
+    public void UpdateBuildingManager()
+    {
+        for (int i = BuildComponentsToRepair.Count - 1; i >= 0; i--)
+        {
+            BuildComponent b = BuildComponentsToRepair[i];
+            if (b == null || StatusController.IsSCDestroyed(b.BuildComponentStatusController) || b.BuildComponentStatusController.IsMaxHealth())
+            {
+                BuildComponentsToRepair.RemoveAt(i);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Ends a game: every list is emptied, spread over frames like the other managers.
+    /// </summary>
+    public IEnumerator DestroyAll()
+    {
+        ClearAllLists();
+        yield return null;
+        if (BuildConstructionManager != null)
+        {
+            BuildConstructionManager.DestroyAll();
+        }
+        if (BuildPreManager != null)
+        {
+            BuildPreManager.DestroyAll();
+        }
+        if (BuildRoomManager != null)
+        {
+            BuildRoomManager.ResetRooms();
+        }
+        ClearModifiedTerrainBlocks();
+        yield return null;
+    }
+
+    #endregion Update
+
+    #region Keys
+
+    private static T GetEnumByKey<T>(string key, T fallback) where T : struct
+    {
+        try
+        {
+            return (T)Enum.Parse(typeof(T), key.ToUpper());
+        }
+        catch
+        {
+            return fallback;
+        }
+    }
+
+    /// <summary>
+    /// The keys below are matched after upper-casing; a null or unknown key gives NULL.
+    /// </summary>
+    public static BUILD_FURNITURE_TYPE GetBuildFurnitureTypeByKey(string key)
+    {
+        return GetEnumByKey(key, BUILD_FURNITURE_TYPE.NULL);
+    }
+
+    public static BUILD_TYPE_SECTION GetBuildTypeSectionByKey(string key)
+    {
+        return GetEnumByKey(key, BUILD_TYPE_SECTION.NULL);
+    }
+
+    public static BUILD_TYPE_WINDOW_SECTION GetBuildTypeWindowSectionByKey(string key)
+    {
+        return GetEnumByKey(key, BUILD_TYPE_WINDOW_SECTION.NULL);
+    }
+
+    public static BUILD_TYPE_CRAFT_SECTION GetBuildTypeCraftSectionByKey(string key)
+    {
+        return GetEnumByKey(key, BUILD_TYPE_CRAFT_SECTION.NULL);
+    }
+
+    public static BUILD_TYPE_ENTERTAINMENT_SECTION GetBuildTypeEntertainmentSectionByKey(string key)
+    {
+        return GetEnumByKey(key, BUILD_TYPE_ENTERTAINMENT_SECTION.NULL);
+    }
+
+    public static BUILD_TYPE_POWER_SECTION GetBuildTypePowerSectionByKey(string key)
+    {
+        return GetEnumByKey(key, BUILD_TYPE_POWER_SECTION.NULL);
+    }
+
+    public static BUILD_TYPE_DEFENCE_SECTION GetBuildTypeDefenceSectionByKey(string key)
+    {
+        return GetEnumByKey(key, BUILD_TYPE_DEFENCE_SECTION.NULL);
+    }
+
+    #endregion Keys
+
+    #region Rotation
+
+    /// <summary>
+    /// Turns a footprint index around y like the component's transform: 90 degrees takes (0,0,1)
+    /// to (1,0,0), 180 to (0,0,-1), 270 to (-1,0,0).
+    /// </summary>
+    public static Vector3Int GetRotatetTerrainBlockIndex(Vector3Int index, BuildComponentBase.ROATATION_TYPE rotationType)
+    {
+        switch (rotationType)
+        {
+            case BuildComponentBase.ROATATION_TYPE.DEG_90:
+                return new Vector3Int(index.z, index.y, -index.x);
+            case BuildComponentBase.ROATATION_TYPE.DEG_180:
+                return new Vector3Int(-index.x, index.y, -index.z);
+            case BuildComponentBase.ROATATION_TYPE.DEG_270:
+                return new Vector3Int(-index.z, index.y, index.x);
+            default:
+                return index;
+        }
+    }
+
+    /// <summary>
+    /// Same turn as GetRotatetTerrainBlockIndex for a local position.
+    /// </summary>
+    public static Vector3 GetRotatetTerrainBlockPosition(Vector3 position, BuildComponentBase.ROATATION_TYPE rotationType)
+    {
+        switch (rotationType)
+        {
+            case BuildComponentBase.ROATATION_TYPE.DEG_90:
+                return new Vector3(position.z, position.y, -position.x);
+            case BuildComponentBase.ROATATION_TYPE.DEG_180:
+                return new Vector3(-position.x, position.y, -position.z);
+            case BuildComponentBase.ROATATION_TYPE.DEG_270:
+                return new Vector3(-position.z, position.y, position.x);
+            default:
+                return position;
+        }
+    }
+
+    /// <summary>
+    /// World position of a point given relative to the component (an icon, aim or explosion point),
+    /// turned with it.
+    /// </summary>
+    public static Vector3 GetPointOfBuildComponent(BuildComponent buildComponent, Vector3 localPoint)
+    {
+        return buildComponent.transform.position + GetRotatetTerrainBlockPosition(localPoint, buildComponent.RotationType);
+    }
+
+    public static Vector3 GetPointOfBuildComponentPre(BuildComponentPre buildComponentPre, Vector3 localPoint)
+    {
+        return buildComponentPre.transform.position + GetRotatetTerrainBlockPosition(localPoint, buildComponentPre.RotationType);
+    }
+
+    #endregion Rotation
+
+    #region Footprint
+
+    /// <summary>
+    /// Fills the modified lists with the footprint the item's blueprint prefab defines, turned and
+    /// placed at the origin block: blocked blocks, connector blocks and, for reactor parts, the
+    /// blocks reactor parts connect through. Blocks outside the world are left out.
+    /// </summary>
+    public static void FillInModifiedTerrainBlocks(ItemBuildComponent itemBuildComponent, TerrainBlock terrainBlockOrigin, BuildComponentBase.ROATATION_TYPE rotationType)
+    {
+        ClearModifiedTerrainBlocks();
+        if (itemBuildComponent == null || terrainBlockOrigin == null || itemBuildComponent.PSIBuildGeneral.PrefabBuildComponentPre == null)
+        {
+            return;
+        }
+        BuildComponentPre prefabPre = itemBuildComponent.PSIBuildGeneral.PrefabBuildComponentPre.GetComponent<BuildComponentPre>();
+        if (prefabPre == null || prefabPre.TerrainBlockBuildInfo == null)
+        {
+            return;
+        }
+        TerrainBlockBuildInfo buildInfo = prefabPre.TerrainBlockBuildInfo;
+        ModifiedTerrainBlocks.AddRange(TerrainBlockBuildResultInfo.GetTerrainBlocksModified(buildInfo, terrainBlockOrigin, rotationType));
+
+        foreach (TerrainBlockConnectorInfo connectorInfo in buildInfo.TerrainBlockConnectorInfos)
+        {
+            TerrainBlock terrainBlock = TF.GetTerrainBlockAtIndex(GetRotatetTerrainBlockIndex(connectorInfo.TerrainBlockConnectorIndex, rotationType) + terrainBlockOrigin.TerrainBlockIndex);
+            if (terrainBlock == null)
+            {
+                continue;
+            }
+            ModifiedTerrainBlocksConnector.Add(new TerrainBlockConnector { TerrainBlock = terrainBlock, ConnectorType = connectorInfo.ConnectorType });
+        }
+
+        ItemBuildComponentReactorComponent reactorItem = itemBuildComponent as ItemBuildComponentReactorComponent;
+        if (reactorItem != null)
+        {
+            // REACTOR_CONNECTOR_TYPE follows COMPONENT_TYPE shifted by one for NULL.
+            BuildComponentReactorComponent.REACTOR_CONNECTOR_TYPE connectorType = (BuildComponentReactorComponent.REACTOR_CONNECTOR_TYPE)((int)reactorItem.PSIBuildComponentReactorComponent.ComponentType + 1);
+            foreach (TerrainBlock terrainBlock in ModifiedTerrainBlocks)
+            {
+                ModifiedTerrainBlocksReactorConnector.Add(new TerrainBlockReactorConnector { TerrainBlock = terrainBlock, ConnectorType = connectorType });
+            }
+        }
+    }
+
+    public static void ClearModifiedTerrainBlocks()
+    {
+        ModifiedTerrainBlocks.Clear();
+        ModifiedTerrainBlocksConnector.Clear();
+        ModifiedTerrainBlocksReactorConnector.Clear();
+    }
+
+    #endregion Footprint
+
+    #region Walkables
+
+    /// <summary>
+    /// Something that blocks walking (a tree, a rock, a component) was added to or removed from the
+    /// blocks; the navigation grid is built again so paths follow the change.
+    /// </summary>
+    public static void ResetWalkablesFromList(List<TerrainBlock> terrainBlocks, bool add)
+    {
+        if (terrainBlocks == null || terrainBlocks.Count == 0)
+        {
+            return;
+        }
+        TerrainNavigationManager.CreateFullTerrainBlockLevels();
+    }
+
+    public static void ResetWalkablesFromList(TerrainBlock terrainBlock, bool add)
+    {
+        if (terrainBlock == null)
+        {
+            return;
+        }
+        TerrainNavigationManager.CreateFullTerrainBlockLevels();
+    }
+
+    #endregion Walkables
+}

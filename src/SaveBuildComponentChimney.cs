@@ -1,0 +1,10 @@
+using System;
+
+/// <summary>
+/// Saved state of a BuildComponentChimney. The component keeps no state of its own
+/// beyond the build component, so the save has no fields.
+/// </summary>
+[Serializable]
+public class SaveBuildComponentChimney
+{
+}

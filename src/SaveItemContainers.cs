@@ -1,0 +1,10 @@
+using System;
+
+/// <summary>
+/// Part of SaveData for the item containers. The code that fills and reads it (SaveFunctions and
+/// LoadFunctions) is not in src, so it has no fields yet.
+/// </summary>
+[Serializable]
+public class SaveItemContainers
+{
+}
