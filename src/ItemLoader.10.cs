@@ -203,6 +203,7 @@ public static partial class ItemLoader
 			/// </summary>
 			public float UpdateRate = 0.1f;
 			public float MaxRecoverTime;
+			public Vector2 ImmobilizedRange;
 			public float UIPriority;
 			public float StatusDamage;
 			public float StatusDamageFactor;

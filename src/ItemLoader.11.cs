@@ -406,6 +406,7 @@ public static partial class ItemLoader
 			public int ItemCountGet;
 			public float ItemTimeGet;
 			public int ItemCountPickUpInit;
+			public Vector2 DespositModifier;
 
 			/// <summary>
 			/// A freshly built instance starts with Probability at 1 and both DespositModifier

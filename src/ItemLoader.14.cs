@@ -184,9 +184,13 @@ public static partial class ItemLoader
         {
             public int ExplosionEffectID;
             public bool IsDestroyTreeOnHit = true;
+            public Vector2 ImmobilizedTime;
             public float ImmobolizedRange;
+            public Vector2 ExplosionDamage;
             public float ExplosionRange;
+            public Vector2 FireDamage;
             public float FireRange;
+            public Vector2 AcidDamage;
             public float AcidRange;
             /// <summary>
             /// The three direct creature damages default to -1 rather than 0, so an unset value can
@@ -202,7 +206,11 @@ public static partial class ItemLoader
         public class JsonPSIExplosionSE
         {
             public int SEID;
+            public Vector2 Value;
             public float Range;            
+            public Vector2 ComponentShockRange;
+            public Vector2 ComponentShockDamage;
+            public Vector2 ComponentShockOverPoweredValue;
             /// <summary>
             /// Defaults to -1 for the same reason as the direct damages in JsonPSIExplosion.
             /// </summary>
@@ -217,6 +225,9 @@ public static partial class ItemLoader
             /// Probablity, Propability, Temperatue, Ferilizer, Immobolized, Vizualization).
             /// Renaming one stops existing content files from filling it.
             /// </summary>
+            public Vector3 Position;
+            public Vector2 Range;
+            public Vector2 RangeSound;
             public float Itensity;
             public float Time;
         }
@@ -224,7 +235,11 @@ public static partial class ItemLoader
         [Serializable]
         public class JsonPSIRadiationExplosion
         {
+            public Vector2 Range;
             public float Itensity;            
+            public Vector2 ComponentShockRange;
+            public Vector2 ComponentShockDamage;
+            public Vector2 ComponentShockOverPoweredValue;
         }
 
         [Serializable]
@@ -327,6 +342,7 @@ public static partial class ItemLoader
         {
             public string ShellType;
             public float ShellSpeed;
+            public Vector2 ShellSpreadFactor;
             public float ShellAngularVelocity;            
         }
 
@@ -551,7 +567,9 @@ public static partial class ItemLoader
             /// An unset building gets 300 health.
             /// </summary>
             public float Health = 300;
+            public Vector3 AimPosition;
             public float LightningStrikeProbablity;
+            public Vector3 LightningStrikePosition;
             public bool IsDestroyBlocked;
         }
 
@@ -598,6 +616,7 @@ public static partial class ItemLoader
         {
             public bool IsActive;
             public float PropabilityByLightingStrike;
+            public Vector3 Position;
             /// <summary>
             /// Never null after loading, even when IsActive is false.
             /// </summary>
@@ -642,6 +661,7 @@ public static partial class ItemLoader
         [Serializable]
         public class JsonPSIBuildComponentSprinkler
         {
+            public Vector3 SprinklePoint;
             public int SprinklePlantRange = 3;
             /// <summary>
             /// Default growth time reduction is 144, with 3 rounds and a range of 3.
@@ -674,6 +694,8 @@ public static partial class ItemLoader
             public string Type;
             public float VizualizationCircleHeight = 0.4f;
             public float ProtectionHeight;
+            public Vector3 ProtectionPoint;
+            public Vector3 ImpactPoint;
             /// <summary>
             /// Default protection covers range 15 at probability 0.75.
             /// </summary>

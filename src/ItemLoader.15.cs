@@ -301,6 +301,7 @@ public static partial class ItemLoader
 		{
 			public int MeshIndex;
 			public float CutTime;
+			public Vector3 AimPosition;
 			public List<SaveItemUnitResource> PSIItemUnits = new List<SaveItemUnitResource>();
 			/// <summary>
 			/// Cutting skill value defaults to 100 for each grow stage.
@@ -393,6 +394,7 @@ public static partial class ItemLoader
 		public class JsonPSICreatureStatusInfo
 		{
 			public float MaxHealth;
+			public Vector3 PositionHealthPanel;
 			/// <summary>
 			/// MaxAge defaults to 100 and BuryTime to 25. The hit multipliers and
 			/// RadiationHealingTimeMultiplier default to 1, which leaves their values unscaled.
@@ -628,11 +630,13 @@ public static partial class ItemLoader
 		public string Title;
 		public List<JsonTechnologyPanelSection> TechnologyPanelSections = new List<JsonTechnologyPanelSection>();
 		public string ID;
+		public Vector2Int Dimension;
 	}
 	[Serializable]
 	private class JsonTechnologyPanelSection
 	{
 		public string Title;
+		public Vector2Int Dimension;
 		public string ColorEnabled;
 		public string ColorDisabled;
 	}

@@ -85,6 +85,8 @@ public static partial class ItemLoader
 			public string PrefabWeather;
 
 			public string ColorPanel;
+
+			public Vector2 TimeSpan;
 		}
 
 		public List<JsonWeather> JsonWeathers = new List<JsonWeather>();

@@ -3,8 +3,20 @@
 /// or as client, the own owner id, the player limits, and the flags the load and exit protocols set
 /// while a world is created, loaded, running or left.
 /// </summary>
-public static class NTSettings
+public class NTSettings
 {
+	/// <summary>
+	/// The one settings object, for the data that belongs to the settings rather than to the session:
+	/// the quick resources every machine reads the same ids from.
+	/// </summary>
+	public static readonly NTSettings INSTANCE = new NTSettings();
+
+	/// <summary>
+	/// Item ids used directly by the game, e.g. the shirt every new colonist wears. No id is set
+	/// (-1) until the settings are given one.
+	/// </summary>
+	public NTS_QuickResources NTS_QuickResources = new NTS_QuickResources { TSH_ID = -1 };
+
 	/// <summary>
 	/// What the lobby is gathering players for.
 	/// </summary>

@@ -316,9 +316,13 @@ public class PSIItem
 public class PSIExplosion
 {
     public int ExplosionEffectID;
+    public Vector2 ImmobilizedTime;
     public float ImmobolizedRange;
+    public Vector2 ExplosionDamage;
     public float ExplosionRange;
+    public Vector2 FireDamage;
     public float FireRange;
+    public Vector2 AcidDamage;
     public float AcidRange;
     /// <summary>
     /// By default, an explosion destroys trees it hits unless a designer turns this off.
@@ -357,7 +361,11 @@ public class PSIExplosion
 public class PSIExplosionSE
 {
     public int SEID;
+    public Vector2 Value;
     public float Range;
+    public Vector2 ComponentShockRange;
+    public Vector2 ComponentShockDamage;
+    public Vector2 ComponentShockOverPoweredValue;
     /// <summary>
     /// This defaults to -1, matching the direct-creature values in PSIExplosion.
     /// </summary>
@@ -367,6 +375,9 @@ public class PSIExplosionSE
 [System.Serializable]
 public class PSIRadiationSource
 {
+    public Vector3 Position;
+    public Vector2 Range;
+    public Vector2 RangeSound;
     public float Itensity;
     public float Time;
 
@@ -390,7 +401,11 @@ public class PSIRadiationSource
 [System.Serializable]
 public class PSIRadiationExplosion
 {
+    public Vector2 Range;
     public float Itensity;
+    public Vector2 ComponentShockRange;
+    public Vector2 ComponentShockDamage;
+    public Vector2 ComponentShockOverPoweredValue;
 }
 
 [System.Serializable]
@@ -749,6 +764,7 @@ public class PSIWeaponShellInfo
 {
     public string ShellType;
     public float ShellSpeed;
+    public Vector2 ShellSpreadFactor;
     public float ShellAngularVelocity;
 }
 
@@ -869,6 +885,7 @@ public class PSICreatureSpawnInfo
 public class PSICreatureAgeSpanProbability
 {
     public float Probability;
+    public Vector2 AgeSpan;
 }
 
 [System.Serializable]
@@ -931,6 +948,7 @@ public class PSICreatureMoveInfo
 public class PSICreatureStatusInfo
 {
     public float MaxAge;
+    public Vector3 PositionHealthPanel;
     public float MaxHealth;
     public int SkillValueKill;
     public float RadiationResistance;

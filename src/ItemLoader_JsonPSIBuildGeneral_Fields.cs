@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public static partial class ItemLoader
+{
+    public partial class JsonPSI
+    {
+        /// <summary>
+        /// The local positions of a building's icons as read from the file; the constructor in
+        /// ItemLoader.14.cs starts all four one unit up on Y.
+        /// </summary>
+        public partial class JsonPSIBuildGeneral
+        {
+            public Vector3 PositionInfoIcon;
+            public Vector3 PositionJobSelect;
+            public Vector3 PositionSelectIcon;
+            public Vector3 PositionAimingIcon;
+        }
+    }
+}

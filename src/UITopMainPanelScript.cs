@@ -1,0 +1,66 @@
+using TMPro;
+using UnityEngine;
+
+/// <summary>
+/// The in-game top bar and the panels it opens: the actions bar, the colonists' work overview,
+/// the info shown after a world was loaded, the tutorial, diplomacy, world statistics and settings. Only one
+/// of the opened panels is up at a time; ButtonActionCloseAll closes them all.
+/// </summary>
+public class UITopMainPanelScript : MonoBehaviour
+{
+    [SerializeField] public UITopActionsPanelScript UITopActionsPanelScript;
+    [SerializeField] public UITopWorkPanelScript UITopWorkPanelScript;
+    [SerializeField] public UITopAfterLoadInfoPanelScript UITopAfterLoadInfoPanelScript;
+    [SerializeField] public UITopTutorialPanelScript UITopTutorialPanelScript;
+    [SerializeField] public UITopDiplomacyPanelScript UITopDiplomacyPanelScript;
+    [SerializeField] public UITopStatisticsWorldPanelScript UITopStatisticsWorldPanelScript;
+    [SerializeField] public UITopSettingsPanelScript UITopSettingsPanelScript;
+
+    /// <summary>
+    /// Number of the main player's colonists, shown in the top bar.
+    /// </summary>
+    [SerializeField] private TextMeshProUGUI textNpcsCount = null;
+
+    public void Init()
+    {
+        UITopWorkPanelScript.Init();
+        UITopAfterLoadInfoPanelScript.Init();
+        UITopTutorialPanelScript.Init();
+        UITopStatisticsWorldPanelScript.Init();
+        ButtonActionCloseAll();
+    }
+
+    /// <summary>
+    /// A new world starts with the tutorial open.
+    /// </summary>
+    public void ActivateTutorialPanelOnStart()
+    {
+        ButtonActionCloseAll();
+        UITopTutorialPanelScript.SetActive(true);
+    }
+
+    /// <summary>
+    /// After the main player's colonists changed: the count in the top bar and the height of the
+    /// work overview follow.
+    /// </summary>
+    public void UpdateTopNpcsInfoSlot()
+    {
+        if (textNpcsCount != null)
+        {
+            textNpcsCount.text = NpcManager.NpcsMainPlayer.Count.ToString();
+        }
+        UITopWorkPanelScript.RecalculateScrollRectContentHeight();
+    }
+
+    /// <summary>
+    /// Closes every panel opened from the top bar (the close buttons of those panels come here).
+    /// </summary>
+    public void ButtonActionCloseAll()
+    {
+        UITopTutorialPanelScript.SetActive(false);
+        UITopDiplomacyPanelScript.SetActive(false);
+        UITopStatisticsWorldPanelScript.gameObject.SetActive(false);
+        UITopSettingsPanelScript.SetActive(false);
+        UITopWorkPanelScript.SetModeNull();
+    }
+}
