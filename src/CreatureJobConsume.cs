@@ -594,7 +594,7 @@ public class CreatureJobConsume : CreatureJob
     creatureJobController.SetNewNpcJob((JobBase) null, JobBase.GetJobFinishReasonOfIndex(nts.NTS_NpcJobNpcInit.LastFinishReason));
     CreatureJobConsume creatureJobConsume = new CreatureJobConsume();
     creatureJobConsume.ReInit(objectAs, nts);
-    creatureJobController.SetNewNpcJob((JobBase) creatureJobConsume, (JobBase) null);
+    creatureJobController.SetNewNpcJob((JobBase) creatureJobConsume, (JobFinishReason) null);
     return creatureJobConsume;
   }
 
