@@ -1102,7 +1102,7 @@ public class AIControllerNpcGroup : AIControllerBase
             return false;
         }
 
-        JobSelectInfo job = CreatureJobGoToTerrainBlock.CreateJobSelectInfoNpcTargetRadius(npc, trader.NpcMoveController.GetCurrentTerrainBlock(), (byte)CreatureJobGoToTerrainBlock.TigerShotType.FOLLOW, AICLocationController.GetWaitTimeCaptives());
+        JobSelectInfo job = CreatureJobGoToTerrainBlock.CreateJobSelectInfoNpcTargetRadius(npc, trader.NpcMoveController.GetCurrentTerrainBlock(), (byte)CreatureJobGoToTerrainBlock.TigerShotType.FOLLOW, AICLocationController.GetWaitTimeCaptives(), CreatureJobGoToTerrainBlock.DEFAULT_RADIUS);
         if (!job.IsInvalid())
         {
             MainManager.NetworkMainManager.NetworkNpcJobManager.SendJobGoToTerrainBlock(job.NTS);
@@ -1180,7 +1180,7 @@ public class AIControllerNpcGroup : AIControllerBase
 
     private void CR_CreateDefaultJob(Npc npc, float time = -1)
     {
-        JobSelectInfo job = CreatureJobGoToTerrainBlock.CreateJobSelectInfoNpcWatchCheck(npc, (byte)CreatureJobGoToTerrainBlock.TigerShotType.WAIT, time == -1 ? AICLocationController.GetWaitTime() : time);
+        JobSelectInfo job = CreatureJobGoToTerrainBlock.CreateJobSelectInfoNpcWatchCheck(npc, (byte)CreatureJobGoToTerrainBlock.TigerShotType.WAIT, time == -1 ? AICLocationController.GetWaitTime() : time, CreatureJobGoToTerrainBlock.DEFAULT_RADIUS);
 
         if (!job.IsInvalid())
         {

@@ -166,6 +166,42 @@ public static partial class AIDifficultyManager
 	public static float DIFF_MODIFIER_SHORTCIRCUIT_COOLDOWN;
 
 	public static float[] DR_SHORTCIRCUIT_COOLDOWN = new float[] { 600f, 360f, 280f, 180f };
+	public static Vector2 DIFF_MODIFIER_AIEQUIPMENT_POINTS;
+	public static Vector2[] DR_AIEQUIPMENT_POINTS;
+	public static Vector2 DIFF_MODIFIER_AIEQUIPMENT_WEAPONS;
+	public static Vector2[] DR_AIEQUIPMENT_WEAPONS;
+	public static Vector2 DIFF_MODIFIER_AIC_SKILLS;
+	public static Vector2[] DR_AIC_SKILLS;
+	public static Vector2 DIFF_MODIFIER_AIC_TRAITS;
+	public static Vector2[] DR_AIC_TRAITS;
+	public static Vector2 DIFF_MODIFIER_AIEQUIPMENT_POINTS_NEST;
+	public static Vector2[] DR_AIEQUIPMENT_POINTS_NEST;
+	public static Vector2 DIFF_MODIFIER_AIEQUIPMENT_NEST;
+	public static Vector2[] DR_AIEQUIPMENT_NEST;
+	public static Vector2 DIFF_MODIFIER_AIEQUIPMENT_POINTS_ANIMAL_DEFEND;
+	public static Vector2[] DR_AIEQUIPMENT_POINTS_ANIMAL_DEFEND;
+	public static Vector2 DIFF_MODIFIER_AIEQUIPMENT_POINTS_AIQUEST_NEST;
+	public static Vector2[] DR_AIEQUIPMENT_POINTS_AIQUEST_NEST;
+	public static Vector2 DIFF_MODIFIER_AIC_NA_DESTRUCTION_VALUE;
+	public static Vector2[] DR_AIC_NA_DESTRUCTION_VALUE;
+	public static Vector2 DIFF_MODIFIER_SHORTCIRCUIT_PROBABILITY;
+	public static Vector2[] DR_SHORTCIRCUIT_PROBABILITY;
+	public static Vector3 DIFF_MODIFIER_AAP_MULTIPLIER;
+	public static Vector3[] DR_AAP_MULTIPLIER;
+	public static Vector2 LIGHTINGSTRIKE_SPAWN_RATE;
+	public static Vector2 TREE_SPAWN_RATE;
+	public static Vector2 PLANT_SPAWN_RATE;
+	public static Vector2 ANIMALGROUP_SPAWN_RATE;
+	public static Vector2 SPAWNRATE_ENEMYEVENT;
+	public static Vector2 SPAWNRATE_ANIMALPLANTATTACK;
+	public static Vector2 SPAWNRATE_COLONISTREQUEST;
+	public static Vector2 SPAWNRATE_DEFAULTEVENT;
+	public static Vector2 SPAWNTIME_FIRST_DEFAULTEVENT;
+	public static Vector2 SPAWNRATE_TRADEREVENT;
+	public static Vector2 SPAWNRATE_TRADEREVENT_FIRST;
+	public static Vector2 SPAWNRATE_TRADEREVENT_RETRY;
+	public static Vector2 SPAWNRATE_TRADEREVENT_LOAD;
+	public static Vector3 SPAWNRATE_COLONISTS_MODIFIER;
 
 	/// <summary>
 	/// Holds the defenders limit from before the last difficulty change.

@@ -50,6 +50,8 @@ public class AIMainManager : MonoBehaviour
     {
         AINpcManager.UpdateServer();
         AIEventTriggerManager.UpdateServer();
+        AIEventManager.UpdateServer();
+        AIQuestManager.UpdateServer();
         AIRadioMessageManager.UpdateAIRadioManagerServer();
         AITradeManager.UpdateServer();
     }
@@ -57,6 +59,7 @@ public class AIMainManager : MonoBehaviour
     public static void UpdateAIMainManagerClient()
     {
         AINpcManager.UpdateClient();
+        AIEventManager.UpdateClient();
         AIRadioMessageManager.UpdateAIRadioManagerClient();
         AITradeManager.UpdateClient();
     }
@@ -93,6 +96,11 @@ public class AIMainManager : MonoBehaviour
         aiControllerIDNext = 0;
         AINpcManager.DestroyAll();
         AIEventTriggerManager.DestroyAll();
+        AIEventManager.DestroyAll();
+        AIQuestManager.DestroyAll();
+        AIMedicalManager.DestroyAll();
+        AIStatisticsManager.DestroyAll();
+        AIPathManager.DestroyAll();
         AIRadioMessageManager.DestroyAll();
         AITradeManager.DestroyAll();
         AIEndEventManager.DestroyAll();

@@ -48,6 +48,7 @@ public class AnimalAnimationContoller : CreatureAnimationController
     /// Both values are zero, so the head z shift and the head recoil offset currently add nothing.
     /// </summary>
     public const float MAX_HEAD_X_SHIFT = 0f;
+    private readonly Vector2 MAX_HEAD_X_ROTATION;
 
     [SerializeField] private float headRotationXWantDefault = 0f;
     private float headRotationXWant = 0f;

@@ -28,6 +28,7 @@ public partial class AudioManager : MonoBehaviour
         public TAudioClip AudioClip;
         public float DeadTime;
         public bool IsGlobal;
+        public Vector3 Position;
 
         public AudioClipSpacer(TAudioClip audioClip, bool isGlobal, Vector3 position)
         {

@@ -281,6 +281,23 @@ public class BuildComponent : BuildComponentBase
         PlayerBuildComponentController.TryReInitBuildComponent(this);
     }
 
+    /// <summary>
+    /// Where items the component hands out (left-overs of a craft, the contents of a slot) are
+    /// spawned: the first walkable block a worker stands on to use it, else the
+    /// component's own block (where its slots drop their items when it is destroyed).
+    /// </summary>
+    public TerrainBlock GetTerrainBlockItemSpawn()
+    {
+        foreach (TerrainBlocKNpcJobAction jobAction in this.TerrainBlockBuildResultInfo.TerrainBlockNpcJobActionsDo)
+        {
+            if (jobAction.TerrainBlock != null && jobAction.TerrainBlock.IsWalkable)
+            {
+                return jobAction.TerrainBlock;
+            }
+        }
+        return this.TerrainBlock;
+    }
+
     #endregion Items
 
     #region Repair

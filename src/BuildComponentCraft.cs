@@ -120,7 +120,7 @@ public class BuildComponentCraft : BuildComponentConsumer
 		if (!(npc.NpcJobController.CurrentJob is NpcJobBuildComponentAction job))
 			return Vector3.zero;
 
-		if (job.Type != NpcJobBuildComponentAction.NPC_TYPE.NPC)
+		if (job.Type != NpcJobBuildComponentAction.TYPE.CRAFT)
 			return Vector3.zero;
 
 		NpcJobBuildComponentAction jbc = (NpcJobBuildComponentAction)npc.NpcJobController.CurrentJob;

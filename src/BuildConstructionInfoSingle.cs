@@ -1,4 +1,5 @@
 public partial struct BuildConstructionInfoSingle {
+    public bool IsNull;
 
     /// <summary>
     /// IsNull marks the value as absent. Other fields stay at their defaults.

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public partial struct BuildWallInfoSingle {
+    public bool IsNull;
 
     /// <summary>
     /// IsNull marks the value as absent. Other fields stay at their defaults.

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Base for animals and NPCs: virtual hooks, network start count, view under roofs and caves, and
 /// lookups that give controllers by creature type.
 /// </summary>
-public class Creature : MonoBehaviour
+public class Creature : MonoBehaviour, NetworkIdentityObject
 {
 	public Creature()
 	{

@@ -16,6 +16,10 @@ public class CreatureJobGoToTerrainBlock : CreatureJob
 
 	public const float WAITTIME_EXITMAP = 1f;
 
+	public const int MOVEMODE_IDLE = 4;
+
+	public const int DEFAULT_RADIUS = 4;
+
 	public static JobInfo JobInfo = new JobInfo
 	{
 		TypeJob = typeof(CreatureJobGoToTerrainBlock),
@@ -56,7 +60,12 @@ public class CreatureJobGoToTerrainBlock : CreatureJob
 		PLAYERCOMMAND,
 		WATCH,
 		FLEE,
-		EAT
+		EAT,
+		COMBAT,
+		STAY,
+		STAY_DEFENCIVE,
+		CLEAR_AREA,
+		MOVE_HERE
 	}
 
 	public enum JOBTYPE_NPC
@@ -67,6 +76,15 @@ public class CreatureJobGoToTerrainBlock : CreatureJob
 		LEAVING_AREA,
 		PREPARING,
 		ATTACKING
+	}
+
+	public enum TigerShotType : byte
+	{
+		NORMAL = (byte)JOBTYPE_NPC.DEFAULT,
+		FOLLOW = (byte)JOBTYPE_NPC.GOING_TO_COLONY,
+		LEAVEMAP = (byte)JOBTYPE_NPC.LEAVING_AREA,
+		WAIT = (byte)JOBTYPE_NPC.PREPARING,
+		ATTACK = (byte)JOBTYPE_NPC.ATTACKING
 	}
 
 	public enum JOBTYPE_ANIMAL

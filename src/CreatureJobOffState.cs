@@ -217,6 +217,15 @@ public class CreatureJobOffState : CreatureJob
 	}
 
 	/// <summary>
+	/// The off state has no snuggle type of its own: CreatureJobStay hands a snuggle that reached
+	/// the bed over as BED_SLEEP, which IsSleep answers.
+	/// </summary>
+	public bool IsSmig()
+	{
+		return false;
+	}
+
+	/// <summary>
 	/// Takes the slot and component from the creature's current bed slot, so the creature must
 	/// already be in a bed.
 	/// </summary>

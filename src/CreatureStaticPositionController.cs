@@ -672,6 +672,7 @@ public partial class CreatureStaticPositionController : MonoBehaviour
         private long offSetFromUnderGround = 400;
         [SerializeField]
         private long offSetToUnderGround = 400;
+        private Vector3 meshScale = Vector3.one;
 
         [SerializeField]
         public NTTimerCoolDown NTTimerTerrainGrassRemove = new NTTimerCoolDown(600);

@@ -26,7 +26,7 @@ public class ItemContainerDecayController
         {
             return;
         }
-        if (psiSingleInfo.DecayPlaceType == ItemContainerManager.DECAY_PLACE_TYPE.NONE) //not yet implemented or default not set yet 
+        if (psiSingleInfo.DecayPlaceType == ItemContainerManager.DECAY_PLACE_TYPE.NULL) //not yet implemented or default not set yet 
         {
             return;
         }

@@ -108,7 +108,7 @@ public static partial class ItemLoader
 				PrefabEquipment2 = ItemLoader.LoadPrefab(json.PrefabEquipment2),
 				TexturesBloodEffects = ItemLoader.LoadTextures2D(json.TexturesBloodEffects),
 				NpcAttributeInfos = ItemLoader.GetNpcAttributeInfosList(json.JsonNpcAttributeInfos,
-				NpcAttributeManager.ATT_MOD_CAUSE.UNKNOWN, -1F)
+				NpcAttributeManager.ATT_MOD_CAUSE.UNKNOWN, -1)
 			};
 		}
 
@@ -679,7 +679,7 @@ public static partial class ItemLoader
 			PSIBuildDefenceInfo record = new PSIBuildDefenceInfo();
 			record.IsRequirePower = json.IsRequirePower;
 			record.NpcAttributeInfos = ItemLoader.GetNpcAttributeInfosList(json.JsonNpcAttributeInfos,
-				NpcAttributeManager.ATT_MOD_CAUSE.UNKNOWN, -1F);
+				NpcAttributeManager.ATT_MOD_CAUSE.UNKNOWN, -1);
 			return record;
 		}
 

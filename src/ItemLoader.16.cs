@@ -573,6 +573,7 @@ public static partial class ItemLoader
         [Serializable]
         public   class JsonTutorialSectionArrow
         {
+            public Vector2 Position;
             public float Rotation;
             public string Text;
             public bool IsMovementOn;

@@ -178,7 +178,7 @@ public static partial class ItemLoader
     {
         string destination = CreatePath(LOC_MAINMENU);
         JsonMainMenuContrainer jc = LoadT<JsonMainMenuContrainer>(destination);
-        for (int i = 0; i < jc.MainMenuScenarioColonists.Length; i++)
+        for (int i = 0; i < jc.MainMenuScenarioColonists.Count; i++)
         {
             // Both the translated text and its language key are stored. Once the text is resolved,
             // the key is the only link back to the language entry.
@@ -193,7 +193,7 @@ public static partial class ItemLoader
                     DescriptionKey      = jc.MainMenuScenarioColonists[i].Description
                 });
         }
-        for (int i = 0; i < jc.MainMenuScenarioItems.Length; i++)
+        for (int i = 0; i < jc.MainMenuScenarioItems.Count; i++)
         {
             UINewGameScenarioPanelScript.UIItemScenarioItem item = new UINewGameScenarioPanelScript.UIItemScenarioItem()
             {
@@ -213,7 +213,7 @@ public static partial class ItemLoader
             }
             MainManager.UIManager.UIMainPanelScript.UINewGamePanelScript.UINewGameScenarioPanelScript.UIItemScenarioItems.Add(item);
         }
-        for (int i = 0; i < jc.MainMenuScenarioTechnologies.Length; i++)
+        for (int i = 0; i < jc.MainMenuScenarioTechnologies.Count; i++)
         {
             UINewGameScenarioPanelScript.UIItemScenarioTechnology item = new UINewGameScenarioPanelScript.UIItemScenarioTechnology()
             {
@@ -232,7 +232,7 @@ public static partial class ItemLoader
             MainManager.UIManager.UIMainPanelScript.UINewGamePanelScript.UINewGameScenarioPanelScript.UIItemScenarioTechnologies.Add(item);
         }
         // Graphics preset titles are stored as read, without going through LanguageManager.
-        for (int i = 0; i < jc.JsonGraphicsQualityContainers.Length; i++)
+        for (int i = 0; i < jc.JsonGraphicsQualityContainers.Count; i++)
         {
             Settings.GraphicsQualityContainer item = new Settings.GraphicsQualityContainer()
             {
@@ -257,7 +257,7 @@ public static partial class ItemLoader
         }
         // The exposure presets and the colour-grading presets below share one container type and
         // the same fields, but they go to separate lists in Settings.
-        for (int i = 0; i < jc.JsonGraphicsColorGradiendContainersExposure.Length; i++)
+        for (int i = 0; i < jc.JsonGraphicsColorGradiendContainersExposure.Count; i++)
         {
             Settings.GraphicsColorGradiendContainer item = new Settings.GraphicsColorGradiendContainer()
             {
@@ -280,7 +280,7 @@ public static partial class ItemLoader
             };
             Settings.GraphicsColorGradiendContainersExposure.Add(item);
         }
-        for (int i = 0; i < jc.JsonGraphicsColorGradiendContainers.Length; i++)
+        for (int i = 0; i < jc.JsonGraphicsColorGradiendContainers.Count; i++)
         {
             Settings.GraphicsColorGradiendContainer item = new Settings.GraphicsColorGradiendContainer()
             {
@@ -303,7 +303,7 @@ public static partial class ItemLoader
             };
             Settings.GraphicsColorGradiendContainers.Add(item);
         }
-        for (int i = 0; i < jc.JsonGraphicsToneMappingContainers.Length; i++)
+        for (int i = 0; i < jc.JsonGraphicsToneMappingContainers.Count; i++)
         {
             Settings.GraphicsToneMappingContainer item = new Settings.GraphicsToneMappingContainer()
             {

@@ -370,17 +370,19 @@ public static class JVF
         {
             return false;
         }
-        if (buildComponent.TableSlotController == null)
+        // Only a table has seats.
+        BuildComponentTable buildComponentTable = buildComponent as BuildComponentTable;
+        if (buildComponentTable == null || buildComponentTable.TableSlotController == null)
         {
             invalid = INVALID.WRONG_BUILDCOMPONENT;
             return false;
         }
-        if (slotIndex < 0 || slotIndex >= buildComponent.TableSlotController.TableNpcSlots.Count)
+        if (slotIndex < 0 || slotIndex >= buildComponentTable.TableSlotController.TableNpcSlots.Count)
         {
             invalid = INVALID.SLOT_INVALID;
             return false;
         }
-        TProgressLock seatLock = buildComponent.TableSlotController.TableNpcSlots[slotIndex].ProgressLockInNpcProgress;
+        TProgressLock seatLock = buildComponentTable.TableSlotController.TableNpcSlots[slotIndex].ProgressLockInNpcProgress;
         if (seatLock.IsLocked() && seatLock.GetReferencedObject() != (object)creature)
         {
             invalid = INVALID.LOCKED;

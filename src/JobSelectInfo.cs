@@ -13,9 +13,10 @@ public class JobSelectInfo
 	public JobInfo JobInfo;
 
 	/// <summary>
-	/// The job's init struct (NTS_...Init), boxed; callers cast it back to the job's type.
+	/// The job's init message (NTS_...Init), typed at run time: callers cast it back, pass it on to
+	/// the job's send method, or read its fields.
 	/// </summary>
-	public object NTS;
+	public dynamic NTS;
 
 	public string Msg = string.Empty;
 

@@ -36,7 +36,7 @@ public class MoodIndicationManager : MonoBehaviour
         if (isOnlyMainPlayer && !npc.NTIdentity.IsMainOwner ())
 			return;
 
-        if (Settings.MOOD_ACTION_PENAL_MODE == Settings.MoodAction.PENALTIES_NONE)
+        if (Settings.MOOD_ACTION_PENAL_MODE == Settings.MOOD_ACTIONPENAL_MODE.OFF)
 			return;
 
 		// Any MI_TYPE without a branch below keeps the unknown sprite and stays hidden, so a new

@@ -22,6 +22,7 @@ public partial struct NTS_BUILDSTRUCTURE_DestroyE
     public byte PartIndex;
 
     public int NTIdentityIDDamageDealer;
+    public const int SPLIT_COUNT = 10;   // ids and damage entries per part of a split message
 
     /// <summary>
     /// The bool argument is ignored; it exists because a struct constructor needs a parameter.

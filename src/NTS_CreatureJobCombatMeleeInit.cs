@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Start of a melee combat job against a target.
 /// </summary>
-public struct NTS_CreatureJobCombatMeleeInit
+public class NTS_CreatureJobCombatMeleeInit
 {
     public NTS_CreatureJobNpcInit NTS_NpcJobNpcInit;
     public Int32                  NTIdentityIDTarget;

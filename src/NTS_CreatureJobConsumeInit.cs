@@ -5,7 +5,7 @@ using UnityEngine;
 /// Start of a job in which a creature eats or drinks, or feeds another creature
 /// (NTIdentityIDBuildComponent then holds the creature fed).
 /// </summary>
-public struct NTS_CreatureJobConsumeInit
+public class NTS_CreatureJobConsumeInit
 {
     public NTS_CreatureJobNpcInit NTS_NpcJobNpcInit;
     public byte Type;   // CreatureJobConsume.TYPE

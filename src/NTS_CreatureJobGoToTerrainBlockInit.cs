@@ -5,7 +5,7 @@ using UnityEngine;
 /// Start of a job that walks a creature to a terrain block (also used to break up or redirect
 /// jobs).
 /// </summary>
-public struct NTS_CreatureJobGoToTerrainBlockInit
+public class NTS_CreatureJobGoToTerrainBlockInit
 {
     public NTS_CreatureJobNpcInit NTS_NpcJobNpcInit;
     public byte                   CommandType;

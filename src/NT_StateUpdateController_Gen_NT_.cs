@@ -154,6 +154,7 @@ public partial class NTPlayerSettingsUpdateController
     /// Built with a 5f cooldown in the constructor and used to throttle settings snapshots.
     /// </summary>
     public SyncTimerCoolDown syncTimerCD;
+    public NTS_PlayerSettingsUpdate NTS;
 
     public NTPlayerSettingsUpdateController()
     {

@@ -28,6 +28,11 @@ public class NetworkMainManager : MonoBehaviour
     public NetworkStatusManager NetworkStatusManager;
     public NetworkCombatManager NetworkCombatManager;
     public NetworkPlayerManager NetworkPlayerManager;
+    public NetworkSettingsManager NetworkSettingsManager;
+    public NetworkItemManager NetworkItemManager;
+    public NetworkTerrainVegetationManager NetworkTerrainVegetationManager;
+    public NetworkAISpawnManager NetworkAISpawnManager;
+    public NetworkAIEventManager NetworkAIEventManager;
 
     private bool isInit;
 
@@ -52,6 +57,11 @@ public class NetworkMainManager : MonoBehaviour
         NetworkStatusManager = GetOrAddManager(NetworkStatusManager);
         NetworkCombatManager = GetOrAddManager(NetworkCombatManager);
         NetworkPlayerManager = GetOrAddManager(NetworkPlayerManager);
+        NetworkSettingsManager = GetOrAddManager(NetworkSettingsManager);
+        NetworkItemManager = GetOrAddManager(NetworkItemManager);
+        NetworkTerrainVegetationManager = GetOrAddManager(NetworkTerrainVegetationManager);
+        NetworkAISpawnManager = GetOrAddManager(NetworkAISpawnManager);
+        NetworkAIEventManager = GetOrAddManager(NetworkAIEventManager);
 
         NetworkMsgManager.Init(NetworkMainServer, NetworkMainClient);
         NetworkMainServer.Init(NetworkMsgManager, NetworkClientManager);
@@ -59,6 +69,18 @@ public class NetworkMainManager : MonoBehaviour
         NetworkClientManager.Init(NetworkMainServer, NetworkMainClient, NetworkMsgManager);
         NetworkMainLoadManager.Init(NetworkMainServer, NetworkMainClient, NetworkMsgManager);
         NetworkStateUpdateManager.Init(NetworkMsgManager);
+        NetworkNpcJobManager.Init(NetworkMsgManager);
+        NetworkNpcManager.Init(NetworkMsgManager);
+        NetworkBuildComponentManager.Init(NetworkMsgManager);
+        NetworkBuildingManager.Init(NetworkMsgManager);
+        NetworkTerrainZoneManager.Init(NetworkMsgManager);
+        NetworkStatusManager.Init(NetworkMsgManager);
+        NetworkCombatManager.Init(NetworkMsgManager);
+        NetworkSettingsManager.Init(NetworkMsgManager);
+        NetworkItemManager.Init(NetworkMsgManager);
+        NetworkTerrainVegetationManager.Init(NetworkMsgManager);
+        NetworkAISpawnManager.Init(NetworkMsgManager);
+        NetworkAIEventManager.Init(NetworkMsgManager);
 
         NetworkMsgManager.RegisterHandlerOwner(NetworkMainServer);
         NetworkMsgManager.RegisterHandlerOwner(NetworkMainClient);
@@ -73,6 +95,11 @@ public class NetworkMainManager : MonoBehaviour
         NetworkMsgManager.RegisterHandlerOwner(NetworkStatusManager);
         NetworkMsgManager.RegisterHandlerOwner(NetworkCombatManager);
         NetworkMsgManager.RegisterHandlerOwner(NetworkPlayerManager);
+        NetworkMsgManager.RegisterHandlerOwner(NetworkSettingsManager);
+        NetworkMsgManager.RegisterHandlerOwner(NetworkItemManager);
+        NetworkMsgManager.RegisterHandlerOwner(NetworkTerrainVegetationManager);
+        NetworkMsgManager.RegisterHandlerOwner(NetworkAISpawnManager);
+        NetworkMsgManager.RegisterHandlerOwner(NetworkAIEventManager);
 
         isInit = true;
         StartHost(NTSettings.NETWORK_MODE.SINGLEPLAYER, 0);
@@ -221,6 +248,17 @@ public class NetworkMainManager : MonoBehaviour
         NetworkClientManager.ResetToNull();
         NetworkMainLoadManager.ResetToNull();
         NetworkStateUpdateManager.ResetToNull();
+        NetworkNpcJobManager.ResetToNull();
+        NetworkNpcManager.ResetToNull();
+        NetworkBuildComponentManager.ResetToNull();
+        NetworkTerrainZoneManager.ResetToNull();
+        NetworkStatusManager.ResetToNull();
+        NetworkCombatManager.ResetToNull();
+        NetworkSettingsManager.ResetToNull();
+        NetworkItemManager.ResetToNull();
+        NetworkTerrainVegetationManager.ResetToNull();
+        NetworkAISpawnManager.ResetToNull();
+        NetworkAIEventManager.ResetToNull();
         NTSettings.NetworkMode = NTSettings.NETWORK_MODE.NULL;
     }
 

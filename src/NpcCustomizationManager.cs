@@ -18,6 +18,12 @@ public partial class NpcCustomizationManager : MonoBehaviour
     [SerializeField] public List<NpcClothesSetColorsInfo> NpcClothesSetColorsInfos = new List<NpcClothesSetColorsInfo>();
 
     [SerializeField] public List<NpcClothesSet> NpcClothesSets = new List<NpcClothesSet>();
+    [SerializeField] public List<NpcSkinColorSet> NpcSkinColorSets;
+    [SerializeField] public List<Color32> HairColors = new List<Color32>();
+    [SerializeField] public List<Color32> HairColorsDefault = new List<Color32>();
+    [SerializeField] public List<Color32> ClothColors;
+    [SerializeField] public List<Color32> ClothColorsChain = new List<Color32>();
+    [SerializeField] public List<Color32> ClothColorsWhiteSimple = new List<Color32>();
 
     [SerializeField] public List<Texture2D> TexturesFaceBlood = new List<Texture2D>();
 
@@ -472,6 +478,7 @@ public partial class NpcCustomizationManager : MonoBehaviour
 [Serializable] public partial class NpcColorSet
 {
     public string Key;
+    public List<Color32> Colors;
     public NpcColorSet()
     {
         Colors = new List<Color32>();

@@ -95,7 +95,7 @@ public class NpcJobBuildClearItems : CreatureJob
         // server's finish to arrive.
         if (this.ProgressState == PROGESSSTATE.FINISHED)
         {
-            this.NpcJobManager.FinishJobServer(this.CurrentCreature, JOB_FINISHREASON_FINISHED);
+            NpcJobManager.FinishJobServer(this.CurrentCreature, JOB_FINISHREASON_FINISHED);
         }
     }
     public override void UpdateJobClient()

@@ -429,7 +429,7 @@ public class NpcJobController : CreatureJobController
 				return;
 			}
 			CreatureJobConsume creatureJobConsume = this.Npc.NpcJobController.CurrentJob as CreatureJobConsume;
-			bool flag = creatureJobConsume != null && (creatureJobConsume.Type == CreatureJobConsume.TYPE.EAT_ON_FLOOR || creatureJobConsume.Type == CreatureJobConsume.TYPE.EAT_TABLE);
+			bool flag = creatureJobConsume != null && (creatureJobConsume.Type == CreatureJobConsume.TYPE.EAT_STANDING || creatureJobConsume.Type == CreatureJobConsume.TYPE.EAT_TABLE);
 			bool flag2 = this.Npc.NpcStatusController.StatusWantController.IsWantFood();
 			// Hunger comes first. When no food is found the want is marked not found rather than
 			// retried every tick, and the method returns so sleep and rest wait until the next

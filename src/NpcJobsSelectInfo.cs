@@ -715,7 +715,7 @@ public class NpcJobsSelectInfo
     /// Nothing is sent and the panel stays open when the character's job controller reports IsWFSV.
     /// Otherwise the order is sent, and the panel is closed only if isClose is set.
     /// </summary>
-    public void SelectJob(Npc npc, JobSelectInfo jobSelectInfo, bool isClose)
+    public void SelectJob(Npc npc, JobSelectInfo jobSelectInfo, bool isClose = false)
     {
         if (npc.NpcJobController.IsWFSV())
         {

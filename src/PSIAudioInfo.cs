@@ -6,6 +6,8 @@ public abstract partial class MAudioClip
 {
     [SerializeField]
     public float Volume;
+    [SerializeField]
+    public Vector2 Range;
 
     /// <summary>
     /// Defaults to full volume and a 10 to 20 unit min/max hearing range.

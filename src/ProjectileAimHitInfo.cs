@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class ProjectileAimHitInfo
 {
+    public Vector3 StartPosition;
+    public Vector3 Direction;
     public float Length;
     public ProjectileAimHitInfo()
     {

@@ -9,7 +9,7 @@ public class SaveBCR
 {
 	public SaveNTProgressController NTProgressControllerRepair;
 	public SaveNTTimerExpire NTTimerExpireRepairInvalid;
-	public int CurrentHealth;
+	public float CurrentHealth;
 	public SaveBCIB SaveBCIB;
 	public SaveBCRAIPlayerDamageInfo BCRAIPlayerDamageInfo;
 }

@@ -1,10 +1,13 @@
 using System;
 
 /// <summary>
-/// Part of SaveData for the managers. The code that fills and reads it (SaveFunctions and
-/// LoadFunctions) is not in src, so it has no fields yet.
+/// Part of SaveData for the managers that keep world state outside the map parts: the research of
+/// each player and the pending build moves. SaveFunctions fills it and
+/// LoadFunctions reads it back.
 /// </summary>
 [Serializable]
 public class SaveManagers
 {
+    public SaveScienceManager SaveScienceManager = new SaveScienceManager();
+    public SaveBuildMoveManager SaveBuildMoveManager = new SaveBuildMoveManager();
 }

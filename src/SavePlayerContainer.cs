@@ -1,10 +1,15 @@
 using System;
+using UnityEngine;
 
 /// <summary>
-/// Part of SaveData for the player. The code that fills and reads it (SaveFunctions and
-/// LoadFunctions) is not in src, so it has no fields yet.
+/// Part of SaveData for one player: where the player's view was (position and rotation of the
+/// player object) when the game was saved. SaveFunctions fills it and LoadFunctions puts the main
+/// player back there.
 /// </summary>
 [Serializable]
 public class SavePlayerContainer
 {
+    public int OwnerID;
+    public Vector3 Position;
+    public Quaternion Rotation = Quaternion.identity;
 }

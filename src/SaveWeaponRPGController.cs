@@ -3,9 +3,13 @@ using System;
 /// <summary>
 /// Saved state of WeaponControllerRocketLauncher.
 /// WeaponControllerRocketLauncher.Save fills it and WeaponControllerRocketLauncher.Load reads it back. It is part of SaveNpcItemUseController.
-/// No first-commit code reads or writes a field of it yet, so it holds none.
+/// Fields: the running aim and the reload of the rocket launcher.
 /// </summary>
 [Serializable]
 public class SaveWeaponRPGController
 {
+    public bool IsAiming;
+    public long TimeStampAimStart;
+    public long TimeStampReloaded;
+    public int CurrentSeed;
 }

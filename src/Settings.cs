@@ -63,13 +63,13 @@ public class Settings : MonoBehaviour {
 
 	//popupmenu list entry
 	public enum TECHSPEEDMODE {
-		DEFAULT, FAST
+		DEFAULT, FAST, MP
 	};
 
 
 	//popupmenu list entry
 	public enum TRANSPARENTMODE {
-		COMBINED, OPEN
+		COMBINED, OPEN, FORCE_OFF
 	};
 
 
@@ -169,7 +169,7 @@ public class Settings : MonoBehaviour {
     public static readonly string DEFAULT_MSG = "the devidiot forget to place a msg here";
 
 	//player
-	public static readonly Vector2 PLAYER_ROTATION_X_BORDER = new Vector2(20.0f, 70.0f);
+	public static Vector2 PLAYER_ROTATION_X_BORDER = new Vector2(20.0f, 70.0f);
 
 	//AI
 	public static readonly int NPCJOB_MAX_ITEMCONTAINERS = 8;

@@ -72,6 +72,29 @@ public static class TDistanceSearch
     }
 
     /// <summary>
+    /// As SearchSL, but keeps only the candidates within maxRange of position (measured as the
+    /// search measures, in space or over the ground; DistanceAdd is not counted against the range).
+    /// The others are dropped from TDistanceMembers, which is returned nearest first.
+    /// </summary>
+    public static List<TDistanceMember> SearchSL(Vector3 position, float maxRange, MODE mode, bool isRealDistance)
+    {
+        float maxSqrRange = maxRange * maxRange;
+        for (int i = TDistanceMembers.Count - 1; i >= 0; i--)
+        {
+            Vector3 delta = TDistanceMembers[i].Position - position;
+            if (mode == MODE.SEARCH_2D)
+            {
+                delta.y = 0f;
+            }
+            if (delta.x * delta.x + delta.y * delta.y + delta.z * delta.z > maxSqrRange)
+            {
+                TDistanceMembers.RemoveAt(i);
+            }
+        }
+        return SearchSL(position, mode, isRealDistance);
+    }
+
+    /// <summary>
     /// A copy of the candidates in their current order.
     /// </summary>
     public static List<TDistanceMember> CreateCopyList()

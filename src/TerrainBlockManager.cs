@@ -79,6 +79,15 @@ public class TerrainBlockManager : MonoBehaviour
         MaterialTerrainBlocks.SetTexture("_MainTexArray", texArray);
     }
 
+    /// <summary>
+    /// The block kinds come from the item files, not from the save (which carries no block data),
+    /// so a load only puts their textures into the material again for the loaded world.
+    /// </summary>
+    public void Load(SaveTerrainBlocksController save)
+    {
+        Init();
+    }
+
     public void ResetWorldSizes()
     {
         Vector3Int size = MainManager.TerrainManager.TerrainBlocksSize;

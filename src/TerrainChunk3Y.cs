@@ -45,8 +45,8 @@ public class TerrainChunk3Y : MonoBehaviour
     public Dictionary<ItemTerrainPlant, TerrainChunkItemTerrainPlants> TerrainChunkPlantsDict = new Dictionary<ItemTerrainPlant, TerrainChunkItemTerrainPlants>();
 
     /// <summary>
-    /// Number of blocks of the chunk grass can grow on; counted each time the block mesh is
-    /// rebuilt.
+    /// Number of blocks of the chunk grass can grow on (and was not taken away from, see
+    /// TerrainGrassManager); counted each time the block mesh is rebuilt.
     /// </summary>
     private int grassBlockCount;
 
@@ -288,7 +288,7 @@ public class TerrainChunk3Y : MonoBehaviour
                 return;
             }
 
-            if (tb.IsWalkable && tb.TerrainBlockTypeInfo != null && tb.TerrainBlockTypeInfo.IsGrowBlock)
+            if (tb.IsWalkable && tb.TerrainBlockTypeInfo != null && tb.TerrainBlockTypeInfo.IsGrowBlock && !TerrainGrassManager.IsTerrainGrassRemoved(tb))
             {
                 grassBlocks++;
             }

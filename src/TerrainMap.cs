@@ -20,10 +20,39 @@ public class TerrainMap
     /// </summary>
     public Texture2D TextureTreeColorMap;
 
+    /// <summary>
+    /// The map made last, i.e. the map of the current world once it is generated; managers that
+    /// rebuild their state from the map on a load read it here.
+    /// </summary>
+    public static TerrainMap Current;
+
     public TerrainMap(int width, int height)
     {
         Width = width;
         Height = height;
         HeightMap = new int[width, height];
+        Current = this;
+    }
+
+    /// <summary>
+    /// A number that follows from the heights alone, so the same world gives the same value on
+    /// every peer and after every load.
+    /// </summary>
+    public int GetHeightHash()
+    {
+        unchecked
+        {
+            int hash = 17;
+            hash = hash * 31 + Width;
+            hash = hash * 31 + Height;
+            for (int x = 0; x < Width; x++)
+            {
+                for (int z = 0; z < Height; z++)
+                {
+                    hash = hash * 31 + HeightMap[x, z];
+                }
+            }
+            return hash;
+        }
     }
 }

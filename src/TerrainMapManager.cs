@@ -102,6 +102,19 @@ public class TerrainMapManager : MonoBehaviour
         ShowTerrainMapInMenu();
     }
 
+    /// <summary>
+    /// On a load the world settings come from the host (SetFromServerNTS); the save carries no map
+    /// of its own. The map of these settings is generated here if it does not exist yet, since the
+    /// blocks are built from it.
+    /// </summary>
+    public void Load(SaveTerrainMapManager save)
+    {
+        if (TerrainMap == null)
+        {
+            CreateTerrainMap();
+        }
+    }
+
     public void DestroyAll()
     {
         if (TerrainMap != null && TerrainMap.TextureTreeColorMap != null)

@@ -19,6 +19,14 @@ public class TerrainPlantStatusController : StatusController
     #endregion Calls_Init
 
     /// <summary>
+    /// True while the plant is unharmed.
+    /// </summary>
+    public bool IsMaxHealth()
+    {
+        return CurrentHealth >= MaxHealth;
+    }
+
+    /// <summary>
     /// The block the plant grows on.
     /// </summary>
     public override TerrainBlock GetTerrainBlockOfStatusController()

@@ -7,6 +7,7 @@ public partial class TerrainTree : MonoBehaviour
     {
         NORMAL = 0,
         FALLEN = 1,
+        LEGACY = 2,
     }
 
     #region UnitySetter
@@ -27,6 +28,7 @@ public partial class TerrainTree : MonoBehaviour
 
     public TerrainBlock TerrainBlock;
     public float YRotation;
+    public Vector3 ScaleFactor;
     public int TreeObjectIndex;
     public TREE_TYPE Type;
 

@@ -14,6 +14,7 @@ public partial class TerrainTreeTransparentManager : MonoBehaviour
     /// _TransparentPosition.
     /// </summary>
     public static float TRANSPARENT_RANGE = 15.5f;
+    public static Vector3 TRANSPARENTPOSITION;
     /// <summary>
     /// Shared result buffer: TryCaluclateNearestForest clears and refills it on every call, so a
     /// caller must not hold on to the returned list across calls.

@@ -43,7 +43,8 @@ public abstract partial class TerrainZone : MonoBehaviour
 	{
 		ITEMS,
 		PLANTS,
-		TRADE
+		TRADE,
+		NULL
 	}
 
 	public static float TERRAINZONE_HEIGHT = 0.01f;

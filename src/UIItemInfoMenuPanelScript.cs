@@ -171,7 +171,7 @@ public class UIItemInfoMenuPanelScript : MonoBehaviour
 
         // When decay is ACTIVE the reason is hidden and the title uses the "_not" entries; in any
         // other state the reason for decay is shown in the invalid colour.
-        if (linkedItemContainer.ItemContainerDecayController.DecayStatus == ItemContainerManager.ITEM_DECAY_ROT_STATUS.ACTIVE)
+        if (linkedItemContainer.ItemContainerDecayController.DecayStatus == ItemContainerManager.DECAY_STATUS.ROTTING)
         {
             this.textDecayTitle.enabled = true;
             this.textDecayValue.enabled = true;

@@ -8,6 +8,9 @@ public partial class UIShiftInfo
 
     public float CurrentTime;
     public float ShiftSpeed = 10.0f;
+    public Vector2 PositionShiftIn;
+    public Vector2 PositionShiftOut;
+    public Vector2 CurrentShiftPosition;
 
 
     /// <summary>

@@ -5,6 +5,8 @@ public partial class UIShiftOutObject : MonoBehaviour
     [SerializeField]
     private RectTransform rectTransform;
     private bool first = true;
+    [SerializeField] public Vector2 PositionIn;
+    [SerializeField] public Vector2 PositionOut;
 
     public bool IS_ACTIVE
     {

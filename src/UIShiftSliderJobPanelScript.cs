@@ -89,5 +89,6 @@ public partial class UIShiftSliderJobPanelScript : MonoBehaviour
     public partial class SliderStruct
     {
         public RectTransform RectTransform;
+        public Vector2 CurrentPosition;
     }
 }

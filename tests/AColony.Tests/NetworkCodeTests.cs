@@ -80,8 +80,6 @@ public class NetworkCodeTests
     {
         if (a == null || b == null) return a == b ? null : path + " null";
         Type t = a.GetType();
-        if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t.Namespace == "UnityEngine")
-            return a.Equals(b) ? null : path + " " + a + " -> " + b;
         if (a is System.Collections.IList la)
         {
             var lb = (System.Collections.IList)b;
@@ -93,6 +91,8 @@ public class NetworkCodeTests
             }
             return null;
         }
+        if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t.Namespace == "UnityEngine")
+            return a.Equals(b) ? null : path + " " + a + " -> " + b;
         foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
             string d = Diff(path + "." + f.Name, f.GetValue(a), f.GetValue(b));

@@ -33,6 +33,9 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; private set; }
 
+        /// <summary>True while the key is held (from the frame its press applied until its release).</summary>
+        public static bool GetKey(KeyCode key) => s_Held.Contains(key);
+
         // ---- frame ----
 
         internal static void BeginFrame()

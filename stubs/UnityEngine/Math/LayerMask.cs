@@ -29,6 +29,11 @@ namespace UnityEngine
             return Array.IndexOf(LayerNames, layerName);
         }
 
+        /// <summary>The mask as its bits, as the engine converts it where an int layer mask is asked for.</summary>
+        public static implicit operator int(LayerMask mask) => mask.value;
+
+        public static implicit operator LayerMask(int intVal) => new LayerMask { value = intVal };
+
         public override string ToString() => value.ToString();
     }
 }

@@ -46,6 +46,15 @@ namespace UnityEngine
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
 
+        /// <summary>Equal when closer than 1e-5 (the engine's tolerance), not bit for bit.</summary>
+        public static bool operator ==(Vector2 a, Vector2 b)
+        {
+            float dx = a.x - b.x;
+            float dy = a.y - b.y;
+            return dx * dx + dy * dy < 0.00001f * 0.00001f;
+        }
+        public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
+
         /// <summary>Drops z.</summary>
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 

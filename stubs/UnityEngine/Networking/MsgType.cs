@@ -4,6 +4,9 @@ namespace UnityEngine.Networking
 {
     public static class MsgType
     {
+        /// <summary>Sent to a handler when a connection is made.</summary>
+        public const short Connect = 32;
+
         /// <summary>Sent to a handler when a connection is closed.</summary>
         public const short Disconnect = 33;
     }

@@ -91,6 +91,45 @@ namespace UnityEngine.Networking
         }
 
         /// <summary>
+        /// Frames msg as message msgType (payload size, type, payload) and sends it on channelId.
+        /// False if the payload is too big for a frame or the connection cannot send.
+        /// </summary>
+        public virtual bool SendByChannel(short msgType, MessageBase msg, int channelId)
+        {
+            NetworkWriter payload = new NetworkWriter();
+            if (msg != null)
+                msg.Serialize(payload);
+            if (payload.Position > ushort.MaxValue)
+            {
+                Debug.LogError("NetworkConnection.SendByChannel: message " + msgType + " has " + payload.Position + " bytes, more than a frame holds");
+                return false;
+            }
+            NetworkWriter frame = new NetworkWriter();
+            frame.Write((ushort)payload.Position);
+            frame.Write((ushort)msgType);
+            byte[] payloadBytes = payload.ToArray();
+            frame.Write(payloadBytes, 0, payloadBytes.Length);
+            byte error;
+            return TransportSend(frame.ToArray(), frame.Position, channelId, out error);
+        }
+
+        /// <summary>
+        /// Carries numBytes of framed messages to the other end: the in-process link queues them for
+        /// the peer. A connection carried by other means (such as Steam P2P) overrides this. False, with
+        /// error 2 (WrongConnection), when the connection has no other end.
+        /// </summary>
+        public virtual bool TransportSend(byte[] bytes, int numBytes, int channelId, out byte error)
+        {
+            if (!NetworkTransport.Send(this, bytes, numBytes, channelId))
+            {
+                error = 2;
+                return false;
+            }
+            error = 0;
+            return true;
+        }
+
+        /// <summary>
         /// Closes the connection. With hostId -1 only the ready flag is cleared (nothing is linked);
         /// otherwise the other end gets a disconnect and the connection stops being connected.
         /// </summary>

@@ -15,6 +15,83 @@ namespace UnityEngine.Networking
         // Accepted in-process connections whose Connect event is not delivered yet, by connection id.
         private static readonly Dictionary<int, NetworkConnection> accepting = new Dictionary<int, NetworkConnection>();
 
+        /// <summary>The local host client's connection id.</summary>
+        internal const int LocalConnectionId = 0;
+
+        private static bool active;
+        private static int listenPort = -1;
+
+        /// <summary>
+        /// Starts listening on port of the in-process transport. True if it listens (also when it
+        /// already listened on that port); false when it listens on another port.
+        /// </summary>
+        public static bool Listen(int serverPort)
+        {
+            if (active)
+                return listenPort == serverPort;
+            active = true;
+            listenPort = serverPort;
+            return true;
+        }
+
+        /// <summary>
+        /// The handler for msgType on every connection of the server (Connect and Disconnect
+        /// included); a second registration replaces the first.
+        /// </summary>
+        public static void RegisterHandler(short msgType, NetworkMessageDelegate handler)
+        {
+            handlers[msgType] = handler;
+        }
+
+        /// <summary>
+        /// Stops the server: every connection is closed (the other ends get a disconnect) and the
+        /// handlers are dropped.
+        /// </summary>
+        public static void Shutdown()
+        {
+            foreach (NetworkConnection connection in slots.ToArray())
+            {
+                if (connection == null)
+                    continue;
+                connection.reportOwnDisconnect = false;
+                connection.Disconnect();
+                connection.Dispose();
+            }
+            slots.Clear();
+            accepting.Clear();
+            handlers.Clear();
+            active = false;
+            listenPort = -1;
+        }
+
+        /// <summary>
+        /// Accepts the in-process local client: its server-side end gets connection id 0 and the
+        /// server's handlers. Null when the server does not listen or id 0 is taken.
+        /// </summary>
+        internal static NetworkConnection AcceptLocalClient()
+        {
+            if (!active || !IsFree(LocalConnectionId))
+                return null;
+            NetworkConnection connection = new NetworkConnection
+            {
+                hostId = 0,
+                connectionId = LocalConnectionId,
+                address = "localServer",
+                isReady = true,
+                reportOwnDisconnect = true,
+            };
+            connection.SetHandlers(handlers);
+            connection.onTransportConnect = c => c.InvokeHandlerNoData(MsgType.Connect);
+            connection.onTransportDisconnect = c =>
+            {
+                c.InvokeHandlerNoData(MsgType.Disconnect);
+                if (Find(c.connectionId) == c)
+                    slots[c.connectionId] = null;
+            };
+            SetSlot(LocalConnectionId, connection);
+            return connection;
+        }
+
         /// <summary>
         /// Adds a connection carried by some other means (it sends through its own TransportSend and is
         /// fed through TransportReceive) under its connectionId, and makes it use the server's handlers.

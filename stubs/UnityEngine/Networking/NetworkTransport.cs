@@ -45,6 +45,43 @@ namespace UnityEngine.Networking
         }
 
         /// <summary>
+        /// Links client and server as the two ends of one in-process connection; both get a connect
+        /// on the next Update.
+        /// </summary>
+        internal static void Link(NetworkConnection client, NetworkConnection server)
+        {
+            client.peer = server;
+            server.peer = client;
+            client.closed = false;
+            server.closed = false;
+            Post(server, EventKind.Connect, null, 0, false);
+            Post(client, EventKind.Connect, null, 0, false);
+        }
+
+        /// <summary>
+        /// Tells connection's owner, on the next Update, that its connect failed.
+        /// </summary>
+        internal static void FailConnect(NetworkConnection connection)
+        {
+            Post(connection, EventKind.Disconnect, null, 0, true);
+        }
+
+        /// <summary>
+        /// Queues a copy of numBytes of bytes for the other end of connection. False without a link.
+        /// </summary>
+        internal static bool Send(NetworkConnection connection, byte[] bytes, int numBytes, int channelId)
+        {
+            NetworkConnection peer = connection.peer;
+            if (peer == null || connection.closed || bytes == null)
+                return false;
+            int count = Math.Min(numBytes, bytes.Length);
+            byte[] data = new byte[count];
+            Buffer.BlockCopy(bytes, 0, data, 0, count);
+            Post(peer, EventKind.Data, data, channelId, false);
+            return true;
+        }
+
+        /// <summary>
         /// Cuts the link of connection: the other end gets a disconnect, and so does connection's own
         /// owner when it asked for that (server-side connections do). Nothing happens without a link.
         /// </summary>

@@ -96,6 +96,28 @@ namespace UnityEngine
         {
         }
 
+        /// <summary>
+        /// Copies the source rect of RenderTexture.active into this texture at destX, destY (bottom-left
+        /// origin); pixels outside either texture are skipped. Apply is not needed here.
+        /// </summary>
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
+        {
+            RenderTexture src = RenderTexture.active;
+            if (src == null || pixels.Length == 0) return;
+            int sx = (int)source.x, sy = (int)source.y, w = (int)source.width, h = (int)source.height;
+            for (int y = 0; y < h; y++)
+            {
+                int ty = destY + y;
+                if (ty < 0 || ty >= height) continue;
+                for (int x = 0; x < w; x++)
+                {
+                    int tx = destX + x;
+                    if (tx < 0 || tx >= width) continue;
+                    pixels[tx + ty * width] = TexelMath.Store(src.GetPixel(sx + x, sy + y), format);
+                }
+            }
+        }
+
         // ---- loading and saving ----
 
         /// <summary>

@@ -1,0 +1,114 @@
+using System.Collections;
+
+/// <summary>
+/// Reads a SaveData back into the world, in the steps the load runs through (TerrainManager.LoadWorld
+/// and NetworkMainLoadManager call them in this order): before and while the build components are
+/// made, after the navigation levels exist, after the whole world, after the science system, for
+/// the players, after the main player exists, and at the very end. Each step reads only the parts
+/// whose objects already exist at that point. Parts missing in an older save file are taken as empty.
+/// </summary>
+public static class LoadFunctions
+{
+    /// <summary>
+    /// First step of the build component load: parts missing in the file are made empty, so every
+    /// later step can read them.
+    /// </summary>
+    public static void LoadBeforeBuildComponents(SaveData saveData)
+    {
+        if (saveData.SaveGeneralProperties == null) saveData.SaveGeneralProperties = new SaveGeneralProperties();
+        if (saveData.SaveBuildComponents == null) saveData.SaveBuildComponents = new SaveBuildComponents();
+        if (saveData.SaveManagers == null) saveData.SaveManagers = new SaveManagers();
+        if (saveData.SaveManagers.SaveScienceManager == null) saveData.SaveManagers.SaveScienceManager = new SaveScienceManager();
+        if (saveData.SaveManagers.SaveBuildMoveManager == null) saveData.SaveManagers.SaveBuildMoveManager = new SaveBuildMoveManager();
+        if (saveData.SavePlayerContainers == null) saveData.SavePlayerContainers = new System.Collections.Generic.List<SavePlayerContainer>();
+        if (saveData.SavePoolObjectManager == null) saveData.SavePoolObjectManager = new SavePoolObjectManager();
+    }
+
+    /// <summary>
+    /// The build components of the file. The build component parts are read by their areas'
+    /// loaders; this step waits one frame so the loading screen keeps updating.
+    /// </summary>
+    public static IEnumerator LoadBuildComponents(SaveData saveData)
+    {
+        Log.Writeln(Log.LOAD, "Load build components: reactor components " + saveData.SaveBuildComponents.SaveBuildComponentsReactorComponent.Count);
+        yield return null;
+    }
+
+    /// <summary>
+    /// Once navigation exists: reactor components are linked to their partners, and the pending
+    /// build moves (component to its new place) are taken over.
+    /// </summary>
+    public static IEnumerator LoadBuildComponentsAfterNavCreation(SaveData saveData)
+    {
+        BuildReactorManager.LoadReactorComponentAfter(saveData.SaveBuildComponents);
+        yield return null;
+        BuildMoveManager.Load(saveData.SaveManagers.SaveBuildMoveManager);
+        yield return null;
+    }
+
+    /// <summary>
+    /// After the terrain and the build components: the projectiles in flight.
+    /// </summary>
+    public static void LoadWorld(SaveData saveData)
+    {
+        if (MainManager.PoolObjectManager != null)
+        {
+            MainManager.PoolObjectManager.Load(saveData.SavePoolObjectManager);
+        }
+    }
+
+    public static void LoadScienceSystem(SaveData saveData)
+    {
+        MainManager.ScienceManager.Load(saveData.SaveManagers.SaveScienceManager);
+    }
+
+    /// <summary>
+    /// Puts the main player where its view was when saved; a save without an entry for this owner
+    /// leaves the player at its start.
+    /// </summary>
+    public static void LoadSavePlayerContainers(SaveData saveData, Player player)
+    {
+        if (player == null)
+        {
+            return;
+        }
+        foreach (SavePlayerContainer savePlayerContainer in saveData.SavePlayerContainers)
+        {
+            if (savePlayerContainer.OwnerID != NTSettings.MAIN_OWNER_ID)
+            {
+                continue;
+            }
+            player.transform.position = savePlayerContainer.Position;
+            player.transform.rotation = savePlayerContainer.Rotation;
+            break;
+        }
+    }
+
+    /// <summary>
+    /// With the main player in place: no tool or menu is left open from before the load.
+    /// </summary>
+    public static void LoadWorldAfterMainPlayer(SaveData saveData)
+    {
+        if (MainManager.ModeChangeManager != null)
+        {
+            MainManager.ModeChangeManager.SetModeNull();
+        }
+    }
+
+    /// <summary>
+    /// At the very end: the world settings of the file (tech speed, explorer mode) replace the
+    /// ones of the menu.
+    /// </summary>
+    public static void LoadSaveGeneralPropertiesAfterAll(SaveData saveData)
+    {
+        if (saveData.SaveGeneralProperties.TechSpeedMode >= 0)
+        {
+            Settings.SetTechSpeedMode((Settings.TECHSPEEDMODE)saveData.SaveGeneralProperties.TechSpeedMode);
+        }
+        if (saveData.SaveGeneralProperties.ExplorerMode >= 0)
+        {
+            Settings.EXPLORER_MODE = (Settings.EXPLORERMODE)saveData.SaveGeneralProperties.ExplorerMode;
+            ItemExplorationManager.UpdateUIs();
+        }
+    }
+}

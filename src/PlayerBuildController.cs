@@ -1,0 +1,96 @@
+using UnityEngine;
+
+/// <summary>
+/// The player's build mode: nothing, placing, or removing build components. In the removing mode
+/// it holds what is to be removed (blocks or power cables) in its DestroyBuildComponentsInfoTotal,
+/// whose preview meshes it shows and hides with the mode. ShowRoofZone is on while the roof tab of
+/// the build menu is open.
+/// </summary>
+public class PlayerBuildController : MonoBehaviour
+{
+    public enum MODE
+    {
+        NULL,
+        BUILD,
+        DESTROY
+    }
+
+    public MODE Mode = MODE.NULL;
+
+    public bool ShowRoofZone;
+
+    /// <summary>
+    /// The build component chosen in the build menu for placing, or null.
+    /// </summary>
+    public ItemBuildComponent CurrentItemBuildComponent;
+
+    public DestroyBuildComponentsInfoTotal DestroyBuildComponentsInfoTotal = new DestroyBuildComponentsInfoTotal();
+
+    public void Init()
+    {
+        DestroyBuildComponentsInfoTotal.Init();
+        DestroyBuildComponentsInfoTotal.SetMode(DestroyBuildComponentsInfoTotal.MODE.BLOCK);
+        ShowRoofZone = false;
+        CurrentItemBuildComponent = null;
+        SetMode(MODE.NULL);
+    }
+
+    /// <summary>
+    /// Leaving the removing mode clears and hides its preview.
+    /// </summary>
+    public void SetMode(MODE mode)
+    {
+        if (Mode == MODE.DESTROY && mode != MODE.DESTROY)
+        {
+            DestroyBuildComponentsInfoTotal.Clear();
+            DestroyBuildComponentsInfoTotal.SetVisible(false);
+        }
+        Mode = mode;
+        if (Mode != MODE.BUILD)
+        {
+            CurrentItemBuildComponent = null;
+        }
+        if (Mode == MODE.DESTROY)
+        {
+            DestroyBuildComponentsInfoTotal.SetVisible(true);
+            DestroyBuildComponentsInfoTotal.SetCursor();
+        }
+    }
+
+    /// <summary>
+    /// Chooses what the removing mode removes, without switching the mode. A preview already
+    /// drawn for the other kind is cleared.
+    /// </summary>
+    public void SetDestroyMode(DestroyBuildComponentsInfoTotal.MODE destroyMode)
+    {
+        if (DestroyBuildComponentsInfoTotal.Mode != destroyMode)
+        {
+            DestroyBuildComponentsInfoTotal.Clear();
+        }
+        DestroyBuildComponentsInfoTotal.SetMode(destroyMode);
+        if (Mode == MODE.DESTROY)
+        {
+            DestroyBuildComponentsInfoTotal.SetCursor();
+        }
+    }
+
+    /// <summary>
+    /// The block face a hit normal points out of: the axis with the largest part decides, its sign
+    /// the side.
+    /// </summary>
+    public BuildingManager.DIRECTION_TYPE GetRightDirectionType(Vector3 normal)
+    {
+        float ax = Mathf.Abs(normal.x);
+        float ay = Mathf.Abs(normal.y);
+        float az = Mathf.Abs(normal.z);
+        if (ay >= ax && ay >= az)
+        {
+            return normal.y >= 0f ? BuildingManager.DIRECTION_TYPE.TOP : BuildingManager.DIRECTION_TYPE.BOTTOM;
+        }
+        if (ax >= az)
+        {
+            return normal.x >= 0f ? BuildingManager.DIRECTION_TYPE.RIGHT : BuildingManager.DIRECTION_TYPE.LEFT;
+        }
+        return normal.z >= 0f ? BuildingManager.DIRECTION_TYPE.FRONT : BuildingManager.DIRECTION_TYPE.BACK;
+    }
+}

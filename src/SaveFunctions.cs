@@ -1,0 +1,77 @@
+using UnityEngine;
+
+/// <summary>
+/// Fills a SaveData from the running world (SaveAndLoadManager calls CreateSaves when a game is
+/// saved). Each part is taken from the manager that owns it; LoadFunctions reads the parts back in
+/// the order the world is rebuilt.
+/// </summary>
+public static class SaveFunctions
+{
+    public static void CreateSaves(SaveData saveData)
+    {
+        saveData.SaveGeneralProperties = CreateSaveGeneralProperties();
+        saveData.SaveTerrain = CreateSaveTerrain();
+
+        saveData.SaveAIManager = AIMainManager.Save();
+        if (MainManager.PoolObjectManager != null)
+        {
+            saveData.SavePoolObjectManager = MainManager.PoolObjectManager.Save();
+        }
+
+        saveData.SaveManagers = CreateSaveManagers();
+
+        saveData.SavePlayerContainers.Clear();
+        if (MainManager.MainPlayer != null)
+        {
+            saveData.SavePlayerContainers.Add(CreateSavePlayerContainer(MainManager.MainPlayer, NTSettings.MAIN_OWNER_ID));
+        }
+    }
+
+    private static SaveGeneralProperties CreateSaveGeneralProperties()
+    {
+        return new SaveGeneralProperties()
+        {
+            NTTimeGame = NTTimeManager.NTTimeGame,
+            NTTimePlayed = NTTimeManager.GetFullPlayTime(),
+            TechSpeedMode = (int)Settings.TECHSPEED_MODE,
+            ExplorerMode = (int)Settings.EXPLORER_MODE
+        };
+    }
+
+    /// <summary>
+    /// The terrain parts whose managers can save themselves, and the size of the terrain block grid
+    /// (the map's width and height, 64 blocks high, as the world is created with).
+    /// </summary>
+    private static SaveTerrain CreateSaveTerrain()
+    {
+        SaveTerrain saveTerrain = new SaveTerrain();
+        saveTerrain.SaveTerrainVegetationManager = TerrainVegetationManager.Save();
+        saveTerrain.SaveTerrainTreeManager = TerrainTreeManager.Save();
+        if (TerrainMapManager.TerrainMap != null)
+        {
+            saveTerrain.TerrainBlocksSize = new Vector3Int(TerrainMapManager.TerrainMap.Width, 64, TerrainMapManager.TerrainMap.Height);
+        }
+        return saveTerrain;
+    }
+
+    private static SaveManagers CreateSaveManagers()
+    {
+        SaveManagers saveManagers = new SaveManagers();
+        if (MainManager.ScienceManager != null)
+        {
+            saveManagers.SaveScienceManager = MainManager.ScienceManager.Save();
+        }
+        saveManagers.SaveBuildMoveManager = BuildMoveManager.Save();
+        return saveManagers;
+    }
+
+    private static SavePlayerContainer CreateSavePlayerContainer(Player player, int ownerID)
+    {
+        return new SavePlayerContainer()
+        {
+            OwnerID = ownerID,
+            Position = player.transform.position,
+            Rotation = player.transform.rotation
+        };
+    }
+}

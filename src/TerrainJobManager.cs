@@ -1,0 +1,245 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The terrain jobs players have marked: animals to hunt and build components to take down, one
+/// job per target. Colonists look their work up here (the hunting searches sort the hunt jobs by
+/// distance), the destroy preview asks whether a component may get a job, and jobs whose target
+/// is gone are dropped each frame in LateUpdate.
+/// </summary>
+public static class TerrainJobManager
+{
+    private static Dictionary<Animal, TerrainJobHuntAnimal> terrainJobsHuntAnimal = new Dictionary<Animal, TerrainJobHuntAnimal>();
+    private static Dictionary<BuildComponentBase, TerrainJobDestroyBuildComponent> terrainJobsDestroyBuildComponent = new Dictionary<BuildComponentBase, TerrainJobDestroyBuildComponent>();
+
+    /// <summary>
+    /// Scratch list for LateUpdate, so jobs are not removed while their dictionary is walked.
+    /// </summary>
+    private static List<TerrainJobBase> terrainJobsToRemove = new List<TerrainJobBase>();
+
+    #region HuntAnimal
+    /// <summary>
+    /// Marks the animal to be hunted by ownerID's colonists; an animal already marked keeps its
+    /// job, which is returned.
+    /// </summary>
+    public static TerrainJobHuntAnimal TryCreateTerrainJobHuntAnimal(Animal animal, int ownerID)
+    {
+        TerrainJobHuntAnimal terrainJobHuntAnimal = CheckIfTerrainJobsHuntAnimalAlreadyExists(animal);
+        if (animal == null || terrainJobHuntAnimal != null)
+        {
+            return terrainJobHuntAnimal;
+        }
+        terrainJobHuntAnimal = new TerrainJobHuntAnimal { Animal = animal };
+        terrainJobHuntAnimal.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(terrainJobHuntAnimal, ownerID);
+        terrainJobsHuntAnimal.Add(animal, terrainJobHuntAnimal);
+        return terrainJobHuntAnimal;
+    }
+
+    public static TerrainJobHuntAnimal CheckIfTerrainJobsHuntAnimalAlreadyExists(Animal animal)
+    {
+        TerrainJobHuntAnimal terrainJobHuntAnimal;
+        if (animal == null || !terrainJobsHuntAnimal.TryGetValue(animal, out terrainJobHuntAnimal))
+        {
+            return null;
+        }
+        return terrainJobHuntAnimal;
+    }
+
+    /// <summary>
+    /// The hunt jobs of ownerID whose animal is alive, nearest to terrainBlock first (by squared
+    /// distance of the block indices). A new list each call.
+    /// </summary>
+    public static List<TerrainJobHuntAnimal> GetSortedTerrainJobsHuntAnimalList(TerrainBlock terrainBlock, int ownerID)
+    {
+        List<TerrainJobHuntAnimal> result = new List<TerrainJobHuntAnimal>();
+        Dictionary<TerrainJobHuntAnimal, float> distances = new Dictionary<TerrainJobHuntAnimal, float>();
+        foreach (KeyValuePair<Animal, TerrainJobHuntAnimal> kvp in terrainJobsHuntAnimal)
+        {
+            TerrainJobHuntAnimal job = kvp.Value;
+            if (job.NTIdentity.OwnerID != ownerID || IsAnimalGone(job.Animal))
+            {
+                continue;
+            }
+            TerrainBlock terrainBlockAnimal = job.Animal.AnimalStatusController.GetTerrainBlockOfStatusController();
+            float distance = float.MaxValue;
+            if (terrainBlock != null && terrainBlockAnimal != null)
+            {
+                distance = Vector3.SqrMagnitude(terrainBlockAnimal.TerrainBlockIndex - terrainBlock.TerrainBlockIndex);
+            }
+            distances.Add(job, distance);
+            result.Add(job);
+        }
+        result.Sort((a, b) => distances[a].CompareTo(distances[b]));
+        return result;
+    }
+
+    /// <summary>
+    /// A killed animal needs no hunting any more: its job is dropped and the colonist working on
+    /// it is stopped.
+    /// </summary>
+    public static void TryDestroyTerrainJobHuntFromKill(Animal animal)
+    {
+        TerrainJobHuntAnimal terrainJobHuntAnimal = CheckIfTerrainJobsHuntAnimalAlreadyExists(animal);
+        if (terrainJobHuntAnimal == null)
+        {
+            return;
+        }
+        RemoveTerrainJob(terrainJobHuntAnimal);
+    }
+
+    private static bool IsAnimalGone(Animal animal)
+    {
+        return animal == null || animal.AnimalStatusController == null || StatusController.IsSCDestroyed(animal.AnimalStatusController) || animal.AnimalStatusController.IsDead();
+    }
+    #endregion HuntAnimal
+
+    #region DestroyBuildComponent
+    public static TerrainJobDestroyBuildComponent CheckIfTerrainJobDestroyBuildComponentAlreadyExists(BuildComponentBase buildComponentBase)
+    {
+        TerrainJobDestroyBuildComponent job;
+        if (buildComponentBase == null || !terrainJobsDestroyBuildComponent.TryGetValue(buildComponentBase, out job))
+        {
+            return null;
+        }
+        return job;
+    }
+
+    /// <summary>
+    /// A reactor part whose core is running is too hot to take down.
+    /// </summary>
+    public static bool IsBuildComponentTooHotToForDestroyJob(BuildComponent buildComponent)
+    {
+        BuildComponentReactorComponent reactorComponent = buildComponent as BuildComponentReactorComponent;
+        return reactorComponent != null && reactorComponent.ReactorCore.IsOn;
+    }
+
+    /// <summary>
+    /// The owner forbade colonists to touch the component.
+    /// </summary>
+    public static bool IsBuildComponentDestroyForbidden(BuildComponent buildComponent)
+    {
+        return buildComponent != null && buildComponent.BCM.IsForbid();
+    }
+
+    /// <summary>
+    /// A colonist is using the component right now.
+    /// </summary>
+    public static bool IsBuildComponentDestroyJobBlocked(BuildComponent buildComponent)
+    {
+        return buildComponent != null && buildComponent.BCM.IsInUseColonist;
+    }
+
+    /// <summary>
+    /// The main player marks the components to be taken down. Components that already have a
+    /// job, that the player may not destroy, or that are too hot, forbidden or in use are skipped.
+    /// </summary>
+    public static void NTSendTerrainJobDestroyBuildComponentCreateClient(List<BuildComponentBase> buildComponents)
+    {
+        int ownerID = NTSettings.MAIN_OWNER_ID;
+        foreach (BuildComponentBase buildComponentBase in buildComponents)
+        {
+            if (buildComponentBase == null || CheckIfTerrainJobDestroyBuildComponentAlreadyExists(buildComponentBase) != null)
+            {
+                continue;
+            }
+            if (!AIPlayerManager.IsBuildComponentDestroyAllowed(buildComponentBase.NTIdentity.OwnerID, ownerID))
+            {
+                continue;
+            }
+            BuildComponent buildComponent = buildComponentBase as BuildComponent;
+            if (IsBuildComponentTooHotToForDestroyJob(buildComponent) || IsBuildComponentDestroyForbidden(buildComponent) || IsBuildComponentDestroyJobBlocked(buildComponent))
+            {
+                continue;
+            }
+            TerrainJobDestroyBuildComponent job = new TerrainJobDestroyBuildComponent { BuildComponent = buildComponentBase };
+            job.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(job, ownerID);
+            terrainJobsDestroyBuildComponent.Add(buildComponentBase, job);
+        }
+    }
+
+    /// <summary>
+    /// The main player takes back its destroy marks on the components; colonists working on them
+    /// stop.
+    /// </summary>
+    public static void NTSendTerrainJobDestroyBuildComponentRemoveClient(List<BuildComponentBase> buildComponents)
+    {
+        int ownerID = NTSettings.MAIN_OWNER_ID;
+        foreach (BuildComponentBase buildComponentBase in buildComponents)
+        {
+            TerrainJobDestroyBuildComponent job = CheckIfTerrainJobDestroyBuildComponentAlreadyExists(buildComponentBase);
+            if (job == null || job.NTIdentity.OwnerID != ownerID)
+            {
+                continue;
+            }
+            RemoveTerrainJob(job);
+        }
+    }
+    #endregion DestroyBuildComponent
+
+    #region General
+    /// <summary>
+    /// Drops the job from its list, frees its identity and stops the colonist working on it.
+    /// </summary>
+    private static void RemoveTerrainJob(TerrainJobBase terrainJob)
+    {
+        TerrainJobHuntAnimal hunt = terrainJob as TerrainJobHuntAnimal;
+        if (hunt != null && hunt.Animal != null)
+        {
+            terrainJobsHuntAnimal.Remove(hunt.Animal);
+        }
+        TerrainJobDestroyBuildComponent destroy = terrainJob as TerrainJobDestroyBuildComponent;
+        if (destroy != null && destroy.BuildComponent != null)
+        {
+            terrainJobsDestroyBuildComponent.Remove(destroy.BuildComponent);
+        }
+
+        if (terrainJob.GetLockObject() != null)
+        {
+            NpcJobManager.NpcJobFinishControllerServer.Clear();
+            NpcJobManager.GetAllNpcsAffectedByTerrainJob(terrainJob, NpcJobManager.NpcJobFinishControllerServer);
+            NpcJobManager.ExecuteNpcJobFinishControllerServer();
+        }
+        terrainJob.SetLockedNT(null, false, -1);
+        NTIdentityManager.DestroyNTIdentity(terrainJob.NTIdentity.ID);
+    }
+
+    /// <summary>
+    /// Once per frame: jobs whose animal died or whose component is destroyed are dropped.
+    /// </summary>
+    public static void LateUpdate()
+    {
+        terrainJobsToRemove.Clear();
+        foreach (KeyValuePair<Animal, TerrainJobHuntAnimal> kvp in terrainJobsHuntAnimal)
+        {
+            if (IsAnimalGone(kvp.Value.Animal))
+            {
+                terrainJobsToRemove.Add(kvp.Value);
+            }
+        }
+        foreach (KeyValuePair<BuildComponentBase, TerrainJobDestroyBuildComponent> kvp in terrainJobsDestroyBuildComponent)
+        {
+            if (kvp.Key == null)
+            {
+                terrainJobsToRemove.Add(kvp.Value);
+            }
+        }
+        foreach (TerrainJobBase terrainJob in terrainJobsToRemove)
+        {
+            RemoveTerrainJob(terrainJob);
+        }
+        terrainJobsToRemove.Clear();
+    }
+
+    /// <summary>
+    /// Before a change to another world: all jobs go (their identities go with the world).
+    /// </summary>
+    public static IEnumerator DestroyAll()
+    {
+        terrainJobsHuntAnimal.Clear();
+        terrainJobsDestroyBuildComponent.Clear();
+        terrainJobsToRemove.Clear();
+        yield return null;
+    }
+    #endregion General
+}

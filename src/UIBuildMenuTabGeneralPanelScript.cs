@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The build menu tab shared by the doors, crafting, furniture, power and defence sections: it
+/// lists the items of the section it was last told (ButtonAction).
+/// Clicking an item chooses it for placing and switches the player's build mode to BUILD.
+/// </summary>
+public class UIBuildMenuTabGeneralPanelScript : MonoBehaviour
+{
+    [SerializeField] private GameObject prefabSlot = null;
+    [SerializeField] private Transform parentSlots = null;
+
+    private readonly List<UIItemSelectionSlotPanelScript> uiSlots = new List<UIItemSelectionSlotPanelScript>();
+
+    public BuildingManager.BUILD_TYPE_SECTION CurrentBuildTypeSection = BuildingManager.BUILD_TYPE_SECTION.DOORS;
+
+    public void Init()
+    {
+        ReInitFields();
+    }
+
+    public void ButtonAction(BuildingManager.BUILD_TYPE_SECTION buildTypeSection)
+    {
+        CurrentBuildTypeSection = buildTypeSection;
+        ReInitFields();
+    }
+
+    /// <summary>
+    /// One slot per build component item of the section, in load order; slots left over from a
+    /// longer list are hidden and reused later.
+    /// </summary>
+    public void ReInitFields()
+    {
+        int count = 0;
+        foreach (Item item in ItemDataBase.GetSpecificItemListSL(typeof(ItemBuildComponent)))
+        {
+            ItemBuildComponent itemBuildComponent = (ItemBuildComponent)item;
+            if (itemBuildComponent.PSIBuildGeneral.BuildTypeSection != CurrentBuildTypeSection)
+            {
+                continue;
+            }
+            UIItemSelectionSlotPanelScript slot = count < uiSlots.Count ? uiSlots[count] : UITools.CreateAndLinkPanelPrefab<UIItemSelectionSlotPanelScript>(prefabSlot, parentSlots, uiSlots);
+            slot.gameObject.SetActive(true);
+            slot.ReInit(item, ButtonActionItem);
+            count++;
+        }
+        for (int i = count; i < uiSlots.Count; i++)
+        {
+            uiSlots[i].gameObject.SetActive(false);
+        }
+    }
+
+    private void ButtonActionItem(Item item)
+    {
+        if (MainManager.MainPlayer == null)
+        {
+            return;
+        }
+        MainManager.ModeChangeManager.SetModeBuildMenuMode(PlayerBuildController.MODE.BUILD, CurrentBuildTypeSection);
+        MainManager.MainPlayer.PlayerBuildController.CurrentItemBuildComponent = item as ItemBuildComponent;
+        AudioKeys.Play("aui_ui_click00");
+    }
+}
