@@ -141,6 +141,12 @@ public class Constants : MonoBehaviour
             TEXTURE_EMPTY.SetPixel(0, 0, new Color(0.0f, 0.0f, 0.0f, 0.0f));
             TEXTURE_EMPTY.Apply();
         }
+        // The avatar pictures are art that the scene holds; without it one blank avatar stands in, so
+        // that the fallback AC_AVATARS[0] is there.
+        if (AC_AVATARS.Count == 0)
+        {
+            AC_AVATARS.Add(Sprite.Create(TEXTURE_EMPTY, new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f)));
+        }
     }
 
     private static Gradient CreateGradient(Color empty, Color half, Color full)

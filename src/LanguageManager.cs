@@ -7,7 +7,7 @@ using UnityEngine;
 /// <summary>
 /// The language table: every text the game shows is asked for here by key. The entries of the
 /// current language are read from the JSON files in the language's folder
-/// (Application.dataPath + ItemLoader.LOC_RES_FOLDER + "languages/" + folder, e.g. ".../en/").
+/// (Application.dataPath + "/" + ItemLoader.LOC_RES_FOLDER + "languages/" + folder, e.g. ".../en/").
 /// Each file holds {"Entries":[{"Key":"...","Value":"..."}]}; later files overwrite earlier keys.
 /// A missing folder or file leaves the table empty, and a key with no entry is returned as it is,
 /// so the game still runs and shows the keys.
@@ -125,7 +125,7 @@ public static class LanguageManager
 
     private static string GetLanguageFolderPath(LANGUAGE_TYPE type)
     {
-        return Application.dataPath + ItemLoader.LOC_RES_FOLDER + LOC_LANGUAGES + GetLanguageFolder(type) + "/";
+        return Application.dataPath + "/" + ItemLoader.LOC_RES_FOLDER + LOC_LANGUAGES + GetLanguageFolder(type) + "/";
     }
 
     // -------------------------------------

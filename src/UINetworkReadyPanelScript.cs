@@ -110,6 +110,10 @@ public class UINetworkReadyPanelScript : MonoBehaviour
                 default: return false;
             }
         }
+        if (MainManager.NetworkMainManager.NetworkMainClient == null)
+        {
+            return false;
+        }
         NTClient main = MainManager.NetworkMainManager.NetworkMainClient.NTClientPool.MainNTClient;
         return main != null && main.StatusReady == ReadyType;
     }

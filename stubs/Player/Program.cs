@@ -17,11 +17,14 @@
 // Paths: the game writes init.json, statistics.json, updates.json and saves/ at Application.dataPath
 // + "/../", so Application.dataPath is <repo>/run/data and persistentDataPath <repo>/run/persistent:
 // everything the game writes lands in <repo>/run/ (made here), which .gitignore keeps out of the
-// repository. The game reads nothing else from dataPath: its data comes through Resources, from DATA.
+// repository. From dataPath the game reads only its language files, which are copied there from
+// DATA/languages at start; the rest of its data comes through Resources, from DATA.
 // <repo> is the nearest folder above the working directory (or else above this program) that holds
 // src/AColony.csproj, else the working directory.
 //
-// Output: what the player does goes to standard output, lines starting with "[player]"; the game's
+// Output: what the player does goes to standard output, lines starting with "[player]", among them each
+// change of the root type's public static string and bool fields (MainManager's load message and
+// IS_MAIN_LOADED: what the loading screen would show); the game's
 // Debug log goes to standard error. Exit code: the one given to Application.Quit, 0 at the end of
 // input or frames, 1 for a bad argument, 2 when the root type is not built yet (or cannot be made).
 using System;
@@ -62,6 +65,9 @@ namespace PlayerStandIn
             Application.dataPath = Path.Combine(run, "data");
             Application.persistentDataPath = Path.Combine(run, "persistent");
             Resources.TextFolder = Path.GetFullPath(data);
+            // The game reads its language files from disk under dataPath, as the engine ships them in
+            // the build's data folder: they are put there from DATA.
+            CopyFolder(Path.Combine(data, "languages"), Path.Combine(run, "data", "languages"));
             Log("data folder " + Resources.TextFolder + (Directory.Exists(data) ? "" : " (does not exist yet)"));
             Log("Application.dataPath " + Application.dataPath + ", persistentDataPath " + Application.persistentDataPath);
 
@@ -82,10 +88,17 @@ namespace PlayerStandIn
                 return SceneBuilder.BuildPrefab(game, path, component ? type : null);
             };
 
+            GameObject.BlankPrefabComponent = (go, type) => SceneBuilder.AddToBlankPrefab(game, go, type);
             SceneBuilder scene = SceneBuilder.BuildScene(game, rootType, out Component root);
             if (root == null) return 2;
             Log("scene built around " + rootType.Name + " with " + scene.ComponentCount + " components on "
                 + scene.GameObjectCount + " GameObjects");
+
+            // What the root publishes for the loading screen and the menus (MainManager's load message
+            // and IS_MAIN_LOADED): the player shows it by logging each change after a frame.
+            FieldInfo[] shown = Array.FindAll(rootType.GetFields(BindingFlags.Public | BindingFlags.Static),
+                f => !f.IsLiteral && !f.IsInitOnly && (f.FieldType == typeof(string) || f.FieldType == typeof(bool)));
+            object[] shownValues = Array.ConvertAll(shown, f => f.GetValue(null));
 
             var input = new PlayerInput(game);
             var clock = Stopwatch.StartNew();
@@ -95,6 +108,13 @@ namespace PlayerStandIn
                 double frameStart = clock.Elapsed.TotalSeconds;
                 PlayerLoopStandIn.RunFrame();
                 frame++;
+                for (int i = 0; i < shown.Length; i++)
+                {
+                    object value = shown[i].GetValue(null);
+                    if (Equals(value, shownValues[i])) continue;
+                    shownValues[i] = value;
+                    Log("frame " + frame + ": " + rootType.Name + "." + shown[i].Name + " = " + value);
+                }
                 input.EndFrame();
                 if (PlayerLoopStandIn.QuitRequested) break;
                 bool ended = input.Ended;
@@ -117,6 +137,14 @@ namespace PlayerStandIn
         }
 
         public static void Log(string text) => Console.WriteLine("[player] " + text);
+
+        static void CopyFolder(string from, string to)
+        {
+            if (!Directory.Exists(from)) return;
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
+            foreach (string dir in Directory.GetDirectories(from)) CopyFolder(dir, Path.Combine(to, Path.GetFileName(dir)));
+        }
 
         static string FindRepo()
         {

@@ -6,15 +6,20 @@
 //   - a component type of the game's assembly is made once (on its own GameObject) and shared by every
 //     field of that type; its own serialized fields are filled the same way, recursively;
 //   - an engine component (Button, Image, TextMeshProUGUI, Transform, ...) gets a GameObject of its own;
-//   - a GameObject field gets a blank GameObject;
+//   - a GameObject field gets a blank GameObject, marked as a blank prefab (GameObject.IsBlankPrefab):
+//     what the scene puts there is mostly a prefab, and a blank prefab or a copy of it, asked for a
+//     component it lacks, gets one (AddToBlankPrefab), filled as a prefab's component;
+//   - an asset field (a Material, a Mesh: an engine object that is not a component) gets a blank asset;
 //   - a list or an array stays empty (a null one becomes empty, as the engine's loading does);
+//   - a null field of a [Serializable] class of the game gets a new instance, its fields filled the same
+//     way (the engine's loading never leaves such a field null);
 //   - any other value stays as it is (abstract component types too).
 // In the scene every object is built inactive and activated at the end, in reverse creation order
 // (what a component refers to wakes first), so Awake runs on filled fields, as after a scene load.
 // A prefab is blank: its root holds the one component asked for (if any), whose engine component and
-// GameObject fields get children of the root; its fields of the game's component types stay null
-// (making them would put the game's managers in every copy). It stays an asset (no messages) until
-// Object.Instantiate copies it.
+// GameObject fields get children of the root, and whose fields of the game's component types get the
+// prefab's own parts (a prefab can refer to nothing outside itself), one a type. It stays an asset (no
+// messages) until Object.Instantiate copies it.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -53,9 +58,21 @@ namespace PlayerStandIn
         {
             string name = path.Substring(path.LastIndexOf('/') + 1);
             var b = new SceneBuilder(game, PlayerLoopStandIn.NewPrefab(name));
+            b.m_PrefabRoot.IsBlankPrefab = true;
             if (componentType == null) return b.m_PrefabRoot;
             return b.Make(componentType, name);
         }
+
+        /// <summary>The component a blank prefab (or a copy of one) is asked for, added to it and filled.</summary>
+        public static Component AddToBlankPrefab(Assembly game, GameObject go, Type type)
+        {
+            var b = new SceneBuilder(game, go) { m_Live = go.activeInHierarchy };
+            Component c = b.Make(type, go.name);
+            if (b.m_Live) for (int i = b.m_Objects.Count - 1; i > 0; i--) b.m_Objects[i].SetActive(true);
+            return c;
+        }
+
+        bool m_Live; // a blank prefab's copy in the scene: its new parts are live objects
 
         GameObject NewObject(string name)
         {
@@ -65,11 +82,12 @@ namespace PlayerStandIn
                 return m_PrefabRoot;
             }
             GameObject go;
-            if (m_PrefabRoot != null) go = PlayerLoopStandIn.NewPrefab(name, m_PrefabRoot.transform);
+            if (m_PrefabRoot != null && !m_Live) go = PlayerLoopStandIn.NewPrefab(name, m_PrefabRoot.transform);
             else
             {
                 go = new GameObject(name);
                 go.SetActive(false);
+                if (m_PrefabRoot != null) go.transform.SetParent(m_PrefabRoot.transform, false);
             }
             m_Objects.Add(go);
             return go;
@@ -94,7 +112,7 @@ namespace PlayerStandIn
             return c;
         }
 
-        void Fill(Component c)
+        void Fill(object c, int depth = 0)
         {
             for (Type t = c.GetType(); t != null && t.Assembly == m_Game; t = t.BaseType)
             {
@@ -102,23 +120,39 @@ namespace PlayerStandIn
                 {
                     if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                     if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
-                    object value = ValueFor(f.FieldType, c.GetType().Name + "." + f.Name, f.GetValue(c));
+                    object value = ValueFor(f.FieldType, c.GetType().Name + "." + f.Name, f.GetValue(c), depth);
                     if (value != null) f.SetValue(c, value);
                 }
             }
         }
 
         /// <summary>The value for a field, or null to leave it as it is.</summary>
-        object ValueFor(Type type, string name, object current)
+        object ValueFor(Type type, string name, object current, int depth)
         {
+            if (current == null && type.Assembly == m_Game && type.IsClass && !type.IsAbstract && depth < 8
+                && !typeof(Object).IsAssignableFrom(type) && type.IsDefined(typeof(SerializableAttribute), false)
+                && type.GetConstructor(Type.EmptyTypes) != null)
+            {
+                object plain = Activator.CreateInstance(type);
+                Fill(plain, depth + 1);
+                return plain;
+            }
             if (type.IsArray) return current == null && type.GetArrayRank() == 1 ? Array.CreateInstance(type.GetElementType(), 0) : null;
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
                 return current == null ? Activator.CreateInstance(type) : null;
             if (current is Object o && o) return null;
-            if (type == typeof(GameObject)) return NewObject(name);
-            if (!typeof(Component).IsAssignableFrom(type)) return null;
+            if (type == typeof(GameObject))
+            {
+                GameObject blank = NewObject(name);
+                blank.IsBlankPrefab = true;
+                return blank;
+            }
+            if (type == typeof(Material)) return new Material((Material)null);
+            if (!typeof(Component).IsAssignableFrom(type))
+                return typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null
+                    ? Activator.CreateInstance(type) : null;
             if (type.Assembly == m_Game)
-                return m_PrefabRoot != null || type.IsAbstract || type.ContainsGenericParameters ? null : Make(type, type.Name);
+                return type.IsAbstract || type.ContainsGenericParameters ? null : Make(type, type.Name);
             if (type.IsAssignableFrom(typeof(Transform))) return NewObject(name).transform;
             if (type.IsAbstract) return null;
             Component c = NewObject(name).AddComponent(type);

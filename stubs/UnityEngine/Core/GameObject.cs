@@ -129,13 +129,28 @@ namespace UnityEngine
 
         // ---- GetComponent ----
 
+        /// <summary>
+        /// Set on a blank prefab, an object the engine would load from a prefab file that is not part
+        /// of the scripts (copies keep it): asked for a component it lacks, it gets one from
+        /// BlankPrefabComponent, the start's hook, as if the prefab file held it.
+        /// </summary>
+        public bool IsBlankPrefab;
+
+        public static Func<GameObject, Type, Component> BlankPrefabComponent;
+
+        Component FromBlankPrefab(Type type)
+        {
+            if (!IsBlankPrefab || BlankPrefabComponent == null || type.IsAbstract || !typeof(Component).IsAssignableFrom(type)) return null;
+            return BlankPrefabComponent(this, type);
+        }
+
         public T GetComponent<T>()
         {
             foreach (Component c in m_Components)
             {
                 if (c is T t) return t;
             }
-            return default;
+            return FromBlankPrefab(typeof(T)) is T made ? made : default;
         }
 
         public Component GetComponent(Type type)
@@ -144,7 +159,7 @@ namespace UnityEngine
             {
                 if (type.IsInstanceOfType(c)) return c;
             }
-            return null;
+            return FromBlankPrefab(type);
         }
 
         public T[] GetComponents<T>()

@@ -79,6 +79,7 @@ namespace UnityEngine
             go.m_ActiveSelf = src.m_ActiveSelf;
             go.layer = src.layer;
             go.tag = src.tag;
+            go.IsBlankPrefab = src.IsBlankPrefab;
             ctx.Map[src] = go;
 
             Transform st = src.m_Transform;

@@ -41,7 +41,18 @@ namespace UnityEngine.Networking
         {
             int count = pending.Count;
             for (int i = 0; i < count && pending.Count > 0; i++)
-                Deliver(pending.Dequeue());
+            {
+                // A script exception in a message handler is logged, as the engine does, and the
+                // next message is delivered.
+                try
+                {
+                    Deliver(pending.Dequeue());
+                }
+                catch (Exception e)
+                {
+                    PlayerLoopStandIn.ReportException(e, null);
+                }
+            }
         }
 
         /// <summary>
