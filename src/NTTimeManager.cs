@@ -113,11 +113,27 @@ public static class NTTimeManager
 	}
 
 	/// <summary>
-	/// The server starts the session's play time from zero when the clients sync their times.
+	/// The time sync step of creating or loading a world (after the server told the players to
+	/// sync): the server starts the session's play time from zero and sends it to every player, the
+	/// host's own included. A player takes it (NTSyncAlwaysTimesClient) and answers that it finished
+	/// the step, which the server waits for.
 	/// </summary>
 	public static void NTSyncAlwaysTimesServerStart()
 	{
 		NTTimeAlways = 0L;
+		deltaAlwaysRestMs = 0f;
+		MainManager.NetworkMainManager.NetworkMsgManager.SendMsgToAllClients(new NTMS_SyncAlwaysTimes
+		{
+			NTTimeAlways = NTTimeAlways
+		});
+	}
+
+	/// <summary>
+	/// A player takes the session's play time the server sent.
+	/// </summary>
+	public static void NTSyncAlwaysTimesClient(long ntTimeAlways)
+	{
+		NTTimeAlways = ntTimeAlways;
 		deltaAlwaysRestMs = 0f;
 	}
 

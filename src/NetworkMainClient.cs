@@ -137,6 +137,31 @@ public class NetworkMainClient
     }
 
     /// <summary>
+    /// The time sync step of creating or loading a world: take the host's play time and tell the
+    /// host this step is done, in the protocol that asked for it (the step's state change arrived
+    /// just before).
+    /// </summary>
+    public void OnNTMS_SyncAlwaysTimes(NTMS_SyncAlwaysTimes ntMsg, NTMsgInfo msgInfo)
+    {
+        networkMsgManager.PrintMsgLogClient(msgInfo);
+        NTTimeManager.NTSyncAlwaysTimesClient(ntMsg.NTTimeAlways);
+        if (NTClientPool.MainNTClient.ClientWorldCreateState == NetworkMainLoadManager.CLIENT_CREATE_STATE.SYNC_TIME)
+        {
+            networkMsgManager.SendMsgToHost(new NTMC_NTMLMClientCreateStateChange
+            {
+                ClientCreateState = NetworkMainLoadManager.CLIENT_CREATE_STATE.SYNC_TIME_DONE
+            });
+        }
+        else if (NTClientPool.MainNTClient.ClientWorldLoadState == NetworkMainLoadManager.CLIENT_LOAD_STATE.SYNC_TIME)
+        {
+            networkMsgManager.SendMsgToHost(new NTMC_NTMLMClientLoadStateChange
+            {
+                ClientLoadState = NetworkMainLoadManager.CLIENT_LOAD_STATE.SYNC_TIME_DONE
+            });
+        }
+    }
+
+    /// <summary>
     /// The host starts loading a saved world: a remote player takes over the id counter and the
     /// owner mapping of the save and gets ready to receive the save file; then the client's part
     /// runs.

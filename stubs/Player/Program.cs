@@ -1,6 +1,7 @@
 // Stand-in for the engine's player: the start of the game. It does the engine's part and no more:
 // sets the paths, builds the scene around MainManager (SceneBuilder), answers Resources.Load of
-// unknown paths with blank prefabs, runs the frame loop and delivers the player's input (PlayerInput).
+// unknown paths with blank prefabs (and blank materials), runs the frame loop and delivers the
+// player's input (PlayerInput).
 //
 //   dotnet run --project stubs/Player -- [DATA] [--data DATA] [--main TYPE] [--frames N]
 //
@@ -82,6 +83,8 @@ namespace PlayerStandIn
             int prefabs = 0;
             Resources.Provider = (path, type) =>
             {
+                // a material the game loads by path is an asset of its Resources folder: a blank one
+                if (type == typeof(Material)) return new Material((Material)null) { name = path.Substring(path.LastIndexOf('/') + 1) };
                 bool component = typeof(Component).IsAssignableFrom(type) && !type.IsAbstract;
                 if (!component && type != typeof(GameObject) && type != typeof(Object)) return null;
                 prefabs++;

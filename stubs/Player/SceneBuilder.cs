@@ -10,6 +10,7 @@
 //     what the scene puts there is mostly a prefab, and a blank prefab or a copy of it, asked for a
 //     component it lacks, gets one (AddToBlankPrefab), filled as a prefab's component;
 //   - an asset field (a Material, a Mesh: an engine object that is not a component) gets a blank asset;
+//     a Texture2D, which has no blank form, gets one pixel;
 //   - a list or an array stays empty (a null one becomes empty, as the engine's loading does);
 //   - a null field of a [Serializable] class of the game gets a new instance, its fields filled the same
 //     way (the engine's loading never leaves such a field null);
@@ -148,6 +149,7 @@ namespace PlayerStandIn
                 return blank;
             }
             if (type == typeof(Material)) return new Material((Material)null);
+            if (type == typeof(Texture2D)) return new Texture2D(1, 1);
             if (!typeof(Component).IsAssignableFrom(type))
                 return typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null
                     ? Activator.CreateInstance(type) : null;
