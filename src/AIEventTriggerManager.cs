@@ -28,7 +28,7 @@ public static class AIEventTriggerManager
     {
         foreach (KeyValuePair<int, AIPlayer> kvp in AIPlayerManager.AIPlayers)
         {
-            if (kvp.Value.IsPlayer)
+            if (kvp.Value.IsPlayer && AIPlayerManager.PlayerOwnerIDs.Contains(kvp.Key))
             {
                 AIETAIPlayerController aietAIPlayerController = new AIETAIPlayerController();
                 aietAIPlayerController.Init(kvp.Value);

@@ -172,6 +172,25 @@ public static class AIPlayerManager
     }
 
     /// <summary>
+    /// The main player names his colony: set here and sent to the others as a state update.
+    /// </summary>
+    public static void SendSetColonyName(string name)
+    {
+        if (string.IsNullOrEmpty(name))
+        {
+            return;
+        }
+        NTS_StateUpdateChangeName nts = new NTS_StateUpdateChangeName
+        {
+            NTIdentityID = -1 - NTSettings.MAIN_OWNER_ID,
+            FirstName = name,
+            Type = (byte)NTS_StateUpdateChangeName.TYPE.COLONYNAME,
+        };
+        TrySetColonyNameFromNTS(nts, NTSettings.MAIN_OWNER_ID);
+        MainManager.NetworkMainManager.NetworkStateUpdateManager.NTStateUpdateContollerChangeName.AddStateUpdate(nts.NTIdentityID, nts);
+    }
+
+    /// <summary>
     /// A colony rename from another peer; other renames are for npcs and zones.
     /// </summary>
     public static void TrySetColonyNameFromNTS(NTS_StateUpdateChangeName nts, int ownerID)

@@ -468,11 +468,11 @@ public class BuildingManager : MonoBehaviour
 
     /// <summary>
     /// Something that blocks walking (a tree, a rock, a component) was added to or removed from the
-    /// blocks; the navigation grid is built again so paths follow the change.
+    /// blocks; the navigation grid, once built, is built again so paths follow the change.
     /// </summary>
     public static void ResetWalkablesFromList(List<TerrainBlock> terrainBlocks, bool add)
     {
-        if (terrainBlocks == null || terrainBlocks.Count == 0)
+        if (terrainBlocks == null || terrainBlocks.Count == 0 || !TerrainNavigationManager.IsCreated)
         {
             return;
         }
@@ -481,7 +481,7 @@ public class BuildingManager : MonoBehaviour
 
     public static void ResetWalkablesFromList(TerrainBlock terrainBlock, bool add)
     {
-        if (terrainBlock == null)
+        if (terrainBlock == null || !TerrainNavigationManager.IsCreated)
         {
             return;
         }

@@ -122,11 +122,11 @@ public class NTSettings
 	}
 
 	/// <summary>
-	/// True while a network session runs, as host or client; a single player game is none.
+	/// True while a server or a client runs: a single player game is its own host.
 	/// </summary>
 	public static bool IsAnyConnected()
 	{
-		return NetworkMode != NETWORK_MODE.NULL && NetworkMode != NETWORK_MODE.SINGLEPLAYER;
+		return NetworkMode != NETWORK_MODE.NULL;
 	}
 
 	/// <summary>

@@ -189,8 +189,8 @@ public partial class NTPlayerSettingsUpdateController
         {
             Position = MainManager.MainPlayer.PlayerMoveController.transform.position,
             Rotation = MainManager.MainPlayer.PlayerMoveController.transform.rotation,
-            BuildTransparentMode = (byte)TransparentLayerManager.CurrentTransparentModeSection.TransparentMode,
-            BuildTransparentLayer = (byte)TransparentLayerManager.CurrentTransparentModeSection.Index,
+            BuildTransparentMode = (byte)(TransparentLayerManager.CurrentTransparentModeSection?.TransparentMode ?? BUILD_TRANSPARENT_MODE.ROOFS),
+            BuildTransparentLayer = (byte)(TransparentLayerManager.CurrentTransparentModeSection?.Index ?? 0),
             CaveTransparentLayer = TransparentLayerManager.CAVE_TRANSPARENT_LAYER,
             ExplorerMode = (byte)Settings.EXPLORER_MODE,
             TransparentMode = (byte)Settings.TRANSPARENT_MODE

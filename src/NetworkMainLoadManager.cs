@@ -339,6 +339,7 @@ public class NetworkMainLoadManager : MonoBehaviour
         MainManager.UIManager.UILoadingScreenPanelScript.UpdateTextt("Spawn colonists & items");
         SpawnStartThingsClient();
         AIPlayerManager.ReInitAfterNewGame();
+        AIPlayerManager.SendSetColonyName(MainManager.UIManager.UIMainPanelScript.UINewGamePanelScript.ColonyName);
         MainManager.UIManager.UILoadingScreenPanelScript.UpdateTextt("Finished");
 
         NetworkMsgManager.SendMsgToHost(new NTMC_NTMLMClientCreateStateChange

@@ -165,7 +165,8 @@ public class TerrainMapManager : MonoBehaviour
     #endregion Network
 
     /// <summary>
-    /// The main camera follows the main player once the world is entered.
+    /// The main camera follows the main player once the world is entered, and looks at the main
+    /// player's start position.
     /// </summary>
     public static void CreateMainCamera()
     {
@@ -174,6 +175,11 @@ public class TerrainMapManager : MonoBehaviour
             return;
         }
         MainManager.LinkMainCamera(MainManager.MainPlayer.transform);
+        Vector2Int start = NpcMainManager.GetMainPlayerStartPosition();
+        TerrainBlock ground = TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[start.x, 40, start.y]);
+        Vector3 position = ground != null ? TF.GetTerrainBlockGlobalTopMiddlePosition(ground) : new Vector3(start.x, 40, start.y);
+        MainManager.MainPlayer.PlayerMoveController.SetParent(position);
+        MainManager.MainPlayer.PlayerMoveController.FocusParent();
     }
 
     #region Create

@@ -26,6 +26,11 @@ public static class TerrainNavigationManager
 
     public static TerrainNavPath TerrainPath = new TerrainNavPath();
 
+    /// <summary>
+    /// False until the grid is built for the world (world creation places trees and rocks before).
+    /// </summary>
+    public static bool IsCreated => terrainNavLevels.Count > 0;
+
     private static List<TerrainNavLevel> terrainNavLevels = new List<TerrainNavLevel>();
     private static List<TerrainNavLevel> terrainNavLevelsHigh = new List<TerrainNavLevel>();
 

@@ -99,6 +99,7 @@ public class UIMainPanelScript : MonoBehaviour
     public void ReInitNewGame()
     {
         SetMainMenuMode(MAIN_MENU_MODE.NEW_GAME);
+        UINewGamePanelScript.ReInit();
     }
 
     /// <summary>

@@ -76,4 +76,12 @@ public class UINewGameColonistsPanelScript : MonoBehaviour
     {
         return Mathf.Min(NpcMainManager.START_NPC_COUNT, NpcMainManager.NpcMainMenuInitInfos.Count);
     }
+
+    /// <summary>
+    /// Opens the saved presets of this page, to load one or to save the current one.
+    /// </summary>
+    public void ButtonActionPattern(bool isLoad)
+    {
+        MainManager.UIManager.UIMainSavePatternPanelScript.ReInit(isLoad ? UIMainSavePatternPanelScript.MODE.LOAD : UIMainSavePatternPanelScript.MODE.SAVE, UIMainSavePatternPanelScript.TYPE.COLONISTS);
+    }
 }

@@ -46,4 +46,12 @@ public class UINewGameItemsPanelScript : MonoBehaviour
             textValue.text = NpcMainManager.START_ITEMS_CURRENT_VALUE.ToString("0") + " / " + NpcMainManager.START_ITEMS_MAX_VALUE.ToString("0");
         }
     }
+
+    /// <summary>
+    /// Opens the saved presets of this page, to load one or to save the current one.
+    /// </summary>
+    public void ButtonActionPattern(bool isLoad)
+    {
+        MainManager.UIManager.UIMainSavePatternPanelScript.ReInit(isLoad ? UIMainSavePatternPanelScript.MODE.LOAD : UIMainSavePatternPanelScript.MODE.SAVE, UIMainSavePatternPanelScript.TYPE.STARTITEMS);
+    }
 }

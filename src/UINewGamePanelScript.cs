@@ -28,6 +28,78 @@ public class UINewGamePanelScript : MonoBehaviour
     public int PeaceDays;
 
     /// <summary>
+    /// The colony name typed on the page; it is given to the colony when the world starts.
+    /// </summary>
+    public string ColonyName = string.Empty;
+
+    /// <summary>
+    /// The pages open for a new world: the scenario presets are applied, the start marks are set
+    /// and the difficulty shown applies.
+    /// </summary>
+    public void ReInit()
+    {
+        UINewGameScenarioPanelScript.ReInit();
+        UINewGameScenarioPanelScript.SelectColonists(UINewGameScenarioPanelScript.CurrentIndexColonists);
+        UINewGameScenarioPanelScript.SelectItems(UINewGameScenarioPanelScript.CurrentIndexItems);
+        UINewGameScenarioPanelScript.SelectTechnologies(UINewGameScenarioPanelScript.CurrentIndexTechnologies);
+        UINewGameWorldPanelScript.UINewGameWorldTerrainMapPanelScript.ReInitNewGame();
+        ColonyName = string.Empty;
+        ButtonActionDifficulty((int)AIDifficultyManager.CURRRENT_DIFFICULTY);
+        ButtonActionPeaceDays(AIDifficultyManager.CURRENT_PEACETIME_DAYS);
+    }
+
+    public void ButtonActionPeaceDays(int days)
+    {
+        AIDifficultyManager.ResetPeaceTimeDays(days);
+        MainManager.NetworkMainManager.NetworkMainLoadManager.TriggerNewGameUpdate();
+        SetText(textPeaceDays, AIDifficultyManager.CURRENT_PEACETIME_DAYS.ToString());
+    }
+
+    /// <summary>
+    /// 0 easy, 1 normal, 2 hard, 3 a colony; sent with the start position to the other players.
+    /// </summary>
+    public void ButtonActionDifficulty(int value)
+    {
+        AIDifficultyManager.SetDifficultyNewGameMenu(value);
+        MainManager.NetworkMainManager.NetworkMainLoadManager.TriggerNewGameUpdate();
+        SetText(textDifficulty, AIDifficultyManager.CURRRENT_DIFFICULTY.ToString());
+    }
+
+    public void InputFieldActionColonyName(string colonyName)
+    {
+        ColonyName = colonyName.Length > Settings.MAXCHARLIMIT_COLONYNAME ? colonyName.Substring(0, Settings.MAXCHARLIMIT_COLONYNAME) : colonyName;
+    }
+
+    public void ButtonActionColonistCount(int value)
+    {
+        NpcMainManager.ChangeCounStartAndReInit(value);
+    }
+
+    public void ButtonActionAddStartItem()
+    {
+        NpcMainManager.AddNewItemUnit();
+    }
+
+    /// <summary>
+    /// Ready only with colonists and start items within their budgets.
+    /// </summary>
+    public void ButtonActionReady()
+    {
+        if (NpcMainManager.IsAllStartSkillsValid() && NpcMainManager.IsStartItemsValid())
+        {
+            UINewGameReadyPanelScript.ButtonActionReady();
+        }
+    }
+
+    private static void SetText(TextMeshProUGUI text, string value)
+    {
+        if (text != null)
+        {
+            text.text = value;
+        }
+    }
+
+    /// <summary>
     /// Takes a player's start settings: the map redraws the start positions (the new one is already
     /// stored on the player's client data), and the host's settings replace the shown ones (a client
     /// cannot change them).
@@ -42,17 +114,12 @@ public class UINewGamePanelScript : MonoBehaviour
         Difficulty = nts.Difficulty;
         TechSpeed = nts.TechSpeed;
         PeaceDays = nts.PeaceDays;
-        if (textDifficulty != null)
+        if (NTSettings.IsClient())
         {
-            textDifficulty.text = Difficulty.ToString();
+            AIDifficultyManager.SetDifficultyNewGameMenu(Difficulty);
         }
-        if (textTechSpeed != null)
-        {
-            textTechSpeed.text = TechSpeed.ToString();
-        }
-        if (textPeaceDays != null)
-        {
-            textPeaceDays.text = PeaceDays.ToString();
-        }
+        SetText(textDifficulty, ((AIDifficultyManager.DIFFICULTY)Difficulty).ToString());
+        SetText(textTechSpeed, TechSpeed.ToString());
+        SetText(textPeaceDays, PeaceDays.ToString());
     }
 }

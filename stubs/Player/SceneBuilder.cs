@@ -9,9 +9,12 @@
 //   - a GameObject field gets a blank GameObject, marked as a blank prefab (GameObject.IsBlankPrefab):
 //     what the scene puts there is mostly a prefab, and a blank prefab or a copy of it, asked for a
 //     component it lacks, gets one (AddToBlankPrefab), filled as a prefab's component;
+//   - a renderer gets a blank material, which a prefab's renderer would hold;
 //   - an asset field (a Material, a Mesh: an engine object that is not a component) gets a blank asset;
 //     a Texture2D, which has no blank form, gets one pixel;
 //   - a list or an array stays empty (a null one becomes empty, as the engine's loading does);
+//   - what the scene sets in the editor and the code cannot tell is listed here (s_OwnComponents,
+//     s_ListLengths): a field with a component of its own and its values, a list's length;
 //   - a null field of a [Serializable] class of the game gets a new instance, its fields filled the same
 //     way (the engine's loading never leaves such a field null);
 //   - any other value stays as it is (abstract component types too).
@@ -94,6 +97,34 @@ namespace PlayerStandIn
             return go;
         }
 
+        // What the game's scene sets in the editor and the code cannot tell: fields whose component
+        // is an object of its own (not the one shared by its type), with the values set on it, and
+        // the length of lists of serializable entries.
+        static readonly Dictionary<string, string[]> s_OwnComponents = new Dictionary<string, string[]>
+        {
+            ["UINewGamePanelScript.UINewGameReadyPanelScript"] = new[] { "ReadyType", "READY_CREATE" },
+            ["UISaveLoadPanelScript.UISaveLoadReadyPanelScript"] = new[] { "ReadyType", "READY_LOAD" },
+        };
+        static readonly Dictionary<string, int> s_ListLengths = new Dictionary<string, int>
+        {
+            ["UINewGameWorldTerrainMapPanelScript.startSpawnInfos"] = 4,
+        };
+
+        Component MakeOwn(Type type, string name, string[] values)
+        {
+            Component shared = m_Made.TryGetValue(type, out Component made) ? made : null;
+            m_Made.Remove(type);
+            Component c = Make(type, name);
+            if (shared != null) m_Made[type] = shared;
+            else m_Made.Remove(type);
+            for (int i = 0; c != null && i + 1 < values.Length; i += 2)
+            {
+                FieldInfo f = type.GetField(values[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, values[i + 1]) : Convert.ChangeType(values[i + 1], f.FieldType));
+            }
+            return c;
+        }
+
         Component Make(Type type, string name)
         {
             if (m_Made.TryGetValue(type, out Component made)) return made;
@@ -140,7 +171,12 @@ namespace PlayerStandIn
             }
             if (type.IsArray) return current == null && type.GetArrayRank() == 1 ? Array.CreateInstance(type.GetElementType(), 0) : null;
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-                return current == null ? Activator.CreateInstance(type) : null;
+            {
+                var list = (System.Collections.IList)(current ?? Activator.CreateInstance(type));
+                s_ListLengths.TryGetValue(name, out int length);
+                while (list.Count < length) list.Add(ValueFor(type.GetGenericArguments()[0], name + "[]", null, depth));
+                return list;
+            }
             if (current is Object o && o) return null;
             if (type == typeof(GameObject))
             {
@@ -153,12 +189,14 @@ namespace PlayerStandIn
             if (!typeof(Component).IsAssignableFrom(type))
                 return typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null
                     ? Activator.CreateInstance(type) : null;
+            if (type.Assembly == m_Game && s_OwnComponents.TryGetValue(name, out string[] values)) return MakeOwn(type, name, values);
             if (type.Assembly == m_Game)
                 return type.IsAbstract || type.ContainsGenericParameters ? null : Make(type, type.Name);
             if (type.IsAssignableFrom(typeof(Transform))) return NewObject(name).transform;
             if (type.IsAbstract) return null;
             Component c = NewObject(name).AddComponent(type);
             if (c != null) ComponentCount++;
+            if (c is Renderer r) r.sharedMaterial = new Material((Material)null); // the art's material: a blank one
             return c;
         }
     }
