@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): Input, keyboard and mouse state. There is no
 // device: the start program feeds events (SetKey, SetMouseButton, SetMousePosition,
-// SetMouseScrollDelta, SetAxis). Key and scroll events apply at the start of the next RunFrame;
-// the game reads mousePosition.
+// SetMouseScrollDelta, SetAxis). Key, mouse button and scroll events apply at the start of the
+// next RunFrame, where a key or button that changed state is down (or up) for that one frame; the
+// game reads mousePosition.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -35,6 +36,19 @@ namespace UnityEngine
 
         /// <summary>True while the key is held (from the frame its press applied until its release).</summary>
         public static bool GetKey(KeyCode key) => s_Held.Contains(key);
+
+        /// <summary>True in the one frame in which the key's press applied.</summary>
+        public static bool GetKeyDown(KeyCode key) => s_Down.Contains(key);
+
+        /// <summary>True in the one frame in which the key's release applied.</summary>
+        public static bool GetKeyUp(KeyCode key) => s_Up.Contains(key);
+
+        /// <summary>Mouse buttons (0 left, 1 right, 2 middle) are the keys Mouse0, Mouse1, ...</summary>
+        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
+
+        public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
+
+        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
 
         // ---- frame ----
 

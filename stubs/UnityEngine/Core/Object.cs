@@ -101,5 +101,8 @@ namespace UnityEngine
             foreach (Object o in LiveObjects.FindLive(type)) return o;
             return null;
         }
+
+        /// <summary>Every live object of the type on an active GameObject, in creation order.</summary>
+        public static Object[] FindObjectsOfType(Type type) => new List<Object>(LiveObjects.FindLive(type)).ToArray();
     }
 }
