@@ -4,7 +4,16 @@
 //   call TYPE.METHOD [args...]  a public method of the scene's component of that type (what a UI
 //                               button does); arguments are converted from text to the parameter
 //                               types (int, float, bool, string, enums, ...); "quoted words" are one
+//   call TYPE#N.METHOD [args...] the same on the Nth (0-based) active component of the type
 //   key KEYCODE                 presses the key (UnityEngine.KeyCode) for one frame through Input
+//   mouse X Y                   moves the mouse to screen point (X,Y) (pixels, origin bottom-left)
+//   aim X Y Z                   moves the mouse over world point (X,Y,Z): Camera.main.WorldToScreenPoint
+//   press B / release B         holds / releases mouse button B (0 left, 1 right, 2 middle) through Input
+//   click B                     presses mouse button B for one frame, releases it in the next
+//   uiclick TYPE [N]            a left pointer click (PointerEventData) on the GameObject of the Nth
+//                               active component of the type: its IPointerClickHandlers (a Button too)
+//   show TYPE [N]               prints the active texts (Text, TMP_Text) in the GameObject of the Nth
+//                               active component of the type and its children: what the screen shows
 //   anything else               a line of the game's console: MainCommandManager.TryApplyCommand
 using System;
 using System.Collections.Concurrent;
@@ -13,7 +22,10 @@ using System.Globalization;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
 namespace PlayerStandIn
@@ -57,6 +69,11 @@ namespace PlayerStandIn
             Program.Log("input: " + line.Trim());
             if (words[0] == "call") Call(words);
             else if (words[0] == "key") Key(words);
+            else if (words[0] == "mouse") Mouse(words);
+            else if (words[0] == "aim") Aim(words);
+            else if (words[0] == "press" || words[0] == "release" || words[0] == "click") MouseButton(words);
+            else if (words[0] == "uiclick") UIClick(words);
+            else if (words[0] == "show") Show(words);
             else Command(line.Trim());
         }
 
@@ -70,6 +87,147 @@ namespace PlayerStandIn
             }
             else Program.Log("usage: key KEYCODE (a UnityEngine.KeyCode name)");
         }
+
+        void Mouse(List<string> words)
+        {
+            float[] p = Numbers(words, 2);
+            if (p == null)
+            {
+                Program.Log("usage: mouse X Y (screen pixels, origin bottom-left)");
+                return;
+            }
+            Input.SetMousePosition(new Vector3(p[0], p[1], 0f));
+            Program.Log("mouse at " + Input.mousePosition + OffScreen(p[0], p[1]));
+        }
+
+        void Aim(List<string> words)
+        {
+            float[] p = Numbers(words, 3);
+            if (p == null)
+            {
+                Program.Log("usage: aim X Y Z (a world point)");
+                return;
+            }
+            Camera camera = Camera.main;
+            if (camera == null)
+            {
+                Program.Log("no main camera (an enabled Camera tagged MainCamera): mouse not moved");
+                return;
+            }
+            var world = new Vector3(p[0], p[1], p[2]);
+            Vector3 screen = camera.WorldToScreenPoint(world);
+            if (screen.z <= 0f)
+            {
+                Program.Log(world + " is behind the main camera: mouse not moved");
+                return;
+            }
+            Input.SetMousePosition(new Vector3(screen.x, screen.y, 0f));
+            Program.Log("mouse at " + Input.mousePosition + " over " + world + ", " + Number(screen.z) + " in front of the camera"
+                + OffScreen(screen.x, screen.y));
+        }
+
+        void MouseButton(List<string> words)
+        {
+            if (words.Count != 2 || !int.TryParse(words[1], out int button) || button < 0 || button > 2)
+            {
+                Program.Log("usage: " + words[0] + " BUTTON (0 left, 1 right, 2 middle)");
+                return;
+            }
+            var key = KeyCode.Mouse0 + button;
+            Input.SetMouseButton(button, words[0] != "release");
+            if (words[0] == "click")
+            {
+                m_Pressed.Add(key);
+                Program.Log("mouse button " + button + " pressed for the next frame, released in the one after");
+            }
+            else if (words[0] == "press")
+            {
+                m_Pressed.Remove(key);
+                Program.Log("mouse button " + button + " held from the next frame until released");
+            }
+            else Program.Log("mouse button " + button + " released from the next frame");
+        }
+
+        void UIClick(List<string> words)
+        {
+            Component target = Instance(words, "uiclick TYPE [N]", out string what);
+            if (target == null) return;
+            var click = new PointerEventData
+            {
+                button = PointerEventData.InputButton.Left,
+                position = Input.mousePosition,
+                pointerEnter = target.gameObject
+            };
+            try
+            {
+                if (ExecuteEvents.Execute(target.gameObject, click, ExecuteEvents.pointerClickHandler))
+                    Program.Log("pointer click delivered to " + what);
+                else Program.Log(what + " has no active click handler (IPointerClickHandler) on its GameObject");
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e); // the engine logs a handler's exception and goes on
+                Program.Log("it threw " + e.GetType().Name + ": " + e.Message);
+            }
+        }
+
+        void Show(List<string> words)
+        {
+            Component target = Instance(words, "show TYPE [N]", out string what);
+            if (target == null) return;
+            var lines = new List<string>();
+            foreach (Graphic g in target.GetComponentsInChildren<Graphic>())
+            {
+                if (!g.isActiveAndEnabled) continue;
+                string text = g is TMP_Text tmp ? tmp.text : g is Text plain ? plain.text : null;
+                if (text != null) lines.Add(g.name + ": \"" + text.Replace("\n", "\\n") + "\"");
+            }
+            Program.Log(what + " shows " + (lines.Count == 0 ? "no text (no active Text or TMP_Text in its GameObject or children)" : lines.Count + " text(s):"));
+            foreach (string line in lines) Program.Log("  " + line);
+        }
+
+        /// <summary>The Nth (words[2], default 0) active component of the type words[1], else null (said why).</summary>
+        Component Instance(List<string> words, string usage, out string what)
+        {
+            what = null;
+            int n = 0;
+            if (words.Count < 2 || words.Count > 3 || (words.Count == 3 && (!int.TryParse(words[2], out n) || n < 0)))
+            {
+                Program.Log("usage: " + usage);
+                return null;
+            }
+            Type type = FindType(m_Game, words[1], true);
+            if (type == null || !typeof(Component).IsAssignableFrom(type))
+            {
+                Program.Log("no component type " + words[1] + " in the build");
+                return null;
+            }
+            Object[] all = Object.FindObjectsOfType(type);
+            if (n >= all.Length)
+            {
+                Program.Log("no " + type.Name + " #" + n + " in the scene (" + all.Length + " active)");
+                return null;
+            }
+            var c = (Component)all[n];
+            what = type.Name + " #" + n + " (GameObject " + c.name + ")";
+            return c;
+        }
+
+        static float[] Numbers(List<string> words, int count)
+        {
+            if (words.Count != count + 1) return null;
+            var values = new float[count];
+            for (int i = 0; i < count; i++)
+            {
+                if (!float.TryParse(words[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out values[i])) return null;
+            }
+            return values;
+        }
+
+        static string Number(float value) => value.ToString("0.##", CultureInfo.InvariantCulture);
+
+        static string OffScreen(float x, float y) =>
+            x < 0f || y < 0f || x > Screen.width || y > Screen.height ? " (off the " + Screen.width + "x" + Screen.height + " screen)" : "";
 
         void Command(string line)
         {
@@ -89,17 +247,25 @@ namespace PlayerStandIn
             int dot = words.Count < 2 ? -1 : words[1].LastIndexOf('.');
             if (dot <= 0)
             {
-                Program.Log("usage: call TYPE.METHOD [args...]");
+                Program.Log("usage: call TYPE.METHOD [args...] or call TYPE#N.METHOD [args...]");
                 return;
             }
             string typeName = words[1].Substring(0, dot), methodName = words[1].Substring(dot + 1);
+            int hash = typeName.IndexOf('#'), index = 0;
+            if (hash >= 0 && (!int.TryParse(typeName.Substring(hash + 1), out index) || index < 0))
+            {
+                Program.Log("usage: call TYPE#N.METHOD [args...] (N: 0 for the first active one)");
+                return;
+            }
+            if (hash >= 0) typeName = typeName.Substring(0, hash);
             Type type = FindType(m_Game, typeName, true);
             if (type == null)
             {
                 Program.Log("no type " + typeName + " in the build");
                 return;
             }
-            Object target = typeof(Object).IsAssignableFrom(type) ? Object.FindObjectOfType(type) : null;
+            Object[] all = typeof(Object).IsAssignableFrom(type) ? Object.FindObjectsOfType(type) : new Object[0];
+            Object target = index < all.Length ? all[index] : null;
             var args = words.GetRange(2, words.Count - 2);
             foreach (MethodInfo m in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy))
             {
@@ -108,7 +274,7 @@ namespace PlayerStandIn
                 if (values == null) continue;
                 if (!m.IsStatic && target == null)
                 {
-                    Program.Log("no " + type.Name + " in the scene to call " + methodName + " on");
+                    Program.Log("no " + type.Name + (hash >= 0 ? " #" + index : "") + " in the scene to call " + methodName + " on");
                     return;
                 }
                 Program.Log("calling " + type.Name + "." + methodName);
