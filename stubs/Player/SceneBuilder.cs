@@ -12,8 +12,8 @@
 //   - an asset field (a Material, a Mesh: an engine object that is not a component) gets a blank asset;
 //     a Texture2D, which has no blank form, gets one pixel;
 //   - a list or an array stays empty (a null one becomes empty, as the engine's loading does);
-//   - a null field of a [Serializable] class of the game gets a new instance, its fields filled the same
-//     way (the engine's loading never leaves such a field null);
+//   - a null field of a [Serializable] class of the game, or of a UnityEvent, gets a new instance, its
+//     fields filled the same way (the engine's loading never leaves such a field null);
 //   - any other value stays as it is (abstract component types too).
 // In the scene every object is built inactive and activated at the end, in reverse creation order
 // (what a component refers to wakes first), so Awake runs on filled fields, as after a scene load.
@@ -25,6 +25,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using Object = UnityEngine.Object;
 
 namespace PlayerStandIn
@@ -130,7 +131,7 @@ namespace PlayerStandIn
         /// <summary>The value for a field, or null to leave it as it is.</summary>
         object ValueFor(Type type, string name, object current, int depth)
         {
-            if (current == null && type.Assembly == m_Game && type.IsClass && !type.IsAbstract && depth < 8
+            if (current == null && (type.Assembly == m_Game || typeof(UnityEventBase).IsAssignableFrom(type)) && type.IsClass && !type.IsAbstract && depth < 8
                 && !typeof(Object).IsAssignableFrom(type) && type.IsDefined(typeof(SerializableAttribute), false)
                 && type.GetConstructor(Type.EmptyTypes) != null)
             {
