@@ -5,7 +5,9 @@
 // [SerializeField]) of each component made here,
 //   - a component type of the game's assembly is made once (on its own GameObject) and shared by every
 //     field of that type; its own serialized fields are filled the same way, recursively;
-//   - an engine component (Button, Image, TextMeshProUGUI, Transform, ...) gets a GameObject of its own;
+//   - an engine component (Button, Image, TextMeshProUGUI, Transform, ...) gets a GameObject of its own,
+//     a child of the component's GameObject (a part of it, as in a scene's hierarchy: hidden with it,
+//     and what the player's `show` line finds under it);
 //   - a GameObject field gets a blank GameObject, marked as a blank prefab (GameObject.IsBlankPrefab):
 //     what the scene puts there is mostly a prefab, and a blank prefab or a copy of it, asked for a
 //     component it lacks, gets one (AddToBlankPrefab), filled as a prefab's component;
@@ -116,6 +118,8 @@ namespace PlayerStandIn
 
         void Fill(object c, int depth = 0)
         {
+            GameObject owner = m_Owner;
+            if (c is Component component) m_Owner = component.gameObject;
             for (Type t = c.GetType(); t != null && t.Assembly == m_Game; t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -126,6 +130,17 @@ namespace PlayerStandIn
                     if (value != null) f.SetValue(c, value);
                 }
             }
+            m_Owner = owner;
+        }
+
+        GameObject m_Owner; // the GameObject of the component being filled
+
+        /// <summary>A GameObject for an engine component of a field: in the scene, a child of the component's own.</summary>
+        GameObject NewPart(string name)
+        {
+            GameObject go = NewObject(name);
+            if (m_PrefabRoot == null && m_Owner != null) go.transform.SetParent(m_Owner.transform, false);
+            return go;
         }
 
         /// <summary>The value for a field, or null to leave it as it is.</summary>
@@ -156,9 +171,9 @@ namespace PlayerStandIn
                     ? Activator.CreateInstance(type) : null;
             if (type.Assembly == m_Game)
                 return type.IsAbstract || type.ContainsGenericParameters ? null : Make(type, type.Name);
-            if (type.IsAssignableFrom(typeof(Transform))) return NewObject(name).transform;
+            if (type.IsAssignableFrom(typeof(Transform))) return NewPart(name).transform;
             if (type.IsAbstract) return null;
-            Component c = NewObject(name).AddComponent(type);
+            Component c = NewPart(name).AddComponent(type);
             if (c != null) ComponentCount++;
             return c;
         }
