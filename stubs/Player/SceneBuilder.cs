@@ -5,7 +5,9 @@
 // [SerializeField]) of each component made here,
 //   - a component type of the game's assembly is made once (on its own GameObject) and shared by every
 //     field of that type; its own serialized fields are filled the same way, recursively;
-//   - an engine component (Button, Image, TextMeshProUGUI, Transform, ...) gets a GameObject of its own;
+//   - an engine component (Button, Image, TextMeshProUGUI, Transform, ...) gets a GameObject of its own,
+//     a child of the component's GameObject (a part of it, as in a scene's hierarchy: hidden with it,
+//     and what the player's `show` line finds under it);
 //   - a GameObject field gets a blank GameObject, marked as a blank prefab (GameObject.IsBlankPrefab):
 //     what the scene puts there is mostly a prefab, and a blank prefab or a copy of it, asked for a
 //     component it lacks, gets one (AddToBlankPrefab), filled as a prefab's component;
@@ -15,8 +17,8 @@
 //   - a list or an array stays empty (a null one becomes empty, as the engine's loading does);
 //   - what the scene sets in the editor and the code cannot tell is listed here (s_OwnComponents,
 //     s_ListLengths): a field with a component of its own and its values, a list's length;
-//   - a null field of a [Serializable] class of the game gets a new instance, its fields filled the same
-//     way (the engine's loading never leaves such a field null);
+//   - a null field of a [Serializable] class of the game, or of a UnityEvent, gets a new instance, its
+//     fields filled the same way (the engine's loading never leaves such a field null);
 //   - any other value stays as it is (abstract component types too).
 // In the scene every object is built inactive and activated at the end, in reverse creation order
 // (what a component refers to wakes first), so Awake runs on filled fields, as after a scene load.
@@ -28,6 +30,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using Object = UnityEngine.Object;
 
 namespace PlayerStandIn
@@ -146,6 +149,8 @@ namespace PlayerStandIn
 
         void Fill(object c, int depth = 0)
         {
+            GameObject owner = m_Owner;
+            if (c is Component component) m_Owner = component.gameObject;
             for (Type t = c.GetType(); t != null && t.Assembly == m_Game; t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -156,12 +161,23 @@ namespace PlayerStandIn
                     if (value != null) f.SetValue(c, value);
                 }
             }
+            m_Owner = owner;
+        }
+
+        GameObject m_Owner; // the GameObject of the component being filled
+
+        /// <summary>A GameObject for an engine component of a field: in the scene, a child of the component's own.</summary>
+        GameObject NewPart(string name)
+        {
+            GameObject go = NewObject(name);
+            if (m_PrefabRoot == null && m_Owner != null) go.transform.SetParent(m_Owner.transform, false);
+            return go;
         }
 
         /// <summary>The value for a field, or null to leave it as it is.</summary>
         object ValueFor(Type type, string name, object current, int depth)
         {
-            if (current == null && type.Assembly == m_Game && type.IsClass && !type.IsAbstract && depth < 8
+            if (current == null && (type.Assembly == m_Game || typeof(UnityEventBase).IsAssignableFrom(type)) && type.IsClass && !type.IsAbstract && depth < 8
                 && !typeof(Object).IsAssignableFrom(type) && type.IsDefined(typeof(SerializableAttribute), false)
                 && type.GetConstructor(Type.EmptyTypes) != null)
             {
@@ -192,9 +208,9 @@ namespace PlayerStandIn
             if (type.Assembly == m_Game && s_OwnComponents.TryGetValue(name, out string[] values)) return MakeOwn(type, name, values);
             if (type.Assembly == m_Game)
                 return type.IsAbstract || type.ContainsGenericParameters ? null : Make(type, type.Name);
-            if (type.IsAssignableFrom(typeof(Transform))) return NewObject(name).transform;
+            if (type.IsAssignableFrom(typeof(Transform))) return NewPart(name).transform;
             if (type.IsAbstract) return null;
-            Component c = NewObject(name).AddComponent(type);
+            Component c = NewPart(name).AddComponent(type);
             if (c != null) ComponentCount++;
             if (c is Renderer r) r.sharedMaterial = new Material((Material)null); // the art's material: a blank one
             return c;
