@@ -139,10 +139,15 @@ public static partial class ItemLoader {
 
 
     /// <summary>
-    /// The init and update files load before statistics. LoadInitFile also rewrites init.json
-    /// before returning.
+    /// The init and update files load before statistics. A corrupt init.json is deleted first, so
+    /// that it is made again with the defaults. LoadInitFile also rewrites init.json before
+    /// returning.
     /// </summary>
     public static void LoadInit() {
+        if (CheckIfInitIsCorrupted()) {
+            Log.Writeln(Log.WARN, "init.json was corrupt: replaced by the defaults");
+        }
+        LoadLanguageInit();
         LoadInitFile();
         LoadStatisticsFile();
     }
@@ -613,8 +618,8 @@ public static partial class ItemLoader {
     }
 
     /// <summary>
-    /// A missing file does not count as corrupted. When parsing throws, the flag is set and the
-    /// file is deleted, so the next CreateInitIfNotExists writes fresh defaults.
+    /// A missing file does not count as corrupted. When parsing throws (an empty file too), the flag
+    /// is set and the file is deleted, so the next CreateInitIfNotExists writes fresh defaults.
     /// </summary>
     public static bool CheckIfInitIsCorrupted() {
 
@@ -624,6 +629,7 @@ public static partial class ItemLoader {
             if (!File.Exists(destination)) return false;
             destination.Replace(".json", string.Empty);
             var j = LoadInit<JsonInit>(destination);
+            if (j == null) throw new ArgumentException("Init file is empty");
         }
         catch {
             Settings.SAVE_IS_CORRUPTED_INIT = true;
