@@ -62,6 +62,8 @@ public class UIMainSettingsPanelScript : MonoBehaviour
         }
         // Saved right away so the choice stays after a restart.
         ItemLoader.SaveInitFile();
+        LanguageManager.ReloadAll();
+        InitDemoMode();
         Log.Writeln(Log.INFO, "Language set to: " + LanguageManager.CurrentLanguageType);
         AudioKeys.Play("aui_ui_checkbox00");
     }
