@@ -613,6 +613,7 @@ public static partial class ItemLoader {
                 PLAYER_ROTATION_X_BORDER = Settings.PLAYER_ROTATION_X_BORDER,
                 IS_SPACE_ACTIVATE_PLAY_MODE = Settings.IS_SPACE_ACTIVATE_PLAY_MODE,
                 IS_STOP_ON_EVENTS_SP = Settings.IS_STOP_ON_EVENTS_SP,
+                UILayout = Settings.UI_LAYOUT,
                 IsChangeTT = false,
                 IsUpdateGraphics = false
             };

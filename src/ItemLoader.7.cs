@@ -50,6 +50,7 @@ public static partial class ItemLoader
 			Settings.PLAYER_ROTATION_X_BORDER = j.PLAYER_ROTATION_X_BORDER;
 			Settings.IS_SPACE_ACTIVATE_PLAY_MODE = j.IS_SPACE_ACTIVATE_PLAY_MODE;
 			Settings.IS_STOP_ON_EVENTS_SP = j.IS_STOP_ON_EVENTS_SP;
+			Settings.UI_LAYOUT = j.UILayout;
 			// The co-op flag sets both the Steam and direct-connection player caps together, so
 			// they always match: 4 when IS_4_COOP is true, otherwise 2.
 			NTSettings.MAX_PLAYERS_STEAM = ((!j.IS_4_COOP) ? 2 : 4);
@@ -160,6 +161,8 @@ public static partial class ItemLoader
 			public bool IS_SPACE_ACTIVATE_PLAY_MODE = true;
 
 			public bool IS_STOP_ON_EVENTS_SP;
+
+			public int UILayout = 1;
 
 			/// <summary>
 			/// Defaults to true, so a file without this key still has its tooltip mode replaced by

@@ -282,6 +282,9 @@ public class Settings : MonoBehaviour {
 	//transparent mode
 	public static TRANSPARENTMODE TRANSPARENT_MODE = TRANSPARENTMODE.OPEN;
 
+	//ui layout: 0 normal, 1 dark
+	public static int UI_LAYOUT = 1;
+
     public static void PrintIntInByte(uint test) {
         Log.Writeln(GetIntByteString(test));
     }

@@ -20,8 +20,8 @@ public class UIMainSettingsPanelScript : MonoBehaviour
     public void Init()
     {
         DropDownLanguage.Init(MakeDropDownLanguageAction);
-        // The theme is always set to Dark at start; value 1 selects ColorLinesDark.
-        MakeDropDownActionUILayout(1); //Dark by default
+        // The theme kept in init.json (Settings.UI_LAYOUT); value 1 selects ColorLinesDark.
+        MakeDropDownActionUILayout(Settings.UI_LAYOUT); //Dark by default
         InitDemoMode();
         // Set without calling the action, so starting up does not save the init file or play a
         // sound. This assumes the dropdown order matches LANGUAGE_TYPE values.
@@ -92,6 +92,18 @@ public class UIMainSettingsPanelScript : MonoBehaviour
     {
         // The in-game settings button works only while a scene is loaded.
         uiMainSelectButtonIngameSettings.SetEnabled(NTSettings.IS_SCENE_LOADED);
+    }
+
+    /// <summary>
+    /// Hooked to the UI layout buttons in the scene with their value (0 Normal, 1 Dark); saved right
+    /// away like the language.
+    /// </summary>
+    public void ButtonActionUILayout(int ddValue)
+    {
+        Settings.UI_LAYOUT = ddValue;
+        MakeDropDownActionUILayout(ddValue);
+        ItemLoader.SaveInitFile();
+        AudioKeys.Play("aui_ui_checkbox00");
     }
 
     public void ButtonActionIngameMenu()

@@ -1,10 +1,14 @@
+using System;
+using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 
 /// <summary>
 /// General page of the in-game settings: the world's difficulty with its description, and how
 /// many days of peace are left (or that peace is over). AIDifficultyManager calls the updates
-/// whenever it changes either.
+/// whenever it changes either. It also holds the volumes and the autosave interval, which apply at
+/// once and are kept in init.json (SaveAndLoadManager writes it a few seconds after the last change,
+/// so dragging a slider writes once).
 /// </summary>
 public class UITopSettingsGeneralPanelScript : MonoBehaviour
 {
@@ -17,6 +21,15 @@ public class UITopSettingsGeneralPanelScript : MonoBehaviour
     [SerializeField] private TextMeshProUGUI textDifficultyDesc0 = null;
     [SerializeField] private TextMeshProUGUI textDifficultyDesc1 = null;
     [SerializeField] private TextMeshProUGUI textPeaceTime = null;
+    [SerializeField] private UISlider uiSliderVolumeMaster = null;
+    [SerializeField] private UISlider uiSliderVolumeMusic = null;
+    [SerializeField] private UISlider uiSliderVolumeEffects = null;
+    [SerializeField] private UISlider uiSliderVolumeAmbient = null;
+    [SerializeField] private UISlider uiSliderVolumeMusicInGame = null;
+    /// <summary>
+    /// The autosave buttons in AUTOSAVEMODE order.
+    /// </summary>
+    [SerializeField] private List<UIMainSelectButtonPanelScript> uiButtonsAutoSave = new List<UIMainSelectButtonPanelScript>();
 
     public void UpdateDifficulty()
     {
@@ -53,9 +66,55 @@ public class UITopSettingsGeneralPanelScript : MonoBehaviour
         textPeaceTime.text = LanguageManager.GetEntryAndReplaceValues("ui_ingame_settings_peacetime_daysleft", daysLeft.ToString());
     }
 
+    /// <summary>
+    /// Shows the current volumes and autosave interval without calling the slider actions.
+    /// </summary>
+    public void UpdateSettings()
+    {
+        Settings.IS_INVOKE_SLIDER_ACTION = false;
+        uiSliderVolumeMaster.Slider.value = Settings.AUDIO_MASTER;
+        uiSliderVolumeMusic.Slider.value = Settings.AUDIO_MUSIC;
+        uiSliderVolumeEffects.Slider.value = Settings.AUDIO_EFFECTS;
+        uiSliderVolumeAmbient.Slider.value = Settings.AUDIO_AMBIENT;
+        uiSliderVolumeMusicInGame.Slider.value = Settings.AUDIO_MUSIC_INGAME;
+        Settings.IS_INVOKE_SLIDER_ACTION = true;
+        for (int i = 0; i < uiButtonsAutoSave.Count; i++)
+        {
+            uiButtonsAutoSave[i].SetSelected(i == (int)Settings.AUTOSAVE_MODE);
+        }
+    }
+
+    // Hooked to the sliders' value change in the scene (0 to 1).
+    public void SliderActionVolumeMaster(float value) { SetVolume(AudioManager.SetVolumeMaster, value); }
+    public void SliderActionVolumeMusic(float value) { SetVolume(AudioManager.SetVolumeMusic, value); }
+    public void SliderActionVolumeEffects(float value) { SetVolume(AudioManager.SetVolumeEffects, value); }
+    public void SliderActionVolumeAmbient(float value) { SetVolume(AudioManager.SetVolumeAmbient, value); }
+    public void SliderActionVolumeMusicInGame(float value) { SetVolume(AudioManager.SetVolumeMusicInGame, value); }
+
+    private void SetVolume(Action<float> setVolume, float value)
+    {
+        if (!Settings.IS_INVOKE_SLIDER_ACTION) { return; }
+        setVolume(value);
+        SaveAndLoadManager.SetSaveInitToDo();
+    }
+
+    /// <summary>
+    /// Hooked to the autosave buttons with their AUTOSAVEMODE value (0 every 24 hours to 3 off); the
+    /// next autosave is planned from the new interval.
+    /// </summary>
+    public void ButtonActionAutoSave(int mode)
+    {
+        Settings.AUTOSAVE_MODE = (Settings.AUTOSAVEMODE)mode;
+        NTTimeManager.ResetAutoSaveFromSettings();
+        UpdateSettings();
+        SaveAndLoadManager.SetSaveInitToDo();
+        AudioKeys.Play("aui_ui_checkbox00");
+    }
+
     private void OnEnable()
     {
         UpdateDifficulty();
         UpdatePeaceTime();
+        UpdateSettings();
     }
 }

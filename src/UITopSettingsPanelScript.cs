@@ -26,6 +26,7 @@ public class UITopSettingsPanelScript : UIShiftOutObject
         SetPage(false);
         UITopSettingsGeneralPanelScript.UpdateDifficulty();
         UITopSettingsGeneralPanelScript.UpdatePeaceTime();
+        UITopSettingsGeneralPanelScript.UpdateSettings();
     }
 
     /// <summary>
