@@ -23,6 +23,9 @@
 // <repo> is the nearest folder above the working directory (or else above this program) that holds
 // src/AColony.csproj, else the working directory.
 //
+// Main called again in the same process goes on playing the scene it built, with the input and
+// frame count given (the frame and exception counts go on from the first run).
+//
 // Output: what the player does goes to standard output, lines starting with "[player]", among them each
 // change of the root type's public static string and bool fields (MainManager's load message and
 // IS_MAIN_LOADED: what the loading screen would show); the game's
@@ -60,6 +63,10 @@ namespace PlayerStandIn
                 }
             }
 
+            // Called again in the same process (a test playing on): the game goes on where it stopped,
+            // with the new input and frame count.
+            if (s_Root != null) return Play(s_Root, frames);
+
             string run = Path.Combine(repo, "run");
             Directory.CreateDirectory(Path.Combine(run, "data"));
             Directory.CreateDirectory(Path.Combine(run, "persistent"));
@@ -96,6 +103,20 @@ namespace PlayerStandIn
             if (root == null) return 2;
             Log("scene built around " + rootType.Name + " with " + scene.ComponentCount + " components on "
                 + scene.GameObjectCount + " GameObjects");
+            s_Root = rootType;
+            s_Game = game;
+            s_Prefabs = () => prefabs;
+            return Play(rootType, frames);
+        }
+
+        static Type s_Root;
+        static Assembly s_Game;
+        static Func<int> s_Prefabs;
+
+        /// <summary>Runs the frame loop, delivering the input lines, until quit, the end of input or the frame count.</summary>
+        static int Play(Type rootType, int frames)
+        {
+            Assembly game = s_Game;
 
             // What the root publishes for the loading screen and the menus (MainManager's load message
             // and IS_MAIN_LOADED): the player shows it by logging each change after a frame.
@@ -133,7 +154,7 @@ namespace PlayerStandIn
 
             Log("ran " + frame + " frames (" + Time.time.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture)
                 + " s of game time), " + PlayerLoopStandIn.ExceptionCount + " script exceptions, "
-                + prefabs + " blank prefabs for unknown resource paths");
+                + s_Prefabs() + " blank prefabs for unknown resource paths");
             if (PlayerLoopStandIn.QuitRequested) Log("Application.Quit(" + PlayerLoopStandIn.ExitCode + "): quit");
             else Log(frame == frames ? "frame count reached: stop" : "end of input: stop");
             return PlayerLoopStandIn.QuitRequested ? PlayerLoopStandIn.ExitCode : 0;
