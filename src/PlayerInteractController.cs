@@ -1,9 +1,15 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// What a click of the player does in the world: the normal selection, or placing a multiplayer
 /// ping banner (MPCONTROL) of a type (default, attack, defend) for the other players. It also
 /// remembers the rock whose menu is open, so the menu can close when the rock goes.
+/// Each frame the mouse ray of the main camera gives the block under the mouse, and the blocks
+/// under it when a button went down and up (what the tools' drags are made of). With no tool
+/// open, a left click selects the creature, item pile, build component or construction site
+/// under the mouse and opens its panel (empty ground clears the selection); a right click with a
+/// colonist selected lists its orders on the target (NpcJobManager.ReInitNpcJobsSelectInfo).
 /// </summary>
 public class PlayerInteractController : MonoBehaviour
 {
@@ -37,6 +43,17 @@ public class PlayerInteractController : MonoBehaviour
     /// The rock whose menu is open, or null.
     /// </summary>
     public TerrainRock CurrentTerrainRock;
+
+    /// <summary>
+    /// The block under the mouse, and under it when a button last went down and up; null off
+    /// the terrain.
+    /// </summary>
+    public TerrainBlock TerrainBlockOver;
+    public TerrainBlock TerrainBlockDown;
+    public TerrainBlock TerrainBlockUp;
+
+    private const float RAY_LENGTH = 1000f;
+    private const float CREATURE_HIT_RADIUS = 1f;
 
     public void Init()
     {
@@ -84,5 +101,153 @@ public class PlayerInteractController : MonoBehaviour
         }
         CurrentTerrainRock = null;
         MainManager.ModeChangeManager.SetModeNull();
+    }
+
+    private void Update()
+    {
+        if (!NTSettings.IS_SCENE_LOADED || MainManager.MainPlayer == null || MainManager.MainPlayer.PlayerInteractController != this
+            || MainManager.MainCamera == null || MainManager.MainCamera.Camera == null)
+        {
+            return;
+        }
+        Ray ray = MainManager.MainCamera.Camera.ScreenPointToRay(Input.mousePosition);
+        RaycastHit hit;
+        bool isHit = Physics.Raycast(ray, out hit, RAY_LENGTH);
+        TerrainBlockOver = isHit ? MainManager.TerrainManager.IsHitTerrainBlockOnChunk(hit) : null;
+        if (Input.GetMouseButtonDown(0) || Input.GetMouseButtonDown(1))
+        {
+            TerrainBlockDown = TerrainBlockOver;
+        }
+        if (Input.GetMouseButtonUp(0) || Input.GetMouseButtonUp(1))
+        {
+            TerrainBlockUp = TerrainBlockOver;
+        }
+        if (Mode != MODE.NORMAL || MainManager.ModeChangeManager.Mode != ModeChangeManager.MODE.NULL)
+        {
+            return;
+        }
+        if (Input.GetMouseButtonDown(0))
+        {
+            Select(isHit ? hit : new RaycastHit());
+        }
+        else if (Input.GetMouseButtonDown(1))
+        {
+            Order(isHit ? hit : new RaycastHit());
+        }
+    }
+
+    /// <summary>
+    /// Opens the panel of what was clicked; anything else clears the selection.
+    /// </summary>
+    private void Select(RaycastHit hit)
+    {
+        Player player = MainManager.MainPlayer;
+        MainManager.ModeChangeManager.SetModeNull();
+        MainManager.NpcJobManager.ClearInitNpcJobsSelectInfo();
+        player.PlayerNpcController.SetNull();
+        player.PlayerBuildComponentController.SetNull();
+        MainManager.UIManager.UICreatureGEOverviewPanelScript.gameObject.SetActive(false);
+        MainManager.UIManager.UITopMainPanelScript.UITopWorkPanelScript.SetNpcSelected(null);
+
+        Creature creature = GetCreatureHit(hit);
+        ItemContainer itemContainer = GetItemContainerHit(hit);
+        BuildComponentPre buildComponentPre = hit.collider == null ? null : BuildComponentPre.IsHitBuildComponentPre(hit);
+        BuildComponentBase buildComponent = hit.collider == null ? null : StatusController.IsHitBuildComponentBase(hit);
+        if (creature != null)
+        {
+            player.PlayerNpcController.CurrentCreature = creature;
+            MainManager.UIManager.UICreatureGEOverviewPanelScript.gameObject.SetActive(true);
+            MainManager.UIManager.UICreatureGEOverviewPanelScript.ReInit(creature);
+            MainManager.UIManager.UITopMainPanelScript.UITopWorkPanelScript.SetNpcSelected(creature as Npc);
+        }
+        else if (itemContainer != null)
+        {
+            player.PlayerNpcController.CurrentItemContainer = itemContainer;
+            MainManager.UIManager.UIMainActionMenusPanelScript.UIItemInfoMenuPanelScript.SetActive(true);
+            MainManager.UIManager.UIMainActionMenusPanelScript.UIItemInfoMenuPanelScript.ReInit(itemContainer);
+        }
+        else if (buildComponentPre != null)
+        {
+            player.PlayerBuildComponentController.CurrentBuildComponentPre = buildComponentPre;
+            PlayerBuildComponentController.TryReInitBuildComponentOpen(buildComponentPre);
+        }
+        else if (buildComponent != null)
+        {
+            player.PlayerBuildComponentController.CurrentBuildComponent = buildComponent;
+            player.PlayerBuildComponentController.CurrentBuildComponentCraft = buildComponent as BuildComponentCraft;
+            PlayerBuildComponentController.TryReInitBuildComponentOpen(buildComponent);
+        }
+    }
+
+    /// <summary>
+    /// The selected colonist of this player gets the orders it can do on the target.
+    /// </summary>
+    private void Order(RaycastHit hit)
+    {
+        Npc npc = MainManager.MainPlayer.PlayerNpcController.CurrentCreature as Npc;
+        if (npc == null || !npc.NTIdentity.IsMainOwner() || hit.collider == null)
+        {
+            return;
+        }
+        Creature creature = GetCreatureHit(hit);
+        MainManager.NpcJobManager.ReInitNpcJobsSelectInfo(npc, MainManager.TerrainManager.IsHitTerrainBlockOnChunk(hit),
+            creature == null || creature == npc ? null : Creature.TryGetStatusControllerOfCreature(creature),
+            StatusController.IsHitBuildComponentBase(hit) as BuildComponent, BuildComponentPre.IsHitBuildComponentPre(hit), TerrainTree.IsHitTerrainTree(hit.collider));
+    }
+
+    /// <summary>
+    /// The creature whose collider was hit, else the nearest one standing within a block of the
+    /// point hit on the terrain (a creature's body).
+    /// </summary>
+    private static Creature GetCreatureHit(RaycastHit hit)
+    {
+        if (hit.collider == null)
+        {
+            return null;
+        }
+        StatusController statusController = StatusController.IsHitStatusController(hit);
+        if (statusController != null && statusController.ReferencedObject is Creature)
+        {
+            return (Creature)statusController.ReferencedObject;
+        }
+        Creature nearest = null;
+        float nearestDistance = CREATURE_HIT_RADIUS;
+        foreach (Creature creature in GetCreatures())
+        {
+            Vector3 offset = Creature.TryGetMoveControllerOfCreature(creature).GetCurrentPosition() - hit.point;
+            float distance = Mathf.Sqrt(offset.x * offset.x + offset.z * offset.z);
+            if (distance < nearestDistance && Mathf.Abs(offset.y) < Settings.HUMANWALKHEIGHT)
+            {
+                nearest = creature;
+                nearestDistance = distance;
+            }
+        }
+        return nearest;
+    }
+
+    private static IEnumerable<Creature> GetCreatures()
+    {
+        foreach (Npc npc in NpcManager.Npcs)
+        {
+            yield return npc;
+        }
+        foreach (Animal animal in NpcManager.Animals)
+        {
+            yield return animal;
+        }
+    }
+
+    /// <summary>
+    /// The item pile whose collider was hit, else the one on the block that was hit.
+    /// </summary>
+    private static ItemContainer GetItemContainerHit(RaycastHit hit)
+    {
+        if (hit.collider == null)
+        {
+            return null;
+        }
+        ItemContainer itemContainer = ItemHitListener.IsHitItemContainer(hit);
+        TerrainBlock terrainBlock = MainManager.TerrainManager.IsHitTerrainBlockOnChunk(hit);
+        return itemContainer != null || terrainBlock == null ? itemContainer : MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(terrainBlock);
     }
 }

@@ -175,6 +175,9 @@ public class TerrainMapManager : MonoBehaviour
             return;
         }
         MainManager.LinkMainCamera(MainManager.MainPlayer.transform);
+        // The view looks down on the player's pivot from behind and above.
+        MainManager.MainCamera.transform.localPosition = new Vector3(0f, 20f, -20f);
+        MainManager.MainCamera.transform.localRotation = Quaternion.Euler(45f, 0f, 0f);
         Vector2Int start = NpcMainManager.GetMainPlayerStartPosition();
         TerrainBlock ground = TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[start.x, 40, start.y]);
         Vector3 position = ground != null ? TF.GetTerrainBlockGlobalTopMiddlePosition(ground) : new Vector3(start.x, 40, start.y);

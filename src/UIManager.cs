@@ -37,6 +37,10 @@ public class UIManager : MonoBehaviour
     [SerializeField] public UITopMainPanelScript UITopMainPanelScript;
     [SerializeField] public UIMainActionMenusPanelScript UIMainActionMenusPanelScript;
     [SerializeField] public UINpcActionPanelScript UINpcActionPanelScript;
+    /// <summary>
+    /// The info panel of the creature the player has selected.
+    /// </summary>
+    [SerializeField] public UICreatureGEOverviewPanelScript UICreatureGEOverviewPanelScript;
     [SerializeField] public UIIconsOverviewPanel UIIconsOverviewPanel;
     [SerializeField] public UIItemInfoPanelScript UIItemInfoPanelScript;
     [SerializeField] public UIItemSelectionPanelScript UIItemSelectionPanelScript;
@@ -88,6 +92,8 @@ public class UIManager : MonoBehaviour
         UIMainPanelScript.Init();
         UITopMainPanelScript.Init();
         UIMainActionMenusPanelScript.Init();
+        UICreatureGEOverviewPanelScript.Init();
+        UICreatureGEOverviewPanelScript.gameObject.SetActive(false);
         UIItemInfoPanelScript.Init();
         UIItemSelectionPanelScript.Init();
         UINpcSelectionPanelScript.Init();

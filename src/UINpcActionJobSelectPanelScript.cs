@@ -97,15 +97,15 @@ public class UINpcActionJobSelectPanelScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Only possible jobs are sent.
+    /// Only possible jobs are sent, as the player's order to the colonist the list is for.
     /// </summary>
-    private void ButtonActionJob(int index)
+    public void ButtonActionJob(int index)
     {
         if (index >= JobSelectInfos.Count || !JobSelectInfos[index].IsValid)
         {
             return;
         }
-        MainManager.NpcJobManager.NpcJobsSelectInfo.SelectNpcJob(JobSelectInfos[index]);
+        MainManager.NpcJobManager.SelectNpcJobFromUI(MainManager.NpcJobManager.NpcJobsSelectInfo.Npc, JobSelectInfos[index]);
         AudioKeys.Play("aui_ui_click00");
     }
 }

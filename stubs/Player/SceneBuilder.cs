@@ -16,7 +16,8 @@
 //     a Texture2D, which has no blank form, gets one pixel;
 //   - a list or an array stays empty (a null one becomes empty, as the engine's loading does);
 //   - what the scene sets in the editor and the code cannot tell is listed here (s_OwnComponents,
-//     s_ListLengths): a field with a component of its own and its values, a list's length;
+//     s_ListLengths, s_Tags): a field with a component of its own and its values, a list's length,
+//     an object's tag;
 //   - a null field of a [Serializable] class of the game, or of a UnityEvent, gets a new instance, its
 //     fields filled the same way (the engine's loading never leaves such a field null);
 //   - any other value stays as it is (abstract component types too).
@@ -111,6 +112,13 @@ namespace PlayerStandIn
         static readonly Dictionary<string, int> s_ListLengths = new Dictionary<string, int>
         {
             ["UINewGameWorldTerrainMapPanelScript.startSpawnInfos"] = 4,
+            ["UINpcActionJobSelectPanelScript.buttonsJobs"] = 8,
+            ["UINpcActionJobSelectPanelScript.textsJobs"] = 8,
+        };
+        // and the tags it gives the objects of fields
+        static readonly Dictionary<string, string> s_Tags = new Dictionary<string, string>
+        {
+            ["MainCamera.cameraMain"] = "MainCamera",
         };
 
         Component MakeOwn(Type type, string name, string[] values)
@@ -212,6 +220,7 @@ namespace PlayerStandIn
             if (type.IsAbstract) return null;
             Component c = NewPart(name).AddComponent(type);
             if (c != null) ComponentCount++;
+            if (c != null && s_Tags.TryGetValue(name, out string tag)) c.gameObject.tag = tag;
             if (c is Renderer r) r.sharedMaterial = new Material((Material)null); // the art's material: a blank one
             return c;
         }

@@ -17,6 +17,7 @@ namespace UnityEngine
         internal bool m_Destroying;   // OnDisable/OnDestroy are running
         int m_Layer;
         string m_Tag = "Untagged";
+        readonly float m_MadeTime = Time.unscaledTime;
 
         public GameObject() : this("New Game Object") { }
 
@@ -132,7 +133,9 @@ namespace UnityEngine
         /// <summary>
         /// Set on a blank prefab, an object the engine would load from a prefab file that is not part
         /// of the scripts (copies keep it): asked for a component it lacks, it gets one from
-        /// BlankPrefabComponent, the start's hook, as if the prefab file held it.
+        /// BlankPrefabComponent, the start's hook, as if the prefab file held it. A copy in the scene
+        /// gets one only in the frame it was made, while it is set up: later a missing component is
+        /// one the prefab does not hold (a hit test asking a terrain chunk for a tree's parts).
         /// </summary>
         public bool IsBlankPrefab;
 
@@ -141,6 +144,7 @@ namespace UnityEngine
         Component FromBlankPrefab(Type type)
         {
             if (!IsBlankPrefab || BlankPrefabComponent == null || type.IsAbstract || !typeof(Component).IsAssignableFrom(type)) return null;
+            if (!m_IsAsset && m_MadeTime != Time.unscaledTime) return null;
             return BlankPrefabComponent(this, type);
         }
 

@@ -1,0 +1,64 @@
+using System.Globalization;
+using UnityEngine;
+using Xunit;
+
+// Pointing at the world in the started new game: the player aims the mouse at what the camera
+// shows (the player's `aim` line goes through Camera.main) and clicks.
+[Collection("Started game")]
+public class PointingTests
+{
+    readonly StartedGame game;
+
+    public PointingTests(StartedGame game) => this.game = game;
+
+    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
+
+    static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
+
+    // A left click on a colonist selects it and opens its panel; a right click on a block lists
+    // its orders there, and the first ("go there") moves it to the block.
+    [Fact]
+    public void ClickSelectsAColonistAndRightClickOrdersIt()
+    {
+        Npc npc = NpcManager.NpcsMainPlayer[0];
+        game.Play(4, Aim(npc.NpcMoveController.GetCurrentPosition()), "click 0", null);
+        Assert.Same(npc, MainManager.MainPlayer.PlayerNpcController.CurrentCreature);
+        Assert.True(MainManager.UIManager.UICreatureGEOverviewPanelScript.gameObject.activeSelf);
+
+        TerrainBlock here = npc.NpcMoveController.GetCurrentTerrainBlock();
+        TerrainBlock target = Ground(here.TerrainBlockIndex.x + 4, here.TerrainBlockIndex.z);
+        string text = game.Play(4, Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(target)), "click 1", null, "show UINpcActionJobSelectPanelScript");
+        Assert.Contains("textsJobs[]: \"Go there\"", text);
+        Assert.Same(npc, MainManager.NpcJobManager.NpcJobsSelectInfo.Npc);
+
+        game.Play(600, "call UINpcActionJobSelectPanelScript.ButtonActionJob 0");
+        Assert.Same(target, npc.NpcMoveController.GetCurrentTerrainBlock());
+    }
+
+    // A click on an item pile opens the item panel with its name and count; a click on empty
+    // ground then clears the selection.
+    [Fact]
+    public void ClickOnAnItemPileShowsItAndOnEmptyGroundClearsIt()
+    {
+        ItemContainer pile = null;
+        foreach (ItemContainer c in MainManager.ItemContainerManager.itemContainers.Values)
+        {
+            if (pile == null && c.ItemSlot.ItemUnit.Item.PSIItem.ID == 100) pile = c;
+        }
+        string text = game.Play(5, Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(pile.TerrainBlock)), "click 0", null, "show UIItemInfoMenuPanelScript");
+        Assert.Same(pile, MainManager.MainPlayer.PlayerNpcController.CurrentItemContainer);
+        Assert.Contains("textTitle: \"" + pile.ItemSlot.ItemUnit.Item.PSIItem.Title + "\"", text);
+        Assert.Contains("textCountValue: \"" + pile.ItemSlot.ItemUnit.Count + "\"", text);
+
+        TerrainBlock empty = null;
+        Vector2Int start = NpcMainManager.GetMainPlayerStartPosition();
+        for (int x = start.x + 12; empty == null; x++)
+        {
+            TerrainBlock b = Ground(x, start.y);
+            if (b != null && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null) empty = b;
+        }
+        game.Play(4, Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(empty)), "click 0", null);
+        Assert.Null(MainManager.MainPlayer.PlayerNpcController.CurrentItemContainer);
+        Assert.Null(MainManager.MainPlayer.PlayerNpcController.CurrentCreature);
+    }
+}
