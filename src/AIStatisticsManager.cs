@@ -49,6 +49,66 @@ public static class AIStatisticsManager
 
         AddCreature(statistic, itemID, butcheredCount, killedCount);
         AddCreature(AIPlayerStatisticTotal, itemID, butcheredCount, killedCount);
+        SaveAndLoadManager.SetSaveStatisticsToDo();
+    }
+
+    /// <summary>
+    /// Counts trees of the item cut for the owner of the acting object.
+    /// </summary>
+    public static void AddAIPlayerStatisticTreeFromObject(object referencedObject, int itemID, int cutCount)
+    {
+        AIPlayerStatistic statistic = GetAIPlayerStatistic(NTIdentityManager.GetOwnerIDOfObject(referencedObject));
+        if (statistic == null)
+        {
+            return;
+        }
+
+        AddTree(statistic, itemID, cutCount);
+        AddTree(AIPlayerStatisticTotal, itemID, cutCount);
+        SaveAndLoadManager.SetSaveStatisticsToDo();
+    }
+
+    private static void AddTree(AIPlayerStatistic statistic, int itemID, int cutCount)
+    {
+        AIPlayerStatistic.TerrainTreeStatistic treeStatistic;
+        if (!statistic.TerrainTreeStatistics.TryGetValue(itemID, out treeStatistic))
+        {
+            treeStatistic = new AIPlayerStatistic.TerrainTreeStatistic();
+            treeStatistic.ItemID = itemID;
+            statistic.TerrainTreeStatistics.Add(itemID, treeStatistic);
+        }
+
+        treeStatistic.CutCount += cutCount;
+    }
+
+    /// <summary>
+    /// Counts plants of the item harvested and seeded for the owner of the acting object.
+    /// </summary>
+    public static void AddAIPlayerStatisticPlantFromObject(object referencedObject, int itemID, int harvestedCount, int seededCount)
+    {
+        AIPlayerStatistic statistic = GetAIPlayerStatistic(NTIdentityManager.GetOwnerIDOfObject(referencedObject));
+        if (statistic == null)
+        {
+            return;
+        }
+
+        AddPlant(statistic, itemID, harvestedCount, seededCount);
+        AddPlant(AIPlayerStatisticTotal, itemID, harvestedCount, seededCount);
+        SaveAndLoadManager.SetSaveStatisticsToDo();
+    }
+
+    private static void AddPlant(AIPlayerStatistic statistic, int itemID, int harvestedCount, int seededCount)
+    {
+        AIPlayerStatistic.TerrainPlantStatistic plantStatistic;
+        if (!statistic.TerrainPlantStatistics.TryGetValue(itemID, out plantStatistic))
+        {
+            plantStatistic = new AIPlayerStatistic.TerrainPlantStatistic();
+            plantStatistic.ItemID = itemID;
+            statistic.TerrainPlantStatistics.Add(itemID, plantStatistic);
+        }
+
+        plantStatistic.HarvestedCount += harvestedCount;
+        plantStatistic.SeededCount += seededCount;
     }
 
     private static void AddCreature(AIPlayerStatistic statistic, int itemID, int butcheredCount, int killedCount)

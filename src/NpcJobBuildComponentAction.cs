@@ -519,6 +519,7 @@ public class NpcJobBuildComponentAction : CreatureJob
 				TerrainTree terrainTree = this.TerrainJobCutTree.TerrainTree;
 				this.StopWork();
 				TerrainJobsCutTree.Remove(terrainTree);
+				AIStatisticsManager.AddAIPlayerStatisticTreeFromObject(this.CurrentCreature, terrainTree.ItemTerrainTree.PSIItem.ID, 1);
 				MainManager.TerrainManager.TerrainTreeManager.DestroyTerrainTreeServer(terrainTree);
 				return true;
 			case TYPE.MINE_BLOCKS:

@@ -102,6 +102,7 @@ public class NpcJobTerrainPlantHarvest : CreatureJob
                 }
             }
             ItemCreator.TrySpawnItemUnitServer(itemUnits, TerrainBlockTarget, CurrentNpc.NTIdentity.OwnerID);
+            AIStatisticsManager.AddAIPlayerStatisticPlantFromObject(CurrentNpc, TerrainPlant.ItemTerrainPlant.PSIItem.ID, 1, 0);
             RemovePlant();
         }
         if (ProgressState == PROGESSSTATE.FINISHED)

@@ -94,6 +94,7 @@ public class NpcJobTerrainPlantPrepare : CreatureJob
             if (TerrainZonePlantSlot.IsPrepareValid())
             {
                 MainManager.TerrainManager.TerrainPlantManager.SpawnTerrainPlant(TerrainBlockTarget, TerrainZonePlantSlot.TerrainZonePlants.ItemTerrainPlantAllowed, true, NTTimeManager.NTTimeGame);
+                AIStatisticsManager.AddAIPlayerStatisticPlantFromObject(CurrentNpc, TerrainZonePlantSlot.TerrainZonePlants.ItemTerrainPlantAllowed.PSIItem.ID, 0, 1);
             }
             ProgressState = PROGESSSTATE.FINISHED;
         }

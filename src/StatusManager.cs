@@ -273,6 +273,10 @@ public static class StatusManager
 			return;
 		}
 		SEState state = GetSEState(statusController);
+		if (newState == StatusController.STATE.DEAD && state.LastDamageDealer != null)
+		{
+			AIStatisticsManager.AddAIPlayerStatisticCreatureFromObject(state.LastDamageDealer, creature.ItemCreature.PSIItem.ID, 0, 1);
+		}
 		NTS_CreatureStatusState nts = new NTS_CreatureStatusState
 		{
 			TimeStamp = NTTimeManager.NTTimeGame,

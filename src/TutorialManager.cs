@@ -9,6 +9,8 @@ using UnityEngine;
 /// player researches one of its science fields, or a while after a first event (first trader, first
 /// colonist request, first room occupancy ...): the event starts its trigger, and
 /// UpdateTutorialManager counts game time until TRIGGER_DELAY has passed.
+/// A triggered section opens in the tutorial panel (UITopTutorialPanelScript), which marks a
+/// section read once its last page was shown.
 /// </summary>
 public static class TutorialManager
 {
@@ -261,6 +263,53 @@ public static class TutorialManager
         }
         alreadyTriggeredTutorialSections.Add(tutorialSection.Key);
         Log.Writeln(Log.INFO, "TUTORIAL SECTION TRIGGERED: " + tutorialSection.Key);
+        SaveAndLoadManager.SetSaveInitToDo();
+        MainManager.UIManager.UITopMainPanelScript.UITopTutorialPanelScript.ShowSection(tutorialSection);
+        AudioKeys.Play(AudioKeys.AUKEY_UIPOPUPTUTORIAL);
+    }
+    #endregion
+
+    #region Pages
+    /// <summary>
+    /// The sections the tutorial pages through: the triggered ones and those always listed, in the
+    /// order of the tutorial file.
+    /// </summary>
+    private static bool IsSectionVisible(TutorialSection tutorialSection)
+    {
+        return tutorialSection.IsVisibleAlways || alreadyTriggeredTutorialSections.Contains(tutorialSection.Key);
+    }
+
+    /// <summary>
+    /// The listed section step places after (or before) the given one; with none given, the first
+    /// listed section. Null when there is none.
+    /// </summary>
+    public static TutorialSection GetVisibleTutorialSection(TutorialSection from, int step)
+    {
+        List<TutorialSection> visible = tutorialSections.FindAll(IsSectionVisible);
+        if (from == null)
+        {
+            return visible.Count > 0 ? visible[0] : null;
+        }
+        int index = visible.IndexOf(from) + step;
+        return index >= 0 && index < visible.Count ? visible[index] : null;
+    }
+
+    public static bool IsSectionRead(TutorialSection tutorialSection)
+    {
+        return alreadyReadTutorialSections.Contains(tutorialSection.Key);
+    }
+
+    /// <summary>
+    /// The player has seen the whole section; kept in init.json.
+    /// </summary>
+    public static void SetSectionRead(TutorialSection tutorialSection)
+    {
+        if (alreadyReadTutorialSections.Contains(tutorialSection.Key))
+        {
+            return;
+        }
+        alreadyReadTutorialSections.Add(tutorialSection.Key);
+        SaveAndLoadManager.SetSaveInitToDo();
     }
     #endregion
 }

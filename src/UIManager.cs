@@ -215,6 +215,7 @@ public class UIManager : MonoBehaviour
         CloseIngamePanels();
         UIMainActionMenusPanelScript.SetAllButtonsSelectedFalse();
         UITopMainPanelScript.UpdateTopNpcsInfoSlot();
+        UITopMainPanelScript.UITopStatisticsWorldPanelScript.ReInitButtonsOnNewGame();
     }
 
     /// <summary>

@@ -36,6 +36,7 @@ public class UITopMainPanelScript : MonoBehaviour
     public void ActivateTutorialPanelOnStart()
     {
         ButtonActionCloseAll();
+        UITopTutorialPanelScript.SetFirstPage();
         UITopTutorialPanelScript.SetActive(true);
     }
 
@@ -50,6 +51,48 @@ public class UITopMainPanelScript : MonoBehaviour
             textNpcsCount.text = NpcManager.NpcsMainPlayer.Count.ToString();
         }
         UITopWorkPanelScript.RecalculateScrollRectContentHeight();
+    }
+
+    /// <summary>
+    /// The top bar's statistics button: the world statistics open (the other panels close), or
+    /// close when they are open.
+    /// </summary>
+    public void ButtonActionStatistics()
+    {
+        bool isOpen = UITopStatisticsWorldPanelScript.gameObject.activeSelf;
+        ButtonActionCloseAll();
+        if (!isOpen)
+        {
+            UITopStatisticsWorldPanelScript.gameObject.SetActive(true);
+            UITopStatisticsWorldPanelScript.UpdatePanel();
+        }
+        AudioKeys.Play("aui_ui_click00");
+    }
+
+    /// <summary>
+    /// The top bar's tutorial button: the tutorial opens (the other panels close), or closes when
+    /// it is open.
+    /// </summary>
+    public void ButtonActionTutorial()
+    {
+        bool isOpen = UITopTutorialPanelScript.IS_ACTIVE;
+        ButtonActionCloseAll();
+        if (!isOpen)
+        {
+            UITopTutorialPanelScript.SetActive(true);
+        }
+        AudioKeys.Play("aui_ui_click00");
+    }
+
+    /// <summary>
+    /// While the world statistics are open they follow the game.
+    /// </summary>
+    private void Update()
+    {
+        if (UITopStatisticsWorldPanelScript.gameObject.activeSelf)
+        {
+            UITopStatisticsWorldPanelScript.UpdatePanel();
+        }
     }
 
     /// <summary>

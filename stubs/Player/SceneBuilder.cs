@@ -107,10 +107,12 @@ namespace PlayerStandIn
         {
             ["UINewGamePanelScript.UINewGameReadyPanelScript"] = new[] { "ReadyType", "READY_CREATE" },
             ["UISaveLoadPanelScript.UISaveLoadReadyPanelScript"] = new[] { "ReadyType", "READY_LOAD" },
+            ["UITextContainer.uiTextTitle"] = new string[0],
         };
         static readonly Dictionary<string, int> s_ListLengths = new Dictionary<string, int>
         {
             ["UINewGameWorldTerrainMapPanelScript.startSpawnInfos"] = 4,
+            ["UITopStatisticsWorldTextSlotPanelScript.Texts"] = 3,
         };
 
         Component MakeOwn(Type type, string name, string[] values)
