@@ -108,12 +108,14 @@ namespace PlayerStandIn
         {
             ["UINewGamePanelScript.UINewGameReadyPanelScript"] = new[] { "ReadyType", "READY_CREATE" },
             ["UISaveLoadPanelScript.UISaveLoadReadyPanelScript"] = new[] { "ReadyType", "READY_LOAD" },
+            ["UITextContainer.uiTextTitle"] = new string[0],
         };
         static readonly Dictionary<string, int> s_ListLengths = new Dictionary<string, int>
         {
             ["UINewGameWorldTerrainMapPanelScript.startSpawnInfos"] = 4,
             ["UINpcActionJobSelectPanelScript.buttonsJobs"] = 8,
             ["UINpcActionJobSelectPanelScript.textsJobs"] = 8,
+            ["UITopStatisticsWorldTextSlotPanelScript.Texts"] = 3,
         };
         // and the tags it gives the objects of fields
         static readonly Dictionary<string, string> s_Tags = new Dictionary<string, string>
