@@ -394,7 +394,7 @@ public class AIETAIPlayerController
             Log.Writeln(a.EventType + ":");
             Log.Writeln("- " + a.ItemAIEventID);
             Log.Writeln("- " + a.TimeStampStart);
-            Log.Writeln("- " + NTTimeManager.ConvertToCoolMappedValue(a.TimeStampStart - NTTimeManager.NTTimeGame));
+            Log.Writeln("- " + NTTimeManager.ConvertToCoolMappedValue((a.TimeStampStart - NTTimeManager.NTTimeGame) / 1000f));
         }
     }
 
