@@ -239,11 +239,13 @@ public class AIEvent
     }
 
     /// <summary>
-    /// Closes the local view of the event; the event keeps running.
+    /// Closes the local view of the event (the event panel, when it shows it); the event keeps
+    /// running.
     /// </summary>
     protected void Close()
     {
         this.IsClosedLocal = true;
+        MainManager.UIManager.UIEventInfoPanelScript.CloseIfAIEventContainer(this);
     }
 
     /// <summary>

@@ -213,7 +213,8 @@ public static class AIEventManager
     }
 
     /// <summary>
-    /// The waiting events join the running ones.
+    /// The waiting events join the running ones: each has started, and one that concerns the
+    /// player here opens in the event panel.
     /// </summary>
     private static void MovePreEvents()
     {
@@ -223,6 +224,14 @@ public static class AIEventManager
         }
 
         AIEvents.AddRange(AIPreEvents);
+        foreach (AIEvent aiEvent in AIPreEvents)
+        {
+            Log.Writeln(Log.INFO, "AIEvent started: " + aiEvent.GetName() + " (" + aiEvent.ItemAIEvent.ID + ") ID " + aiEvent.EventID);
+            if (!aiEvent.IsDestroyed && !aiEvent.IsUISlotRemovedStart())
+            {
+                MainManager.UIManager.UIEventInfoPanelScript.ReInit(aiEvent);
+            }
+        }
         AIPreEvents.Clear();
     }
 
@@ -345,6 +354,7 @@ public static class AIEventManager
 
         aiEvent.DestroyBoth(nts.TimeStamp);
         AIPreEvents.Remove(aiEvent);
+        MainManager.UIManager.UIEventInfoPanelScript.CloseIfAIEventContainer(aiEvent);
 
         AIEvent.REMOVE_REASON removeReason = (AIEvent.REMOVE_REASON)nts.ReasonID;
         if (IsRemoveReasonWithAnswer(removeReason) && aiEvent.IsAffectedByMainPlayer())

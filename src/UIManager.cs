@@ -43,6 +43,7 @@ public class UIManager : MonoBehaviour
     [SerializeField] public UINpcSelectionPanelScript UINpcSelectionPanelScript;
     [SerializeField] public UITradeMainPanelScript UITradeMainPanelScript;
     [SerializeField] public UIQuestMainPanelScript UIQuestMainPanelScript;
+    [SerializeField] public UIEventInfoPanelScript UIEventInfoPanelScript;
     [SerializeField] public UIPriorityStatsPanelScript UIPriorityStatsPanelScript;
     [SerializeField] public UINameChangePanelScript UINameChangePanelScript;
     [SerializeField] public UISurePanelScript UIIngameSurePanelScript;
@@ -92,6 +93,7 @@ public class UIManager : MonoBehaviour
         UIItemSelectionPanelScript.Init();
         UINpcSelectionPanelScript.Init();
         UITradeMainPanelScript.Init();
+        UIEventInfoPanelScript.Init();
         UIMainSavePatternPanelScript.Init();
 
         RGS(false);
@@ -236,6 +238,7 @@ public class UIManager : MonoBehaviour
         UIIngameSurePanelScript.SetNull();
         UITradeMainPanelScript.SetNull();
         UIQuestMainPanelScript.SetNull();
+        UIEventInfoPanelScript.SetNull();
         UIMainSavePatternPanelScript.SetNull();
         UITutorialPanelScript.SetNull();
     }

@@ -233,8 +233,12 @@ namespace UnityEngine
             for (Transform t = m_Transform; t != null; t = t.m_Parent)
             {
                 if (!includeInactive && !t.m_GameObject.activeInHierarchy) continue;
-                Component c = t.m_GameObject.GetComponent(type);
-                if (c != null) return c;
+                // Only components the objects hold: a blank prefab up the chain makes none here,
+                // as the engine finds the nearest one that is there.
+                foreach (Component c in t.m_GameObject.m_Components)
+                {
+                    if (type.IsInstanceOfType(c)) return c;
+                }
             }
             return null;
         }
