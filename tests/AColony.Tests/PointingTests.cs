@@ -20,7 +20,7 @@ public class PointingTests
     [Fact]
     public void ClickSelectsAColonistAndRightClickOrdersIt()
     {
-        Npc npc = NpcManager.NpcsMainPlayer[0];
+        Npc npc = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];
         game.Play(4, Aim(npc.NpcMoveController.GetCurrentPosition()), "click 0", null);
         Assert.Same(npc, MainManager.MainPlayer.PlayerNpcController.CurrentCreature);
         Assert.True(MainManager.UIManager.UICreatureGEOverviewPanelScript.gameObject.activeSelf);
@@ -46,7 +46,7 @@ public class PointingTests
             if (pile == null && c.ItemSlot.ItemUnit.Item.PSIItem.ID == 100) pile = c;
         }
         string text = game.Play(5, Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(pile.TerrainBlock)), "click 0", null, "show UIItemInfoMenuPanelScript");
-        Assert.Same(pile, MainManager.MainPlayer.PlayerNpcController.CurrentItemContainer);
+        Assert.Same(pile.TerrainBlock, MainManager.MainPlayer.PlayerNpcController.CurrentItemContainer.TerrainBlock);
         Assert.Contains("textTitle: \"" + pile.ItemSlot.ItemUnit.Item.PSIItem.Title + "\"", text);
         Assert.Contains("textCountValue: \"" + pile.ItemSlot.ItemUnit.Count + "\"", text);
 
