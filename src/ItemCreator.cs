@@ -325,6 +325,33 @@ public class ItemCreator : MonoBehaviour
         return itemContainer;
     }
 
+    /// <summary>
+    /// A saved pile made again: its identity, item, block and decay come from the save
+    /// (ItemContainer.LoadItemContainer), then it is registered like a new pile.
+    /// </summary>
+    public static ItemContainer LoadItemContainer(SaveItemContainer save)
+    {
+        ItemContainer itemContainer;
+        if (instance != null && instance.PrefabItemContainer != null)
+        {
+            itemContainer = ((GameObject)Instantiate(instance.PrefabItemContainer)).GetComponent<ItemContainer>();
+        }
+        else
+        {
+            GameObject go = new GameObject("ItemContainer");
+            itemContainer = go.AddComponent<ItemContainer>();
+            itemContainer.ItemContainerStatusController = go.AddComponent<ItemContainerStatusController>();
+        }
+        itemContainer.LoadItemContainer(save);
+        MainManager.ItemContainerManager.AddItemContainer(itemContainer);
+        if (itemContainer.ItemSlot.ItemUnit.Item.PSIDecay != null && itemContainer.ItemSlot.ItemUnit.Item.PSIDecay.PSIDecaySingleInfos.Count > 0)
+        {
+            MainManager.ItemContainerManager.AddItemContainerToUpdate(itemContainer);
+        }
+        LinkTerrainZone(itemContainer, NTTimeManager.NTTimeGame);
+        return itemContainer;
+    }
+
     private static void LinkTerrainZone(ItemContainer itemContainer, long timeStamp)
     {
         TerrainZoneItemSlot terrainZoneItemSlot = MainManager.TerrainZoneManager.GetTerrainZoneItemSlotOnTerrainBlock(itemContainer.TerrainBlock);

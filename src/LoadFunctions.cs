@@ -22,6 +22,8 @@ public static class LoadFunctions
         if (saveData.SaveManagers.SaveBuildMoveManager == null) saveData.SaveManagers.SaveBuildMoveManager = new SaveBuildMoveManager();
         if (saveData.SavePlayerContainers == null) saveData.SavePlayerContainers = new System.Collections.Generic.List<SavePlayerContainer>();
         if (saveData.SavePoolObjectManager == null) saveData.SavePoolObjectManager = new SavePoolObjectManager();
+        if (saveData.SaveCreatures == null) saveData.SaveCreatures = new SaveCreatures();
+        if (saveData.SaveItemContainersB == null) saveData.SaveItemContainersB = new SaveItemContainers();
     }
 
     /// <summary>
@@ -47,10 +49,28 @@ public static class LoadFunctions
     }
 
     /// <summary>
-    /// After the terrain and the build components: the projectiles in flight.
+    /// After the terrain and the build components: the item piles, the creatures on their blocks
+    /// with their status and job sections, and the projectiles in flight.
     /// </summary>
     public static void LoadWorld(SaveData saveData)
     {
+        foreach (SaveItemContainer saveItemContainer in saveData.SaveItemContainersB.SaveItemContainerList)
+        {
+            ItemCreator.LoadItemContainer(saveItemContainer);
+        }
+        foreach (SaveNpc saveNpc in saveData.SaveCreatures.SaveNpcs)
+        {
+            Npc npc = MainManager.NpcManager.LoadNpc(saveNpc);
+            npc.NpcMoveController.Load(saveNpc.SaveNpcMoveController);
+            npc.NpcStatusController.Load(saveNpc.SaveNpcStatusController);
+            npc.NpcJobController.Load(saveNpc.SaveNpcJobController);
+        }
+        foreach (SaveAnimal saveAnimal in saveData.SaveCreatures.SaveAnimals)
+        {
+            Animal animal = MainManager.NpcManager.LoadAnimal(saveAnimal);
+            animal.AnimalMoveController.Load(saveAnimal.SaveNpcMoveController);
+            animal.AnimalStatusController.Load(saveAnimal.SaveAnimalStatusController);
+        }
         if (MainManager.PoolObjectManager != null)
         {
             MainManager.PoolObjectManager.Load(saveData.SavePoolObjectManager);

@@ -4,6 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Map creation settings; every peer must get the same values and seeds to build the same map.
 /// </summary>
+[Serializable]
 public struct NTS_TerrainMap
 {
     public string Name;

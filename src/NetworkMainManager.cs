@@ -134,11 +134,14 @@ public class NetworkMainManager : MonoBehaviour
     #region Start and stop
 
     /// <summary>
-    /// Back to the menu state: the protocols start over and this machine is a single player host
-    /// again.
+    /// Back to the menu state: the protocols and the ready and loading states start over and this
+    /// machine is a single player host again.
     /// </summary>
     public void ResetToNull()
     {
+        NetworkMainLoadManager.ResetToNull();
+        NTSettings.IS_LOADING_GAME_SERVER = false;
+        NTSettings.IS_LOADING_GAME_CLIENT = false;
         StartHost(NTSettings.NETWORK_MODE.SINGLEPLAYER, 0);
     }
 

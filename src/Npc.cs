@@ -69,6 +69,11 @@ public class Npc : Creature
 	/// </summary>
 	public bool IS_DEBUG_JOBSECTIONS;
 
+	/// <summary>
+	/// The init info the colonist was made from (name, look, skills); a save keeps it.
+	/// </summary>
+	public NpcInitInfo NpcInitInfo;
+
 	public Npc()
 	{
 	}
@@ -106,6 +111,7 @@ public class Npc : Creature
 	/// </summary>
 	public void ReInitFromNpcInitInfoPreInit(NpcInitInfo npcInitInfo, long timeStamp)
 	{
+		this.NpcInitInfo = npcInitInfo;
 		this.CreatureControlInfo.FirstName = npcInitInfo.FirstName;
 		this.CreatureControlInfo.LastName = npcInitInfo.LastName;
 		this.CreatureControlInfo.Gender = npcInitInfo.Gender;

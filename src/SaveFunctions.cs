@@ -19,6 +19,8 @@ public static class SaveFunctions
         }
 
         saveData.SaveManagers = CreateSaveManagers();
+        saveData.SaveCreatures = CreateSaveCreatures();
+        saveData.SaveItemContainersB = CreateSaveItemContainers();
 
         saveData.SavePlayerContainers.Clear();
         if (MainManager.MainPlayer != null)
@@ -47,6 +49,7 @@ public static class SaveFunctions
         SaveTerrain saveTerrain = new SaveTerrain();
         saveTerrain.SaveTerrainVegetationManager = TerrainVegetationManager.Save();
         saveTerrain.SaveTerrainTreeManager = TerrainTreeManager.Save();
+        saveTerrain.SaveTerrainMapManager = TerrainMapManager.Save();
         if (TerrainMapManager.TerrainMap != null)
         {
             saveTerrain.TerrainBlocksSize = new Vector3Int(TerrainMapManager.TerrainMap.Width, 64, TerrainMapManager.TerrainMap.Height);
@@ -63,6 +66,59 @@ public static class SaveFunctions
         }
         saveManagers.SaveBuildMoveManager = BuildMoveManager.Save();
         return saveManagers;
+    }
+
+    /// <summary>
+    /// Every colonist with its init info, identity, block, status and job sections; every animal
+    /// with its item, identity, block and status.
+    /// </summary>
+    private static SaveCreatures CreateSaveCreatures()
+    {
+        SaveCreatures saveCreatures = new SaveCreatures();
+        foreach (Npc npc in NpcManager.Npcs)
+        {
+            SaveNpc saveNpc = new SaveNpc()
+            {
+                SaveNpcInitInfo = npc.NpcInitInfo.Save(),
+                SaveNTIdentity = NTIdentityManager.ConvertToSaveNTIdentity(npc.NTIdentity),
+                AIControllerIDAfterDied = npc.AIControllerIDAfterDied,
+                SaveNpcMoveController = npc.NpcMoveController.Save(),
+                SaveNpcStatusController = new SaveNpcStatusController(),
+                SaveNpcJobController = npc.NpcJobController.Save()
+            };
+            npc.NpcStatusController.Save(saveNpc.SaveNpcStatusController);
+            saveCreatures.SaveNpcs.Add(saveNpc);
+        }
+        foreach (Animal animal in NpcManager.Animals)
+        {
+            saveCreatures.SaveAnimals.Add(new SaveAnimal()
+            {
+                ItemID = animal.ItemCreature.PSIItem.ID,
+                SaveAnimalStatusController = animal.AnimalStatusController.Save(),
+                SaveNpcMoveController = animal.AnimalMoveController.Save(),
+                SaveNTIdentity = NTIdentityManager.ConvertToSaveNTIdentity(animal.NTIdentity),
+                AIControllerIDAfterDied = animal.AIControllerIDAfterDied
+            });
+        }
+        return saveCreatures;
+    }
+
+    /// <summary>
+    /// The item piles on the ground; piles that hold a creature or another special object are left
+    /// out.
+    /// </summary>
+    private static SaveItemContainers CreateSaveItemContainers()
+    {
+        SaveItemContainers saveItemContainers = new SaveItemContainers();
+        foreach (ItemContainer itemContainer in MainManager.ItemContainerManager.itemContainers.Values)
+        {
+            if (itemContainer.ItemSlot.ItemUnit.ReferencedObject != null)
+            {
+                continue;
+            }
+            saveItemContainers.SaveItemContainerList.Add(itemContainer.Save());
+        }
+        return saveItemContainers;
     }
 
     private static SavePlayerContainer CreateSavePlayerContainer(Player player, int ownerID)

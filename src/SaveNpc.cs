@@ -10,4 +10,7 @@ public class SaveNpc
 	public SaveNpcInitInfo SaveNpcInitInfo;
 	public SaveNTIdentity SaveNTIdentity;
 	public int AIControllerIDAfterDied;
+	public SaveNpcMoveController SaveNpcMoveController;
+	public SaveNpcStatusController SaveNpcStatusController;
+	public SaveNpcJobController SaveNpcJobController;
 }

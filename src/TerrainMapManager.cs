@@ -103,16 +103,29 @@ public class TerrainMapManager : MonoBehaviour
     }
 
     /// <summary>
-    /// On a load the world settings come from the host (SetFromServerNTS); the save carries no map
-    /// of its own. The map of these settings is generated here if it does not exist yet, since the
-    /// blocks are built from it.
+    /// The world's settings of the save (name, seed, size, features) come back and its map is
+    /// generated again from them, since the blocks are built from it.
     /// </summary>
     public void Load(SaveTerrainMapManager save)
     {
-        if (TerrainMap == null)
+        if (save != null)
         {
-            CreateTerrainMap();
+            settings = save.NTS_TerrainMap;
+            WorldName = settings.Name;
+            RANDOMSEED = settings.Seed;
+            CURRENT_MAP_SIZE = settings.MapSize;
+            START_POSITION_MAINPLAYER = save.StartPosition;
         }
+        CreateTerrainMap();
+    }
+
+    public static SaveTerrainMapManager Save()
+    {
+        return new SaveTerrainMapManager()
+        {
+            NTS_TerrainMap = ConvertToNTS(),
+            StartPosition = START_POSITION_MAINPLAYER
+        };
     }
 
     public void DestroyAll()

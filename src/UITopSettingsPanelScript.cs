@@ -38,6 +38,34 @@ public class UITopSettingsPanelScript : UIShiftOutObject
         SetPage(true);
     }
 
+    /// <summary>
+    /// The in-game menu's save button: the main menu's save page opens over the game.
+    /// </summary>
+    public void ButtonActionSaveGame()
+    {
+        SetActive(false);
+        MainManager.UIManager.SetUIMode(UIManager.UIMODE.MAIN);
+        MainManager.UIManager.UIMainPanelScript.SetMainMenuMode(UIMainPanelScript.MAIN_MENU_MODE.SAVE_GAME);
+        AudioKeys.Play("aui_ui_click00");
+    }
+
+    public void ButtonActionQuickSave()
+    {
+        SaveAndLoadManager.SaveGameQuick();
+        AudioKeys.Play("aui_ui_click00");
+    }
+
+    /// <summary>
+    /// Back to the main menu: the game is saved on exit first, then the world is left.
+    /// </summary>
+    public void ButtonActionExitToMainMenu()
+    {
+        SetActive(false);
+        SaveAndLoadManager.SaveGameExit();
+        MainManager.StartExitWorld();
+        AudioKeys.Play("aui_ui_click00");
+    }
+
     private void SetPage(bool isIngameMenu)
     {
         if (goPageGeneral != null)

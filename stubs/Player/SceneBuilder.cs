@@ -111,6 +111,8 @@ namespace PlayerStandIn
         static readonly Dictionary<string, int> s_ListLengths = new Dictionary<string, int>
         {
             ["UINewGameWorldTerrainMapPanelScript.startSpawnInfos"] = 4,
+            ["UISaveLoadPanelScript.textsPlayerSelect"] = 4,
+            ["UISaveLoadPanelScript.uiDropDownMenusPlayerSelect"] = 4,
         };
 
         Component MakeOwn(Type type, string name, string[] values)

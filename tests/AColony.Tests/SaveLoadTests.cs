@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Saving the running game from its menu and loading it again from the main menu (issue 25). Each
+// test ends with a loaded game running, for the tests that follow on the shared game.
+[Collection("Started game")]
+public class SaveLoadTests
+{
+    readonly StartedGame game;
+
+    public SaveLoadTests(StartedGame game) => this.game = game;
+
+    // The in-game menu (exit key) opens the save page; the typed name is saved.
+    string SaveFromMenu(string name)
+    {
+        return game.Play(7, "key Escape", null, "call UITopSettingsPanelScript.ButtonActionSaveGame", null,
+            "call SaveAndLoadManager.TryCreateSaveName \"" + name + "\"",
+            "call UISaveLoadPanelScript.ButtonActionInputFieldSaveName", "call UISaveLoadPanelScript.ButtonActionSave");
+    }
+
+    // Back to the main menu, Load Game, the slot (newest first: 0 is the save made on exit), ready.
+    string ExitAndLoad(int slot)
+    {
+        var lines = new List<string> { "call UITopSettingsPanelScript.ButtonActionExitToMainMenu" };
+        lines.AddRange(new string[200]);
+        lines.Add("call UIMainPanelScript.ButtonActionLoadGame");
+        lines.AddRange(new string[250]);
+        lines.Add("call UISaveLoadSlotPanelScript#" + slot + ".ButtonActionSelect");
+        lines.Add(null);
+        lines.Add("call UINetworkReadyPanelScript#2.ButtonActionReady");
+        lines.AddRange(new string[200]);
+        string text = game.Play(lines.Count, lines.ToArray());
+        // Plays on in short steps until the game runs or the load gave up.
+        for (int i = 0; i < 100 && !NTSettings.IS_SCENE_LOADED && !text.Contains("ERROR in Loading"); i++)
+        {
+            text += game.Play(10);
+        }
+        return text;
+    }
+
+    static int NpcKey(Npc npc) => npc.NTIdentity.ID;
+
+    [Fact]
+    public void SavedGameLoadsFromTheMainMenuAsItWas()
+    {
+        string name = "Colony " + DateTime.Now.Ticks;
+        SaveFromMenu(name);
+        int seed = TerrainMapManager.RANDOMSEED;
+        string world = TerrainMapManager.WorldName;
+        long time = NTTimeManager.NTTimeGame;
+        int piles = MainManager.ItemContainerManager.itemContainers.Count;
+        var npcs = NpcManager.NpcsMainPlayer.ToDictionary(NpcKey, n => (n.transform.position,
+            n.NpcJobController.NpcJobSections.Select(s => s.Priority + "/" + s.IsOn).ToArray()));
+        game.Play(30);
+        Assert.True(File.Exists(Application.dataPath + SaveAndLoadManager.LOC_SAVE_FILES + name + SaveAndLoadManager.END_SDATA));
+
+        ExitAndLoad(1);
+
+        Assert.Equal(name, SaveAndLoadManager.CurrentSaveFileInfo.SaveHead.Name);
+        Assert.True(NTSettings.IS_SCENE_LOADED);
+        Assert.Equal(UIManager.UIMODE.GAME, MainManager.UIManager.CurrentUIMode);
+        Assert.Equal(seed, TerrainMapManager.RANDOMSEED);
+        Assert.Equal(world, TerrainMapManager.WorldName);
+        Assert.InRange(NTTimeManager.NTTimeGame, time, time + 60000L);
+        Assert.Equal(piles, MainManager.ItemContainerManager.itemContainers.Count);
+        Assert.Equal(npcs.Keys.OrderBy(k => k), NpcManager.NpcsMainPlayer.Select(NpcKey).OrderBy(k => k));
+        foreach (Npc npc in NpcManager.NpcsMainPlayer)
+        {
+            Assert.Equal(npcs[NpcKey(npc)].Item2, npc.NpcJobController.NpcJobSections.Select(s => s.Priority + "/" + s.IsOn).ToArray());
+            Assert.True(Vector3.Distance(npcs[NpcKey(npc)].Item1, npc.transform.position) < 4f, NpcKey(npc) + " moved away");
+        }
+    }
+
+    [Fact]
+    public void CorruptSaveIsRefusedWithTheGamesMessage()
+    {
+        string name = "Corrupt " + DateTime.Now.Ticks;
+        SaveFromMenu(name);
+        // Wait for the save thread to write both files, then spoil the data file.
+        game.Play(30);
+        File.WriteAllBytes(Application.dataPath + SaveAndLoadManager.LOC_SAVE_FILES + name + SaveAndLoadManager.END_SDATA, new byte[] { 1, 2, 3, 4, 5 });
+
+        string text = ExitAndLoad(1);
+
+        Assert.Contains(LanguageManager.GetEntry("ui_network_connectinfo_msg_error_loading"), text);
+        Assert.False(NTSettings.IS_SCENE_LOADED);
+
+        // The save made on exit still loads: the game runs on.
+        var lines = new List<string> { "call UIMainPanelScript.ButtonActionLoadGame" };
+        lines.AddRange(new string[250]);
+        lines.Add("call UISaveLoadSlotPanelScript#0.ButtonActionSelect");
+        lines.Add(null);
+        lines.Add("call UINetworkReadyPanelScript#2.ButtonActionReady");
+        lines.AddRange(new string[800]);
+        game.Play(lines.Count, lines.ToArray());
+        Assert.True(NTSettings.IS_SCENE_LOADED);
+        Assert.NotEmpty(NpcManager.NpcsMainPlayer);
+    }
+}
