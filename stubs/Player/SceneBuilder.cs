@@ -116,6 +116,8 @@ namespace PlayerStandIn
             ["UINpcActionJobSelectPanelScript.buttonsJobs"] = 8,
             ["UINpcActionJobSelectPanelScript.textsJobs"] = 8,
             ["UITopStatisticsWorldTextSlotPanelScript.Texts"] = 3,
+            ["UISaveLoadPanelScript.textsPlayerSelect"] = 4,
+            ["UISaveLoadPanelScript.uiDropDownMenusPlayerSelect"] = 4,
         };
         // and the tags it gives the objects of fields
         static readonly Dictionary<string, string> s_Tags = new Dictionary<string, string>
