@@ -65,4 +65,20 @@ public class NpcStatusController : CreatureStatusController
 		this.StatusScheduleController.SetHourTypes((nts.HourTypes == null) ? null : new List<byte>(nts.HourTypes));
 		this.Npc.UpdateUI();
 	}
+
+	/// <summary>
+	/// The player sets one hour of the day plan (schedule panel): applied here at once and queued
+	/// for the other machines as the whole plan.
+	/// </summary>
+	public void NTChangeScheduleHourType(int hour, StatusScheduleController.HOUR_TYPE hourType)
+	{
+		NTS_StateUpdateNpcSchedule nts = new NTS_StateUpdateNpcSchedule
+		{
+			NpcID = this.Npc.NTIdentity.ID,
+			HourTypes = this.StatusScheduleController.GetHourTypes()
+		};
+		nts.HourTypes[hour] = (byte)hourType;
+		this.NT_ChangeStatusScheduleControllerFromNTS(nts);
+		MainManager.NetworkMainManager.NetworkStateUpdateManager.NTStateUpdateContollerNpcSchedule.AddStateUpdate(this.Npc.NTIdentity.ID, nts);
+	}
 }

@@ -32,6 +32,19 @@ public class StatusScheduleController
 		}
 	}
 
+	/// <summary>
+	/// The plan as SetHourTypes takes it: one byte per hour, from hour 0.
+	/// </summary>
+	public byte[] GetHourTypes()
+	{
+		byte[] schedules = new byte[StatusScheduleController.HOURS_PER_DAY];
+		for (int i = 0; i < StatusScheduleController.HOURS_PER_DAY; i++)
+		{
+			schedules[i] = (byte)this.hourTypes[i];
+		}
+		return schedules;
+	}
+
 	public HOUR_TYPE GetHourTypeAtTimeStamp(long timeStamp)
 	{
 		return this.hourTypes[NTTimeManager.GetHourAtTimeStamp(timeStamp)];

@@ -297,4 +297,45 @@ public class UITopWorkPanelScript : MonoBehaviour
             AudioKeys.Play("aui_ingame_com_shiftout");
         }
     }
+
+    /// <summary>
+    /// A job button in a colonist's row (npcIndex: the row, from 0): one step up or down of the
+    /// section's priority.
+    /// </summary>
+    public void ButtonActionJobSectionPriority(int npcIndex, int sectionIndex, bool isUp)
+    {
+        UITopNpcSectionMainPanelScripts[npcIndex].Npc.NpcJobController.NTChangeJobSectionPriorityAtIndex(sectionIndex, isUp ? 1 : -1);
+    }
+
+    /// <summary>
+    /// Switches a job section of a colonist's row on or off.
+    /// </summary>
+    public void ButtonActionJobSectionIsOn(int npcIndex, int sectionIndex)
+    {
+        UITopNpcSectionMainPanelScripts[npcIndex].Npc.NpcJobController.NTChangeJobSectionIsOnIndex(sectionIndex);
+    }
+
+    /// <summary>
+    /// One step up or down of a doctor sub section's priority in a colonist's row.
+    /// </summary>
+    public void ButtonActionJobSubSectionDoctorPriority(int npcIndex, int subSectionIndex, bool isUp)
+    {
+        UITopNpcSectionMainPanelScripts[npcIndex].Npc.NpcJobController.NTChangeJobSubSectionDoctorPriorityAtIndex(subSectionIndex, isUp ? 1 : -1);
+    }
+
+    /// <summary>
+    /// Switches how the jobs are chosen (by on/off or by priority), for all colonists of the owner.
+    /// </summary>
+    public void ButtonActionJobSelectionType(int npcIndex)
+    {
+        UITopNpcSectionMainPanelScripts[npcIndex].Npc.NpcJobController.NTChangeJobSelectionType();
+    }
+
+    /// <summary>
+    /// An hour of the schedule section in a colonist's row set to work, free time or sleep.
+    /// </summary>
+    public void ButtonActionScheduleHour(int npcIndex, int hour, StatusScheduleController.HOUR_TYPE hourType)
+    {
+        UITopNpcSectionMainPanelScripts[npcIndex].Npc.NpcStatusController.NTChangeScheduleHourType(hour, hourType);
+    }
 }

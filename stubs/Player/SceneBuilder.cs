@@ -111,6 +111,7 @@ namespace PlayerStandIn
         static readonly Dictionary<string, int> s_ListLengths = new Dictionary<string, int>
         {
             ["UINewGameWorldTerrainMapPanelScript.startSpawnInfos"] = 4,
+            ["UITopNpcSectionJobsPanelScript.textsPriority"] = 11,
         };
 
         Component MakeOwn(Type type, string name, string[] values)
