@@ -19,14 +19,14 @@ public class NTStateUpdateContoller<T> where T: struct
     }
     /// <summary>
     /// Hands out one pending update per call and removes it from the pending set. When nothing is
-    /// pending, isNull is set to true and a default T is returned, so callers must check isNull
-    /// before sending.
+    /// pending, isContainInfo is set to false and a default T is returned, so callers must check
+    /// isContainInfo before sending.
     /// </summary>
-    public T CreateNTS(ref bool isNull)
+    public T CreateNTS(ref bool isContainInfo)
     {
         if (StateUpdates.Count == 0)
         {
-            isNull = true;
+            isContainInfo = false;
             return new T();
         }
 
@@ -41,7 +41,7 @@ public class NTStateUpdateContoller<T> where T: struct
         // advanced again after the removal.
         StateUpdates.Remove(id);
 
-        isNull = false;
+        isContainInfo = true;
         return t;
     }
     public void AddStateUpdate(int id, T t)
@@ -78,11 +78,11 @@ public class NTTerrainZoneItemsStateUpdateController
 {
     Dictionary<int, TerrainZoneItemsStateUpdate> TerrainZoneItemsStateUpdates = new Dictionary<int, TerrainZoneItemsStateUpdate>();
 
-    public NTS_StateUpdateTerrainZoneItemsAllowed CreateNTS(ref bool isNull)
+    public NTS_StateUpdateTerrainZoneItemsAllowed CreateNTS(ref bool isContainInfo)
     {
         if (TerrainZoneItemsStateUpdates.Count == 0)
         {
-            isNull = true;
+            isContainInfo = false;
             return new NTS_StateUpdateTerrainZoneItemsAllowed();
         }
 
@@ -103,7 +103,7 @@ public class NTTerrainZoneItemsStateUpdateController
 
         TerrainZoneItemsStateUpdates.Remove(id);
 
-        isNull = false;
+        isContainInfo = true;
         return nts_StateUpdateTerrainZoneItemAllowed;
     }
     public void AddItemAllowedChange(TerrainZone terrainZone, TerrainZoneItemAllowedInfo terrainZoneItemInfoAllowed, byte type)

@@ -68,8 +68,9 @@ public class WorkTests
     }
 
     // The schedule panel sets the hours now and next to sleep for the third colonist: its day plan
-    // has them, so it wants to sleep now while the first colonist's plan is unchanged; with the
-    // hours set back it no longer wants to for its plan.
+    // has them, so it wants to sleep now while the first colonist's plan is unchanged, and the plan
+    // goes to the server and back to the machines as a state update (the game's message log on);
+    // with the hours set back it no longer wants to for its plan.
     [Fact]
     public void SleepHoursInTheScheduleMakeTheColonistWantToSleep()
     {
@@ -77,8 +78,20 @@ public class WorkTests
         StatusScheduleController schedule = npc.NpcStatusController.StatusScheduleController;
         int hour = NTTimeManager.GetHourAtTimeStamp(NTTimeManager.NTTimeGame), next = (hour + 1) % 24;
         byte[] before = schedule.GetHourTypes(), otherBefore = other.NpcStatusController.StatusScheduleController.GetHourTypes();
-        game.Play(10, "call UITopWorkPanelScript.ButtonActionScheduleHour 2 " + hour + " SLEEP",
-            "call UITopWorkPanelScript.ButtonActionScheduleHour 2 " + next + " SLEEP");
+        NetworkMsgManager.IS_PRINT_MSG_LOG = true;
+        string text;
+        try
+        {
+            text = game.Play(120, "call UITopWorkPanelScript.ButtonActionScheduleHour 2 " + hour + " SLEEP",
+                "call UITopWorkPanelScript.ButtonActionScheduleHour 2 " + next + " SLEEP");
+        }
+        finally
+        {
+            NetworkMsgManager.IS_PRINT_MSG_LOG = false;
+        }
+        Assert.Contains("[server] NTMC_StateUpdateNpcSchedule", text);
+        Assert.Contains("[client] NTMS_StateUpdateNpcSchedule", text);
+        Assert.DoesNotContain("StateUpdateTerrainZoneItemsAllowed", text);
         Assert.Equal(StatusScheduleController.HOUR_TYPE.SLEEP, schedule.GetHourTypeAtTimeStamp(NTTimeManager.NTTimeGame));
         Assert.True(npc.NpcStatusController.StatusWantController.IsWantSleep());
         Assert.Equal(otherBefore, other.NpcStatusController.StatusScheduleController.GetHourTypes());
