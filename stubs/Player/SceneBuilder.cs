@@ -118,6 +118,7 @@ namespace PlayerStandIn
             ["UITopStatisticsWorldTextSlotPanelScript.Texts"] = 3,
             ["UISaveLoadPanelScript.textsPlayerSelect"] = 4,
             ["UISaveLoadPanelScript.uiDropDownMenusPlayerSelect"] = 4,
+            ["UITopNpcSectionJobsPanelScript.textsPriority"] = 11,
         };
         // and the tags it gives the objects of fields
         static readonly Dictionary<string, string> s_Tags = new Dictionary<string, string>
