@@ -458,8 +458,8 @@ public abstract class JobBase
 
 	/// <summary>
 	/// Ends the job once, when the job controller replaces it. The path goes back to the pool, or,
-	/// while USE_PATH_FOR_NEXT_JOB is set, is kept for the next job. Jobs release their own locks
-	/// after calling this.
+	/// while USE_PATH_FOR_NEXT_JOB is set, is kept for the next job; the job still reads its end
+	/// rotation. Jobs release their own locks after calling this.
 	/// </summary>
 	public virtual void FinishJob(JobFinishReason jobFinishReason, JobBase nextJob)
 	{
@@ -474,7 +474,6 @@ public abstract class JobBase
 		{
 			TerrainPathManager.GiveBackTerrainPathNavigator(this.TerrainPathNavigator);
 		}
-		this.TerrainPathNavigator = null;
 		this.terrainPathTargets = new List<TerrainBlock>();
 		this.reachedTerrainPathTargets = 0;
 		this.terrainPathEndRotation = -1f;

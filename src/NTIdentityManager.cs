@@ -166,11 +166,12 @@ public static class NTIdentityManager
 
 	#region Calls_Get
 	/// <summary>
-	/// The object with this id cast to T; null for -1 or an id nobody has.
+	/// The object with this id as a T; null for -1, an id nobody has or an object of another type
+	/// (a message's id field may name a table or a colonist, and each reading takes its own).
 	/// </summary>
 	public static T GetObjectAs<T>(int ntIdentityID) where T : class
 	{
-		return (T)GetObject(ntIdentityID);
+		return GetObject(ntIdentityID) as T;
 	}
 
 	/// <summary>

@@ -131,7 +131,7 @@ public class Npc : Creature
 	#region Update
 
 	/// <summary>
-	/// Movement, attributes, look, dialogs and job update first. The job step can destroy the
+	/// Movement, attributes, look, dialogs, needs and job update first. The job step can destroy the
 	/// colonist, so combat and work effects are skipped on that frame.
 	/// </summary>
 	public override void UpdateCreatureServer()
@@ -141,6 +141,7 @@ public class Npc : Creature
 		this.NpcAttributeController.UpdateAttributeController();
 		this.NpcLookController.UpdateNpcLookController();
 		this.NpcInteractController.UpdateNpcInteractController();
+		this.NpcStatusController.UpdateStatusController();
 		this.NpcJobController.UpdateNpcJobControllerServer();
 		if (this.NpcStatusController.IsDestroyed)
 		{
@@ -167,6 +168,7 @@ public class Npc : Creature
 		this.NpcAttributeController.UpdateAttributeController();
 		this.NpcLookController.UpdateNpcLookController();
 		this.NpcInteractController.UpdateNpcInteractController();
+		this.NpcStatusController.UpdateStatusController();
 		this.NpcJobController.UpdateNpcJobControllerClient();
 		if (this.NpcStatusController.IsDestroyed)
 		{
