@@ -97,14 +97,15 @@ public class ItemFoodManager : MonoBehaviour
     #region Choice
 
     /// <summary>
-    /// The kinds of food the colony of this creature has lying around (auto-consume food only),
-    /// best first: each gets PSIFood.CompareValueFoodSort = its consume value, doubled when cooked
-    /// and quartered when it can poison, and the list is sorted by it from high to low. A new list
-    /// each call.
+    /// The kinds of food the colony of this creature has lying around (auto-consume food only) of
+    /// the meal levels its settings allow, best first: each gets PSIFood.CompareValueFoodSort = its
+    /// consume value, doubled when cooked and quartered when it can poison, and the list is sorted
+    /// by it from high to low. A new list each call.
     /// </summary>
     public static List<ItemFood> CreateSortedFoodItemList(Npc npc)
     {
         List<ItemFood> list = new List<ItemFood>(MainManager.ItemContainerManager.GetAllExistingFoodItemsWOAutoConsume(npc.NTIdentity.OwnerID));
+        list.RemoveAll(x => !IsMealLevelAllowed(npc.NpcStatusController, x));
         foreach (ItemFood itemFood in list)
         {
             float value = itemFood.PSIConsume.ConsumeValue;
@@ -120,6 +121,32 @@ public class ItemFoodManager : MonoBehaviour
         }
         list.Sort((a, b) => b.PSIFood.CompareValueFoodSort.CompareTo(a.PSIFood.CompareValueFoodSort));
         return list;
+    }
+
+    /// <summary>
+    /// Meal level of a food, the index of the creature's MealLevelAllowed settings: raw food 0, food
+    /// cooked from one kind of ingredient 1, from more kinds 2.
+    /// </summary>
+    public static int GetMealLevel(ItemFood itemFood)
+    {
+        if (itemFood.PSIFood.IsRaw)
+        {
+            return 0;
+        }
+        return itemFood.PSIFood.PSIFoodCookInfos.Count > 1 ? 2 : 1;
+    }
+
+    public static bool IsMealLevelAllowed(CreatureStatusController statusController, ItemFood itemFood)
+    {
+        switch (GetMealLevel(itemFood))
+        {
+            case 0:
+                return statusController.MealLevelAllowed0;
+            case 1:
+                return statusController.MealLevelAllowed1;
+            default:
+                return statusController.MealLevelAllowed2;
+        }
     }
 
     /// <summary>

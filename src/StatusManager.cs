@@ -315,11 +315,47 @@ public static class StatusManager
 			{
 				MoodManager.TryADDSMSelf(statusController, smID, NTTimeManager.NTTimeGame, SMBase.CAUSEOBJECTTYPE.NULL, -1, int.MinValue);
 			}
+			TryAddDietMood(statusController.ReferencedObject as Npc, item as ItemFood);
 		}
 		if (isFood || isDrink || isGround || itemConsumable != null)
 		{
 			statusController.StatusFoodController.AddFood(minutes * MS_PER_MINUTE * StatusFoodController.DECREASE_PER_MS);
 		}
+	}
+
+	/// <summary>
+	/// A meat eater or vegetarian colonist is pleased by meat or fish (meat eater) or by
+	/// vegetables, fruit and grain (vegetarian), and displeased by the other; its name panel shows
+	/// what it ate.
+	/// </summary>
+	private static void TryAddDietMood(Npc npc, ItemFood itemFood)
+	{
+		if (npc == null || itemFood == null)
+		{
+			return;
+		}
+		ItemFoodManager.FOOD_TYPE foodType = itemFood.PSIFood.FoodType;
+		bool isMeat = foodType == ItemFoodManager.FOOD_TYPE.MEAT || foodType == ItemFoodManager.FOOD_TYPE.FISH;
+		bool isVegetable = foodType == ItemFoodManager.FOOD_TYPE.VEGETABLE || foodType == ItemFoodManager.FOOD_TYPE.FRUIT || foodType == ItemFoodManager.FOOD_TYPE.GRAIN;
+		if (!isMeat && !isVegetable)
+		{
+			return;
+		}
+		int smID;
+		if (npc.NpcAttributeController.HasTrait(NpcTraitManager.TRAIT_TYPE.MEATEATER))
+		{
+			smID = isMeat ? MoodIDs.ID_MEATEATER_POSITIVE : MoodIDs.ID_MEATEATER_NEGATIVE;
+		}
+		else if (npc.NpcAttributeController.HasTrait(NpcTraitManager.TRAIT_TYPE.VEGETARIAN))
+		{
+			smID = isVegetable ? MoodIDs.ID_VEGETARIAN_POSITIVE : MoodIDs.ID_VEGETARIAN_NEGATIVE;
+		}
+		else
+		{
+			return;
+		}
+		MoodManager.TryADDSMSelf(npc.NpcStatusController, smID, NTTimeManager.NTTimeGame, SMBase.CAUSEOBJECTTYPE.NULL, -1, int.MinValue);
+		MoodIndicationManager.TryAddMoodIndicatorToNpc(npc, isMeat ? MoodIndicationManager.MI_TYPE.EATEN_MEAT : MoodIndicationManager.MI_TYPE.EATEN_VEGETABLES);
 	}
 
 	/// <summary>

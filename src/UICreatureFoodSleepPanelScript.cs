@@ -78,6 +78,18 @@ public class UICreatureFoodSleepPanelScript : MonoBehaviour
     }
 
     /// <summary>
+    /// Shows the creature the player selected, redrawn every frame as its needs change.
+    /// </summary>
+    private void Update()
+    {
+        Creature selected = MainManager.MainPlayer == null ? null : MainManager.MainPlayer.PlayerNpcController.CurrentCreature;
+        if (selected != null)
+        {
+            ReInitFromCreatureStatusController(Creature.TryGetStatusControllerOfCreature(selected));
+        }
+    }
+
+    /// <summary>
     /// Only changes the gradient on the next redraw; it does not redraw anything itself.
     /// </summary>
     public void SetEnabled(bool isEnabled)

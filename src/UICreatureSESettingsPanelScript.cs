@@ -174,6 +174,9 @@ public class UICreatureSESettingsPanelScript : MonoBehaviour
     /// </summary>
     private void Update()
     {
+        // The panel shows the creature the player selected.
+        Creature selected = MainManager.MainPlayer == null ? null : MainManager.MainPlayer.PlayerNpcController.CurrentCreature;
+        if (selected != null && selected != this.Creature) { UpdateValues(selected); }
         if (this.Creature == null || !this.uiShiftHider.IS_ACTIVE) { return; }
         UpdateFactors();
     }

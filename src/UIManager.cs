@@ -54,6 +54,8 @@ public class UIManager : MonoBehaviour
     [SerializeField] public UILogPanelScript UILogPanelScript;
     [SerializeField] public UINetworkConnectInfoPanelScript UINetworkConnectInfoPanelScript;
     [SerializeField] public UINetworkReadyInfoPanelScript UINetworkReadyInfoPanelScript;
+    [SerializeField] public UICreatureFoodSleepPanelScript UICreatureFoodSleepPanelScript;
+    [SerializeField] public UICreatureSESettingsPanelScript UICreatureSESettingsPanelScript;
     #endregion
 
     [SerializeField] private GameObject goMainUI = null;
@@ -93,6 +95,7 @@ public class UIManager : MonoBehaviour
         UINpcSelectionPanelScript.Init();
         UITradeMainPanelScript.Init();
         UIMainSavePatternPanelScript.Init();
+        UICreatureSESettingsPanelScript.Init();
 
         RGS(false);
         BlockUI(false);
