@@ -59,6 +59,8 @@ public class UIManager : MonoBehaviour
     [SerializeField] public UILogPanelScript UILogPanelScript;
     [SerializeField] public UINetworkConnectInfoPanelScript UINetworkConnectInfoPanelScript;
     [SerializeField] public UINetworkReadyInfoPanelScript UINetworkReadyInfoPanelScript;
+    [SerializeField] public UICreatureFoodSleepPanelScript UICreatureFoodSleepPanelScript;
+    [SerializeField] public UICreatureSESettingsPanelScript UICreatureSESettingsPanelScript;
     #endregion
 
     [SerializeField] private GameObject goMainUI = null;
@@ -101,6 +103,7 @@ public class UIManager : MonoBehaviour
         UITradeMainPanelScript.Init();
         UIEventInfoPanelScript.Init();
         UIMainSavePatternPanelScript.Init();
+        UICreatureSESettingsPanelScript.Init();
 
         RGS(false);
         BlockUI(false);
