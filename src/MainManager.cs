@@ -534,6 +534,7 @@ public class MainManager : MonoBehaviour {
 		UIExitKeyManager.DestroyAll();
         UIManager.DestroyAll();
 		if (MainPlayer != null) {
+			MainCamera.transform.SetParent(null); // the camera stays for the next world
 			DestroyImmediate(MainPlayer.gameObject);
 		}
 

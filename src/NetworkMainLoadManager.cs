@@ -666,6 +666,7 @@ public class NetworkMainLoadManager : MonoBehaviour
 
         while (MainManager.MainPlayer == null)
             yield return null;
+        TerrainMapManager.CreateMainCamera();
 
         LoadFunctions.LoadScienceSystem(SaveAndLoadManager.CurrentSaveData);
 

@@ -179,7 +179,7 @@ public class TerrainMapManager : MonoBehaviour
 
     /// <summary>
     /// The main camera follows the main player once the world is entered, and looks at the main
-    /// player's start position.
+    /// player's start position in a new world (a loaded one puts the player where it was saved).
     /// </summary>
     public static void CreateMainCamera()
     {
@@ -191,6 +191,10 @@ public class TerrainMapManager : MonoBehaviour
         // The view looks down on the player's pivot from behind and above.
         MainManager.MainCamera.transform.localPosition = new Vector3(0f, 20f, -20f);
         MainManager.MainCamera.transform.localRotation = Quaternion.Euler(45f, 0f, 0f);
+        if (!NpcMainManager.ClientStartInfos.ContainsKey(NTSettings.MAIN_OWNER_ID))
+        {
+            return;
+        }
         Vector2Int start = NpcMainManager.GetMainPlayerStartPosition();
         TerrainBlock ground = TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[start.x, 40, start.y]);
         Vector3 position = ground != null ? TF.GetTerrainBlockGlobalTopMiddlePosition(ground) : new Vector3(start.x, 40, start.y);

@@ -120,6 +120,9 @@ namespace PlayerStandIn
             ["UISaveLoadPanelScript.uiDropDownMenusPlayerSelect"] = 4,
             ["UITopNpcSectionJobsPanelScript.textsPriority"] = 11,
         };
+        // The world's objects are made at run time: a scene holds none of them, so fields of these
+        // types stay empty.
+        static readonly string[] s_RunTimeTypes = { "Creature", "ItemContainer", "BuildComponentBase" };
         // and the tags it gives the objects of fields
         static readonly Dictionary<string, string> s_Tags = new Dictionary<string, string>
         {
@@ -219,6 +222,7 @@ namespace PlayerStandIn
                 return typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null
                     ? Activator.CreateInstance(type) : null;
             if (type.Assembly == m_Game && s_OwnComponents.TryGetValue(name, out string[] values)) return MakeOwn(type, name, values);
+            if (Array.Exists(s_RunTimeTypes, t => m_Game.GetType(t)?.IsAssignableFrom(type) == true)) return null;
             if (type.Assembly == m_Game)
                 return type.IsAbstract || type.ContainsGenericParameters ? null : Make(type, type.Name);
             if (type.IsAssignableFrom(typeof(Transform))) return NewPart(name).transform;

@@ -51,10 +51,10 @@ public class PointingTests
         Assert.Contains("textCountValue: \"" + pile.ItemSlot.ItemUnit.Count + "\"", text);
 
         TerrainBlock empty = null;
-        Vector2Int start = NpcMainManager.GetMainPlayerStartPosition();
-        for (int x = start.x + 12; empty == null; x++)
+        Vector3Int near = pile.TerrainBlock.TerrainBlockIndex;
+        for (int x = near.x + 12; empty == null; x++)
         {
-            TerrainBlock b = Ground(x, start.y);
+            TerrainBlock b = Ground(x, near.z);
             if (b != null && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null) empty = b;
         }
         game.Play(4, Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(empty)), "click 0", null);
