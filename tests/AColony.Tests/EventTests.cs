@@ -45,7 +45,8 @@ public class EventTests
     {
         int owner = NTSettings.MAIN_OWNER_ID;
         var lines = new List<string> { "uc1234" };
-        foreach (Npc npc in NpcManager.GetAllAliveNpcsOfOwner(owner).ToArray())
+        Npc[] killed = NpcManager.GetAllAliveNpcsOfOwner(owner).ToArray();
+        foreach (Npc npc in killed)
         {
             lines.Add("kill " + npc.NTIdentity.ID);
         }
@@ -68,5 +69,14 @@ public class EventTests
         Assert.Contains("[INIT] Npc:", text);
         Assert.Single(NpcManager.GetAllAliveNpcsOfOwner(owner));
         Assert.Empty(AIEventManager.GetAIEventsOfOwner<AIEventGameOver>(owner));
+
+        // The console brings the killed colonists back, for the tests that play on.
+        var alive = new List<string>();
+        foreach (Npc npc in killed)
+        {
+            alive.Add("alive " + npc.NTIdentity.ID);
+        }
+        game.Play(alive.Count + 60, alive.ToArray());
+        Assert.Equal(killed.Length + 1, NpcManager.GetAllAliveNpcsOfOwner(owner).Count);
     }
 }

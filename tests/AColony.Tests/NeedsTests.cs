@@ -15,7 +15,7 @@ public class NeedsTests
     [Fact]
     public void HungryColonistEatsBerriesOnTheGround()
     {
-        Npc npc = NpcManager.NpcsMainPlayer[0];
+        Npc npc = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];
         Vector3Int at = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
         float food = npc.NpcStatusController.StatusFoodController.AchievedValue;
         game.Play(2, "uc1234", $"item 110 20 {at.x} {at.y} {at.z}");

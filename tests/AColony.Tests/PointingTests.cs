@@ -40,13 +40,17 @@ public class PointingTests
     [Fact]
     public void ClickOnAnItemPileShowsItAndOnEmptyGroundClearsIt()
     {
+        // a pile the camera sees: no terrain in front of it
         ItemContainer pile = null;
+        Camera camera = MainManager.MainCamera.Camera;
         foreach (ItemContainer c in MainManager.ItemContainerManager.itemContainers.Values)
         {
-            if (pile == null && c.ItemSlot.ItemUnit.Item.PSIItem.ID == 100) pile = c;
+            Vector3 top = TF.GetTerrainBlockGlobalTopMiddlePosition(c.TerrainBlock);
+            if (pile == null && Physics.Raycast(camera.ScreenPointToRay(camera.WorldToScreenPoint(top)), out RaycastHit hit, 1000f)
+                && MainManager.TerrainManager.IsHitTerrainBlockOnChunk(hit) == c.TerrainBlock) pile = c;
         }
         string text = game.Play(5, Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(pile.TerrainBlock)), "click 0", null, "show UIItemInfoMenuPanelScript");
-        Assert.Same(pile.TerrainBlock, MainManager.MainPlayer.PlayerNpcController.CurrentItemContainer.TerrainBlock);
+        Assert.Same(pile, MainManager.MainPlayer.PlayerNpcController.CurrentItemContainer);
         Assert.Contains("textTitle: \"" + pile.ItemSlot.ItemUnit.Item.PSIItem.Title + "\"", text);
         Assert.Contains("textCountValue: \"" + pile.ItemSlot.ItemUnit.Count + "\"", text);
 
