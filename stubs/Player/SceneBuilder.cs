@@ -74,13 +74,13 @@ namespace PlayerStandIn
         /// <summary>The component a blank prefab (or a copy of one) is asked for, added to it and filled.</summary>
         public static Component AddToBlankPrefab(Assembly game, GameObject go, Type type)
         {
-            var b = new SceneBuilder(game, go) { m_Live = go.activeInHierarchy };
+            var b = new SceneBuilder(game, go) { m_Live = !go.IsAsset };
             Component c = b.Make(type, go.name);
             if (b.m_Live) for (int i = b.m_Objects.Count - 1; i > 0; i--) b.m_Objects[i].SetActive(true);
             return c;
         }
 
-        bool m_Live; // a blank prefab's copy in the scene: its new parts are live objects
+        bool m_Live; // a blank prefab's copy in the scene (active or not): its new parts are live objects
 
         GameObject NewObject(string name)
         {

@@ -24,6 +24,7 @@ public class PointingTests
         game.Play(4, Aim(npc.NpcMoveController.GetCurrentPosition()), "click 0", null);
         Assert.Same(npc, MainManager.MainPlayer.PlayerNpcController.CurrentCreature);
         Assert.True(MainManager.UIManager.UICreatureGEOverviewPanelScript.gameObject.activeSelf);
+        Assert.True(npc.UITopNpcSectionMainPanelScript.IsSelected); // its row, with its name
 
         TerrainBlock here = npc.NpcMoveController.GetCurrentTerrainBlock();
         TerrainBlock target = Ground(here.TerrainBlockIndex.x + 4, here.TerrainBlockIndex.z);

@@ -1,16 +1,12 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Threading.Tasks;
 using Xunit;
 
 // The tutorial across new games. Its progress is kept in init.json across games, so each start here
-// is the player (stubs/Player) as a child process in a folder of its own (see SettingsTests), which
+// is a child player (ChildPlayer) in a folder of its own, which
 // starts with no tutorial progress.
 public class TutorialTests : IDisposable
 {
-    static readonly string Data = Path.Combine(FindRepo(), "data");
-    readonly string folder = Path.Combine(Path.GetTempPath(), "acolony-tutorial-" + Guid.NewGuid().ToString("N"));
+    readonly ChildPlayer player = new ChildPlayer();
 
     static readonly string[] NewGame =
     {
@@ -21,13 +17,7 @@ public class TutorialTests : IDisposable
         "call UINewGamePanelScript.ButtonActionReady",
     };
 
-    public TutorialTests()
-    {
-        Directory.CreateDirectory(Path.Combine(folder, "src"));
-        File.WriteAllText(Path.Combine(folder, "src", "AColony.csproj"), string.Empty);
-    }
-
-    public void Dispose() => Directory.Delete(folder, true);
+    public void Dispose() => player.Dispose();
 
     // The first game opens the tutorial on its first page; a science field researched (the console's
     // "science all") triggers the section that names it, and the tutorial opens on that page.
@@ -63,36 +53,8 @@ public class TutorialTests : IDisposable
     // one is a frame of waiting); gives its output and its log.
     string StartNewGame(int frames, int wait, params string[] lines)
     {
-        var info = new ProcessStartInfo("dotnet")
-        {
-            WorkingDirectory = folder,
-            RedirectStandardInput = true,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-            UseShellExecute = false
-        };
-        foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Player.dll"), "--data", Data, "--frames", frames.ToString() })
-            info.ArgumentList.Add(a);
-        using (Process p = Process.Start(info))
-        {
-            Task<string> output = p.StandardOutput.ReadToEndAsync(), log = p.StandardError.ReadToEndAsync();
-            string input = new string('\n', 200);
-            foreach (string line in NewGame) input += line == null ? new string('\n', 250) : line + "\n";
-            p.StandardInput.Write(input + new string('\n', wait) + string.Join("\n", lines) + "\n");
-            p.StandardInput.Close();
-            if (!p.WaitForExit(300000)) p.Kill(true);
-            p.WaitForExit();
-            Assert.Equal(0, p.ExitCode);
-            return output.Result + log.Result;
-        }
-    }
-
-    static string FindRepo()
-    {
-        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-        {
-            if (File.Exists(Path.Combine(d.FullName, "src", "AColony.csproj"))) return d.FullName;
-        }
-        throw new DirectoryNotFoundException("no repository above " + AppContext.BaseDirectory);
+        string input = new string('\n', 200);
+        foreach (string line in NewGame) input += line == null ? new string('\n', 250) : line + "\n";
+        return player.Run(frames, input + new string('\n', wait) + string.Join("\n", lines) + "\n");
     }
 }

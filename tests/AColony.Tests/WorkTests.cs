@@ -105,7 +105,7 @@ public class WorkTests
     // console moves it onto the start position, where the colony stays) with the search's trace on.
     string FirstSearched(int index, Npc npc)
     {
-        Vector2Int start = NpcMainManager.GetMainPlayerStartPosition();
+        Vector2Int start = game.StartPosition;
         Vector3Int block = Vector3Int.zero;
         for (int y = MainManager.TerrainManager.TerrainBlocks.GetLength(1) - 1; y >= 0; y--)
         {

@@ -139,6 +139,9 @@ namespace UnityEngine
         /// </summary>
         public bool IsBlankPrefab;
 
+        /// <summary>Stand-in only: a prefab kept as an asset, not an object of the scene.</summary>
+        public bool IsAsset => m_IsAsset;
+
         public static Func<GameObject, Type, Component> BlankPrefabComponent;
 
         Component FromBlankPrefab(Type type)

@@ -1,0 +1,60 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading.Tasks;
+using Xunit;
+
+// The player (stubs/Player) as a child process, for a start of its own: the game's state is static
+// and the shared started game runs in this process. It runs in a folder of its own, which it takes
+// for the repository (it holds src/AColony.csproj), so what it writes (run/init.json, saves) stays
+// there, apart from the repository's run/, and goes with it.
+public sealed class ChildPlayer : IDisposable
+{
+    static readonly string Data = Path.Combine(FindRepo(), "data");
+    public readonly string Folder = Path.Combine(Path.GetTempPath(), "acolony-" + Guid.NewGuid().ToString("N"));
+
+    public ChildPlayer()
+    {
+        Directory.CreateDirectory(Path.Combine(Folder, "src"));
+        File.WriteAllText(Path.Combine(Folder, "src", "AColony.csproj"), string.Empty);
+    }
+
+    public void Dispose() => Directory.Delete(Folder, true);
+
+    /// <summary>
+    /// Runs the player for the frames, fed the input (one line a frame, an empty one a frame of
+    /// waiting); gives its output and its log.
+    /// </summary>
+    public string Run(int frames, string input)
+    {
+        var info = new ProcessStartInfo("dotnet")
+        {
+            WorkingDirectory = Folder,
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            UseShellExecute = false
+        };
+        foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Player.dll"), "--data", Data, "--frames", frames.ToString() })
+            info.ArgumentList.Add(a);
+        using (Process p = Process.Start(info))
+        {
+            Task<string> output = p.StandardOutput.ReadToEndAsync(), log = p.StandardError.ReadToEndAsync();
+            p.StandardInput.Write(input);
+            p.StandardInput.Close();
+            if (!p.WaitForExit(300000)) p.Kill(true);
+            p.WaitForExit();
+            Assert.Equal(0, p.ExitCode);
+            return output.Result + log.Result;
+        }
+    }
+
+    static string FindRepo()
+    {
+        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+        {
+            if (File.Exists(Path.Combine(d.FullName, "src", "AColony.csproj"))) return d.FullName;
+        }
+        throw new DirectoryNotFoundException("no repository above " + AppContext.BaseDirectory);
+    }
+}
