@@ -305,7 +305,7 @@ public static class AIAnimalManager
 	/// --- SERVER ---
 	/// A nest of animals settling near the player: a nest kind of the animal itemCreatureID (0: any),
 	/// picked by the player's equipment points, at the place where newcomers reach the colony (else
-	/// a free animal spawn block). Every unit slot spawns between its MinUnits and its MaxUnits
+	/// a free animal spawn block). Every unit slot spawns between its MinUnits and its MaxUnitsAllowed
 	/// times the start factor (the slot's chance, tuned by the difficulty, decides whether it goes
 	/// above its minimum). No nest building is placed: the tree has no placement call for it, so
 	/// the animals live around the nest block. Null when nothing could be spawned.
@@ -373,9 +373,9 @@ public static class AIAnimalManager
 			float probability = AIDifficultyManager.GetDMProbability(slot.Probability, slot.ProbabilityDMU, slot.ProbabilityDMD, AIDifficultyManager.DIFF_MODIFIER_ANIMALNESTS_UNITS_PROBABILITY);
 			if (TRandom.GetRandomCheck01(probability))
 			{
-				count = Mathf.Max(count, Mathf.RoundToInt(slot.MaxUnits * TRandom.Range(info.StartSpawnFactor)));
+				count = Mathf.Max(count, Mathf.RoundToInt(slot.MaxUnitsAllowed * TRandom.Range(info.StartSpawnFactor)));
 			}
-			count = Mathf.Min(count, Mathf.Max(slot.MaxUnits, slot.MinUnits));
+			count = Mathf.Min(count, Mathf.Max(slot.MaxUnitsAllowed, slot.MinUnits));
 			for (int i = 0; i < count && spawned < MAX_SPAWN_UNITS; i++)
 			{
 				Animal animal = MainManager.NpcManager.CreateAnimal(itemCreature, terrainBlocks[spawned % terrainBlocks.Count], timeStamp);

@@ -179,14 +179,14 @@ public class AIControllerAnimalNest : AIControllerBase
     }
 
     /// <summary>
-    /// Units the nest can hold: the sum of MaxUnits of its unit slots.
+    /// Units the nest can hold: the sum of MaxUnitsAllowed of its unit slots.
     /// </summary>
     private int GetMaxUnits(AIAnimalNestCreateInfo info)
     {
         int max = 0;
         foreach (AIAnimalNestUnitSlot slot in info.AIAnimalNestUnitSlots)
         {
-            max += Mathf.Max(slot.MaxUnits, 0);
+            max += Mathf.Max(slot.MaxUnitsAllowed, 0);
         }
         return max;
     }

@@ -81,7 +81,7 @@ public class Animal : Creature
     }
 
     /// <summary>
-    /// Movement, attributes, look and job update first. The job step can destroy the creature, so
+    /// Movement, attributes, look, status and job update first. The job step can destroy the creature, so
     /// combat, ranged attack and static position are skipped on that frame.
     /// </summary>
     public override void UpdateCreatureServer()
@@ -91,6 +91,7 @@ public class Animal : Creature
         AnimalMoveController.UpdateNpcMoveController();
         AnimalAttributeController.UpdateAttributeController();
         AnimalLookController.UpdateAnimalLookController();
+        AnimalStatusController.UpdateStatusController();
         AnimalJobController.UpdateNpcJobControllerServer();
         
         // Stops here once the creature is destroyed, so the later controllers never act on a
@@ -122,6 +123,7 @@ public class Animal : Creature
         AnimalMoveController.UpdateNpcMoveController();
         AnimalAttributeController.UpdateAttributeController();
         AnimalLookController.UpdateAnimalLookController();
+        AnimalStatusController.UpdateStatusController();
         AnimalJobController.UpdateNpcJobControllerClient();
 
         if (AnimalStatusController.IsDestroyed)

@@ -63,7 +63,8 @@ public class MoveController : MonoBehaviour
 		this.currentRotationY = creature.transform.rotation.eulerAngles.y;
 		if (this.terrainBlockCurrent == null)
 		{
-			this.terrainBlockCurrent = TF.GetTerrainBlockByGlobalPosition(this.currentPosition);
+			// The creature stands on the top of its block (the position SetTerrainBlockCurrent gives).
+			this.terrainBlockCurrent = TF.GetTerrainBlockByGlobalPosition(this.currentPosition - Vector3.up * (TerrainManager.BLOCK_SIZE * 0.5f));
 		}
 	}
 

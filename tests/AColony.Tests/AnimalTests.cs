@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Animals in the shared new game: the herds of the new world, the animal events of the console
+// and the animal command.
+[Collection("Started game")]
+public class AnimalTests
+{
+    readonly StartedGame game;
+
+    public AnimalTests(StartedGame game) => this.game = game;
+
+    static Vector3Int BlockOf(Creature creature) => Creature.TryGetMoveControllerOfCreature(creature).GetCurrentTerrainBlock().TerrainBlockIndex;
+
+    static float Distance(Vector3Int a, Vector3Int b) => Vector3.Distance(new Vector3(a.x, a.y, a.z), new Vector3(b.x, b.y, b.z));
+
+    // The new world got its herds at creation (CreateAnimalsStart); over game time they wander
+    // and get hungry (their status controller runs).
+    [Fact]
+    public void HerdsOfTheNewWorldMoveAboutAndGetHungry()
+    {
+        List<Animal> animals = AIAnimalManager.aiControllersAnimalHerd.OfType<AIControllerAnimalHerd>().SelectMany(h => h.Creatures).OfType<Animal>().Where(a => a.AnimalStatusController.IsAlive()).ToList();
+        Assert.NotEmpty(animals);
+        Dictionary<Animal, Vector3> at = animals.ToDictionary(a => a, a => a.transform.position);
+        Dictionary<Animal, float> food = animals.ToDictionary(a => a, a => a.AnimalStatusController.StatusFoodController.AchievedValue);
+        game.Play(600);
+        Assert.Contains(animals, a => Vector3.Distance(a.transform.position, at[a]) > 1f);
+        Assert.Contains(animals, a => a.AnimalStatusController.StatusFoodController.AchievedValue < food[a]);
+    }
+
+    // A nest event of the console settles a nest of flies by the colony with more than the
+    // slot's minimum (up to the slot's MaxUnitsAllowed), and animalcmd sends them to a block.
+    [Fact]
+    public void NestEventSpawnsAnimalsThatTheCommandSends()
+    {
+        int before = AIAnimalManager.aiControllersAnimalNest.Count;
+        game.Play(3, "uc1234", "aievent 35 0 1100");
+        AIControllerAnimalNest nest = (AIControllerAnimalNest)AIAnimalManager.aiControllersAnimalNest.Last();
+        Assert.Equal(before + 1, AIAnimalManager.aiControllersAnimalNest.Count);
+        AIAnimalNestUnitSlot slot = AINpcCreateManager.AIAnimalNestCreateInfoContainers["ainest_flies"].AINpcGroupCreateInfos[0].AIAnimalNestUnitSlots[0];
+        Assert.InRange(nest.Creatures.Count, slot.MinUnits + 1, slot.MaxUnitsAllowed);
+
+        Creature fly = nest.Creatures[0];
+        Vector3Int from = BlockOf(fly);
+        Vector3Int to = from + new Vector3Int(6, 0, 0);
+        game.Play(3, $"animalcmd 1100 {to.x} {to.y} {to.z}");
+        Assert.IsType<CreatureJobGoToTerrainBlock>(Creature.TryGetCreatureJobController(fly).CurrentJob);
+        game.Play(300);
+        Assert.True(Distance(BlockOf(fly), to) < Distance(from, to));
+    }
+
+    // An animal attack event brings a pack from the map border that goes for the colonists.
+    [Fact]
+    public void AnimalAttackEventBringsAnimalsThatGoForTheColonists()
+    {
+        int before = AIAnimalManager.aiControllersAnimalAttack.Count;
+        string text = game.Play(3, "uc1234", "aievent 56 0 0");
+        Assert.Contains("AIEvent started: aievent_animalattack_title", text);
+        AIControllerAnimalAttack attack = (AIControllerAnimalAttack)AIAnimalManager.aiControllersAnimalAttack.Last();
+        Assert.Equal(before + 1, AIAnimalManager.aiControllersAnimalAttack.Count);
+        Npc colonist = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];
+        Creature animal = attack.Creatures[0];
+        float start = Vector3.Distance(animal.transform.position, colonist.transform.position);
+        game.Play(900);
+        Assert.True(Vector3.Distance(animal.transform.position, colonist.transform.position) < start);
+    }
+}
