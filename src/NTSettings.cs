@@ -109,11 +109,11 @@ public class NTSettings
 	}
 
 	/// <summary>
-	/// True on a server nobody else has joined.
+	/// True in a single player game; a host waiting alone in its lobby is not one.
 	/// </summary>
 	public static bool IsSinglePlayer()
 	{
-		return IsServer() && CURRENT_CLIENTS() <= 1;
+		return NetworkMode == NETWORK_MODE.SINGLEPLAYER;
 	}
 
 	public static bool IsSteam()

@@ -216,11 +216,20 @@ public class NetworkMainManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Left the Steam lobby as a client: back to a single player host.
+    /// Entered the Steam lobby of another player: this machine stops hosting and waits, neither
+    /// server nor client, until the lobby's host answers its P2P request (TryStartClientSteam).
+    /// </summary>
+    public void StopHostJoinSteam()
+    {
+        StopAll();
+    }
+
+    /// <summary>
+    /// Left the Steam lobby as a client (or while waiting to become one): back to a single player host.
     /// </summary>
     public void TryStopClientSteam()
     {
-        if (NTSettings.NetworkMode != NTSettings.NETWORK_MODE.CLIENT_STEAM)
+        if (NTSettings.NetworkMode != NTSettings.NETWORK_MODE.CLIENT_STEAM && NTSettings.NetworkMode != NTSettings.NETWORK_MODE.NULL)
         {
             return;
         }

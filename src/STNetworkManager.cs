@@ -278,6 +278,7 @@ public static class STNetworkManager {
             MainManager.NetworkMainManager.TryStartHostSteam(stUserLobbyOwner.SteamID);
             SetConnectionState(CONNECTION_STATE.CONNECTED);
         } else {
+            MainManager.NetworkMainManager.StopHostJoinSteam();
             cSteamIDHostP2PRequest = cSteamIDLobbyOwner;
             isWaitingForP2PConnection = true;
             syncTimerCDP2PSessionRequest.SetTimeFactor(0);

@@ -38,16 +38,22 @@ public class UIMainPanelScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Opens the sub-panel of mode and closes the others; MAIN_MENU closes them all.
+    /// Opens the sub-panel of mode and closes the others; MAIN_MENU closes them all. While the
+    /// players of a network game are gathered, the network panel stands for the mode's panel.
     /// </summary>
     public void SetMainMenuMode(MAIN_MENU_MODE mode)
     {
         MainMenuMode = mode;
+        bool isGathering = mode != MAIN_MENU_MODE.MAIN_MENU && NTSettings.IS_IN_CONNECTING_MENU && !NTSettings.IsSinglePlayer();
 
         UIMainSettingsPanelScript.SetActive(false);
-        UINetworkPanelScript.gameObject.SetActive(false);
-        UINewGamePanelScript.gameObject.SetActive(mode == MAIN_MENU_MODE.NEW_GAME);
-        bool isSaveLoad = mode == MAIN_MENU_MODE.LOAD_GAME || mode == MAIN_MENU_MODE.SAVE_GAME;
+        UINetworkPanelScript.gameObject.SetActive(isGathering);
+        if (isGathering)
+        {
+            UINetworkPanelScript.ReInit();
+        }
+        UINewGamePanelScript.gameObject.SetActive(mode == MAIN_MENU_MODE.NEW_GAME && !isGathering);
+        bool isSaveLoad = (mode == MAIN_MENU_MODE.LOAD_GAME || mode == MAIN_MENU_MODE.SAVE_GAME) && !isGathering;
         UISaveLoadPanelScript.SetActive(isSaveLoad);
         if (isSaveLoad)
         {

@@ -100,7 +100,7 @@ public class UINetworkSteamInvitePanelScript : MonoBehaviour
     private static T GetFirstInChildren<T>(GameObject go)
     {
         T[] components = go.GetComponentsInChildren<T>(true);
-        return components.Length > 0 ? components[0] : default(T);
+        return components.Length > 0 ? components[0] : go.GetComponent<T>(); // a blank prefab's copy gets it
     }
 
     private void ButtonActionInvite(STUser stUser)

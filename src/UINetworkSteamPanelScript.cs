@@ -22,4 +22,17 @@ public class UINetworkSteamPanelScript : MonoBehaviour
         }
         UINetworkSteamInvitePanelScript.gameObject.SetActive(state == STNetworkManager.CONNECTION_STATE.CONNECTED);
     }
+
+    /// <summary>
+    /// Opens a Steam lobby for the game the panel gathers players for; this machine hosts it.
+    /// </summary>
+    public void ButtonActionCreateLobby()
+    {
+        if (STNetworkManager.ConnectionState != STNetworkManager.CONNECTION_STATE.OFFLINE)
+        {
+            return;
+        }
+        STNetworkManager.CreateLobby();
+        AudioKeys.Play("aui_ui_click00");
+    }
 }

@@ -14,6 +14,8 @@
 //                               active component of the type: its IPointerClickHandlers (a Button too)
 //   show TYPE [N]               prints the active texts (Text, TMP_Text) in the GameObject of the Nth
 //                               active component of the type and its children: what the screen shows
+//   steam invites / steam accept N  the Steam overlay: the lobby invites of the game's Steam user, and
+//                               accepting the Nth (the game gets GameLobbyJoinRequested_t)
 //   anything else               a line of the game's console: MainCommandManager.TryApplyCommand
 using System;
 using System.Collections.Concurrent;
@@ -22,6 +24,7 @@ using System.Globalization;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using Steamworks;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -40,6 +43,7 @@ namespace PlayerStandIn
         public PlayerInput(Assembly game)
         {
             m_Game = game;
+            if (Program.TakeLine != null) return; // a run with more players hands the lines in turn
             var reader = new Thread(() =>
             {
                 string line;
@@ -51,9 +55,9 @@ namespace PlayerStandIn
         }
 
         /// <summary>True once standard input is closed (lines may still wait in the queue).</summary>
-        public bool Ended => m_Ended;
+        public bool Ended => Program.TakeLine != null ? Program.InputEnded() : m_Ended;
 
-        public bool TryTake(out string line) => m_Lines.TryDequeue(out line);
+        public bool TryTake(out string line) => Program.TakeLine != null ? (line = Program.TakeLine()) != null : m_Lines.TryDequeue(out line);
 
         /// <summary>Releases the keys pressed for the frame that just ran.</summary>
         public void EndFrame()
@@ -74,7 +78,21 @@ namespace PlayerStandIn
             else if (words[0] == "press" || words[0] == "release" || words[0] == "click") MouseButton(words);
             else if (words[0] == "uiclick") UIClick(words);
             else if (words[0] == "show") Show(words);
+            else if (words[0] == "steam") SteamOverlay(words);
             else Command(line.Trim());
+        }
+
+        // The Steam overlay, outside the game: the lobby invites the player got, and accepting one.
+        void SteamOverlay(List<string> words)
+        {
+            List<CSteamID> invites = SteamStandIn.GetLobbyInvites();
+            if (words.Count == 3 && words[1] == "accept" && int.TryParse(words[2], out int n) && n >= 0 && n < invites.Count)
+            {
+                SteamStandIn.AcceptLobbyInvite(invites[n]);
+                Program.Log("steam: invite to lobby " + invites[n] + " accepted");
+            }
+            else if (words.Count == 2 && words[1] == "invites") Program.Log("steam: " + invites.Count + " lobby invite(s) " + string.Join(", ", invites));
+            else Program.Log("usage: steam invites | steam accept N (the Nth invite, from 0)");
         }
 
         void Key(List<string> words)
@@ -329,11 +347,11 @@ namespace PlayerStandIn
             return values;
         }
 
-        /// <summary>A type of the game's assembly by full or short name, else (if asked) of any loaded assembly.</summary>
+        /// <summary>A type of the game's assembly by full or short name, else (if asked) of any assembly loaded with it.</summary>
         public static Type FindType(Assembly game, string name, bool anyAssembly = false)
         {
             var assemblies = new List<Assembly> { game };
-            if (anyAssembly) assemblies.AddRange(AppDomain.CurrentDomain.GetAssemblies());
+            if (anyAssembly) assemblies.AddRange(System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(game).Assemblies); // this game's, not another player's
             foreach (Assembly a in assemblies)
             {
                 Type[] types;

@@ -10,6 +10,7 @@
 //   --main TYPE the component type the scene is built around (default MainManager); if it is not in
 //               the build the player says so and exits with code 2.
 //   --frames N  run N frames (or until Application.Quit); default: until quit or end of input.
+//   --players N N games in this process, each with its own Steam user (see Players).
 //
 // Input: the lines of standard input (see PlayerInput), one delivered after each frame. Frames run
 // flat out while lines are waiting or input is closed, and at the engine's pace (FrameStep in real
@@ -47,18 +48,19 @@ namespace PlayerStandIn
         {
             string repo = FindRepo();
             string data = Path.Combine(repo, "data"), main = "MainManager";
-            int frames = -1;
+            int frames = -1, players = 1;
             for (int i = 0; i < args.Length; i++)
             {
                 string a = args[i];
                 bool hasValue = i + 1 < args.Length;
                 if (a == "--data" && hasValue) data = args[++i];
+                else if (a == "--players" && hasValue && int.TryParse(args[i + 1], out players) && players >= 1) i++;
                 else if (a == "--main" && hasValue) main = args[++i];
                 else if (a == "--frames" && hasValue && int.TryParse(args[i + 1], out frames) && frames >= 0) i++;
                 else if (!a.StartsWith("-")) data = a;
                 else
                 {
-                    Console.WriteLine("usage: Player [DATA] [--data DATA] [--main TYPE] [--frames N]");
+                    Console.WriteLine("usage: Player [DATA] [--data DATA] [--main TYPE] [--frames N] [--players N]");
                     return 1;
                 }
             }
@@ -66,8 +68,9 @@ namespace PlayerStandIn
             // Called again in the same process (a test playing on): the game goes on where it stopped,
             // with the new input and frame count.
             if (s_Root != null) return Play(s_Root, frames);
+            if (players > 1) return Players.Run(players, Array.FindAll(args, a => a != "--players" && a != players.ToString()));
 
-            string run = Path.Combine(repo, "run");
+            string run = Path.Combine(repo, "run", RunFolder);
             Directory.CreateDirectory(Path.Combine(run, "data"));
             Directory.CreateDirectory(Path.Combine(run, "persistent"));
             Application.dataPath = Path.Combine(run, "data");
@@ -99,7 +102,9 @@ namespace PlayerStandIn
             };
 
             GameObject.BlankPrefabComponent = (go, type) => SceneBuilder.AddToBlankPrefab(game, go, type);
+            BeginFrame();
             SceneBuilder scene = SceneBuilder.BuildScene(game, rootType, out Component root);
+            EndFrame();
             if (root == null) return 2;
             Log("scene built around " + rootType.Name + " with " + scene.ComponentCount + " components on "
                 + scene.GameObjectCount + " GameObjects");
@@ -108,6 +113,15 @@ namespace PlayerStandIn
             s_Prefabs = () => prefabs;
             return Play(rootType, frames);
         }
+
+        // Set by Players for each game of a run with more players: its input (the next line if it is this
+        // game's, and whether input has ended), its name in the log, its folder under run/, and the frame
+        // turns (the Steam user it plays as is set in its turn).
+        public static Func<string> TakeLine;
+        public static Func<bool> InputEnded;
+        public static string Name = "player";
+        public static string RunFolder = "";
+        public static Action BeginFrame = () => { }, EndFrame = () => { };
 
         static Type s_Root;
         static Assembly s_Game;
@@ -130,6 +144,7 @@ namespace PlayerStandIn
             while (!PlayerLoopStandIn.QuitRequested && frame != frames)
             {
                 double frameStart = clock.Elapsed.TotalSeconds;
+                BeginFrame();
                 PlayerLoopStandIn.RunFrame();
                 frame++;
                 for (int i = 0; i < shown.Length; i++)
@@ -140,11 +155,12 @@ namespace PlayerStandIn
                     Log("frame " + frame + ": " + rootType.Name + "." + shown[i].Name + " = " + value);
                 }
                 input.EndFrame();
-                if (PlayerLoopStandIn.QuitRequested) break;
-                bool ended = input.Ended;
-                if (input.TryTake(out string line)) input.Deliver(line);
-                else if (ended && frames < 0) break;
-                else if (!ended)
+                bool ended = input.Ended, taken = false;
+                string line = null;
+                if (!PlayerLoopStandIn.QuitRequested && (taken = input.TryTake(out line))) input.Deliver(line);
+                EndFrame();
+                if (PlayerLoopStandIn.QuitRequested || (!taken && ended && frames < 0)) break;
+                if (!taken && !ended)
                 {
                     // waiting for the player: frames run at the engine's pace, not flat out
                     double wait = PlayerLoopStandIn.FrameStep - (clock.Elapsed.TotalSeconds - frameStart);
@@ -160,7 +176,7 @@ namespace PlayerStandIn
             return PlayerLoopStandIn.QuitRequested ? PlayerLoopStandIn.ExitCode : 0;
         }
 
-        public static void Log(string text) => Console.WriteLine("[player] " + text);
+        public static void Log(string text) => Console.WriteLine("[" + Name + "] " + text);
 
         static void CopyFolder(string from, string to)
         {

@@ -1,5 +1,5 @@
-// Stand-in for the Steamworks.NET library (Steamworks): SteamFriends, names and states of users. The local Steam
-// has no friends list; names and states are known for the users signed in on this machine.
+// Stand-in for the Steamworks.NET library (Steamworks): SteamFriends, names and states of users. The local Steam's
+// friends of a user are the other users signed in on this machine; names and states are known for them.
 namespace Steamworks
 {
     public static class SteamFriends
@@ -18,13 +18,14 @@ namespace Steamworks
 
         public static int GetFriendCount(EFriendFlags friendFlags)
         {
-            return 0;
+            return SteamStandIn.OtherUsers().Count;
         }
 
-        /// <summary>There are no friends, so every index is out of range and gives Nil.</summary>
+        /// <summary>An index out of range gives Nil.</summary>
         public static CSteamID GetFriendByIndex(int index, EFriendFlags friendFlags)
         {
-            return CSteamID.Nil;
+            var others = SteamStandIn.OtherUsers();
+            return index < 0 || index >= others.Count ? CSteamID.Nil : new CSteamID(others[index].ID);
         }
 
         /// <summary>Image handle of the user's avatar for SteamUtils; 0 means the user has none (no local user has one).</summary>

@@ -51,6 +51,14 @@ namespace Steamworks
             return true;
         }
 
+        /// <summary>The lobbies the current user has an invite to (to accept one with AcceptLobbyInvite).</summary>
+        public static List<CSteamID> GetLobbyInvites()
+        {
+            List<CSteamID> invites = new List<CSteamID>();
+            foreach (ulong lobbyID in Me.Invites.Keys) invites.Add(new CSteamID(lobbyID));
+            return invites;
+        }
+
         internal static SteamLocalUser Me
         {
             get
@@ -58,6 +66,15 @@ namespace Steamworks
                 if (users.Count == 0) currentUserID = CreateLocalUser(Environment.UserName).m_SteamID;
                 return users[currentUserID];
             }
+        }
+
+        /// <summary>The signed-in users other than the current one, in the order they signed in.</summary>
+        internal static List<SteamLocalUser> OtherUsers()
+        {
+            SteamLocalUser me = Me;
+            List<SteamLocalUser> others = new List<SteamLocalUser>();
+            foreach (SteamLocalUser user in users.Values) if (user != me) others.Add(user);
+            return others;
         }
 
         internal static SteamLocalUser FindUser(CSteamID id)
