@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Messages about terrain zones: which plant a plant zone grows. A player's choice goes to the
+/// Messages about terrain zones: zones made, extended and cut, and which plant a plant zone grows. A player's choice goes to the
 /// server, which applies it (TerrainZonePlants.NTSetPlantServer / NTClearPlantServer) and sends it
 /// on to every other player, numbered so the changes are replayed in order.
 /// </summary>
@@ -22,6 +22,39 @@ public class NetworkTerrainZoneManager : MonoBehaviour
     public void ResetToNull()
     {
         NTSequenzedController.ResetToNull();
+    }
+
+    /// <summary>
+    /// Client: asks to make, extend or cut a zone.
+    /// </summary>
+    public void SendTerrainZoneInfoTotalClient(NTS_TerrainZoneInfoTotal nts)
+    {
+        NetworkMsgManager.SendMsgToHost(new NTMC_TerrainZoneInfoTotal { NTS_TerrainZoneInfoTotal = nts });
+    }
+
+    public void OnNTMC_TerrainZoneInfoTotal(NTMC_TerrainZoneInfoTotal ntMsg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogServer(msgInfo);
+        MainManager.TerrainZoneManager.NTTerrainZoneInfoTotalServer(ntMsg.NTS_TerrainZoneInfoTotal);
+    }
+
+    /// <summary>
+    /// Server: a zone was made, extended or cut.
+    /// </summary>
+    public void SendTerrainZoneInfoTotalServer(NTS_TerrainZoneInfoTotal nts)
+    {
+        NetworkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_TerrainZoneInfoTotal { SequenzID = NTSequenzedController.CreateSequenzID(), NTS_TerrainZoneInfoTotal = nts });
+    }
+
+    public void OnNTMS_TerrainZoneInfoTotal(NTMS_TerrainZoneInfoTotal ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_TerrainZoneInfoTotalAction);
+    }
+
+    private void OnNTMS_TerrainZoneInfoTotalAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        MainManager.TerrainZoneManager.NTTerrainZoneInfoTotalClient(((NTMS_TerrainZoneInfoTotal)msg).NTS_TerrainZoneInfoTotal);
     }
 
     /// <summary>

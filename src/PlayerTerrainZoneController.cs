@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -49,6 +50,70 @@ public class PlayerTerrainZoneController : MonoBehaviour
     }
 
     /// <summary>
+    /// The drag of the zone tool, read after the pointing of the frame (PlayerInteractController's
+    /// TerrainBlockDown and TerrainBlockUp): a left drag makes a zone of the kind over the
+    /// rectangle, or extends the zone it starts on; a right drag cuts the rectangle out of the zone
+    /// it starts on.
+    /// </summary>
+    private void LateUpdate()
+    {
+        if ((Mode != MODE.CREATE_TERRAINZONE_ITEMS && Mode != MODE.CREATE_TERRAINZONE_PLANTS) || MainManager.MainPlayer == null || MainManager.MainPlayer.PlayerZoneController != this)
+        {
+            return;
+        }
+        bool isRemove = Input.GetMouseButtonUp(1);
+        if (!Input.GetMouseButtonUp(0) && !isRemove)
+        {
+            return;
+        }
+        PlayerInteractController playerInteractController = MainManager.MainPlayer.PlayerInteractController;
+        if (playerInteractController.TerrainBlockDown == null || playerInteractController.TerrainBlockUp == null)
+        {
+            return;
+        }
+        TerrainZone.TYPE type = Mode == MODE.CREATE_TERRAINZONE_PLANTS ? TerrainZone.TYPE.PLANTS : TerrainZone.TYPE.ITEMS;
+        TerrainZoneItemSlot terrainZoneItemSlot = MainManager.TerrainZoneManager.GetTerrainZoneItemSlotOnTerrainBlock(playerInteractController.TerrainBlockDown);
+        TerrainZonePlantSlot terrainZonePlantSlot = MainManager.TerrainZoneManager.GetTerrainZonePlantSlotOnTerrainBlock(playerInteractController.TerrainBlockDown);
+        TerrainZone terrainZone = type == TerrainZone.TYPE.PLANTS
+            ? (terrainZonePlantSlot == null ? null : terrainZonePlantSlot.TerrainZonePlants)
+            : (terrainZoneItemSlot == null ? null : (TerrainZone)terrainZoneItemSlot.TerrainZoneItem);
+        if (terrainZone != null && !terrainZone.NTIdentity.IsMainOwner())
+        {
+            return;
+        }
+        if (isRemove && terrainZone == null)
+        {
+            return;
+        }
+        CREATE_MODE createMode = isRemove ? CREATE_MODE.REMOVE : (terrainZone == null ? CREATE_MODE.CREATE : CREATE_MODE.EXTEND);
+        MainManager.TerrainZoneManager.NTSendTerrainZoneInfoTotal(type, createMode, terrainZone, GetTerrainBlocksInRect(playerInteractController.TerrainBlockDown, playerInteractController.TerrainBlockUp));
+    }
+
+    /// <summary>
+    /// The ground block of every column of the rectangle between the two blocks, found going down
+    /// from above the higher of them.
+    /// </summary>
+    private static List<TerrainBlock> GetTerrainBlocksInRect(TerrainBlock terrainBlockA, TerrainBlock terrainBlockB)
+    {
+        List<TerrainBlock> terrainBlocks = new List<TerrainBlock>();
+        Vector3Int a = terrainBlockA.TerrainBlockIndex;
+        Vector3Int b = terrainBlockB.TerrainBlockIndex;
+        int y = Mathf.Max(a.y, b.y) + 1;
+        for (int x = Mathf.Min(a.x, b.x); x <= Mathf.Max(a.x, b.x); x++)
+        {
+            for (int z = Mathf.Min(a.z, b.z); z <= Mathf.Max(a.z, b.z); z++)
+            {
+                TerrainBlock terrainBlock = TF.GetWalkableTerrainBlockInYMinus(TF.GetTerrainBlockAtIndex(new Vector3Int(x, y, z)));
+                if (terrainBlock != null)
+                {
+                    terrainBlocks.Add(terrainBlock);
+                }
+            }
+        }
+        return terrainBlocks;
+    }
+
+    /// <summary>
     /// Makes the zone the one whose menu is open (null closes both), marking it selected.
     /// </summary>
     public void SetCurrentTerrainZone(TerrainZone terrainZone)
@@ -91,8 +156,8 @@ public class PlayerTerrainZoneController : MonoBehaviour
     }
 
     /// <summary>
-    /// The yes of the delete question of the item zone menu: the open item zone is removed with
-    /// all its slots and the menu closes.
+    /// The yes of the delete question of the item zone menu: the server is asked to take all blocks
+    /// out of the open item zone, which removes it, and the menu closes.
     /// </summary>
     public void ButtonDeleteActionYes()
     {
@@ -102,11 +167,20 @@ public class PlayerTerrainZoneController : MonoBehaviour
             return;
         }
         SetCurrentTerrainZone(null);
-        terrainZoneItems.DestroyTerrainZone(NTTimeManager.NTTimeGame);
-        terrainZoneItems.IsDestroyed = true;
-        MainManager.TerrainZoneManager.RemoveTerrainZone(terrainZoneItems);
-        terrainZoneItems.DestroyAll();
-        Destroy(terrainZoneItems.gameObject);
+        MainManager.TerrainZoneManager.NTSendTerrainZoneInfoTotal(terrainZoneItems.Type, CREATE_MODE.REMOVE, terrainZoneItems, new List<TerrainBlock>(terrainZoneItems.TerrainBlockZoneAreaDict.Keys));
+        MainManager.ModeChangeManager.SetModeNull();
+    }
+
+    /// <summary>
+    /// A zone that goes is no longer the one whose menu is open; its menu closes.
+    /// </summary>
+    public void TrySetTerrainZoneNull(TerrainZone terrainZone)
+    {
+        if (terrainZone == null || (terrainZone != CurrentTerrainZoneItems && terrainZone != CurrentTerrainZonePlants))
+        {
+            return;
+        }
+        SetCurrentTerrainZone(null);
         MainManager.ModeChangeManager.SetModeNull();
     }
 }
