@@ -8,8 +8,9 @@ using UnityEngine;
 /// Each frame the mouse ray of the main camera gives the block under the mouse, and the blocks
 /// under it when a button went down and up (what the tools' drags are made of). With no tool
 /// open, a left click selects the creature, item pile, build component or construction site
-/// under the mouse and opens its panel (empty ground clears the selection); a right click with a
-/// colonist selected lists its orders on the target (NpcJobManager.ReInitNpcJobsSelectInfo).
+/// under the mouse and opens its panel, else the zone there and its menu (empty ground clears the
+/// selection); a right click with a colonist selected lists its orders on the target
+/// (NpcJobManager.ReInitNpcJobsSelectInfo).
 /// </summary>
 public class PlayerInteractController : MonoBehaviour
 {
@@ -176,6 +177,10 @@ public class PlayerInteractController : MonoBehaviour
             player.PlayerBuildComponentController.CurrentBuildComponent = buildComponent;
             player.PlayerBuildComponentController.CurrentBuildComponentCraft = buildComponent as BuildComponentCraft;
             PlayerBuildComponentController.TryReInitBuildComponentOpen(buildComponent);
+        }
+        else if (hit.collider != null)
+        {
+            player.PlayerZoneController.TrySelectTerrainZone(MainManager.TerrainManager.IsHitTerrainBlockOnChunk(hit));
         }
     }
 

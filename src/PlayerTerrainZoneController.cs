@@ -90,21 +90,20 @@ public class PlayerTerrainZoneController : MonoBehaviour
     }
 
     /// <summary>
-    /// The ground block of every column of the rectangle between the two blocks, found going down
-    /// from above the higher of them.
+    /// The walkable blocks of the rectangle between the two blocks on the level of the first: a
+    /// zone lies on one level, so its border is one outline.
     /// </summary>
     private static List<TerrainBlock> GetTerrainBlocksInRect(TerrainBlock terrainBlockA, TerrainBlock terrainBlockB)
     {
         List<TerrainBlock> terrainBlocks = new List<TerrainBlock>();
         Vector3Int a = terrainBlockA.TerrainBlockIndex;
         Vector3Int b = terrainBlockB.TerrainBlockIndex;
-        int y = Mathf.Max(a.y, b.y) + 1;
         for (int x = Mathf.Min(a.x, b.x); x <= Mathf.Max(a.x, b.x); x++)
         {
             for (int z = Mathf.Min(a.z, b.z); z <= Mathf.Max(a.z, b.z); z++)
             {
-                TerrainBlock terrainBlock = TF.GetWalkableTerrainBlockInYMinus(TF.GetTerrainBlockAtIndex(new Vector3Int(x, y, z)));
-                if (terrainBlock != null)
+                TerrainBlock terrainBlock = TF.GetTerrainBlockAtIndex(new Vector3Int(x, a.y, z));
+                if (terrainBlock != null && terrainBlock.IsWalkable)
                 {
                     terrainBlocks.Add(terrainBlock);
                 }
@@ -132,6 +131,28 @@ public class PlayerTerrainZoneController : MonoBehaviour
         {
             terrainZone.SetSelected(true);
         }
+    }
+
+    /// <summary>
+    /// A click on a block of a zone opens the zone menu on that zone: the item zone's filter,
+    /// priority, edit and delete, or the plant zone's plant choice. False when no zone lies there.
+    /// </summary>
+    public bool TrySelectTerrainZone(TerrainBlock terrainBlock)
+    {
+        TerrainZoneItemSlot terrainZoneItemSlot = MainManager.TerrainZoneManager.GetTerrainZoneItemSlotOnTerrainBlock(terrainBlock);
+        TerrainZonePlantSlot terrainZonePlantSlot = MainManager.TerrainZoneManager.GetTerrainZonePlantSlotOnTerrainBlock(terrainBlock);
+        TerrainZone terrainZone = terrainZoneItemSlot != null ? terrainZoneItemSlot.TerrainZoneItem : (terrainZonePlantSlot == null ? null : (TerrainZone)terrainZonePlantSlot.TerrainZonePlants);
+        if (terrainZone == null)
+        {
+            return false;
+        }
+        MainManager.ModeChangeManager.SetModeZoneMenu(true, true);
+        SetCurrentTerrainZone(terrainZone);
+        UIZoneMenuPanelScript uiZoneMenu = MainManager.UIManager.UIMainActionMenusPanelScript.UIZoneMenuPanelScript;
+        uiZoneMenu.UIZoneMenuItemsPanelScript.SetActive(CurrentTerrainZoneItems != null);
+        uiZoneMenu.UIZoneMenuPlantsPanelScript.ReInit(CurrentTerrainZonePlants);
+        uiZoneMenu.UIZoneMenuItemsPanelScript.ReInit();
+        return true;
     }
 
     /// <summary>

@@ -11,7 +11,8 @@
 //   press B / release B         holds / releases mouse button B (0 left, 1 right, 2 middle) through Input
 //   click B                     presses mouse button B for one frame, releases it in the next
 //   uiclick TYPE [N]            a left pointer click (PointerEventData) on the GameObject of the Nth
-//                               active component of the type: its IPointerClickHandlers (a Button too)
+//                               active component of the type: its IPointerDownHandlers, then its
+//                               IPointerClickHandlers (a Button too)
 //   show TYPE [N]               prints the active texts (Text, TMP_Text) in the GameObject of the Nth
 //                               active component of the type and its children: what the screen shows
 //   anything else               a line of the game's console: MainCommandManager.TryApplyCommand
@@ -160,9 +161,11 @@ namespace PlayerStandIn
             };
             try
             {
-                if (ExecuteEvents.Execute(target.gameObject, click, ExecuteEvents.pointerClickHandler))
+                // A click presses the button first: IPointerDownHandlers get the press.
+                bool isDown = ExecuteEvents.Execute(target.gameObject, click, ExecuteEvents.pointerDownHandler);
+                if (ExecuteEvents.Execute(target.gameObject, click, ExecuteEvents.pointerClickHandler) || isDown)
                     Program.Log("pointer click delivered to " + what);
-                else Program.Log(what + " has no active click handler (IPointerClickHandler) on its GameObject");
+                else Program.Log(what + " has no active click handler (IPointerClickHandler, IPointerDownHandler) on its GameObject");
             }
             catch (Exception e)
             {

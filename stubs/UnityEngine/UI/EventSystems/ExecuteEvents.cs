@@ -13,6 +13,8 @@ namespace UnityEngine.EventSystems
             (h, d) => h.OnPointerEnter(ValidateEventData<PointerEventData>(d));
         public static readonly EventFunction<IPointerExitHandler> pointerExitHandler =
             (h, d) => h.OnPointerExit(ValidateEventData<PointerEventData>(d));
+        public static readonly EventFunction<IPointerDownHandler> pointerDownHandler =
+            (h, d) => h.OnPointerDown(ValidateEventData<PointerEventData>(d));
         public static readonly EventFunction<IPointerClickHandler> pointerClickHandler =
             (h, d) => h.OnPointerClick(ValidateEventData<PointerEventData>(d));
 
