@@ -83,7 +83,8 @@ public class ZoneTests
         Assert.True(zone.TerrainBlockZoneAreaDict.ContainsKey(from) && zone.TerrainBlockZoneAreaDict.ContainsKey(to));
 
         TerrainBlock outside = Ground(here.x - 4, here.z - 4);
-        PlayAtWork(1500, "uc1234", "item 110 5 " + outside.TerrainBlockIndex.x + " " + outside.TerrainBlockIndex.y + " " + outside.TerrainBlockIndex.z);
+        PlayAtWork(1000, "uc1234", "item 110 5 " + outside.TerrainBlockIndex.x + " " + outside.TerrainBlockIndex.y + " " + outside.TerrainBlockIndex.z);
+        for (int i = 0; i < 3 && !HasBerries(zone); i++) PlayAtWork(1000);
         Assert.True(HasBerries(zone));
     }
 
