@@ -464,6 +464,104 @@ public class BuildingManager : MonoBehaviour
 
     #endregion Footprint
 
+    #region Build
+
+    /// <summary>
+    /// Server: the item's blueprint, owned by the player, on the block (the block a colonist stands
+    /// in, over the ground), when every block of its footprint exists, stands on walkable ground
+    /// and holds nothing. Refused,
+    /// nothing is placed and null is returned.
+    /// </summary>
+    public BuildComponentPre TryAddBuildComponentPreServer(ItemBuildComponent itemBuildComponent, TerrainBlock terrainBlock, BuildComponentBase.ROATATION_TYPE rotationType, int ownerID)
+    {
+        if (itemBuildComponent == null || terrainBlock == null || itemBuildComponent.PSIBuildGeneral.PrefabBuildComponentPre == null)
+        {
+            return null;
+        }
+        FillInModifiedTerrainBlocks(itemBuildComponent, terrainBlock, rotationType);
+        List<TerrainBlock> footprint = new List<TerrainBlock>(ModifiedTerrainBlocks);
+        ClearModifiedTerrainBlocks();
+        bool isValid = footprint.Count > 0;
+        foreach (TerrainBlock footprintBlock in footprint)
+        {
+            TerrainBlock ground = TF.TerrainBlockBottomBlock(footprintBlock);
+            if (ground == null || !ground.IsWalkable || MainManager.TerrainBlockInfoDataBase.ContainsTerrainBlockAnything(footprintBlock)
+                || MainManager.TerrainBlockInfoDataBase.ContainsTerrainBlockAnything(ground) || MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(ground) != null)
+            {
+                isValid = false;
+            }
+        }
+        if (!isValid)
+        {
+            Log.Writeln(Log.INFO, "Build refused: " + itemBuildComponent.PSIItem.Title + " at " + terrainBlock.TerrainBlockIndex + " is blocked");
+            return null;
+        }
+        GameObject gameObject = Instantiate(itemBuildComponent.PSIBuildGeneral.PrefabBuildComponentPre, TF.GetTerrainBlockGlobalPosition(terrainBlock), Quaternion.Euler(0f, (int)rotationType * 90f, 0f));
+        BuildComponentPre buildComponentPre = gameObject.GetComponent<BuildComponentPre>();
+        buildComponentPre.ItemBuildComponent = itemBuildComponent;
+        buildComponentPre.TerrainBlock = terrainBlock;
+        buildComponentPre.RotationType = rotationType;
+        buildComponentPre.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(buildComponentPre, ownerID);
+        buildComponentPre.Init();
+        buildComponentPre.TerrainBlockBuildResultInfo.TerrainBlocksAffected.AddRange(footprint);
+        foreach (TerrainBlock footprintBlock in footprint)
+        {
+            MainManager.TerrainBlockInfoDataBase.AddEntry(footprintBlock, buildComponentPre);
+        }
+        BuildPreManager.AddBuildComponentPre(buildComponentPre);
+        Log.Writeln(Log.INFO, "Blueprint " + itemBuildComponent.PSIItem.Title + " placed at " + terrainBlock.TerrainBlockIndex);
+        return buildComponentPre;
+    }
+
+    /// <summary>
+    /// Server: a blueprint whose build progress is complete becomes its component on the same
+    /// block and rotation, for the same owner; the blueprint is removed. The component blocks its
+    /// footprint and runs its kind's own init.
+    /// </summary>
+    public BuildComponent BuildBuildComponentServer(BuildComponentPre buildComponentPre)
+    {
+        long timeStamp = NTTimeManager.NTTimeGame;
+        ItemBuildComponent itemBuildComponent = buildComponentPre.ItemBuildComponent;
+        TerrainBlock terrainBlock = buildComponentPre.TerrainBlock;
+        BuildComponentBase.ROATATION_TYPE rotationType = buildComponentPre.RotationType;
+        int ownerID = buildComponentPre.NTIdentity.OwnerID;
+
+        BuildPreManager.RemoveBuildComponentPre(buildComponentPre);
+        foreach (TerrainBlock footprintBlock in buildComponentPre.TerrainBlockBuildResultInfo.TerrainBlocksAffected)
+        {
+            MainManager.TerrainBlockInfoDataBase.RemoveEntry(footprintBlock, buildComponentPre);
+        }
+        buildComponentPre.DestroyBuildComponentPre();
+        NTIdentityManager.DestroyNTIdentity(buildComponentPre.NTIdentity.ID);
+        Destroy(buildComponentPre.gameObject);
+
+        GameObject gameObject = Instantiate(itemBuildComponent.PSIBuildGeneral.PrefabBuildComponent, TF.GetTerrainBlockGlobalPosition(terrainBlock), Quaternion.Euler(0f, (int)rotationType * 90f, 0f));
+        BuildComponent buildComponent = gameObject.GetComponent<BuildComponent>();
+        buildComponent.ItemBuildComponent = itemBuildComponent;
+        buildComponent.TerrainBlock = terrainBlock;
+        buildComponent.RotationType = rotationType;
+        buildComponent.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(buildComponent, ownerID);
+        buildComponent.InitBuildComponent(timeStamp);
+        foreach (TerrainBlock footprintBlock in buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected)
+        {
+            MainManager.TerrainBlockInfoDataBase.AddEntry(footprintBlock, buildComponent);
+            MainManager.TerrainBlockInfoDataBase.SetIsBlockedTerrainBlock(footprintBlock, true);
+        }
+        if (buildComponent is BuildComponentCraft)
+        {
+            ((BuildComponentCraft)buildComponent).InitBuildComponentCraft();
+        }
+        if (buildComponent is BuildComponentBed)
+        {
+            ((BuildComponentBed)buildComponent).InitBuildComponentBed();
+        }
+        ResetWalkablesFromList(buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected, false);
+        Log.Writeln(Log.INFO, "Built " + itemBuildComponent.PSIItem.Title + " at " + terrainBlock.TerrainBlockIndex);
+        return buildComponent;
+    }
+
+    #endregion Build
+
     #region Walkables
 
     /// <summary>

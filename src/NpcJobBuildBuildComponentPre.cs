@@ -105,7 +105,7 @@ public class NpcJobBuildBuildComponentPre : CreatureJob
 
     /// <summary>
     /// Walk to the build block, then work: the colonist is a worker of the blueprint's progress
-    /// until it is complete; then the next blueprint of a multi job follows (walking there first
+    /// until it is complete, when the server makes it its component; then the next blueprint of a multi job follows (walking there first
     /// when it has another build block).
     /// </summary>
     private void UpdateJob()
@@ -132,6 +132,11 @@ public class NpcJobBuildBuildComponentPre : CreatureJob
         }
         progress.RemoveWorker(NTTimeManager.NTTimeGame);
         CurrentNpc.NpcEffectController.Stop();
+        if (NTSettings.IsServer())
+        {
+            CurrentBuildComponentPre.SetLockedNT(CurrentNpc, false, CurrentNpc.NTIdentity.OwnerID);
+            MainManager.BuildingManager.BuildBuildComponentServer(CurrentBuildComponentPre);
+        }
         CurrentIndex++;
         if (CurrentBuildComponentPre == null)
         {

@@ -75,7 +75,8 @@ namespace PlayerStandIn
         public static Component AddToBlankPrefab(Assembly game, GameObject go, Type type)
         {
             var b = new SceneBuilder(game, go) { m_Live = go.activeInHierarchy };
-            Component c = b.Make(type, go.name);
+            Type own = s_PrefabComponents.TryGetValue(go.name.Replace("(Clone)", ""), out string kind) ? game.GetType(kind) : null;
+            Component c = b.Make(own != null && type.IsAssignableFrom(own) ? own : type, go.name);
             if (b.m_Live) for (int i = b.m_Objects.Count - 1; i > 0; i--) b.m_Objects[i].SetActive(true);
             return c;
         }
@@ -119,6 +120,22 @@ namespace PlayerStandIn
             ["UISaveLoadPanelScript.textsPlayerSelect"] = 4,
             ["UISaveLoadPanelScript.uiDropDownMenusPlayerSelect"] = 4,
             ["UITopNpcSectionJobsPanelScript.textsPriority"] = 11,
+        };
+        // and the entries a prefab's list holds (a blueprint's footprint: its own block over the
+        // ground, built and used from the ground in front of it)
+        static readonly Dictionary<string, object[]> s_ListValues = new Dictionary<string, object[]>
+        {
+            ["TerrainBlockBuildInfo.TerrainBlocksBlocked"] = new object[] { new Vector3Int(0, 0, 0) },
+            ["TerrainBlockBuildInfo.TerrainBlocksNpcBuild"] = new object[] { new Vector3Int(0, -1, -1) },
+            ["TerrainBlockBuildInfo.TerrainDirectionNpcBuild"] = new object[] { new Vector3Int(0, 0, 1) },
+            ["TerrainBlockBuildInfo.TerrainBlocksNpcJob"] = new object[] { new Vector3Int(0, -1, -1) },
+            ["TerrainBlockBuildInfo.TerrainDirectionNpcJob"] = new object[] { new Vector3(0, 0, 1) },
+        };
+        // and the kind of component a prefab file holds, by the prefab's name (a build component's)
+        static readonly Dictionary<string, string> s_PrefabComponents = new Dictionary<string, string>
+        {
+            ["build_craft_workbench"] = "BuildComponentCraft",
+            ["build_bed"] = "BuildComponentBed",
         };
         // The world's objects are made at run time: a scene holds none of them, so fields of these
         // types stay empty.
@@ -207,6 +224,7 @@ namespace PlayerStandIn
                 var list = (System.Collections.IList)(current ?? Activator.CreateInstance(type));
                 s_ListLengths.TryGetValue(name, out int length);
                 while (list.Count < length) list.Add(ValueFor(type.GetGenericArguments()[0], name + "[]", null, depth));
+                if (list.Count == 0 && s_ListValues.TryGetValue(name, out object[] entries)) foreach (object v in entries) list.Add(v);
                 return list;
             }
             if (current is Object o && o) return null;

@@ -1,0 +1,107 @@
+using System.Globalization;
+using UnityEngine;
+using Xunit;
+
+// Building in the started new game: the build menu chooses an item, a click on the ground places
+// its blueprint, colonists carry the items in and build it.
+[Collection("Started game")]
+public class BuildTests
+{
+    readonly StartedGame game;
+
+    public BuildTests(StartedGame game) => this.game = game;
+
+    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
+
+    static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
+
+    // The free ground block nearest to the east of a colonist, a few blocks off.
+    static TerrainBlock FreeGround(int dz)
+    {
+        Npc npc = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];
+        Vector3Int near = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+        for (int x = near.x + 3; ; x++)
+        {
+            TerrainBlock b = Ground(x, near.z + dz);
+            if (b != null && IsFlat(b) && !MainManager.TerrainBlockInfoDataBase.ContainsTerrainBlockAnything(b) && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(TF.TerrainBlockBottomBlock(b)) == null
+                && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null)
+            {
+                return b;
+            }
+        }
+    }
+
+    // Its neighbours are as high, so the camera's ray reaches its top.
+    static bool IsFlat(TerrainBlock b)
+    {
+        Vector3Int i = b.TerrainBlockIndex;
+        for (int dx = -1; dx <= 1; dx++)
+            for (int dz = -1; dz <= 1; dz++)
+                if (Ground(i.x + dx, i.z + dz)?.TerrainBlockIndex.y != i.y) return false;
+        return true;
+    }
+
+    // The top of a walkable ground block, where the mouse points.
+    static string AimAt(TerrainBlock walkable) => Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(walkable));
+
+    [Fact]
+    public void ATablePlacedFromTheBuildMenuIsBuiltByColonists()
+    {
+        TerrainBlock target = FreeGround(0);
+        game.Play(8, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
+            "call UIItemSelectionSlotPanelScript.ButtonActionItem", AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose");
+        BuildComponentPre pre = MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(target));
+        Assert.NotNull(pre);
+        Assert.Same(ItemDataBase.GetItemByID(1400), pre.ItemBuildComponent);
+
+        // The items spawned by the console; the schedule panel makes the next hours work hours
+        // (the day plan's free time is spent on entertainment), and puts them back after.
+        Vector3Int at = FreeGround(2).TerrainBlockIndex;
+        int hour = NTTimeManager.GetHourAtTimeStamp(NTTimeManager.NTTimeGame);
+        var work = new System.Collections.Generic.List<string> { "uc1234", string.Format("item 100 5 {0} {1} {2}", at.x, at.y, at.z) };
+        var back = new System.Collections.Generic.List<string>();
+        for (int row = 0; row < NpcManager.NpcsMainPlayer.Count; row++)
+        {
+            byte[] before = NpcManager.NpcsMainPlayer[row].NpcStatusController.StatusScheduleController.GetHourTypes();
+            for (int h = hour; h < hour + 3; h++)
+            {
+                work.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + h % 24 + " WORK");
+                back.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + h % 24 + " " + (StatusScheduleController.HOUR_TYPE)before[h % 24]);
+            }
+        }
+        BuildComponentCraft built = null;
+        try
+        {
+            game.Play(work.Count + 1, work.ToArray());
+            for (int i = 0; i < 30 && built == null; i++)
+            {
+                game.Play(100);
+                built = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(TF.TerrainBlockTopBlock(target));
+            }
+        }
+        finally
+        {
+            game.Play(back.Count + 1, back.ToArray());
+        }
+        Assert.True(built != null, "items " + pre.BCIB.IsFull + ", progress " + pre.NTProgressController.IsFinished());
+        Assert.Contains(built, MainManager.BuildingManager.BuildComponentsCraft);
+        Assert.Same(ItemDataBase.GetItemByID(1400), built.ItemBuildComponent);
+        Assert.DoesNotContain(pre, MainManager.BuildingManager.BuildPreManager.BuildComponentsPre);
+        Assert.Null(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(target)));
+    }
+
+    // A click on ground where an item pile lies places nothing.
+    [Fact]
+    public void PlacingOnABlockedBlockIsRefused()
+    {
+        TerrainBlock target = FreeGround(-2);
+        Vector3Int at = target.TerrainBlockIndex;
+        game.Play(3, "uc1234", string.Format("item 100 1 {0} {1} {2}", at.x, at.y, at.z), null);
+        Assert.NotNull(MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(target));
+        int count = MainManager.BuildingManager.BuildPreManager.BuildComponentsPre.Count;
+        game.Play(8, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
+            "call UIItemSelectionSlotPanelScript.ButtonActionItem", AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose");
+        Assert.Equal(count, MainManager.BuildingManager.BuildPreManager.BuildComponentsPre.Count);
+        Assert.Null(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(target)));
+    }
+}
