@@ -13,6 +13,15 @@ public class PointingTests
 
     static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
+    // a creature stands within two blocks of it
+    static bool Occupied(TerrainBlock b)
+    {
+        Vector3 at = TF.GetTerrainBlockGlobalTopMiddlePosition(b);
+        foreach (Npc npc in NpcManager.Npcs) if (Vector3.Distance(npc.NpcMoveController.GetCurrentPosition(), at) < 2f) return true;
+        foreach (Animal animal in NpcManager.Animals) if (Vector3.Distance(Creature.TryGetMoveControllerOfCreature(animal).GetCurrentPosition(), at) < 2f) return true;
+        return false;
+    }
+
     static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
 
     // A left click on a colonist selects it and opens its panel; a right click on a block lists
@@ -60,7 +69,7 @@ public class PointingTests
         for (int x = near.x + 12; empty == null; x++)
         {
             TerrainBlock b = Ground(x, near.z);
-            if (b != null && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null) empty = b;
+            if (b != null && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null && !Occupied(b)) empty = b;
         }
         game.Play(4, Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(empty)), "click 0", null);
         Assert.Null(MainManager.MainPlayer.PlayerNpcController.CurrentItemContainer);
