@@ -34,9 +34,54 @@ public class AIGroupTests
         Assert.All(group.Npcs, n => Assert.Equal(102, n.NTIdentity.OwnerID));
         Assert.All(group.Npcs, n => Assert.Contains(n.CreatureControlInfo.GetFullName(), text));
 
-        Vector3 colony = NpcManager.GetAllAliveNpcsOfOwner(owner)[0].transform.position;
+        Vector3 colony = TF.GetTerrainBlockGlobalPosition(group.AICLocationController.TerrainBlockTarget);
         float start = DistanceToColony(group.Npcs, colony);
         game.Play(600);
         Assert.True(DistanceToColony(group.Npcs, colony) < start - 2f);
+    }
+
+    // `aievent 27 OWNER 0 103` sends raiders of the hostile npc player: they gather (the prepare
+    // event in the panel, one raider armed from the equipment points), then their attack starts
+    // and they head for the colony. The raiders are killed afterwards so the colony stays.
+    [Fact]
+    public void EnemyAttackBringsArmedRaidersWhoAttackTheColony()
+    {
+        int owner = NTSettings.MAIN_OWNER_ID;
+        int before = AINpcManager.aiControllersAttack.Count;
+        string text = game.Play(3, "uc1234", "aievent 27 " + owner + " 0 103", "show UIEventInfoPanelScript");
+
+        Assert.Contains("AIEvent started: Raiders (27)", text);
+        Assert.Contains("UIEventInfoPanelScript.textTitle: \"Raiders\"", text);
+        Assert.Equal(before + 1, AINpcManager.aiControllersAttack.Count);
+        AIControllerNpcAttack raid = AINpcManager.aiControllersAttack.Last();
+        Assert.True(raid.Npcs.Count > 0, text);
+        Assert.All(raid.Npcs, n => Assert.Equal(AIEventManager.AIPLAYERID_HOSTILE, n.NTIdentity.OwnerID));
+        Assert.All(raid.Npcs, n => Assert.NotNull(n.NpcItemUseController.ItemUnitWeapon.Item));
+        Assert.True(AIPlayerManager.IsOwnerConnectionHostile(AIEventManager.AIPLAYERID_HOSTILE, owner));
+
+        try
+        {
+            game.Play(960);
+            Assert.Contains(AIEventManager.GetAIEventsOfOwner<AIEventEnemyAttack>(owner), e => e.AIController == raid);
+        }
+        finally
+        {
+            game.Play(raid.Npcs.Count + 1, new[] { "uc1234" }.Concat(raid.Npcs.Select(n => "kill " + n.NTIdentity.ID)).ToArray());
+        }
+    }
+
+    // `aievent 6 NPCID` makes a colonist break down with the player's break-down table: the event
+    // opens in the panel with the colonist's name, and the colonist gets the break-down controller
+    // of the table's type (drink and eat).
+    [Fact]
+    public void BreakDownGivesTheColonistTheBreakDownOfItsPlayer()
+    {
+        int owner = NTSettings.MAIN_OWNER_ID;
+        Npc npc = NpcManager.GetAllAliveNpcsOfOwner(owner).First(n => n.AIControllerMentalBreakDown == null);
+        string text = game.Play(3, "uc1234", "aievent 6 " + npc.NTIdentity.ID, "show UIEventInfoPanelScript");
+
+        Assert.Contains("AIEvent started: Break-down (6)", text);
+        Assert.Contains("UIEventInfoListSlotPanelScript.textMsg: \"" + npc.CreatureControlInfo.GetFullName() + "\"", text);
+        Assert.Equal(AIControllerNpcBreakDown.TYPE.DRINK_AND_EAT, npc.AIControllerMentalBreakDown.Type);
     }
 }
