@@ -520,7 +520,10 @@ public class NpcJobBuildComponentAction : CreatureJob
 				this.StopWork();
 				TerrainJobsCutTree.Remove(terrainTree);
 				AIStatisticsManager.AddAIPlayerStatisticTreeFromObject(this.CurrentCreature, terrainTree.ItemTerrainTree.PSIItem.ID, 1);
+				AIEventTriggerManager.TryAddTreeCutValue(this.CurrentCreature.NTIdentity.OwnerID, 1f, terrainTree.TerrainBlock);
+				List<PSIItemUnit> woodUnits = terrainTree.GetPSITerrainTreeObjectObjectGrowStage().ItemUnitsSpawn;
 				MainManager.TerrainManager.TerrainTreeManager.DestroyTerrainTreeServer(terrainTree);
+				SpawnItemUnits(woodUnits, terrainTree.TerrainBlock, this.CurrentCreature.NTIdentity.OwnerID);
 				return true;
 			case TYPE.MINE_BLOCKS:
 				if (!progress.IsFinished())
@@ -531,6 +534,7 @@ public class NpcJobBuildComponentAction : CreatureJob
 				this.StopWork();
 				TerrainJobsMineBlock.Remove(terrainRock);
 				TerrainRockManager.DestroyTerrainRockServer(terrainRock);
+				SpawnItemUnits(terrainRock.ItemTerrainRock.PSITerrainRock.ItemUnitsSpawn, terrainRock.TerrainBlock, this.CurrentCreature.NTIdentity.OwnerID);
 				return true;
 			case TYPE.DESTROY_BUILDCOMPONENT:
 				if (!isTimeOver)
@@ -579,6 +583,23 @@ public class NpcJobBuildComponentAction : CreatureJob
 			default:
 				return isTimeOver;
 		}
+	}
+
+	/// <summary>
+	/// The yield of a cut tree or mined rock is put down on its block.
+	/// </summary>
+	private static void SpawnItemUnits(List<PSIItemUnit> psiItemUnits, TerrainBlock terrainBlock, int ownerID)
+	{
+		List<ItemUnitResource> itemUnits = new List<ItemUnitResource>();
+		foreach (PSIItemUnit psiItemUnit in psiItemUnits)
+		{
+			ItemResource item = ItemDataBase.GetItemByID(psiItemUnit.IDItem) as ItemResource;
+			if (item != null && psiItemUnit.Count > 0)
+			{
+				itemUnits.Add(ItemUnitResource.NewItemUnitResource(item, psiItemUnit.Count));
+			}
+		}
+		ItemCreator.TrySpawnItemUnitServer(itemUnits, terrainBlock, ownerID);
 	}
 
 	//

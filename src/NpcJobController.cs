@@ -355,7 +355,7 @@ public class NpcJobController : CreatureJobController
 			}
 			else
 			{
-				JobSelectInfo jobSelectInfo2 = CreatureJobGoToTerrainBlock.CreateJobSelectInfoNpc(this.Npc,0,-1f,4,(List<TerrainBlock>)null);
+				JobSelectInfo jobSelectInfo2 = CreatureJobGoToTerrainBlock.CreateJobSelectInfoNpc(this.Npc,0,CreatureJobGoToTerrainBlock.WAITTIME_DONOTHING,4,(List<TerrainBlock>)null);
 				if (!jobSelectInfo2.IsInvalid())
 				{
 					MainManager.NetworkMainManager.NetworkNpcJobManager.SendJobGoToTerrainBlock((NTS_CreatureJobGoToTerrainBlockInit)jobSelectInfo2.NTS);

@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The terrain jobs players have marked: animals to hunt and build components to take down, one
-/// job per target. Colonists look their work up here (the hunting searches sort the hunt jobs by
+/// job per target; the trees to cut and rocks to mine are kept with the job that works them
+/// (NpcJobBuildComponentAction), marked and unmarked here. Colonists look their work up here (the hunting searches sort the hunt jobs by
 /// distance), the destroy preview asks whether a component may get a job, and jobs whose target
 /// is gone are dropped each frame in LateUpdate.
 /// </summary>
@@ -92,7 +93,91 @@ public static class TerrainJobManager
     {
         return animal == null || animal.AnimalStatusController == null || StatusController.IsSCDestroyed(animal.AnimalStatusController) || animal.AnimalStatusController.IsDead();
     }
+
+    /// <summary>
+    /// The main player marks the animals to be hunted; with removal (X held) it takes back its
+    /// marks and the hunters stop.
+    /// </summary>
+    public static void NTSendTerrainJobHuntAnimalClient(List<TerrainJobHuntAnimalInfoSingle> infos, bool isRemove)
+    {
+        int ownerID = NTSettings.MAIN_OWNER_ID;
+        foreach (TerrainJobHuntAnimalInfoSingle info in infos)
+        {
+            TerrainJobHuntAnimal job = CheckIfTerrainJobsHuntAnimalAlreadyExists(info.Animal);
+            if (!isRemove)
+            {
+                TryCreateTerrainJobHuntAnimal(info.Animal, ownerID);
+            }
+            else if (job != null && job.NTIdentity.OwnerID == ownerID)
+            {
+                RemoveTerrainJob(job);
+            }
+        }
+    }
     #endregion HuntAnimal
+
+    #region CutTree
+    /// <summary>
+    /// The main player marks the trees on the blocks to be cut (the job the foresters search,
+    /// NpcJobBuildComponentAction.TerrainJobsCutTree); with removal it takes back its marks and
+    /// the colonist cutting stops.
+    /// </summary>
+    public static void NTSendTerrainJobCutTreeClient(List<TerrainJobCutTreeInfoSingle> infos, bool isRemove)
+    {
+        int ownerID = NTSettings.MAIN_OWNER_ID;
+        foreach (TerrainJobCutTreeInfoSingle info in infos)
+        {
+            TerrainTree terrainTree = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainTree>(info.TerrainBlock);
+            if (terrainTree == null)
+            {
+                continue;
+            }
+            TerrainJobCutTree job;
+            bool isMarked = NpcJobBuildComponentAction.TerrainJobsCutTree.TryGetValue(terrainTree, out job);
+            if (!isRemove && !isMarked)
+            {
+                job = NpcJobBuildComponentAction.GetTerrainJobCutTree(terrainTree);
+                job.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(job, ownerID);
+            }
+            else if (isRemove && isMarked && job.NTIdentity.OwnerID == ownerID)
+            {
+                NpcJobBuildComponentAction.TerrainJobsCutTree.Remove(terrainTree);
+                RemoveTerrainJob(job);
+            }
+        }
+    }
+    #endregion CutTree
+
+    #region MineBlocks
+    /// <summary>
+    /// The main player marks the rocks on the blocks to be mined (the job the miners search,
+    /// NpcJobBuildComponentAction.TerrainJobsMineBlock); with removal it takes back its marks.
+    /// </summary>
+    public static void NTSendTerrainJobMineBlocksClient(List<TerrainJobMineBlockInfoSingle> infos, bool isRemove)
+    {
+        int ownerID = NTSettings.MAIN_OWNER_ID;
+        foreach (TerrainJobMineBlockInfoSingle info in infos)
+        {
+            TerrainRock terrainRock = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainRock>(info.TerrainBlock);
+            if (terrainRock == null)
+            {
+                continue;
+            }
+            TerrainJobMineBlock job;
+            bool isMarked = NpcJobBuildComponentAction.TerrainJobsMineBlock.TryGetValue(terrainRock, out job);
+            if (!isRemove && !isMarked)
+            {
+                job = NpcJobBuildComponentAction.GetTerrainJobMineBlock(terrainRock);
+                job.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(job, ownerID);
+            }
+            else if (isRemove && isMarked && job.NTIdentity.OwnerID == ownerID)
+            {
+                NpcJobBuildComponentAction.TerrainJobsMineBlock.Remove(terrainRock);
+                RemoveTerrainJob(job);
+            }
+        }
+    }
+    #endregion MineBlocks
 
     #region DestroyBuildComponent
     public static TerrainJobDestroyBuildComponent CheckIfTerrainJobDestroyBuildComponentAlreadyExists(BuildComponentBase buildComponentBase)
@@ -238,6 +323,8 @@ public static class TerrainJobManager
     {
         terrainJobsHuntAnimal.Clear();
         terrainJobsDestroyBuildComponent.Clear();
+        NpcJobBuildComponentAction.TerrainJobsCutTree.Clear();
+        NpcJobBuildComponentAction.TerrainJobsMineBlock.Clear();
         terrainJobsToRemove.Clear();
         yield return null;
     }

@@ -128,6 +128,15 @@ namespace PlayerStandIn
 
         void MouseButton(List<string> words)
         {
+            if (words.Count == 2 && words[0] != "click" && !int.TryParse(words[1], out _)
+                && Enum.TryParse(words[1], true, out KeyCode held) && Enum.IsDefined(typeof(KeyCode), held))
+            {
+                // press/release KEYCODE: a key held over frames (X while a tool's drag ends)
+                Input.SetKey(held, words[0] == "press");
+                m_Pressed.Remove(held);
+                Program.Log("key " + held + (words[0] == "press" ? " held from the next frame until released" : " released from the next frame"));
+                return;
+            }
             if (words.Count != 2 || !int.TryParse(words[1], out int button) || button < 0 || button > 2)
             {
                 Program.Log("usage: " + words[0] + " BUTTON (0 left, 1 right, 2 middle)");
