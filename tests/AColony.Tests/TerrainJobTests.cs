@@ -39,13 +39,12 @@ public class TerrainJobTests
     }
 
     // The cut-tree tool dragged over a tree marks it; in work hours a forester walks there and
-    // cuts it: the tree is gone, its wood lies on its block and the cut counts (info tcv).
+    // cuts it: the tree is gone and the cut counts (info tcv); its wood may be hauled off at once.
     [Fact]
     public void CutTreeToolMarksATreeAndAForesterCutsIt()
     {
         List<Npc> npcs = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID);
         TerrainTree tree = NearestTree(npcs[0]);
-        TerrainBlock block = tree.TerrainBlock;
         float cutBefore = AIEventTriggerManager.TryGetreeCutValue(NTSettings.MAIN_OWNER_ID);
         // the colonists work now (the schedule's hours on the work panel)
         int hour = NTTimeManager.GetHourAtTimeStamp(NTTimeManager.NTTimeGame);
@@ -57,8 +56,6 @@ public class TerrainJobTests
 
         for (int i = 0; i < 10 && tree != null; i++) game.Play(400);
         Assert.True(tree == null);
-        ItemContainer wood = MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(block);
-        Assert.Equal(100, wood.ItemSlot.ItemUnit.Item.PSIItem.ID);
         string text = game.Play(3, "uc1234", "info tcv " + NTSettings.MAIN_OWNER_ID);
         Assert.Contains("Tree Cut Value: " + (cutBefore + 1), text);
     }
