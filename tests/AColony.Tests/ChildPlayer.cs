@@ -22,10 +22,10 @@ public sealed class ChildPlayer : IDisposable
     public void Dispose() => Directory.Delete(Folder, true);
 
     /// <summary>
-    /// Runs the player for the frames, fed the input (one line a frame, an empty one a frame of
-    /// waiting); gives its output and its log.
+    /// Runs the player for the frames (and further arguments), fed the input (one line a frame, an
+    /// empty one a frame of waiting); gives its output and its log.
     /// </summary>
-    public string Run(int frames, string input)
+    public string Run(int frames, string input, params string[] arguments)
     {
         var info = new ProcessStartInfo("dotnet")
         {
@@ -37,6 +37,7 @@ public sealed class ChildPlayer : IDisposable
         };
         foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Player.dll"), "--data", Data, "--frames", frames.ToString() })
             info.ArgumentList.Add(a);
+        foreach (string a in arguments) info.ArgumentList.Add(a);
         using (Process p = Process.Start(info))
         {
             Task<string> output = p.StandardOutput.ReadToEndAsync(), log = p.StandardError.ReadToEndAsync();

@@ -1,25 +1,15 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Text.RegularExpressions;
-using System.Threading.Tasks;
 using Xunit;
 
 // Two players on this machine: the player (stubs/Player) as a child process with --players 2, each game
 // in a load context of its own and signed in to the Steam stand-in as its own user, in a folder of its
-// own (see SettingsTests).
+// own (ChildPlayer).
 public class MultiplayerTests : IDisposable
 {
-    static readonly string Data = Path.Combine(FindRepo(), "data");
-    readonly string folder = Path.Combine(Path.GetTempPath(), "acolony-multiplayer-" + Guid.NewGuid().ToString("N"));
+    readonly ChildPlayer player = new ChildPlayer();
 
-    public MultiplayerTests()
-    {
-        Directory.CreateDirectory(Path.Combine(folder, "src"));
-        File.WriteAllText(Path.Combine(folder, "src", "AColony.csproj"), string.Empty);
-    }
-
-    public void Dispose() => Directory.Delete(folder, true);
+    public void Dispose() => player.Dispose();
 
     // The host opens a new game's network panel and creates a lobby; alone there it waits (it does not
     // ready itself and leave the panel); it invites the second user from the panel's friends, who
@@ -59,36 +49,6 @@ public class MultiplayerTests : IDisposable
 
     // Runs the two players for the frames, fed 200 frames of waiting (the start) and then the lines
     // ("@2 LINE" for the second player); gives their output and log.
-    string Start(int frames, params string[] lines)
-    {
-        var info = new ProcessStartInfo("dotnet")
-        {
-            WorkingDirectory = folder,
-            RedirectStandardInput = true,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-            UseShellExecute = false
-        };
-        foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Player.dll"), "--data", Data, "--frames", frames.ToString(), "--players", "2" })
-            info.ArgumentList.Add(a);
-        using (Process p = Process.Start(info))
-        {
-            Task<string> output = p.StandardOutput.ReadToEndAsync(), log = p.StandardError.ReadToEndAsync();
-            p.StandardInput.Write(new string('\n', 200) + string.Join("\n", lines) + "\n");
-            p.StandardInput.Close();
-            if (!p.WaitForExit(300000)) p.Kill(true);
-            p.WaitForExit();
-            Assert.Equal(0, p.ExitCode);
-            return output.Result + log.Result;
-        }
-    }
-
-    static string FindRepo()
-    {
-        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-        {
-            if (File.Exists(Path.Combine(d.FullName, "src", "AColony.csproj"))) return d.FullName;
-        }
-        throw new DirectoryNotFoundException("no repository above " + AppContext.BaseDirectory);
-    }
+    string Start(int frames, params string[] lines) =>
+        player.Run(frames, new string('\n', 200) + string.Join("\n", lines) + "\n", "--players", "2");
 }
