@@ -18,7 +18,7 @@ public class AnimalTests
 
     // The new world got its herds at creation (CreateAnimalsStart); over game time they wander
     // and get hungry (their status controller runs).
-    [Fact(Skip = "Order-dependent on the shared game: fails after other tests (a load, stockpiles) change it; see the session note")]
+    [Fact]
     public void HerdsOfTheNewWorldMoveAboutAndGetHungry()
     {
         List<Animal> animals = AIAnimalManager.aiControllersAnimalHerd.OfType<AIControllerAnimalHerd>().SelectMany(h => h.Creatures).OfType<Animal>().Where(a => a.AnimalStatusController.IsAlive()).ToList();
@@ -44,20 +44,26 @@ public class AnimalTests
 
         Creature fly = nest.Creatures[0];
         Vector3Int from = BlockOf(fly);
-        Vector3Int to = from + new Vector3Int(6, 0, 0);
+        Vector3Int to = TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[from.x + 6, 40, from.z]).TerrainBlockIndex;
         game.Play(3, $"animalcmd 1100 {to.x} {to.y} {to.z}");
         Assert.IsType<CreatureJobGoToTerrainBlock>(Creature.TryGetCreatureJobController(fly).CurrentJob);
-        game.Play(300);
-        Assert.True(Distance(BlockOf(fly), to) < Distance(from, to));
+        // (once there it may fly back to its nest)
+        float nearest = Distance(from, to);
+        for (int i = 0; i < 10; i++)
+        {
+            game.Play(30);
+            nearest = Mathf.Min(nearest, Distance(BlockOf(fly), to));
+        }
+        Assert.True(nearest < Distance(from, to));
     }
 
     // An animal attack event brings a pack from the map border that goes for the colonists.
-    [Fact(Skip = "Order-dependent on the shared game: fails after other tests (a load, stockpiles) change it; see the session note")]
+    [Fact]
     public void AnimalAttackEventBringsAnimalsThatGoForTheColonists()
     {
         int before = AIAnimalManager.aiControllersAnimalAttack.Count;
         string text = game.Play(3, "uc1234", "aievent 56 0 0");
-        Assert.Contains("AIEvent started: aievent_animalattack_title", text);
+        Assert.Matches(@"AIEvent started: Animal attack .*\(56\)", text);
         AIControllerAnimalAttack attack = (AIControllerAnimalAttack)AIAnimalManager.aiControllersAnimalAttack.Last();
         Assert.Equal(before + 1, AIAnimalManager.aiControllersAnimalAttack.Count);
         Npc colonist = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];

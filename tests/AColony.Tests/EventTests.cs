@@ -36,6 +36,14 @@ public class EventTests
         Assert.InRange(seconds, AIDifficultyManager.SPAWNRATE_ENEMYEVENT.x * hard - 1, AIDifficultyManager.SPAWNRATE_ENEMYEVENT.y * hard + 1);
         Assert.True(AIDifficultyManager.SPAWNRATE_ENEMYEVENT.y * hard < AIDifficultyManager.SPAWNRATE_ENEMYEVENT.y * AIDifficultyManager.DR_ET_ENEMY_SPAWNRATE[(int)AIDifficultyManager.DIFFICULTY.NORMAL]);
     }
+}
+
+[Collection("Changed game")]
+public class GameOverTests
+{
+    readonly StartedGame game;
+
+    public GameOverTests(ChangedGame changed) => game = changed.Game;
 
     // The console kills every colonist of the colony: the game over event starts and opens in the
     // event panel with its title and its option; OK closes the panel. The timeline now holds the

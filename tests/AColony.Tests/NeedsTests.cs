@@ -3,16 +3,16 @@ using UnityEngine;
 using Xunit;
 
 // Colonists' needs over game time in the shared new game.
-[Collection("Started game")]
+[Collection("Changed game")]
 public class NeedsTests
 {
     readonly StartedGame game;
 
-    public NeedsTests(StartedGame game) => this.game = game;
+    public NeedsTests(ChangedGame changed) => game = changed.Game;
 
     // Food falls with game time; a hungry colonist walks to the berries a console line put beside
     // it, eats one (its food rises, the berries get fewer) and feels the berries' mood.
-    [Fact(Skip = "Order-dependent on the shared game: fails after other tests (a load, stockpiles) change it; see the session note")]
+    [Fact]
     public void HungryColonistEatsBerriesOnTheGround()
     {
         Npc npc = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];

@@ -7,12 +7,12 @@ using Xunit;
 
 // Saving the running game from its menu and loading it again from the main menu (issue 25). Each
 // test ends with a loaded game running, for the tests that follow on the shared game.
-[Collection("Started game")]
+[Collection("Loaded game")]
 public class SaveLoadTests
 {
     readonly StartedGame game;
 
-    public SaveLoadTests(StartedGame game) => this.game = game;
+    public SaveLoadTests(ChangedGame changed) => game = changed.Game;
 
     // The in-game menu (exit key) opens the save page; the typed name is saved.
     string SaveFromMenu(string name)
@@ -44,7 +44,7 @@ public class SaveLoadTests
 
     static int NpcKey(Npc npc) => npc.NTIdentity.ID;
 
-    [Fact(Skip = "Order-dependent on the shared game: fails after other tests (a load, stockpiles) change it; see the session note")]
+    [Fact]
     public void SavedGameLoadsFromTheMainMenuAsItWas()
     {
         string name = "Colony " + DateTime.Now.Ticks;
@@ -75,7 +75,7 @@ public class SaveLoadTests
         }
     }
 
-    [Fact(Skip = "Order-dependent on the shared game: fails after other tests (a load, stockpiles) change it; see the session note")]
+    [Fact]
     public void CorruptSaveIsRefusedWithTheGamesMessage()
     {
         string name = "Corrupt " + DateTime.Now.Ticks;

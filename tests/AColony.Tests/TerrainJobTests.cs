@@ -40,7 +40,7 @@ public class TerrainJobTests
 
     // The cut-tree tool dragged over a tree marks it; in work hours a forester walks there and
     // cuts it: the tree is gone and the cut counts (info tcv); its wood may be hauled off at once.
-    [Fact(Skip = "Order-dependent on the shared game: fails after other tests (a load, stockpiles) change it; see the session note")]
+    [Fact]
     public void CutTreeToolMarksATreeAndAForesterCutsIt()
     {
         List<Npc> npcs = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID);
@@ -62,7 +62,7 @@ public class TerrainJobTests
 
     // Dragging the tool again with X held takes the mark back; a tree marked by no one is not
     // unmarked twice, and marking a marked tree keeps its one job.
-    [Fact(Skip = "Order-dependent on the shared game: fails after other tests (a load, stockpiles) change it; see the session note")]
+    [Fact]
     public void CutTreeToolWithXUnmarks()
     {
         TerrainTree tree = NearestTree(NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0]);

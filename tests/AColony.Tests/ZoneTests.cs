@@ -73,7 +73,7 @@ public class ZoneTests
 
     // The stockpile tool dragged over 3x3 blocks makes a zone there; berries spawned outside it
     // (console) are carried onto its blocks.
-    [Fact(Skip = "Order-dependent on the shared game: fails after other tests (a load, stockpiles) change it; see the session note")]
+    [Fact]
     public void DraggedStockpileGetsBerriesHauled()
     {
         Vector3Int here = game.StartColonistBlocks[0].TerrainBlockIndex;
