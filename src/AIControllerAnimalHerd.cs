@@ -274,6 +274,7 @@ public class AIControllerAnimalHerd : AIControllerBase
         foreach (Creature creature in Creatures)
         {
             creature.AICVars.IsAfterEventOver = true;
+            CombatManager.SetCreatureInCombatState(creature, false);
         }
         SearchNewJobsAllServer();
     }
@@ -286,6 +287,9 @@ public class AIControllerAnimalHerd : AIControllerBase
         return aiEvent == null ? NTTimeManager.NTTimeGame : aiEvent.TimeStampStart;
     }
 
+    /// <summary>
+    /// The herd takes up the event's mode; its members go into combat state (they fight).
+    /// </summary>
     private void StartMode(AIEvent aiEvent, STATE state)
     {
         State = state;
@@ -293,6 +297,10 @@ public class AIControllerAnimalHerd : AIControllerBase
         aiPlayerIDTarget = aiEvent == null ? -1 : aiEvent.GetFirstAttachedPlayerID();
         statusControllersTarget.Clear();
         terrainPlantsTarget.Clear();
+        foreach (Creature creature in Creatures)
+        {
+            CombatManager.SetCreatureInCombatState(creature, true);
+        }
     }
 
     /// <summary>

@@ -120,9 +120,9 @@ public static class StatusManager
 
 	/// <summary>
 	/// Server: an injury hits the creature: the direct damage and direct bleeding come off its
-	/// health at once (as injury damage), the bleeding runs on for bleedingTime minutes, a skill
-	/// gain of the attacker is applied, and a creature without health left dies (or goes down, when
-	/// bailout spares it).
+	/// health at once (as injury damage), the hit creature's AI group learns of the dealer (fights
+	/// back), the bleeding runs on for bleedingTime minutes, a skill gain of the attacker is applied,
+	/// and a creature without health left dies (or goes down, when bailout spares it).
 	/// </summary>
 	public static void NTSendAddSEInjuryServer(CreatureStatusController statusController, ItemSEInjury itemSEInjury, float damage, float directBleedDamage, float bleedingDamagePerMinute, float bleedingTime, float recoverTime, float medicateValue, int bodyPartID, KILLTYPE killType, NTS_NpcSkillSyncInfo ntsSkill, object damageDealer, bool bailout)
 	{
@@ -148,6 +148,7 @@ public static class StatusManager
 		NpcAttributeManager.NTAddSkillToNpcCheckServerToClient(ntsSkill);
 
 		float total = damage + directBleedDamage;
+		AICF.AICF_StatusControllerDamageActionServer(statusController.ReferencedObject, damageDealer, total);
 		statusController.CurrentHealth -= total;
 		statusController.DamageByInjury += total;
 		CheckHealth(statusController, killType, bailout);
@@ -258,7 +259,7 @@ public static class StatusManager
 
 	/// <summary>
 	/// Sets the main state and lets the creature (and NpcManager) act on it, as a state update
-	/// from the network would.
+	/// from the network would; a dead creature leaves its corpse (and what it carried) as items.
 	/// </summary>
 	private static void SetState(CreatureStatusController statusController, StatusController.STATE newState, KILLTYPE killType)
 	{
@@ -286,6 +287,10 @@ public static class StatusManager
 			IsInBed = CreatureJobOffState.IsInBed(creature)
 		};
 		MainManager.NpcManager.SetCreatureMainStatusUpdate(creature, nts);
+		if (newState == StatusController.STATE.DEAD)
+		{
+			MainManager.ItemContainerManager.CreateItemContainersDeadCreature(creature, Creature.TryGetMoveControllerOfCreature(creature).GetCurrentTerrainBlock(), creature.NTIdentity.OwnerID, true);
+		}
 	}
 
 	#endregion

@@ -1,0 +1,48 @@
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Combat in the started new game: orders to attack, hits, fight-back and death.
+[Collection("Started game")]
+public class CombatTests
+{
+    readonly StartedGame game;
+
+    public CombatTests(StartedGame game) => this.game = game;
+
+    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
+
+    static Vector3 At(Creature c) => Creature.TryGetMoveControllerOfCreature(c).GetCurrentPosition();
+
+    // A herd animal marked with the terrain-job menu's hunt tool: a selected colonist, ordered to
+    // hunt it by a right click on it, walks to it and hits it; the herd fights back, and the dead
+    // one leaves its corpse as an item.
+    [Fact]
+    public void ColonistOrderedToAttackAnAnimalFightsItToADeath()
+    {
+        Npc npc = NpcManager.NpcsMainPlayer[0];
+        Vector3 from = At(npc);
+        Animal animal = NpcManager.Animals.Where(a => a.AnimalStatusController.IsAlive() && a.AIController is AIControllerAnimalHerd h && h.State == AIControllerAnimalHerd.STATE.DEFAULT)
+            .OrderBy(a => Vector3.Distance(At(a), from)).First();
+        AIControllerAnimalHerd herd = (AIControllerAnimalHerd)animal.AIController;
+        Vector3Int a0 = Creature.TryGetMoveControllerOfCreature(animal).GetCurrentTerrainBlock().TerrainBlockIndex;
+        Vector3Int near = TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[a0.x + 4, 40, a0.z]).TerrainBlockIndex;
+        game.Play(3, "uc1234", $"npc t 0 {near.x} {near.y} {near.z}", $"goto {a0.x} {a0.y} {a0.z}");
+
+        game.Play(9, "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu", "call UITerrainJobMenuPanelScript.ButtonActionMode 3",
+            Aim(At(animal)), "press 0", null, "release 0", null, "call ModeChangeManager.SetModeNull");
+        string text = game.Play(8, Aim(At(npc)), "click 0", null, Aim(At(animal)), "click 1", null, "show UINpcActionJobSelectPanelScript");
+        Assert.Contains("textsJobs[]: \"Hunt\"", text);
+        StatusController npcStatus = npc.NpcStatusController;
+        float health = npcStatus.CurrentHealth;
+        game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob 1");
+        Assert.IsType<CreatureJobCombatMelee>(npc.NpcJobController.CurrentJob);
+        for (int i = 0; i < 10 && animal.AnimalStatusController.IsAlive() && !npcStatus.IsDead(); i++) game.Play(300);
+        Assert.Equal(AIControllerAnimalHerd.STATE.ATTACK, herd.State);
+        Assert.True(npcStatus.CurrentHealth < health);
+        Creature dead = animal.AnimalStatusController.IsDead() ? animal : npc;
+        Assert.True(Creature.TryGetStatusControllerOfCreature(dead).IsDead());
+        Assert.Contains(MainManager.ItemContainerManager.itemContainers.Values, c => c.ItemSlot.ItemUnit.ReferencedObject == dead);
+    }
+}
