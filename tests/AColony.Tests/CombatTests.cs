@@ -13,6 +13,8 @@ public class CombatTests
 
     static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
+    static Vector3 Top(int x, int z) => TF.GetTerrainBlockGlobalTopMiddlePosition(TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]));
+
     static Vector3 At(Creature c) => Creature.TryGetMoveControllerOfCreature(c).GetCurrentPosition();
 
     // A herd animal marked with the terrain-job menu's hunt tool: a selected colonist, ordered to
@@ -23,6 +25,7 @@ public class CombatTests
     {
         Npc npc = NpcManager.NpcsMainPlayer[0];
         Vector3 from = At(npc);
+        Vector3Int home = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
         Animal animal = NpcManager.Animals.Where(a => a.AnimalStatusController.IsAlive() && a.AIController is AIControllerAnimalHerd h && h.State == AIControllerAnimalHerd.STATE.DEFAULT)
             .OrderBy(a => Vector3.Distance(At(a), from)).First();
         AIControllerAnimalHerd herd = (AIControllerAnimalHerd)animal.AIController;
@@ -30,13 +33,15 @@ public class CombatTests
         Vector3Int near = TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[a0.x + 4, 40, a0.z]).TerrainBlockIndex;
         game.Play(3, "uc1234", $"npc t 0 {near.x} {near.y} {near.z}", $"goto {a0.x} {a0.y} {a0.z}");
 
-        game.Play(9, "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu", "call UITerrainJobMenuPanelScript.ButtonActionMode 3",
-            Aim(At(animal)), "press 0", null, "release 0", null, "call ModeChangeManager.SetModeNull");
+        // the tool dragged over the ground around it
+        game.Play(10, "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu", "call UITerrainJobMenuPanelScript.ButtonActionMode 3",
+            Aim(Top(a0.x - 1, a0.z - 1)), "press 0", null, Aim(Top(a0.x + 1, a0.z + 1)), "release 0", null, "call ModeChangeManager.SetModeNull");
         string text = game.Play(8, Aim(At(npc)), "click 0", null, Aim(At(animal)), "click 1", null, "show UINpcActionJobSelectPanelScript");
-        Assert.Contains("textsJobs[]: \"Hunt\"", text);
+        int hunt = text.Split('\n').Where(l => l.Contains("textsJobs[]")).ToList().FindIndex(l => l.Contains("\"Hunt\""));
+        Assert.True(hunt >= 0, text);
         StatusController npcStatus = npc.NpcStatusController;
         float health = npcStatus.CurrentHealth;
-        game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob 1");
+        game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + hunt);
         Assert.IsType<CreatureJobCombatMelee>(npc.NpcJobController.CurrentJob);
         for (int i = 0; i < 10 && animal.AnimalStatusController.IsAlive() && !npcStatus.IsDead(); i++) game.Play(300);
         Assert.Equal(AIControllerAnimalHerd.STATE.ATTACK, herd.State);
@@ -44,5 +49,6 @@ public class CombatTests
         Creature dead = animal.AnimalStatusController.IsDead() ? animal : npc;
         Assert.True(Creature.TryGetStatusControllerOfCreature(dead).IsDead());
         Assert.Contains(MainManager.ItemContainerManager.itemContainers.Values, c => c.ItemSlot.ItemUnit.ReferencedObject == dead);
+        game.Play(2, $"npc t 0 {home.x} {home.y} {home.z}"); // back where the other tests find it
     }
 }
