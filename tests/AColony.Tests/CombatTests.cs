@@ -31,7 +31,7 @@ public class CombatTests
         AIControllerAnimalHerd herd = (AIControllerAnimalHerd)animal.AIController;
         Vector3Int a0 = Creature.TryGetMoveControllerOfCreature(animal).GetCurrentTerrainBlock().TerrainBlockIndex;
         Vector3Int near = TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[a0.x + 4, 40, a0.z]).TerrainBlockIndex;
-        game.Play(3, "uc1234", $"npc t 0 {near.x} {near.y} {near.z}", $"goto {a0.x} {a0.y} {a0.z}");
+        game.Play(4, "uc1234", "cam save", $"npc t 0 {near.x} {near.y} {near.z}", $"goto {a0.x} {a0.y} {a0.z}");
 
         // the tool dragged over the ground around it
         game.Play(10, "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu", "call UITerrainJobMenuPanelScript.ButtonActionMode 3",
@@ -49,6 +49,6 @@ public class CombatTests
         Creature dead = animal.AnimalStatusController.IsDead() ? animal : npc;
         Assert.True(Creature.TryGetStatusControllerOfCreature(dead).IsDead());
         Assert.Contains(MainManager.ItemContainerManager.itemContainers.Values, c => c.ItemSlot.ItemUnit.ReferencedObject == dead);
-        game.Play(2, $"npc t 0 {home.x} {home.y} {home.z}"); // back where the other tests find it
+        game.Play(3, $"npc t 0 {home.x} {home.y} {home.z}", "cam load"); // back as the other tests find it
     }
 }
