@@ -425,6 +425,10 @@ public class NpcJobBuildComponentAction : CreatureJob
 		{
 			return this.BuildComponent.BCR.NTProgressControllerRepair;
 		}
+		if (this.Type == TYPE.CRAFT && this.BuildComponentCraft != null)
+		{
+			return this.BuildComponentCraft.NTProgressController;
+		}
 		if (this.TerrainJobCutTree != null && this.TerrainJobCutTree.TerrainTree != null)
 		{
 			return this.TerrainJobCutTree.TerrainTree.NTProgressController;
@@ -438,7 +442,7 @@ public class NpcJobBuildComponentAction : CreatureJob
 
 	/// <summary>
 	/// At the work block: the component is marked in use by a colonist (crafting, burning,
-	/// entertainment), the colonist becomes a worker of the progress it adds to (repair, cut, mine),
+	/// entertainment), the colonist becomes a worker of the progress it adds to (craft, repair, cut, mine),
 	/// or the work time starts.
 	/// </summary>
 	private void StartWork()
@@ -503,6 +507,11 @@ public class NpcJobBuildComponentAction : CreatureJob
 		switch (this.Type)
 		{
 			case TYPE.CRAFT:
+				if (this.BuildComponentCraft.NPCIsCraftValid() && progress.IsFinished())
+				{
+					this.BuildComponentCraft.NTFinishCraftJobServer(this.CurrentNpc);
+					return true;
+				}
 				return !this.BuildComponentCraft.NPCIsCraftValid();
 			case TYPE.RESOURCE_BURN:
 				return !this.BuildComponentRB.IsRecourceBurnJobSelected() || !this.BuildComponentRB.BCM.IsFuelValid();

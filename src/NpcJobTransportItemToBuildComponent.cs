@@ -284,7 +284,7 @@ public class NpcJobTransportItemToBuildComponent : CreatureJob
 			return bed != null && slotIndex >= 0 && slotIndex < bed.BedSlots.Count && bed.BedSlots[slotIndex].ReferencedNpc == null &&
 				(!bed.BedSlots[slotIndex].ProgressLockNpc.IsLocked() || bed.BedSlots[slotIndex].ProgressLockNpc.GetReferencedObject() == npc);
 		}
-		return slotIndex >= 0 && slotIndex < buildComponent.BCI.BCItemSlots.Count && !buildComponent.BCI.BCItemSlots[slotIndex].IsMax();
+		return slotIndex >= 0 && slotIndex < buildComponent.BCI.BCItemSlots.Count && (buildComponent.BCI.BCItemSlots[slotIndex].IsNull() || !buildComponent.BCI.BCItemSlots[slotIndex].IsMax());
 	}
 
 	/// <summary>

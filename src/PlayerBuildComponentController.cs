@@ -74,7 +74,8 @@ public class PlayerBuildComponentController : MonoBehaviour
     }
 
     /// <summary>
-    /// Redraws the crafting station's job panel when the station is the one open.
+    /// Redraws the crafting station's recipes, queue and job panel (once a recipe of it was chosen)
+    /// when the station is the one open.
     /// </summary>
     public void TryReInitBuildComponentCraft(BuildComponentCraft buildComponentCraft)
     {
@@ -82,7 +83,8 @@ public class PlayerBuildComponentController : MonoBehaviour
         {
             return;
         }
-        if (UIBuildComponentCraftJobSetPanelScript != null && UIBuildComponentCraftJobSetPanelScript.gameObject.activeSelf)
+        MainManager.UIManager.UIMainActionMenusPanelScript.UIBuildComponentPanelScript.UIBuildComponentCraftPanelScript.ReInit(buildComponentCraft);
+        if (UIBuildComponentCraftJobSetPanelScript != null && buildComponentCraft.CraftInfo.CraftJobSetT.CraftItem != null)
         {
             UIBuildComponentCraftJobSetPanelScript.UpdatePanel();
             UIBuildComponentCraftJobSetPanelScript.UpdateItems();
@@ -118,7 +120,13 @@ public class PlayerBuildComponentController : MonoBehaviour
         }
         if (isOpen)
         {
-            MainManager.UIManager.UIMainActionMenusPanelScript.UIBuildComponentPanelScript.SetActive(true);
+            UIBuildComponentPanelScript uiBuildComponent = MainManager.UIManager.UIMainActionMenusPanelScript.UIBuildComponentPanelScript;
+            uiBuildComponent.SetActive(true);
+            uiBuildComponent.UIBuildComponentCraftPanelScript.gameObject.SetActive(CurrentBuildComponentCraft != null);
+            if (CurrentBuildComponentCraft != null)
+            {
+                uiBuildComponent.UIBuildComponentCraftPanelScript.ReInitOpen(CurrentBuildComponentCraft);
+            }
         }
         if (CurrentBuildComponentCraft != null)
         {

@@ -8,8 +8,8 @@ using UnityEngine;
 /// Each frame the mouse ray of the main camera gives the block under the mouse, and the blocks
 /// under it when a button went down and up (what the tools' drags are made of). With no tool
 /// open, a left click selects the creature, item pile, build component or construction site
-/// under the mouse and opens its panel, else the zone there and its menu (empty ground clears the
-/// selection); a right click with a colonist selected lists its orders on the target
+/// under the mouse (a build component also when it stands on the block under it) and opens its
+/// panel, else the zone there and its menu (empty ground clears the selection); a right click with a colonist selected lists its orders on the target
 /// (NpcJobManager.ReInitNpcJobsSelectInfo).
 /// </summary>
 public class PlayerInteractController : MonoBehaviour
@@ -153,7 +153,7 @@ public class PlayerInteractController : MonoBehaviour
         Creature creature = GetCreatureHit(hit);
         ItemContainer itemContainer = GetItemContainerHit(hit);
         BuildComponentPre buildComponentPre = hit.collider == null ? null : BuildComponentPre.IsHitBuildComponentPre(hit);
-        BuildComponentBase buildComponent = hit.collider == null ? null : StatusController.IsHitBuildComponentBase(hit);
+        BuildComponentBase buildComponent = GetBuildComponentHit(hit);
         if (creature != null)
         {
             player.PlayerNpcController.CurrentCreature = creature;
@@ -197,7 +197,7 @@ public class PlayerInteractController : MonoBehaviour
         Creature creature = GetCreatureHit(hit);
         MainManager.NpcJobManager.ReInitNpcJobsSelectInfo(npc, MainManager.TerrainManager.IsHitTerrainBlockOnChunk(hit),
             creature == null || creature == npc ? null : Creature.TryGetStatusControllerOfCreature(creature),
-            StatusController.IsHitBuildComponentBase(hit) as BuildComponent, BuildComponentPre.IsHitBuildComponentPre(hit), TerrainTree.IsHitTerrainTree(hit.collider));
+            GetBuildComponentHit(hit) as BuildComponent, BuildComponentPre.IsHitBuildComponentPre(hit), TerrainTree.IsHitTerrainTree(hit.collider));
     }
 
     /// <summary>
@@ -240,6 +240,20 @@ public class PlayerInteractController : MonoBehaviour
         {
             yield return animal;
         }
+    }
+
+    /// <summary>
+    /// The build component whose collider was hit, else the one standing on the block that was hit.
+    /// </summary>
+    private static BuildComponentBase GetBuildComponentHit(RaycastHit hit)
+    {
+        if (hit.collider == null)
+        {
+            return null;
+        }
+        BuildComponentBase buildComponent = StatusController.IsHitBuildComponentBase(hit);
+        TerrainBlock terrainBlock = MainManager.TerrainManager.IsHitTerrainBlockOnChunk(hit);
+        return buildComponent != null || terrainBlock == null ? buildComponent : MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentBase>(TF.TerrainBlockTopBlock(terrainBlock));
     }
 
     /// <summary>

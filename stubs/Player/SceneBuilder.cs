@@ -120,7 +120,12 @@ namespace PlayerStandIn
             ["UISaveLoadPanelScript.textsPlayerSelect"] = 4,
             ["UISaveLoadPanelScript.uiDropDownMenusPlayerSelect"] = 4,
             ["UITopNpcSectionJobsPanelScript.textsPriority"] = 11,
+            ["UIBuildComponentCraftJobSetPanelScript.uiItemSlotPanelScripts"] = 4,
+            ["BCI.BCItemSlots"] = 3,
         };
+        // and the serializable objects the code makes itself that a prefab fills (a craft table's
+        // item slots)
+        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI" };
         // and the entries a prefab's list holds (a blueprint's footprint: its own block over the
         // ground, built and used from the ground in front of it)
         static readonly Dictionary<string, object[]> s_ListValues = new Dictionary<string, object[]>
@@ -210,6 +215,7 @@ namespace PlayerStandIn
         /// <summary>The value for a field, or null to leave it as it is.</summary>
         object ValueFor(Type type, string name, object current, int depth)
         {
+            if (current != null && Array.IndexOf(s_PrefabFilled, name) >= 0) Fill(current, depth + 1);
             if (current == null && (type.Assembly == m_Game || typeof(UnityEventBase).IsAssignableFrom(type)) && type.IsClass && !type.IsAbstract && depth < 8
                 && !typeof(Object).IsAssignableFrom(type) && type.IsDefined(typeof(SerializableAttribute), false)
                 && type.GetConstructor(Type.EmptyTypes) != null)

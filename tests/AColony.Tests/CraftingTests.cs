@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+// Crafting at a table built in the started new game: a click on the table shows its recipes,
+// a recipe with the count typed in goes into the table's queue, and the colonists carry the
+// ingredients in and craft.
+[Collection("Started game")]
+public class CraftingTests
+{
+    readonly StartedGame game;
+
+    public CraftingTests(StartedGame game) => this.game = game;
+
+    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
+
+    static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
+
+    // A flat free ground block west of the colonists (the build tests take the east).
+    static TerrainBlock FreeGround(int dz)
+    {
+        Vector3Int near = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0].NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+        for (int x = near.x - 3; ; x--)
+        {
+            TerrainBlock b = Ground(x, near.z + dz);
+            bool flat = Enumerable.Range(0, 9).All(i => Ground(x + i / 3 - 1, near.z + dz + i % 3 - 1)?.TerrainBlockIndex.y == b?.TerrainBlockIndex.y);
+            if (b != null && flat && !MainManager.TerrainBlockInfoDataBase.ContainsTerrainBlockAnything(b) && MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(b)) == null
+                && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(TF.TerrainBlockBottomBlock(b)) == null)
+            {
+                return b;
+            }
+        }
+    }
+
+    static string Item(int id, int count, TerrainBlock b) => string.Format("item {0} {1} {2} {3} {4}", id, count, b.TerrainBlockIndex.x, b.TerrainBlockIndex.y, b.TerrainBlockIndex.z);
+
+    // Plays in steps of 100 frames until done (at most the rounds), the colonists' day plan all
+    // work hours meanwhile (free time is spent on entertainment), put back after.
+    void PlayWorking(int rounds, Func<bool> done, params string[] first)
+    {
+        var work = new List<string>(first);
+        var back = new List<string>();
+        for (int row = 0; row < NpcManager.NpcsMainPlayer.Count; row++)
+        {
+            byte[] before = NpcManager.NpcsMainPlayer[row].NpcStatusController.StatusScheduleController.GetHourTypes();
+            for (int h = 0; h < 24; h++)
+            {
+                work.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + h + " WORK");
+                back.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + h + " " + (StatusScheduleController.HOUR_TYPE)before[h]);
+            }
+        }
+        try
+        {
+            Console.Error.WriteLine(game.Play(work.Count + 1, work.ToArray()));
+            for (int i = 0; i < rounds && !done(); i++)
+            {
+                Console.Error.WriteLine(game.Play(100));
+            }
+        }
+        finally
+        {
+            game.Play(back.Count + 1, back.ToArray());
+        }
+    }
+
+    // A workbench placed from the build menu and built by the colonists from wood spawned beside it.
+    BuildComponentCraft BuildTable(TerrainBlock target)
+    {
+        TerrainBlock top = TF.TerrainBlockTopBlock(target);
+        Console.Error.WriteLine("target " + target.TerrainBlockIndex + " top " + top.TerrainBlockIndex);
+        PlayWorking(60, () => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(top) != null,
+            "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
+            "call UIItemSelectionSlotPanelScript.ButtonActionItem", Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(target)), "click 0", null,
+            "call UIBuildMenuPanelScript.ButtonActionClose", "uc1234", Item(100, 5, FreeGround(2)));
+        return MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(top);
+    }
+
+    // The count field's number in the open job panel (the player types it, the field's end of edit
+    // calls the panel's handler).
+    static string TypeCount(int count)
+    {
+        int n = Array.FindIndex(UnityEngine.Object.FindObjectsOfType(typeof(TMP_InputField)), f => f.name == "UIBuildComponentCraftJobSetPanelScript.inputFieldCount");
+        return "call TMP_InputField#" + n + ".set_text " + count;
+    }
+
+    [Fact]
+    public void TwoMealsOrderedAtATableAreCraftedFromBerries()
+    {
+        TerrainBlock target = FreeGround(0);
+        BuildComponentCraft table = BuildTable(target);
+        Assert.NotNull(table);
+        Console.Error.WriteLine("slots " + table.BCI.BCItemSlots?.Count + " recipes " + table.CraftInfo.CraftItemsCraft.Count);
+        string shown = game.Play(6, Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(target)), "click 0", null, "call UIBuildComponentCraftJobTypeSelectPanelScript.ButtonActionCraft",
+            "show UIBuildComponentCraftPanelScript", "call UIBuildComponentCraftItemSlotPanelScript.ButtonActionItem");
+        Console.Error.WriteLine(shown);
+        Assert.Contains("1x item_meal", shown);
+        shown = game.Play(4, TypeCount(2), "call UIBuildComponentCraftJobSetPanelScript.InputFieldActionCount", "call UIBuildComponentCraftJobSetPanelScript.ButtonActionCraft", "show UIBuildComponentCraftPanelScript");
+        Console.Error.WriteLine(shown);
+        CraftInfo.CraftJob job = Assert.Single(table.CraftInfo.CraftJobs);
+        Assert.Equal(2, job.Count);
+
+        foreach (Npc n in NpcManager.NpcsMainPlayer) n.IS_DEBUG_JOBSECTIONS = true;
+        PlayWorking(60, () => table.CraftInfo.CraftJobs.Count == 0, "uc1234", Item(110, 4, FreeGround(-2)));
+ var mi = typeof(NpcJobTransportItemToBuildComponent).GetMethod("CreateJobSelectInfosCraft", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        foreach (var j in (System.Collections.IEnumerable)mi.Invoke(null, new object[] { NpcManager.NpcsMainPlayer[0], table })) Console.Error.WriteLine("transport " + j);
+        Console.Error.WriteLine("action " + NpcJobBuildComponentAction.CreateJobSelectInfoCraftServer(NpcManager.NpcsMainPlayer[0], table) + " type " + table.GetCraftType() + " cur " + table.CraftInfo.CurrentCraftJob);
+        foreach (Npc n in NpcManager.NpcsMainPlayer) Console.Error.WriteLine("npc job " + n.NpcJobController.CurrentJob?.GetType().Name + " " + n.NpcJobController.CurrentJob?.GetDescriptionFromJob());
+        Console.Error.WriteLine("jobs " + table.CraftInfo.CraftJobs.Count + " slot0 " + table.BCI.BCItemSlots[0].ItemUnit.Item?.PSIItem.ID + " x" + table.BCI.BCItemSlots[0].ItemUnit.Count);
+        Assert.Empty(table.CraftInfo.CraftJobs);
+        Assert.Same(ItemDataBase.GetItemByID(111), table.BCI.BCItemSlots[0].ItemUnit.Item);
+        Assert.Equal(2, table.BCI.BCItemSlots[0].ItemUnit.Count);
+    }
+}
