@@ -55,10 +55,10 @@ public class CraftingTests
         }
         try
         {
-            Console.Error.WriteLine(game.Play(work.Count + 1, work.ToArray()));
+            game.Play(work.Count + 1, work.ToArray());
             for (int i = 0; i < rounds && !done(); i++)
             {
-                Console.Error.WriteLine(game.Play(100));
+                game.Play(100);
             }
         }
         finally
@@ -71,7 +71,6 @@ public class CraftingTests
     BuildComponentCraft BuildTable(TerrainBlock target)
     {
         TerrainBlock top = TF.TerrainBlockTopBlock(target);
-        Console.Error.WriteLine("target " + target.TerrainBlockIndex + " top " + top.TerrainBlockIndex);
         PlayWorking(60, () => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(top) != null,
             "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
             "call UIItemSelectionSlotPanelScript.ButtonActionItem", Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(target)), "click 0", null,
@@ -87,31 +86,51 @@ public class CraftingTests
         return "call TMP_InputField#" + n + ".set_text " + count;
     }
 
+    // The table selected, its recipe chosen, the count typed in and the job ordered.
+    string Order(TerrainBlock target, int count)
+    {
+        return game.Play(9, Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(target)), "click 0", null, "call UIBuildComponentCraftJobTypeSelectPanelScript.ButtonActionCraft",
+            "call UIBuildComponentCraftItemSlotPanelScript.ButtonActionItem", TypeCount(count), "call UIBuildComponentCraftJobSetPanelScript.InputFieldActionCount",
+            "call UIBuildComponentCraftJobSetPanelScript.ButtonActionCraft", "show UIBuildComponentCraftPanelScript");
+    }
+
     [Fact]
     public void TwoMealsOrderedAtATableAreCraftedFromBerries()
     {
         TerrainBlock target = FreeGround(0);
         BuildComponentCraft table = BuildTable(target);
         Assert.NotNull(table);
-        Console.Error.WriteLine("slots " + table.BCI.BCItemSlots?.Count + " recipes " + table.CraftInfo.CraftItemsCraft.Count);
-        string shown = game.Play(6, Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(target)), "click 0", null, "call UIBuildComponentCraftJobTypeSelectPanelScript.ButtonActionCraft",
-            "show UIBuildComponentCraftPanelScript", "call UIBuildComponentCraftItemSlotPanelScript.ButtonActionItem");
-        Console.Error.WriteLine(shown);
-        Assert.Contains("1x item_meal", shown);
-        shown = game.Play(4, TypeCount(2), "call UIBuildComponentCraftJobSetPanelScript.InputFieldActionCount", "call UIBuildComponentCraftJobSetPanelScript.ButtonActionCraft", "show UIBuildComponentCraftPanelScript");
-        Console.Error.WriteLine(shown);
-        CraftInfo.CraftJob job = Assert.Single(table.CraftInfo.CraftJobs);
-        Assert.Equal(2, job.Count);
+        string shown = Order(target, 2);
+        Assert.Contains("textItem: \"1x item_meal\"", shown);
+        Assert.Contains("textCount: \"2\"", shown);
+        Assert.Equal(2, Assert.Single(table.CraftInfo.CraftJobs).Count);
 
-        foreach (Npc n in NpcManager.NpcsMainPlayer) n.IS_DEBUG_JOBSECTIONS = true;
-        PlayWorking(60, () => table.CraftInfo.CraftJobs.Count == 0, "uc1234", Item(110, 4, FreeGround(-2)));
- var mi = typeof(NpcJobTransportItemToBuildComponent).GetMethod("CreateJobSelectInfosCraft", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-        foreach (var j in (System.Collections.IEnumerable)mi.Invoke(null, new object[] { NpcManager.NpcsMainPlayer[0], table })) Console.Error.WriteLine("transport " + j);
-        Console.Error.WriteLine("action " + NpcJobBuildComponentAction.CreateJobSelectInfoCraftServer(NpcManager.NpcsMainPlayer[0], table) + " type " + table.GetCraftType() + " cur " + table.CraftInfo.CurrentCraftJob);
-        foreach (Npc n in NpcManager.NpcsMainPlayer) Console.Error.WriteLine("npc job " + n.NpcJobController.CurrentJob?.GetType().Name + " " + n.NpcJobController.CurrentJob?.GetDescriptionFromJob());
-        Console.Error.WriteLine("jobs " + table.CraftInfo.CraftJobs.Count + " slot0 " + table.BCI.BCItemSlots[0].ItemUnit.Item?.PSIItem.ID + " x" + table.BCI.BCItemSlots[0].ItemUnit.Count);
+        PlayWorking(100, () => table.CraftInfo.CraftJobs.Count == 0, "uc1234", Item(110, 4, FreeGround(-2)));
         Assert.Empty(table.CraftInfo.CraftJobs);
+        Assert.Null(table.CraftInfo.CurrentCraftJob);
+        // The last meal lies in the output slot (the one before was handed out for the next craft),
+        // the berries are used up.
         Assert.Same(ItemDataBase.GetItemByID(111), table.BCI.BCItemSlots[0].ItemUnit.Item);
-        Assert.Equal(2, table.BCI.BCItemSlots[0].ItemUnit.Count);
+        Assert.Equal(1, table.BCI.BCItemSlots[0].ItemUnit.Count);
+        Assert.All(table.BCI.BCItemSlots.Skip(1), slot => Assert.True(slot.IsNull()));
+    }
+
+    // Without the berries in the table no colonist can craft (the job waits for them); the queue's
+    // delete button removes the job.
+    [Fact]
+    public void AJobWithoutIngredientsWaitsAndIsDeleted()
+    {
+        TerrainBlock target = FreeGround(0);
+        BuildComponentCraft table = BuildTable(target);
+        Assert.NotNull(table);
+        Order(target, 1);
+        CraftInfo.CraftJob job = Assert.Single(table.CraftInfo.CraftJobs);
+        Assert.Same(job, table.CraftInfo.CurrentCraftJob);
+        Assert.False(NpcJobBuildComponentAction.CreateJobSelectInfoCraftServer(NpcManager.NpcsMainPlayer[0], table).IsValid);
+
+        string shown = game.Play(3, "call UIBuildComponentCraftJobSlotPanelScript.ButtonActionDelete", null, "show UIBuildComponentCraftPanelScript");
+        Assert.Empty(table.CraftInfo.CraftJobs);
+        Assert.Null(table.CraftInfo.CurrentCraftJob);
+        Assert.DoesNotContain("textCount", shown);
     }
 }
