@@ -11,9 +11,9 @@ public class BuildTests
 
     public BuildTests(StartedGame game) => this.game = game;
 
-    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
+    internal static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
-    static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
+    internal static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
 
     // The free ground block nearest to the east of a colonist, a few blocks off.
     static TerrainBlock FreeGround(int dz)
@@ -32,7 +32,7 @@ public class BuildTests
     }
 
     // Its neighbours are as high, so the camera's ray reaches its top.
-    static bool IsFlat(TerrainBlock b)
+    internal static bool IsFlat(TerrainBlock b)
     {
         Vector3Int i = b.TerrainBlockIndex;
         for (int dx = -1; dx <= 1; dx++)
@@ -42,7 +42,7 @@ public class BuildTests
     }
 
     // The top of a walkable ground block, where the mouse points.
-    static string AimAt(TerrainBlock walkable) => Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(walkable));
+    internal static string AimAt(TerrainBlock walkable) => Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(walkable));
 
     [Fact]
     public void ATablePlacedFromTheBuildMenuIsBuiltByColonists()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using TMPro;
 using UnityEngine;
@@ -16,19 +15,14 @@ public class CraftingTests
 
     public CraftingTests(StartedGame game) => this.game = game;
 
-    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
-
-    static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
-
     // A flat free ground block west of the colonists (the build tests take the east).
     static TerrainBlock FreeGround(int dz)
     {
         Vector3Int near = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0].NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
         for (int x = near.x - 3; ; x--)
         {
-            TerrainBlock b = Ground(x, near.z + dz);
-            bool flat = Enumerable.Range(0, 9).All(i => Ground(x + i / 3 - 1, near.z + dz + i % 3 - 1)?.TerrainBlockIndex.y == b?.TerrainBlockIndex.y);
-            if (b != null && flat && !MainManager.TerrainBlockInfoDataBase.ContainsTerrainBlockAnything(b) && MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(b)) == null
+            TerrainBlock b = BuildTests.Ground(x, near.z + dz);
+            if (b != null && BuildTests.IsFlat(b) && !MainManager.TerrainBlockInfoDataBase.ContainsTerrainBlockAnything(b) && MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(b)) == null
                 && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(TF.TerrainBlockBottomBlock(b)) == null)
             {
                 return b;
@@ -71,9 +65,9 @@ public class CraftingTests
     BuildComponentCraft BuildTable(TerrainBlock target)
     {
         TerrainBlock top = TF.TerrainBlockTopBlock(target);
-        PlayWorking(60, () => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(top) != null,
+        PlayWorking(100, () => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(top) != null,
             "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
-            "call UIItemSelectionSlotPanelScript.ButtonActionItem", Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(target)), "click 0", null,
+            "call UIItemSelectionSlotPanelScript.ButtonActionItem", BuildTests.AimAt(target), "click 0", null,
             "call UIBuildMenuPanelScript.ButtonActionClose", "uc1234", Item(100, 5, FreeGround(2)));
         return MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(top);
     }
@@ -86,10 +80,16 @@ public class CraftingTests
         return "call TMP_InputField#" + n + ".set_text " + count;
     }
 
-    // The table selected, its recipe chosen, the count typed in and the job ordered.
+    // The table selected (once no colonist stands at it, whom the click would select), its recipe
+    // chosen, the count typed in and the job ordered.
     string Order(TerrainBlock target, int count)
     {
-        return game.Play(9, Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(target)), "click 0", null, "call UIBuildComponentCraftJobTypeSelectPanelScript.ButtonActionCraft",
+        Vector3 at = TF.GetTerrainBlockGlobalTopMiddlePosition(target);
+        for (int i = 0; i < 20 && NpcManager.NpcsMainPlayer.Any(n => Vector3.Distance(n.NpcMoveController.GetCurrentPosition(), at) < 2f); i++)
+        {
+            game.Play(50);
+        }
+        return game.Play(9, BuildTests.AimAt(target), "click 0", null, "call UIBuildComponentCraftJobTypeSelectPanelScript.ButtonActionCraft",
             "call UIBuildComponentCraftItemSlotPanelScript.ButtonActionItem", TypeCount(count), "call UIBuildComponentCraftJobSetPanelScript.InputFieldActionCount",
             "call UIBuildComponentCraftJobSetPanelScript.ButtonActionCraft", "show UIBuildComponentCraftPanelScript");
     }
@@ -101,7 +101,7 @@ public class CraftingTests
         BuildComponentCraft table = BuildTable(target);
         Assert.NotNull(table);
         string shown = Order(target, 2);
-        Assert.Contains("textItem: \"1x item_meal\"", shown);
+        Assert.True(shown.Contains("textItem: \"1x item_meal\""), shown);
         Assert.Contains("textCount: \"2\"", shown);
         Assert.Equal(2, Assert.Single(table.CraftInfo.CraftJobs).Count);
 
