@@ -507,12 +507,16 @@ public class NpcJobBuildComponentAction : CreatureJob
 		switch (this.Type)
 		{
 			case TYPE.CRAFT:
-				if (this.BuildComponentCraft.NPCIsCraftValid() && progress.IsFinished())
+				if (!this.BuildComponentCraft.NPCIsCraftValid())
 				{
-					this.BuildComponentCraft.NTFinishCraftJobServer(this.CurrentNpc);
 					return true;
 				}
-				return !this.BuildComponentCraft.NPCIsCraftValid();
+				if (!progress.IsFinished())
+				{
+					return false;
+				}
+				this.BuildComponentCraft.NTFinishCraftJobServer(this.CurrentNpc);
+				return true;
 			case TYPE.RESOURCE_BURN:
 				return !this.BuildComponentRB.IsRecourceBurnJobSelected() || !this.BuildComponentRB.BCM.IsFuelValid();
 			case TYPE.CHANGE_STATE:
