@@ -101,7 +101,7 @@ public class CraftingTests
         BuildComponentCraft table = BuildTable(target);
         Assert.NotNull(table);
         string shown = Order(target, 2);
-        Assert.True(shown.Contains("textItem: \"1x item_meal\""), shown);
+        Assert.Contains("textItem: \"1x item_meal\"", shown);
         Assert.Contains("textCount: \"2\"", shown);
         Assert.Equal(2, Assert.Single(table.CraftInfo.CraftJobs).Count);
 
