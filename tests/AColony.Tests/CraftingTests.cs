@@ -116,19 +116,27 @@ public class CraftingTests
     }
 
     // Without the berries in the table no colonist can craft (the job waits for them); the queue's
-    // delete button removes the job.
+    // buttons move a job up, change its count and delete the jobs.
     [Fact]
-    public void AJobWithoutIngredientsWaitsAndIsDeleted()
+    public void AJobWithoutIngredientsWaitsAndTheQueueIsEdited()
     {
         TerrainBlock target = FreeGround(0);
         BuildComponentCraft table = BuildTable(target);
         Assert.NotNull(table);
         Order(target, 1);
-        CraftInfo.CraftJob job = Assert.Single(table.CraftInfo.CraftJobs);
-        Assert.Same(job, table.CraftInfo.CurrentCraftJob);
+        CraftInfo.CraftJob first = Assert.Single(table.CraftInfo.CraftJobs);
+        Assert.Same(first, table.CraftInfo.CurrentCraftJob);
         Assert.False(NpcJobBuildComponentAction.CreateJobSelectInfoCraftServer(NpcManager.NpcsMainPlayer[0], table).IsValid);
 
-        string shown = game.Play(3, "call UIBuildComponentCraftJobSlotPanelScript.ButtonActionDelete", null, "show UIBuildComponentCraftPanelScript");
+        Order(target, 3);
+        string shown = game.Play(5, "call UIBuildComponentCraftJobSlotPanelScript#1.ButtonActionSwap true", null,
+            "call UIBuildComponentCraftJobSlotPanelScript#0.ButtonActionAddCount 2", null, "show UIBuildComponentCraftPanelScript");
+        Assert.Equal(new[] { 5, 1 }, table.CraftInfo.CraftJobs.Select(j => j.Count));
+        Assert.Same(first, table.CraftInfo.CraftJobs[1]);
+        Assert.Same(first, table.CraftInfo.CurrentCraftJob);
+        Assert.Contains("textCount: \"5\"", shown);
+
+        shown = game.Play(5, "call UIBuildComponentCraftJobSlotPanelScript.ButtonActionDelete", null, "call UIBuildComponentCraftJobSlotPanelScript.ButtonActionDelete", null, "show UIBuildComponentCraftPanelScript");
         Assert.Empty(table.CraftInfo.CraftJobs);
         Assert.Null(table.CraftInfo.CurrentCraftJob);
         Assert.DoesNotContain("textCount", shown);
