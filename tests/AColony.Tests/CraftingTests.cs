@@ -32,9 +32,12 @@ public class CraftingTests
 
     static string Item(int id, int count, TerrainBlock b) => string.Format("item {0} {1} {2} {3} {4}", id, count, b.TerrainBlockIndex.x, b.TerrainBlockIndex.y, b.TerrainBlockIndex.z);
 
+    // The view moved over the block (the colonists may have walked off the screen).
+    static string GoTo(TerrainBlock b) => string.Format("goto {0} {1} {2}", b.TerrainBlockIndex.x, b.TerrainBlockIndex.y, b.TerrainBlockIndex.z);
+
     // Plays in steps of 100 frames until done (at most the rounds), the colonists' day plan all
     // work hours meanwhile (free time is spent on entertainment), put back after.
-    void PlayWorking(int rounds, Func<bool> done, params string[] first)
+    string PlayWorking(int rounds, Func<bool> done, params string[] first)
     {
         var work = new List<string>(first);
         var back = new List<string>();
@@ -49,11 +52,12 @@ public class CraftingTests
         }
         try
         {
-            game.Play(work.Count + 1, work.ToArray());
+            string text = game.Play(work.Count + 1, work.ToArray());
             for (int i = 0; i < rounds && !done(); i++)
             {
                 game.Play(100);
             }
+            return text;
         }
         finally
         {
@@ -61,15 +65,20 @@ public class CraftingTests
         }
     }
 
-    // A workbench placed from the build menu and built by the colonists from wood spawned beside it.
+    // A workbench placed from the build menu and built by the colonists from wood spawned beside it
+    // (what menu is open is closed first: the build menu's button closes an open one).
     BuildComponentCraft BuildTable(TerrainBlock target)
     {
         TerrainBlock top = TF.TerrainBlockTopBlock(target);
-        PlayWorking(100, () => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(top) != null,
-            "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
+        string text = PlayWorking(100, () => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(top) != null,
+            "call UIBuildMenuPanelScript.ButtonActionClose", "uc1234", GoTo(target), null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
             "call UIItemSelectionSlotPanelScript.ButtonActionItem", BuildTests.AimAt(target), "click 0", null,
-            "call UIBuildMenuPanelScript.ButtonActionClose", "uc1234", Item(100, 5, FreeGround(2)));
-        return MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(top);
+            "call UIBuildMenuPanelScript.ButtonActionClose", Item(100, 5, FreeGround(2)));
+        BuildComponentCraft table = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(top);
+        BuildComponentPre pre = MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(top);
+        Assert.True(table != null, "blueprint " + (pre == null ? "none" : "items " + pre.BCIB.IsFull + ", progress " + pre.NTProgressController.IsFinished())
+            + ", colonists: " + string.Join("; ", NpcManager.NpcsMainPlayer.Select(n => n.NpcJobController.CurrentJob?.GetDescriptionFromJob())) + "\n" + text);
+        return table;
     }
 
     // The count field's number in the open job panel (the player types it, the field's end of edit
@@ -89,7 +98,7 @@ public class CraftingTests
         {
             game.Play(50);
         }
-        return game.Play(9, BuildTests.AimAt(target), "click 0", null, "call UIBuildComponentCraftJobTypeSelectPanelScript.ButtonActionCraft",
+        return game.Play(11, GoTo(target), null, BuildTests.AimAt(target), "click 0", null, "call UIBuildComponentCraftJobTypeSelectPanelScript.ButtonActionCraft",
             "call UIBuildComponentCraftItemSlotPanelScript.ButtonActionItem", TypeCount(count), "call UIBuildComponentCraftJobSetPanelScript.InputFieldActionCount",
             "call UIBuildComponentCraftJobSetPanelScript.ButtonActionCraft", "show UIBuildComponentCraftPanelScript");
     }
@@ -99,13 +108,12 @@ public class CraftingTests
     {
         TerrainBlock target = FreeGround(0);
         BuildComponentCraft table = BuildTable(target);
-        Assert.NotNull(table);
         string shown = Order(target, 2);
         Assert.Contains("textItem: \"1x item_meal\"", shown);
         Assert.Contains("textCount: \"2\"", shown);
         Assert.Equal(2, Assert.Single(table.CraftInfo.CraftJobs).Count);
 
-        PlayWorking(100, () => table.CraftInfo.CraftJobs.Count == 0, "uc1234", Item(110, 4, FreeGround(-2)));
+        PlayWorking(100, () => table.CraftInfo.CraftJobs.Count == 0, "uc1234", Item(110, 4, FreeGround(-2)), "call UIBuildMenuPanelScript.ButtonActionClose");
         Assert.Empty(table.CraftInfo.CraftJobs);
         Assert.Null(table.CraftInfo.CurrentCraftJob);
         // The last meal lies in the output slot (the one before was handed out for the next craft),
@@ -122,9 +130,9 @@ public class CraftingTests
     {
         TerrainBlock target = FreeGround(0);
         BuildComponentCraft table = BuildTable(target);
-        Assert.NotNull(table);
-        Order(target, 1);
-        CraftInfo.CraftJob first = Assert.Single(table.CraftInfo.CraftJobs);
+        string ordered = Order(target, 1);
+        Assert.True(table.CraftInfo.CraftJobs.Count == 1, ordered);
+        CraftInfo.CraftJob first = table.CraftInfo.CraftJobs[0];
         Assert.Same(first, table.CraftInfo.CurrentCraftJob);
         Assert.False(NpcJobBuildComponentAction.CreateJobSelectInfoCraftServer(NpcManager.NpcsMainPlayer[0], table).IsValid);
 
@@ -136,7 +144,8 @@ public class CraftingTests
         Assert.Same(first, table.CraftInfo.CurrentCraftJob);
         Assert.Contains("textCount: \"5\"", shown);
 
-        shown = game.Play(5, "call UIBuildComponentCraftJobSlotPanelScript.ButtonActionDelete", null, "call UIBuildComponentCraftJobSlotPanelScript.ButtonActionDelete", null, "show UIBuildComponentCraftPanelScript");
+        shown = game.Play(6, "call UIBuildComponentCraftJobSlotPanelScript.ButtonActionDelete", null, "call UIBuildComponentCraftJobSlotPanelScript.ButtonActionDelete", null,
+            "show UIBuildComponentCraftPanelScript", "call UIBuildMenuPanelScript.ButtonActionClose");
         Assert.Empty(table.CraftInfo.CraftJobs);
         Assert.Null(table.CraftInfo.CurrentCraftJob);
         Assert.DoesNotContain("textCount", shown);
