@@ -11,7 +11,7 @@ public class BuildTests
 
     public BuildTests(StartedGame game) => this.game = game;
 
-    internal static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
+    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
     internal static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
 
