@@ -166,6 +166,17 @@ public class TerrainChunk3Y : MonoBehaviour
         trees.TerrainTrees[terrainTree.TerrainBlock] = terrainTree;
     }
 
+    public void AddTerrainRock(TerrainRock terrainRock)
+    {
+        TerrainChunkItemTerrainRocks rocks;
+        if (!TerrainChunkRocksDict.TryGetValue(terrainRock.ItemTerrainRock, out rocks))
+        {
+            rocks = new TerrainChunkItemTerrainRocks(terrainRock.ItemTerrainRock);
+            TerrainChunkRocksDict.Add(terrainRock.ItemTerrainRock, rocks);
+        }
+        rocks.TerrainRocks[terrainRock.TerrainBlock] = terrainRock;
+    }
+
     /// <summary>
     /// The plant growing on the block, or null.
     /// </summary>

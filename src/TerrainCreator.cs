@@ -243,7 +243,7 @@ public class TerrainCreator : MonoBehaviour
     #region Vegetation
     /// <summary>
     /// Puts a fully grown tree on each tree place of the vegetation map (fallen trees on the fallen
-    /// places) and a ripe wild plant on each plant place, on the ground block of the column. The
+    /// places), a rock on each rock place and a ripe wild plant on each plant place, on the ground block of the column. The
     /// kinds are drawn from the vegetation map's seed, so a load gets the same trees again.
     /// </summary>
     private IEnumerator CreatePlantsAndTrees(long timeStamp)
@@ -265,6 +265,8 @@ public class TerrainCreator : MonoBehaviour
         CreateTrees(TerrainVegetationMap.TerrainTreePlaces, treesNormal, random, timeStamp);
         yield return null;
         CreateTrees(TerrainVegetationMap.TerrainTreeFallenPlaces, treesFallen, random, timeStamp);
+        yield return null;
+        CreateRocks(random, timeStamp);
         yield return null;
 
         List<ItemTerrainPlant> plants = TerrainPlantManager.ItemTerrainPlantsFreeGrowing;
@@ -327,6 +329,34 @@ public class TerrainCreator : MonoBehaviour
                     terrainManager.TerrainChunks3Y[x, y, z].RecreateTerrainTreesOnly();
                 }
             }
+        }
+    }
+
+    /// <summary>
+    /// Puts a rock of a random rock kind on each rock place of the vegetation map.
+    /// </summary>
+    private void CreateRocks(System.Random random, long timeStamp)
+    {
+        List<Item> itemsTerrainRock = ItemDataBase.GetSpecificItemListSL(typeof(ItemTerrainRock));
+        if (itemsTerrainRock.Count == 0)
+        {
+            return;
+        }
+        GameObject prefabTerrainRock = MainManager.TerrainManager.TerrainRockManager.PrefabTerrainRock;
+        foreach (Vector2Int place in SortedPlaces(TerrainVegetationMap.TerrainRockPlaces))
+        {
+            TerrainBlock terrainBlock = GetFreeGroundBlock(place);
+            if (terrainBlock == null)
+            {
+                continue;
+            }
+            ItemTerrainRock itemTerrainRock = (ItemTerrainRock)itemsTerrainRock[random.Next(itemsTerrainRock.Count)];
+            GameObject go = Instantiate(prefabTerrainRock, terrainBlock.TerrainChunk3Y.GORockControllerParent.transform);
+            go.transform.position = TF.GetTerrainBlockGlobalTopMiddlePosition(terrainBlock);
+            TerrainRock terrainRock = go.GetComponent<TerrainRock>();
+            terrainRock.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(terrainRock, -1);
+            terrainRock.Init(itemTerrainRock, terrainBlock, random.Next(Mathf.Max(1, itemTerrainRock.PSITerrainRock.Meshes.Count)), (float)random.NextDouble() * 360f, timeStamp);
+            terrainBlock.TerrainChunk3Y.AddTerrainRock(terrainRock);
         }
     }
 

@@ -14,28 +14,49 @@ public class TerrainJobTests
 
     static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
-    // the nearest unmarked tree standing on the colonist's level (in the camera's view from the start)
-    static TerrainTree NearestTree(Npc npc)
+    // the nearest unmarked tree or rock standing on the colonist's level (in the camera's view from the start)
+    static T Nearest<T>(Npc npc, System.Func<T, TerrainBlock> block, System.Func<T, bool> isMarked) where T : Object
     {
         Vector3Int at = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
-        TerrainTree nearest = null;
+        T nearest = null;
         float best = float.MaxValue;
-        foreach (TerrainTree tree in Object.FindObjectsOfType(typeof(TerrainTree)))
+        foreach (T target in Object.FindObjectsOfType(typeof(T)))
         {
-            if (tree.TerrainBlock == null || tree.TerrainBlock.TerrainBlockIndex.y != at.y || NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey(tree)) continue;
-            float d = Vector3.SqrMagnitude(tree.TerrainBlock.TerrainBlockIndex - at);
-            if (d < best) { best = d; nearest = tree; }
+            if (block(target) == null || block(target).TerrainBlockIndex.y != at.y || isMarked(target)) continue;
+            float d = Vector3.SqrMagnitude(block(target).TerrainBlockIndex - at);
+            if (d < best) { best = d; nearest = target; }
         }
         return nearest;
     }
 
-    // The menu button, the cut-tree tool, a press and a release over the tree's block.
-    string DragCutTree(TerrainTree tree, params string[] before)
+    static TerrainTree NearestTree(Npc npc) => Nearest<TerrainTree>(npc, t => t.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey);
+
+    // The menu button, a tool (1 cut trees, 2 mine), a press and a release over the block.
+    string Drag(int tool, TerrainBlock block, params string[] before)
     {
         List<string> lines = new List<string>(before);
-        lines.AddRange(new[] { "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu", "call UITerrainJobMenuPanelScript.ButtonActionMode 1",
-            Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(tree.TerrainBlock)), "press 0", null, "release 0", null, "call ModeChangeManager.SetModeNull" });
+        lines.AddRange(new[] { "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu", "call UITerrainJobMenuPanelScript.ButtonActionMode " + tool,
+            Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(block)), "press 0", null, "release 0", null, "call ModeChangeManager.SetModeNull" });
         return game.Play(lines.Count + 1, lines.ToArray());
+    }
+
+    string DragCutTree(TerrainTree tree, params string[] before) => Drag(1, tree.TerrainBlock, before);
+
+    // the schedule lines that make all colonists work for the next three hours, and those that set them back
+    static (string[] work, string[] back) WorkHours()
+    {
+        List<string> work = new List<string>(), back = new List<string>();
+        int hour = NTTimeManager.GetHourAtTimeStamp(NTTimeManager.NTTimeGame);
+        for (int row = 0; row < NpcManager.NpcsMainPlayer.Count; row++)
+        {
+            byte[] before = NpcManager.NpcsMainPlayer[row].NpcStatusController.StatusScheduleController.GetHourTypes();
+            for (int h = hour; h < hour + 3; h++)
+            {
+                work.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + h % 24 + " WORK");
+                back.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + h % 24 + " " + (StatusScheduleController.HOUR_TYPE)before[h % 24]);
+            }
+        }
+        return (work.ToArray(), back.ToArray());
     }
 
     // The cut-tree tool dragged over a tree marks it; in work hours a forester walks there and
@@ -47,11 +68,7 @@ public class TerrainJobTests
         TerrainTree tree = NearestTree(npcs[0]);
         float cutBefore = AIEventTriggerManager.TryGetreeCutValue(NTSettings.MAIN_OWNER_ID);
         // the colonists work now (the schedule's hours on the work panel)
-        int hour = NTTimeManager.GetHourAtTimeStamp(NTTimeManager.NTTimeGame);
-        List<string> work = new List<string>();
-        for (int row = 0; row < npcs.Count; row++)
-            for (int h = hour; h < hour + 3; h++) work.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + (h % 24) + " WORK");
-        DragCutTree(tree, work.ToArray());
+        DragCutTree(tree, WorkHours().work);
         Assert.Equal(NTSettings.MAIN_OWNER_ID, NpcJobBuildComponentAction.TerrainJobsCutTree[tree].NTIdentity.OwnerID);
 
         for (int i = 0; i < 10 && tree != null; i++) game.Play(400);
@@ -75,5 +92,25 @@ public class TerrainJobTests
         game.Play(2, "release X");
         Assert.False(NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey(tree));
         Assert.Null(job.GetLockObject());
+    }
+
+    // The mine tool dragged over a rock marks it; in work hours a miner walks there and mines it:
+    // the rock is gone and its stone (the rock's yield) lies on its block.
+    [Fact]
+    public void MineToolMarksARockAndAMinerLeavesItsStone()
+    {
+        TerrainRock rock = Nearest<TerrainRock>(NpcManager.NpcsMainPlayer[0], r => r.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsMineBlock.ContainsKey);
+        TerrainBlock block = rock.TerrainBlock;
+        var (work, back) = WorkHours();
+        try
+        {
+            Drag(2, block, work);
+            Assert.Equal(NTSettings.MAIN_OWNER_ID, NpcJobBuildComponentAction.TerrainJobsMineBlock[rock].NTIdentity.OwnerID);
+            for (int i = 0; i < 80 && rock != null; i++) game.Play(50);
+            Assert.True(rock == null);
+            ItemContainer pile = MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(block);
+            Assert.Equal(101, pile.ItemSlot.ItemUnit.Item.PSIItem.ID);
+        }
+        finally { game.Play(back.Length + 1, back); }
     }
 }
