@@ -241,12 +241,20 @@ public class NpcJobTerrainPlantHarvest : CreatureJob
     }
 
     /// <summary>
-    /// Server, before any zone: clears plants that stand in the owner's zones but are not the
-    /// zone's crop, as they keep the slot from being seeded.
+    /// Server, before any zone: cuts the plants the owner marked to be cut
+    /// (TerrainJobManager.TerrainJobsCutPlant), then clears plants that stand in the owner's zones
+    /// but are not the zone's crop, as they keep the slot from being seeded.
     /// </summary>
     public static JobSelectInfo SearchNpcJobDirectJob(Npc npc)
     {
         JobSelectInfo jobSelectInfo = new JobSelectInfo(NpcJobInfo);
+        foreach (TerrainJobCutPlant terrainJob in TerrainJobManager.TerrainJobsCutPlant.Values)
+        {
+            if (terrainJob.NTIdentity.OwnerID == npc.NTIdentity.OwnerID && terrainJob.TerrainPlant != null && CreateJobSelectInfo(npc, terrainJob.TerrainPlant, true, jobSelectInfo).IsValid)
+            {
+                return jobSelectInfo;
+            }
+        }
         TerrainZonePlantSlot slot = ItemContainerManager.TryCreateValidTerrainPlantSlotTargetHarvest(npc.NpcMoveController.GetCurrentTerrainBlock(), npc.NpcMoveController.TPNL, npc.NTIdentity.OwnerID);
         if (slot == null || slot.TerrainPlant == null || slot.TerrainPlant.ItemTerrainPlant == slot.TerrainZonePlants.ItemTerrainPlantAllowed)
         {

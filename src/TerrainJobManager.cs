@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The terrain jobs players have marked: animals to hunt and build components to take down, one
-/// job per target; the trees to cut and rocks to mine are kept with the job that works them
+/// The terrain jobs players have marked: animals to hunt, plants to cut and build components to
+/// take down, one job per target; the trees to cut and rocks to mine are kept with the job that works them
 /// (NpcJobBuildComponentAction), marked and unmarked here. Colonists look their work up here (the hunting searches sort the hunt jobs by
 /// distance), the destroy preview asks whether a component may get a job, and jobs whose target
 /// is gone are dropped each frame in LateUpdate.
@@ -116,7 +116,13 @@ public static class TerrainJobManager
     }
     #endregion HuntAnimal
 
-    #region CutTree
+    #region CutTree, MineBlocks, CutPlant
+    /// <summary>
+    /// Plants marked to be cut, with their job (the planters' direct harvest,
+    /// NpcJobTerrainPlantHarvest.SearchNpcJobDirectJob).
+    /// </summary>
+    public static readonly Dictionary<TerrainPlant, TerrainJobCutPlant> TerrainJobsCutPlant = new Dictionary<TerrainPlant, TerrainJobCutPlant>();
+
     /// <summary>
     /// The main player marks the trees on the blocks to be cut (the job the foresters search,
     /// NpcJobBuildComponentAction.TerrainJobsCutTree); with removal it takes back its marks and
@@ -124,60 +130,61 @@ public static class TerrainJobManager
     /// </summary>
     public static void NTSendTerrainJobCutTreeClient(List<TerrainJobCutTreeInfoSingle> infos, bool isRemove)
     {
-        int ownerID = NTSettings.MAIN_OWNER_ID;
-        foreach (TerrainJobCutTreeInfoSingle info in infos)
-        {
-            TerrainTree terrainTree = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainTree>(info.TerrainBlock);
-            if (terrainTree == null)
-            {
-                continue;
-            }
-            TerrainJobCutTree job;
-            bool isMarked = NpcJobBuildComponentAction.TerrainJobsCutTree.TryGetValue(terrainTree, out job);
-            if (!isRemove && !isMarked)
-            {
-                job = NpcJobBuildComponentAction.GetTerrainJobCutTree(terrainTree);
-                job.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(job, ownerID);
-            }
-            else if (isRemove && isMarked && job.NTIdentity.OwnerID == ownerID)
-            {
-                NpcJobBuildComponentAction.TerrainJobsCutTree.Remove(terrainTree);
-                RemoveTerrainJob(job);
-            }
-        }
+        NTSendTerrainJobsClient(infos.ConvertAll(info => info.TerrainBlock), isRemove, NpcJobBuildComponentAction.TerrainJobsCutTree,
+            MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainTree>, NpcJobBuildComponentAction.GetTerrainJobCutTree);
     }
-    #endregion CutTree
 
-    #region MineBlocks
     /// <summary>
     /// The main player marks the rocks on the blocks to be mined (the job the miners search,
     /// NpcJobBuildComponentAction.TerrainJobsMineBlock); with removal it takes back its marks.
     /// </summary>
     public static void NTSendTerrainJobMineBlocksClient(List<TerrainJobMineBlockInfoSingle> infos, bool isRemove)
     {
+        NTSendTerrainJobsClient(infos.ConvertAll(info => info.TerrainBlock), isRemove, NpcJobBuildComponentAction.TerrainJobsMineBlock,
+            MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainRock>, NpcJobBuildComponentAction.GetTerrainJobMineBlock);
+    }
+
+    /// <summary>
+    /// The main player marks the plants on the blocks to be cut; with removal it takes back its
+    /// marks.
+    /// </summary>
+    public static void NTSendTerrainJobCutPlantClient(List<TerrainJobCutPlantInfoSingle> infos, bool isRemove)
+    {
+        NTSendTerrainJobsClient(infos.ConvertAll(info => info.TerrainBlock), isRemove, TerrainJobsCutPlant,
+            terrainBlock => terrainBlock.TerrainChunk3Y == null ? null : terrainBlock.TerrainChunk3Y.GetTerrainPlantAtTerrainBlock(terrainBlock),
+            terrainPlant => TerrainJobsCutPlant[terrainPlant] = new TerrainJobCutPlant { TerrainPlant = terrainPlant });
+    }
+
+    /// <summary>
+    /// A target on a block without a job gets one (getJob registers it) of the main player; with
+    /// removal the main player's job of a marked target is dropped.
+    /// </summary>
+    private static void NTSendTerrainJobsClient<TTarget, TJob>(List<TerrainBlock> terrainBlocks, bool isRemove, Dictionary<TTarget, TJob> jobs,
+        System.Func<TerrainBlock, TTarget> getTarget, System.Func<TTarget, TJob> getJob) where TTarget : Object where TJob : TerrainJobBase
+    {
         int ownerID = NTSettings.MAIN_OWNER_ID;
-        foreach (TerrainJobMineBlockInfoSingle info in infos)
+        foreach (TerrainBlock terrainBlock in terrainBlocks)
         {
-            TerrainRock terrainRock = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainRock>(info.TerrainBlock);
-            if (terrainRock == null)
+            TTarget target = getTarget(terrainBlock);
+            if (target == null)
             {
                 continue;
             }
-            TerrainJobMineBlock job;
-            bool isMarked = NpcJobBuildComponentAction.TerrainJobsMineBlock.TryGetValue(terrainRock, out job);
+            TJob job;
+            bool isMarked = jobs.TryGetValue(target, out job);
             if (!isRemove && !isMarked)
             {
-                job = NpcJobBuildComponentAction.GetTerrainJobMineBlock(terrainRock);
+                job = getJob(target);
                 job.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(job, ownerID);
             }
             else if (isRemove && isMarked && job.NTIdentity.OwnerID == ownerID)
             {
-                NpcJobBuildComponentAction.TerrainJobsMineBlock.Remove(terrainRock);
+                jobs.Remove(target);
                 RemoveTerrainJob(job);
             }
         }
     }
-    #endregion MineBlocks
+    #endregion CutTree, MineBlocks, CutPlant
 
     #region DestroyBuildComponent
     public static TerrainJobDestroyBuildComponent CheckIfTerrainJobDestroyBuildComponentAlreadyExists(BuildComponentBase buildComponentBase)
@@ -278,6 +285,11 @@ public static class TerrainJobManager
         {
             terrainJobsDestroyBuildComponent.Remove(destroy.BuildComponent);
         }
+        TerrainJobCutPlant cutPlant = terrainJob as TerrainJobCutPlant;
+        if (cutPlant != null)
+        {
+            TerrainJobsCutPlant.Remove(cutPlant.TerrainPlant);
+        }
 
         if (terrainJob.GetLockObject() != null)
         {
@@ -290,7 +302,7 @@ public static class TerrainJobManager
     }
 
     /// <summary>
-    /// Once per frame: jobs whose animal died or whose component is destroyed are dropped.
+    /// Once per frame: jobs whose animal died or whose component or plant is destroyed are dropped.
     /// </summary>
     public static void LateUpdate()
     {
@@ -303,6 +315,13 @@ public static class TerrainJobManager
             }
         }
         foreach (KeyValuePair<BuildComponentBase, TerrainJobDestroyBuildComponent> kvp in terrainJobsDestroyBuildComponent)
+        {
+            if (kvp.Key == null)
+            {
+                terrainJobsToRemove.Add(kvp.Value);
+            }
+        }
+        foreach (KeyValuePair<TerrainPlant, TerrainJobCutPlant> kvp in TerrainJobsCutPlant)
         {
             if (kvp.Key == null)
             {
@@ -325,6 +344,7 @@ public static class TerrainJobManager
         terrainJobsDestroyBuildComponent.Clear();
         NpcJobBuildComponentAction.TerrainJobsCutTree.Clear();
         NpcJobBuildComponentAction.TerrainJobsMineBlock.Clear();
+        TerrainJobsCutPlant.Clear();
         terrainJobsToRemove.Clear();
         yield return null;
     }

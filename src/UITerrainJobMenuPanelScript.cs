@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Menu of the terrain jobs (opened and closed by UIMainActionMenusPanelScript through the mode
 /// change manager); its shift hider tells whether it is open. Its buttons choose the tool (cut
-/// trees, mine blocks, hunt animals); a left drag over the world then marks the
+/// trees, mine blocks, hunt animals, cut plants); a left drag over the world then marks the
 /// targets on the dragged blocks (the blocks under the mouse at press and release, from the
 /// player's PlayerInteractController), or with X held takes the marks back.
 /// </summary>
@@ -15,7 +15,8 @@ public class UITerrainJobMenuPanelScript : MonoBehaviour
 		NULL,
 		CUT_TREE,
 		MINE_BLOCKS,
-		HUNT_ANIMAL
+		HUNT_ANIMAL,
+		CUT_PLANT
 	}
 
 	[SerializeField]
@@ -83,22 +84,16 @@ public class UITerrainJobMenuPanelScript : MonoBehaviour
 		switch (Mode)
 		{
 			case MODE.CUT_TREE:
-				List<TerrainJobCutTreeInfoSingle> cutTreeInfos = new List<TerrainJobCutTreeInfoSingle>();
-				foreach (TerrainBlock terrainBlock in terrainBlocks)
-				{
-					cutTreeInfos.Add(new TerrainJobCutTreeInfoSingle { TerrainBlock = terrainBlock, IsValid = true });
-				}
-				TerrainJobManager.NTSendTerrainJobCutTreeClient(cutTreeInfos, isRemove);
+				TerrainJobManager.NTSendTerrainJobCutTreeClient(terrainBlocks.ConvertAll(terrainBlock => new TerrainJobCutTreeInfoSingle { TerrainBlock = terrainBlock, IsValid = true }), isRemove);
 				AudioKeys.Play(isRemove ? AudioKeys.AUKEY_INGAME_REMOVETERRAINJOB_TREE : AudioKeys.AUKEY_INGAME_ADDTERRAINJOB_TREE);
 				break;
 			case MODE.MINE_BLOCKS:
-				List<TerrainJobMineBlockInfoSingle> mineInfos = new List<TerrainJobMineBlockInfoSingle>();
-				foreach (TerrainBlock terrainBlock in terrainBlocks)
-				{
-					mineInfos.Add(new TerrainJobMineBlockInfoSingle { TerrainBlock = terrainBlock, IsValid = true });
-				}
-				TerrainJobManager.NTSendTerrainJobMineBlocksClient(mineInfos, isRemove);
+				TerrainJobManager.NTSendTerrainJobMineBlocksClient(terrainBlocks.ConvertAll(terrainBlock => new TerrainJobMineBlockInfoSingle { TerrainBlock = terrainBlock, IsValid = true }), isRemove);
 				AudioKeys.Play(isRemove ? AudioKeys.AUKEY_INGAME_REMOVETERRAINJOB_MINE : AudioKeys.AUKEY_INGAME_ADDTERRAINJOB_MINE);
+				break;
+			case MODE.CUT_PLANT:
+				TerrainJobManager.NTSendTerrainJobCutPlantClient(terrainBlocks.ConvertAll(terrainBlock => new TerrainJobCutPlantInfoSingle { TerrainBlock = terrainBlock, IsValid = true }), isRemove);
+				AudioKeys.Play(isRemove ? AudioKeys.AUKEY_INGAME_REMOVETERRAINJOB_PLANT : AudioKeys.AUKEY_INGAME_ADDTERRAINJOB_PLANT);
 				break;
 			case MODE.HUNT_ANIMAL:
 				List<TerrainJobHuntAnimalInfoSingle> huntInfos = new List<TerrainJobHuntAnimalInfoSingle>();

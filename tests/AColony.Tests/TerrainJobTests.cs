@@ -94,23 +94,35 @@ public class TerrainJobTests
         Assert.Null(job.GetLockObject());
     }
 
-    // The mine tool dragged over a rock marks it; in work hours a miner walks there and mines it:
-    // the rock is gone and its stone (the rock's yield) lies on its block.
+    // In work hours the tool dragged over the target's block marks it, a colonist walks there and
+    // works it: the target is gone and its yield (itemID) lies on its block.
+    void MarkedTargetIsWorked(int tool, Object target, TerrainBlock block, System.Func<bool> isMarked, int itemID)
+    {
+        var (work, back) = WorkHours();
+        try
+        {
+            Drag(tool, block, work);
+            Assert.True(isMarked());
+            for (int i = 0; i < 80 && target != null; i++) game.Play(50);
+            Assert.True(target == null);
+            Assert.Equal(itemID, MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(block).ItemSlot.ItemUnit.Item.PSIItem.ID);
+        }
+        finally { game.Play(back.Length + 1, back); }
+    }
+
+    // The mine tool over a rock: a miner mines it and its stone lies there.
     [Fact]
     public void MineToolMarksARockAndAMinerLeavesItsStone()
     {
         TerrainRock rock = Nearest<TerrainRock>(NpcManager.NpcsMainPlayer[0], r => r.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsMineBlock.ContainsKey);
-        TerrainBlock block = rock.TerrainBlock;
-        var (work, back) = WorkHours();
-        try
-        {
-            Drag(2, block, work);
-            Assert.Equal(NTSettings.MAIN_OWNER_ID, NpcJobBuildComponentAction.TerrainJobsMineBlock[rock].NTIdentity.OwnerID);
-            for (int i = 0; i < 80 && rock != null; i++) game.Play(50);
-            Assert.True(rock == null);
-            ItemContainer pile = MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(block);
-            Assert.Equal(101, pile.ItemSlot.ItemUnit.Item.PSIItem.ID);
-        }
-        finally { game.Play(back.Length + 1, back); }
+        MarkedTargetIsWorked(2, rock, rock.TerrainBlock, () => NpcJobBuildComponentAction.TerrainJobsMineBlock[rock].NTIdentity.OwnerID == NTSettings.MAIN_OWNER_ID, 101);
+    }
+
+    // The cut-plant tool over a wild plant: a planter cuts it and its berries lie there.
+    [Fact]
+    public void CutPlantToolMarksAPlantAndAPlanterCutsIt()
+    {
+        TerrainPlant plant = Nearest<TerrainPlant>(NpcManager.NpcsMainPlayer[0], p => p.TerrainBlock, TerrainJobManager.TerrainJobsCutPlant.ContainsKey);
+        MarkedTargetIsWorked(4, plant, plant.TerrainBlock, () => TerrainJobManager.TerrainJobsCutPlant[plant].NTIdentity.OwnerID == NTSettings.MAIN_OWNER_ID, 110);
     }
 }
