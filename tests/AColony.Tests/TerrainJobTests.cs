@@ -14,15 +14,15 @@ public class TerrainJobTests
 
     static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
-    // the nearest unmarked tree or rock standing on the colonist's level (in the camera's view from the start)
-    static T Nearest<T>(Npc npc, System.Func<T, TerrainBlock> block, System.Func<T, bool> isMarked) where T : Object
+    // the nearest unmarked target standing on the colonist's level (in the camera's view from the start), any level with anyLevel
+    static T Nearest<T>(Npc npc, System.Func<T, TerrainBlock> block, System.Func<T, bool> isMarked, bool anyLevel = false) where T : Object
     {
         Vector3Int at = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
         T nearest = null;
         float best = float.MaxValue;
         foreach (T target in Object.FindObjectsOfType(typeof(T)))
         {
-            if (block(target) == null || block(target).TerrainBlockIndex.y != at.y || isMarked(target)) continue;
+            if (block(target) == null || (!anyLevel && block(target).TerrainBlockIndex.y != at.y) || isMarked(target)) continue;
             float d = Vector3.SqrMagnitude(block(target).TerrainBlockIndex - at);
             if (d < best) { best = d; nearest = target; }
         }
@@ -31,12 +31,16 @@ public class TerrainJobTests
 
     static TerrainTree NearestTree(Npc npc) => Nearest<TerrainTree>(npc, t => t.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey);
 
-    // The menu button, a tool (1 cut trees, 2 mine), a press and a release over the block.
-    string Drag(int tool, TerrainBlock block, params string[] before)
+    // The menu button, a tool (1 cut trees, 2 mine, 3 hunt, 4 cut plants), a press over the block
+    // and a release over the block (with a radius, over the square's corners around it).
+    string Drag(int tool, TerrainBlock block, params string[] before) => Drag(tool, block, 0, before);
+
+    string Drag(int tool, TerrainBlock block, int radius, params string[] before)
     {
         List<string> lines = new List<string>(before);
         lines.AddRange(new[] { "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu", "call UITerrainJobMenuPanelScript.ButtonActionMode " + tool,
-            Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(block)), "press 0", null, "release 0", null, "call ModeChangeManager.SetModeNull" });
+            Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(block) - new Vector3(radius, 0, radius)), "press 0", null,
+            Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(block) + new Vector3(radius, 0, radius)), "release 0", null, "call ModeChangeManager.SetModeNull" });
         return game.Play(lines.Count + 1, lines.ToArray());
     }
 
@@ -124,5 +128,28 @@ public class TerrainJobTests
     {
         TerrainPlant plant = Nearest<TerrainPlant>(NpcManager.NpcsMainPlayer[0], p => p.TerrainBlock, TerrainJobManager.TerrainJobsCutPlant.ContainsKey);
         MarkedTargetIsWorked(4, plant, plant.TerrainBlock, () => TerrainJobManager.TerrainJobsCutPlant[plant].NTIdentity.OwnerID == NTSettings.MAIN_OWNER_ID, 110);
+    }
+
+    // The hunt tool dragged around an animal marks it and in work hours a hunter goes for it (the
+    // mark is taken back with X after).
+    [Fact]
+    public void HuntToolMarksAnAnimalAndAHunterGoes()
+    {
+        Animal animal = Nearest<Animal>(NpcManager.NpcsMainPlayer[0], a => a.AnimalMoveController.GetCurrentTerrainBlock(), a => TerrainJobManager.CheckIfTerrainJobsHuntAnimalAlreadyExists(a) != null, true);
+        var (work, back) = WorkHours();
+        try
+        {
+            game.Play(work.Length + 1, work);
+            Drag(3, animal.AnimalMoveController.GetCurrentTerrainBlock(), 1);
+            Assert.Equal(NTSettings.MAIN_OWNER_ID, TerrainJobManager.CheckIfTerrainJobsHuntAnimalAlreadyExists(animal).NTIdentity.OwnerID);
+            bool isHunted = false;
+            for (int i = 0; i < 80 && !isHunted; i++)
+            {
+                game.Play(50);
+                isHunted = NpcManager.NpcsMainPlayer.Exists(npc => npc.CreatureCombatController.StatusControllerTarget == animal.AnimalStatusController);
+            }
+            Assert.True(isHunted);
+        }
+        finally { game.Play(back.Length + 1, back); Drag(3, animal.AnimalMoveController.GetCurrentTerrainBlock(), 1, "press X"); game.Play(2, "release X"); }
     }
 }
