@@ -14,28 +14,53 @@ public class TerrainJobTests
 
     static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
-    // the nearest unmarked tree standing on the colonist's level (in the camera's view from the start)
-    static TerrainTree NearestTree(Npc npc)
+    // the nearest unmarked target standing on the colonist's level (in the camera's view from the start), any level with anyLevel
+    static T Nearest<T>(Npc npc, System.Func<T, TerrainBlock> block, System.Func<T, bool> isMarked, bool anyLevel = false) where T : Object
     {
         Vector3Int at = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
-        TerrainTree nearest = null;
+        T nearest = null;
         float best = float.MaxValue;
-        foreach (TerrainTree tree in Object.FindObjectsOfType(typeof(TerrainTree)))
+        foreach (T target in Object.FindObjectsOfType(typeof(T)))
         {
-            if (tree.TerrainBlock == null || tree.TerrainBlock.TerrainBlockIndex.y != at.y || NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey(tree)) continue;
-            float d = Vector3.SqrMagnitude(tree.TerrainBlock.TerrainBlockIndex - at);
-            if (d < best) { best = d; nearest = tree; }
+            if (block(target) == null || (!anyLevel && block(target).TerrainBlockIndex.y != at.y) || isMarked(target)) continue;
+            float d = Vector3.SqrMagnitude(block(target).TerrainBlockIndex - at);
+            if (d < best) { best = d; nearest = target; }
         }
         return nearest;
     }
 
-    // The menu button, the cut-tree tool, a press and a release over the tree's block.
-    string DragCutTree(TerrainTree tree, params string[] before)
+    static TerrainTree NearestTree(Npc npc) => Nearest<TerrainTree>(npc, t => t.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey);
+
+    // The menu button, a tool (1 cut trees, 2 mine, 3 hunt, 4 cut plants), a press over the block
+    // and a release over the block (with a radius, over the square's corners around it).
+    string Drag(int tool, TerrainBlock block, params string[] before) => Drag(tool, block, 0, before);
+
+    string Drag(int tool, TerrainBlock block, int radius, params string[] before)
     {
         List<string> lines = new List<string>(before);
-        lines.AddRange(new[] { "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu", "call UITerrainJobMenuPanelScript.ButtonActionMode 1",
-            Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(tree.TerrainBlock)), "press 0", null, "release 0", null, "call ModeChangeManager.SetModeNull" });
+        lines.AddRange(new[] { "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu", "call UITerrainJobMenuPanelScript.ButtonActionMode " + tool,
+            Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(block) - new Vector3(radius, 0, radius)), "press 0", null,
+            Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(block) + new Vector3(radius, 0, radius)), "release 0", null, "call ModeChangeManager.SetModeNull" });
         return game.Play(lines.Count + 1, lines.ToArray());
+    }
+
+    string DragCutTree(TerrainTree tree, params string[] before) => Drag(1, tree.TerrainBlock, before);
+
+    // the schedule lines that make all colonists work for the next three hours, and those that set them back
+    static (string[] work, string[] back) WorkHours()
+    {
+        List<string> work = new List<string>(), back = new List<string>();
+        int hour = NTTimeManager.GetHourAtTimeStamp(NTTimeManager.NTTimeGame);
+        for (int row = 0; row < NpcManager.NpcsMainPlayer.Count; row++)
+        {
+            byte[] before = NpcManager.NpcsMainPlayer[row].NpcStatusController.StatusScheduleController.GetHourTypes();
+            for (int h = hour; h < hour + 3; h++)
+            {
+                work.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + h % 24 + " WORK");
+                back.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + h % 24 + " " + (StatusScheduleController.HOUR_TYPE)before[h % 24]);
+            }
+        }
+        return (work.ToArray(), back.ToArray());
     }
 
     // The cut-tree tool dragged over a tree marks it; in work hours a forester walks there and
@@ -47,11 +72,7 @@ public class TerrainJobTests
         TerrainTree tree = NearestTree(npcs[0]);
         float cutBefore = AIEventTriggerManager.TryGetreeCutValue(NTSettings.MAIN_OWNER_ID);
         // the colonists work now (the schedule's hours on the work panel)
-        int hour = NTTimeManager.GetHourAtTimeStamp(NTTimeManager.NTTimeGame);
-        List<string> work = new List<string>();
-        for (int row = 0; row < npcs.Count; row++)
-            for (int h = hour; h < hour + 3; h++) work.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + (h % 24) + " WORK");
-        DragCutTree(tree, work.ToArray());
+        DragCutTree(tree, WorkHours().work);
         Assert.Equal(NTSettings.MAIN_OWNER_ID, NpcJobBuildComponentAction.TerrainJobsCutTree[tree].NTIdentity.OwnerID);
 
         for (int i = 0; i < 10 && tree != null; i++) game.Play(400);
@@ -75,5 +96,60 @@ public class TerrainJobTests
         game.Play(2, "release X");
         Assert.False(NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey(tree));
         Assert.Null(job.GetLockObject());
+    }
+
+    // In work hours the tool dragged over the target's block marks it, a colonist walks there and
+    // works it: the target is gone and its yield (itemID) lies on its block.
+    void MarkedTargetIsWorked(int tool, Object target, TerrainBlock block, System.Func<bool> isMarked, int itemID)
+    {
+        var (work, back) = WorkHours();
+        try
+        {
+            Drag(tool, block, work);
+            Assert.True(isMarked());
+            for (int i = 0; i < 80 && target != null; i++) game.Play(50);
+            Assert.True(target == null);
+            Assert.Equal(itemID, MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(block).ItemSlot.ItemUnit.Item.PSIItem.ID);
+        }
+        finally { game.Play(back.Length + 1, back); }
+    }
+
+    // The mine tool over a rock: a miner mines it and its stone lies there.
+    [Fact]
+    public void MineToolMarksARockAndAMinerLeavesItsStone()
+    {
+        TerrainRock rock = Nearest<TerrainRock>(NpcManager.NpcsMainPlayer[0], r => r.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsMineBlock.ContainsKey);
+        MarkedTargetIsWorked(2, rock, rock.TerrainBlock, () => NpcJobBuildComponentAction.TerrainJobsMineBlock[rock].NTIdentity.OwnerID == NTSettings.MAIN_OWNER_ID, 101);
+    }
+
+    // The cut-plant tool over a wild plant: a planter cuts it and its berries lie there.
+    [Fact]
+    public void CutPlantToolMarksAPlantAndAPlanterCutsIt()
+    {
+        TerrainPlant plant = Nearest<TerrainPlant>(NpcManager.NpcsMainPlayer[0], p => p.TerrainBlock, TerrainJobManager.TerrainJobsCutPlant.ContainsKey);
+        MarkedTargetIsWorked(4, plant, plant.TerrainBlock, () => TerrainJobManager.TerrainJobsCutPlant[plant].NTIdentity.OwnerID == NTSettings.MAIN_OWNER_ID, 110);
+    }
+
+    // The hunt tool dragged around an animal marks it and in work hours a hunter goes for it (the
+    // mark is taken back with X after).
+    [Fact]
+    public void HuntToolMarksAnAnimalAndAHunterGoes()
+    {
+        Animal animal = Nearest<Animal>(NpcManager.NpcsMainPlayer[0], a => a.AnimalMoveController.GetCurrentTerrainBlock(), a => TerrainJobManager.CheckIfTerrainJobsHuntAnimalAlreadyExists(a) != null, true);
+        var (work, back) = WorkHours();
+        try
+        {
+            game.Play(work.Length + 1, work);
+            Drag(3, animal.AnimalMoveController.GetCurrentTerrainBlock(), 1);
+            Assert.Equal(NTSettings.MAIN_OWNER_ID, TerrainJobManager.CheckIfTerrainJobsHuntAnimalAlreadyExists(animal).NTIdentity.OwnerID);
+            bool isHunted = false;
+            for (int i = 0; i < 80 && !isHunted; i++)
+            {
+                game.Play(50);
+                isHunted = NpcManager.NpcsMainPlayer.Exists(npc => npc.CreatureCombatController.StatusControllerTarget == animal.AnimalStatusController);
+            }
+            Assert.True(isHunted);
+        }
+        finally { game.Play(back.Length + 1, back); Drag(3, animal.AnimalMoveController.GetCurrentTerrainBlock(), 1, "press X"); game.Play(2, "release X"); }
     }
 }
