@@ -577,7 +577,7 @@ public static class AIAT
 	/// </summary>
 	public static bool SearchMarketTableJobForNpc(Npc npc, int aiPlayerIDTarget)
 	{
-		if (npc == null)
+		if (npc == null || !npc.NpcTradeController.IsSearchMarketTable)
 		{
 			return false;
 		}
@@ -589,7 +589,7 @@ public static class AIAT
 				continue;
 			}
 			JobSelectInfo jobSelectInfo = CreatureJobInteract.CreateJobSelectInfoMarketTableTrader(npc, table, aiPlayerIDTarget);
-			if (!jobSelectInfo.IsInvalid() && jobSelectInfo.NTS != null)
+			if (!jobSelectInfo.IsNull && !jobSelectInfo.IsInvalid())
 			{
 				MainManager.NetworkMainManager.NetworkNpcJobManager.SendCreatureJobInteractInit((NTS_CreatureJobInteractInit)jobSelectInfo.NTS, false);
 				return true;

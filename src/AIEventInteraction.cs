@@ -62,6 +62,14 @@ public class AIEventInteraction : AIEvent
         return true;
     }
 
+    /// <summary>
+    /// A talk with a trader at a market table opens the trade panel instead of the event panel.
+    /// </summary>
+    public override void OnNotOpenOnClickAction()
+    {
+        MainManager.UIManager.UITradeMainPanelScript.ReInitTrader(this);
+    }
+
     public override void MakeOwnerTypeActionServer(int ownerID, byte type)
     {
         if (UpdateAIEventAndCheckDestroy() != REMOVE_REASON.NULL)

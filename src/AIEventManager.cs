@@ -1079,6 +1079,45 @@ public static class AIEventManager
     // ---------------------------------------------------------------- interactions
 
     /// <summary>
+    /// Event kind of a colonist's talk with a trader at a market table.
+    /// </summary>
+    public const int ITEMID_INTERACTION = 45;
+
+    /// <summary>
+    /// Server: the colonist reached the trader; the talk's event on all peers. -1 without the kind.
+    /// </summary>
+    public static int TryAddAIEventInteractionServer(Npc npcInteractor, Npc npcTarget)
+    {
+        if (GetItemAIEventByID(ITEMID_INTERACTION) == null)
+        {
+            return -1;
+        }
+
+        NTS_AIEventInteraction nts = new NTS_AIEventInteraction
+        {
+            EventID = GetNextEventIDServer(),
+            TimeStamp = NTTimeManager.NTTimeGame,
+            OwnerID = npcInteractor.NTIdentity.OwnerID,
+            NTIdentityNpcInteractor = npcInteractor.NTIdentity.ID,
+            NTIdentityNpcTarget = npcTarget.NTIdentity.ID
+        };
+        NT_AIEventInteraction(nts);
+        NetworkAIEventManager.SendAIEventInteractionServer(nts);
+        return nts.EventID;
+    }
+
+    public static void NT_AIEventInteractionClient(NTS_AIEventInteraction nts)
+    {
+        NT_AIEventInteraction(nts);
+    }
+
+    private static void NT_AIEventInteraction(NTS_AIEventInteraction nts)
+    {
+        AIEventInteraction aiEvent = AddAIEvent(new AIEventInteraction(), nts.EventID, GetItemAIEventByID(ITEMID_INTERACTION), CreateOwnerList(nts.OwnerID), nts.TimeStamp);
+        aiEvent.AfterInit(NTIdentityManager.GetObjectAs<Npc>(nts.NTIdentityNpcInteractor), NTIdentityManager.GetObjectAs<Npc>(nts.NTIdentityNpcTarget));
+    }
+
+    /// <summary>
     /// The talk ended: its event goes away.
     /// </summary>
     public static bool TryRemoveAIEventInteractionServer(int eventID)

@@ -107,7 +107,10 @@ public static class InteractionManager
 		{
 			return false;
 		}
-		JobSelectInfo jobSelectInfo = CreatureJobInteract.CreateJobSelectInfoForcedMarketTableInteraction(npcTrader, npcYou, buildComponentInteraction, npcTrader.NpcMoveController.GetCurrentTerrainBlock(), CreatureJobInteract.TYPE.MARKETTABLE_TRADER, CreatureJobInteract.SUB_TYPE.NULL, false, jobTrader.EventID);
+		// The talk's event opens the trade for the visitor's player; either job's end removes it.
+		int eventID = AIEventManager.TryAddAIEventInteractionServer(npcYou, npcTrader);
+		((CreatureJobInteract)npcYou.NpcJobController.CurrentJob).EventID = eventID;
+		JobSelectInfo jobSelectInfo = CreatureJobInteract.CreateJobSelectInfoForcedMarketTableInteraction(npcTrader, npcYou, buildComponentInteraction, npcTrader.NpcMoveController.GetCurrentTerrainBlock(), CreatureJobInteract.TYPE.MARKETTABLE_TRADER, CreatureJobInteract.SUB_TYPE.NULL, false, eventID);
 		if (jobSelectInfo.IsInvalid())
 		{
 			return false;

@@ -365,6 +365,30 @@ public class NetworkAIEventManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Server: a colonist met a trader at a market table (applied here already).
+    /// </summary>
+    public static void SendAIEventInteractionServer(NTS_AIEventInteraction nts)
+    {
+        NetworkMsgManager networkMsgManager = GetNetworkMsgManager();
+        if (networkMsgManager == null)
+        {
+            return;
+        }
+        networkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_AIEventInteraction { SequenzID = NTSequenzedControllerSend.CreateSequenzID(), NTS_AIEventInteraction = nts });
+    }
+
+    public void OnNTMS_AIEventInteraction(NTMS_AIEventInteraction ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedControllerReceive.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_AIEventInteractionAction);
+    }
+
+    private void OnNTMS_AIEventInteractionAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        AIEventManager.NT_AIEventInteractionClient(((NTMS_AIEventInteraction)msg).NTS_AIEventInteraction);
+    }
+
+    /// <summary>
     /// Server: a quest event started (applied here already).
     /// </summary>
     public static void SendAIEventQuestServer(NTS_AIEventQuest nts)

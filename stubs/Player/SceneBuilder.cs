@@ -136,6 +136,7 @@ namespace PlayerStandIn
         {
             ["build_craft_workbench"] = "BuildComponentCraft",
             ["build_bed"] = "BuildComponentBed",
+            ["build_interaction_markettable"] = "BuildComponentInteraction",
         };
         // The world's objects are made at run time: a scene holds none of them, so fields of these
         // types stay empty.
