@@ -52,24 +52,7 @@ public class ZoneTests
 
     // Plays on with the colonists' schedule set to work for the next hours (the work panel), then
     // sets it back.
-    string PlayAtWork(int frames, params string[] lines)
-    {
-        int hour = NTTimeManager.GetHourAtTimeStamp(NTTimeManager.NTTimeGame);
-        var work = new List<string>(lines);
-        var back = new List<string>();
-        for (int i = 0; i < NpcManager.NpcsMainPlayer.Count; i++)
-        {
-            byte[] before = NpcManager.NpcsMainPlayer[i].NpcStatusController.StatusScheduleController.GetHourTypes();
-            for (int h = hour; h < hour + 3; h++)
-            {
-                work.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + i + " " + h % 24 + " WORK");
-                back.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + i + " " + h % 24 + " " + (StatusScheduleController.HOUR_TYPE)before[h % 24]);
-            }
-        }
-        string text = game.Play(frames, work.ToArray());
-        game.Play(back.Count, back.ToArray());
-        return text;
-    }
+    string PlayAtWork(int frames, params string[] lines) => game.PlayAtWork(frames, lines);
 
     // The stockpile tool dragged over 3x3 blocks makes a zone there; berries spawned outside it
     // (console) are carried onto its blocks.

@@ -1,0 +1,147 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Trade in the started new game: traders come (event 44), their trader staffs the colony's market
+// table, and a colonist sent to the table opens the trade panel, where the player buys for coins.
+[Collection("Started game")]
+public class TradeTests
+{
+    readonly StartedGame game;
+
+    public TradeTests(StartedGame game) => this.game = game;
+
+    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
+
+    static string AimAt(TerrainBlock walkable) => Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(walkable));
+
+    static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
+
+    // Flat free ground, dx blocks west of the first start colonist and dz north, 3x3 around it as high.
+    TerrainBlock Free(int dx, int dz)
+    {
+        Vector3Int near = game.StartColonistBlocks[0].TerrainBlockIndex;
+        for (int x = near.x - dx; ; x--)
+        {
+            TerrainBlock b = Ground(x, near.z + dz);
+            bool free = true;
+            for (int i = 0; i < 9; i++)
+            {
+                TerrainBlock n = Ground(x - 1 + i % 3, near.z + dz - 1 + i / 3);
+                free &= n.TerrainBlockIndex.y == b.TerrainBlockIndex.y && !MainManager.TerrainBlockInfoDataBase.ContainsTerrainBlockAnything(n)
+                    && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(n) == null && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(TF.TerrainBlockBottomBlock(n)) == null;
+            }
+            if (free) return b;
+        }
+    }
+
+    static BuildComponentInteraction table;
+
+    // The market table placed from the build menu (furniture) and built by the colonists, once.
+    BuildComponentInteraction MarketTable()
+    {
+        if (table != null && !table.BuildComponentStatusController.IsDestroyed) return table;
+        TerrainBlock target = Free(4, 0);
+        game.Play(3, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture");
+        int slot = Slot(typeof(UIItemSelectionSlotPanelScript), "build_interaction_markettable");
+        Assert.True(slot >= 0);
+        game.Play(5, "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose");
+        Vector3Int wood = Free(4, 3).TerrainBlockIndex;
+        for (int i = 0; i < 60 && table == null; i++)
+        {
+            game.PlayAtWork(100, "uc1234", i == 0 ? string.Format("item 100 5 {0} {1} {2}", wood.x, wood.y, wood.z) : null);
+            table = MainManager.BuildingManager.BuildComponentsInteraction.LastOrDefault() as BuildComponentInteraction;
+        }
+        Assert.NotNull(table);
+        return table;
+    }
+
+    // The index among the active components of the type of the one showing the text (a `call TYPE#N`).
+    static int Slot(System.Type type, string text) =>
+        System.Array.FindIndex(Object.FindObjectsOfType(type), s => ((Component)s).GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == text));
+
+    static int Coins() => TerrainZoneItems.GetCountOfItemValuesTotal(Settings.ITEMID_CURRENCY, NTSettings.MAIN_OWNER_ID);
+
+    static TerrainZoneItems zone;
+
+    // A stockpile dragged out with the zone menu (which closes the trade panel) near the table, and
+    // coins spawned (console) on it.
+    void CoinsOnStockpile(int count)
+    {
+        if (zone == null || !MainManager.TerrainZoneManager.TerrainZonesItems.Contains(zone))
+        {
+            Vector3Int middle = Free(4, -3).TerrainBlockIndex;
+            TerrainBlock from = Ground(middle.x + 1, middle.z + 1), to = Ground(middle.x - 1, middle.z - 1);
+            game.Play(9, "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
+                AimAt(from), "press 0", null, AimAt(to), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose");
+            zone = MainManager.TerrainZoneManager.TerrainZonesItems.Last();
+        }
+        TerrainBlock free = zone.TerrainBlockZoneAreaDict.Keys.First(b => MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null);
+        Vector3Int at = free.TerrainBlockIndex;
+        game.Play(3, "uc1234", string.Format("item {0} {1} {2} {3} {4}", Settings.ITEMID_CURRENCY, count, at.x, at.y, at.z), null);
+    }
+
+    // The traders' event brings a trader, who staffs the market table; the first colonist is
+    // selected, sent to the table (right click on it, its talk order) and the trade panel opens.
+    UITradeMainPanelScript TradePanel()
+    {
+        UITradeMainPanelScript panel = MainManager.UIManager.UITradeMainPanelScript;
+        BuildComponentInteraction market = MarketTable();
+        if (panel.uiShiftHider.IS_ACTIVE && panel.AIEvent != null && market.NpcTrader != null) return panel;
+        if (market.NpcTrader == null) game.Play(3, "uc1234", "aievent 44 " + NTSettings.MAIN_OWNER_ID);
+        for (int i = 0; i < 60 && market.NpcTrader == null; i++) game.Play(100);
+        Assert.NotNull(market.NpcTrader);
+
+        Npc npc = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];
+        Vector3Int at = market.TerrainBlock.TerrainBlockIndex;
+        string text = game.Play(8, Aim(npc.NpcMoveController.GetCurrentPosition()), "click 0", null, AimAt(Ground(at.x, at.z)), "click 1", null, "show UINpcActionJobSelectPanelScript");
+        Assert.Contains("textsJobs[]: \"colonist_job_interact_talk\"", text);
+        game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob 1");
+        for (int i = 0; i < 30 && !panel.uiShiftHider.IS_ACTIVE; i++) game.Play(50);
+        Assert.True(panel.uiShiftHider.IS_ACTIVE);
+        Assert.Same(npc, panel.AIEvent.NpcInteractor);
+        Assert.Same(market.NpcTrader, panel.AIEvent.NpcTarget);
+        return panel;
+    }
+
+    // The colony's coins and iron in its piles, and the trader's iron and money.
+    static (int coins, int piles, int stock, int money) Counts(Npc trader) => (Coins(), TerrainZoneItems.GetCountOfItemValuesTotal(102, NTSettings.MAIN_OWNER_ID),
+        trader.NpcTradeController.NpcTradeOptions.First(o => o.ID == 102).Count, trader.NpcTradeController.CurrencyCount);
+
+    static string Iron(string action) => "call UITradeItemSlotPanelScript#" + Slot(typeof(UITradeItemSlotPanelScript), "item_iron") + "." + action;
+
+    // Buying an iron from the trader for coins (0.50 is 50 coins): the coins leave the stockpile,
+    // the iron lies in a pile of the colony, and the trader's stock and money change.
+    [Fact]
+    public void BuyingAtTheMarketTableMovesTheItemAndTheCoins()
+    {
+        CoinsOnStockpile(100);
+        Npc trader = TradePanel().AIEvent.NpcTarget;
+        var before = Counts(trader);
+        string text = game.Play(3, Iron("ButtonActionDown"), "call UITradeMainPanelScript.ButtonActionAccept", null);
+
+        Assert.Contains("Trade executed", text);
+        Assert.Equal((before.coins - 50, before.piles + 1, before.stock - 1, before.money + 50), Counts(trader));
+    }
+
+    // All the trader's iron costs more coins than the colony has: the panel says so, and an accept
+    // sent anyway is refused by the host; coins, piles and the trader's stock stay.
+    [Fact]
+    public void BuyingMoreThanTheColonyCanPayIsRefused()
+    {
+        CoinsOnStockpile(10);
+        Npc trader = TradePanel().AIEvent.NpcTarget;
+        var before = Counts(trader);
+        Assert.True(before.coins < before.stock * 50, before.ToString());
+        string text = game.Play(2, Iron("ButtonActionMoreDown"), "show UITradeMainPanelScript");
+        Assert.Contains("textButtonAcceptTradeInfo: \"ui_ingame_tradingmenu_msg_info_trade_invalid_currency\"", text);
+
+        text = game.Play(3, "call UITradeMainPanelScript.ButtonActionAccept", null);
+        Assert.Contains("TradeActionInvalid: CURRENCY_YOU", text);
+        Assert.DoesNotContain("Trade executed", text);
+        Assert.Equal(before, Counts(trader));
+        game.Play(2, Iron("ButtonActionMoreUp"));
+    }
+}
