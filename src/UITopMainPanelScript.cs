@@ -85,6 +85,22 @@ public class UITopMainPanelScript : MonoBehaviour
     }
 
     /// <summary>
+    /// The top bar's diplomacy button: every player with the main player's relation to him opens
+    /// (the other panels close), or closes when it is open.
+    /// </summary>
+    public void ButtonActionDiplomacy()
+    {
+        bool isOpen = UITopDiplomacyPanelScript.uiShiftHider.IS_ACTIVE;
+        ButtonActionCloseAll();
+        if (!isOpen)
+        {
+            UITopDiplomacyPanelScript.SetActive(true);
+            UITopDiplomacyPanelScript.ReInit();
+        }
+        AudioKeys.Play("aui_ui_click00");
+    }
+
+    /// <summary>
     /// While the world statistics are open they follow the game.
     /// </summary>
     private void Update()

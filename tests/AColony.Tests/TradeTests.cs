@@ -5,7 +5,8 @@ using UnityEngine;
 using Xunit;
 
 // Trade in the started new game: traders come (event 44), their trader staffs the colony's market
-// table, and a colonist sent to the table opens the trade panel, where the player buys for coins.
+// table, and a colonist sent to the table opens the trade panel, where the player buys for coins;
+// and the diplomacy panel of the top bar.
 [Collection("Started game")]
 public class TradeTests
 {
@@ -143,5 +144,19 @@ public class TradeTests
         Assert.DoesNotContain("Trade executed", text);
         Assert.Equal(before, Counts(trader));
         game.Play(2, Iron("ButtonActionMoreUp"));
+    }
+
+    // The top bar's diplomacy button lists every player with the colony's relation to him; pressed
+    // again it closes.
+    [Fact]
+    public void DiplomacyButtonListsThePlayersWithTheirRelations()
+    {
+        string text = game.Play(2, "call UITopMainPanelScript.ButtonActionDiplomacy", "show UITopDiplomacyPanelScript");
+        Assert.True(MainManager.UIManager.UITopMainPanelScript.UITopDiplomacyPanelScript.uiShiftHider.IS_ACTIVE);
+        Assert.Contains("textName: \"Wanderers\"\n[player]   UITopDiplomacyPlayerSlotPanelScript.textDiplomacyStatus: \"Neutral\"", text);
+        Assert.Contains("textName: \"Raiders\"\n[player]   UITopDiplomacyPlayerSlotPanelScript.textDiplomacyStatus: \"Hostile\"", text);
+
+        game.Play(1, "call UITopMainPanelScript.ButtonActionDiplomacy");
+        Assert.False(MainManager.UIManager.UITopMainPanelScript.UITopDiplomacyPanelScript.uiShiftHider.IS_ACTIVE);
     }
 }
