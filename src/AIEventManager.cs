@@ -1478,6 +1478,11 @@ public static class AIEventManager
     // ---------------------------------------------------------------- relationships
 
     /// <summary>
+    /// Event kind of colonists who became partners, married or broke up.
+    /// </summary>
+    public const int ITEMID_RELATIONSHIP = 46;
+
+    /// <summary>
     /// Server: an event between colonists that lasts time seconds. In a FIGHT each colonist gets a
     /// relationship break-down pointing at the event.
     /// </summary>

@@ -595,18 +595,7 @@ public static class AIRelationShipManager
 	/// </summary>
 	public static void NTSetReleationShipPartnerServer(Npc npc0, Npc npc1)
 	{
-		long timeStamp = NTTimeManager.NTTimeGame;
-		foreach (Npc n in new Npc[] { npc0, npc1 })
-		{
-			NpcRelationShipPartnerController.LoveReleationShipInfo old = n.NpcRelationShipController.NpcRelationShipPartnerController.GetLoveReleationShipInfo();
-			if (old != null && old.Npc != null && old.Npc != npc0 && old.Npc != npc1)
-			{
-				SetBreakUpBoth(n, old.Npc, timeStamp, 0L);
-			}
-		}
-		npc0.NpcRelationShipController.NpcRelationShipPartnerController.SetLoveReleationShip(npc1, timeStamp);
-		npc1.NpcRelationShipController.NpcRelationShipPartnerController.SetLoveReleationShip(npc0, timeStamp);
-		GetOrAddRelationShipInfo(npc0, npc1, timeStamp).BaseValue += 20f;
+		NTSendReleationShipServer(npc0, npc1, AIEventRelationShip.TYPE.PARTNER);
 	}
 
 	/// <summary>
@@ -614,14 +603,7 @@ public static class AIRelationShipManager
 	/// </summary>
 	public static void NTSetReleationShipMarriageServer(Npc npc0, Npc npc1)
 	{
-		long timeStamp = NTTimeManager.NTTimeGame;
-		if (!npc0.NpcRelationShipController.NpcRelationShipPartnerController.IsNpcLoveRelationPartner(npc1) || !npc1.NpcRelationShipController.NpcRelationShipPartnerController.IsNpcLoveRelationPartner(npc0))
-		{
-			NTSetReleationShipPartnerServer(npc0, npc1);
-		}
-		npc0.NpcRelationShipController.NpcRelationShipPartnerController.SetMarried(timeStamp);
-		npc1.NpcRelationShipController.NpcRelationShipPartnerController.SetMarried(timeStamp);
-		GetOrAddRelationShipInfo(npc0, npc1, timeStamp).BaseValue += 20f;
+		NTSendReleationShipServer(npc0, npc1, AIEventRelationShip.TYPE.MARRIAGE);
 	}
 
 	/// <summary>
@@ -629,13 +611,80 @@ public static class AIRelationShipManager
 	/// </summary>
 	public static void NTSetReleationShipBreakUpServer(Npc npc0, Npc npc1)
 	{
-		long timeStamp = NTTimeManager.NTTimeGame;
-		if (!npc0.NpcRelationShipController.NpcRelationShipPartnerController.IsNpcLoveRelationPartner(npc1))
+		NTSendReleationShipServer(npc0, npc1, AIEventRelationShip.TYPE.BREAKUP);
+	}
+
+	/// <summary>
+	/// Server: the change on every peer, logged, and its event for the players of the pair.
+	/// </summary>
+	private static void NTSendReleationShipServer(Npc npc0, Npc npc1, AIEventRelationShip.TYPE type)
+	{
+		NTS_AIRSManagerNpcRelationShipPartner nts = new NTS_AIRSManagerNpcRelationShipPartner
+		{
+			TimeStamp = NTTimeManager.NTTimeGame,
+			NpcID0 = npc0.NTIdentity.ID,
+			NpcID1 = npc1.NTIdentity.ID,
+			Type = (byte)type
+		};
+		if (!NTSetReleationShip(nts))
 		{
 			return;
 		}
-		SetBreakUpBoth(npc0, npc1, timeStamp, TIME_BREAKUP_WAIT);
-		AddSR(GetOrAddRelationShipInfo(npc0, npc1, timeStamp), ID_BREAKUP, VALUE_BREAKUP, timeStamp, TIME_SR_LONG);
+		NetworkAIEventManager.SendAIRSManagerNpcRelationShipPartnerServer(nts);
+		Log.Writeln(Log.INFO, "RelationShip " + type + ": " + npc0.CreatureControlInfo.GetFullName() + " & " + npc1.CreatureControlInfo.GetFullName());
+		AIEventManager.AddAIEventRelationShipServer(type, new List<Npc> { npc0, npc1 }, AIEventManager.ITEMID_RELATIONSHIP, AIEventManager.GetItemAIEventByID(AIEventManager.ITEMID_RELATIONSHIP)?.MinTime ?? 0f);
+	}
+
+	public static void NTSetReleationShipClient(NTS_AIRSManagerNpcRelationShipPartner nts)
+	{
+		NTSetReleationShip(nts);
+	}
+
+	/// <summary>
+	/// False when there is nothing to change (a break-up of colonists who are no partners).
+	/// </summary>
+	private static bool NTSetReleationShip(NTS_AIRSManagerNpcRelationShipPartner nts)
+	{
+		Npc npc0 = NTIdentityManager.GetObjectAs<Npc>(nts.NpcID0);
+		Npc npc1 = NTIdentityManager.GetObjectAs<Npc>(nts.NpcID1);
+		if (npc0 == null || npc1 == null)
+		{
+			return false;
+		}
+		long timeStamp = nts.TimeStamp;
+		bool isPartners = npc0.NpcRelationShipController.NpcRelationShipPartnerController.IsNpcLoveRelationPartner(npc1);
+		AIEventRelationShip.TYPE type = (AIEventRelationShip.TYPE)nts.Type;
+		if (type == AIEventRelationShip.TYPE.BREAKUP)
+		{
+			if (!isPartners)
+			{
+				return false;
+			}
+			SetBreakUpBoth(npc0, npc1, timeStamp, TIME_BREAKUP_WAIT);
+			AddSR(GetOrAddRelationShipInfo(npc0, npc1, timeStamp), ID_BREAKUP, VALUE_BREAKUP, timeStamp, TIME_SR_LONG);
+			return true;
+		}
+		if (type == AIEventRelationShip.TYPE.PARTNER || !isPartners || !npc1.NpcRelationShipController.NpcRelationShipPartnerController.IsNpcLoveRelationPartner(npc0))
+		{
+			foreach (Npc n in new Npc[] { npc0, npc1 })
+			{
+				NpcRelationShipPartnerController.LoveReleationShipInfo old = n.NpcRelationShipController.NpcRelationShipPartnerController.GetLoveReleationShipInfo();
+				if (old != null && old.Npc != null && old.Npc != npc0 && old.Npc != npc1)
+				{
+					SetBreakUpBoth(n, old.Npc, timeStamp, 0L);
+				}
+			}
+			npc0.NpcRelationShipController.NpcRelationShipPartnerController.SetLoveReleationShip(npc1, timeStamp);
+			npc1.NpcRelationShipController.NpcRelationShipPartnerController.SetLoveReleationShip(npc0, timeStamp);
+			GetOrAddRelationShipInfo(npc0, npc1, timeStamp).BaseValue += 20f;
+		}
+		if (type == AIEventRelationShip.TYPE.MARRIAGE)
+		{
+			npc0.NpcRelationShipController.NpcRelationShipPartnerController.SetMarried(timeStamp);
+			npc1.NpcRelationShipController.NpcRelationShipPartnerController.SetMarried(timeStamp);
+			GetOrAddRelationShipInfo(npc0, npc1, timeStamp).BaseValue += 20f;
+		}
+		return true;
 	}
 	#endregion
 }

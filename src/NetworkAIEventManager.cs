@@ -365,6 +365,30 @@ public class NetworkAIEventManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Server: two colonists became partners, married or broke up (applied here already).
+    /// </summary>
+    public static void SendAIRSManagerNpcRelationShipPartnerServer(NTS_AIRSManagerNpcRelationShipPartner nts)
+    {
+        NetworkMsgManager networkMsgManager = GetNetworkMsgManager();
+        if (networkMsgManager == null)
+        {
+            return;
+        }
+        networkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_AIRSManagerNpcRelationShipPartner { SequenzID = NTSequenzedControllerSend.CreateSequenzID(), NTS_AIRSManagerNpcRelationShipPartner = nts });
+    }
+
+    public void OnNTMS_AIRSManagerNpcRelationShipPartner(NTMS_AIRSManagerNpcRelationShipPartner ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedControllerReceive.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_AIRSManagerNpcRelationShipPartnerAction);
+    }
+
+    private void OnNTMS_AIRSManagerNpcRelationShipPartnerAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        AIRelationShipManager.NTSetReleationShipClient(((NTMS_AIRSManagerNpcRelationShipPartner)msg).NTS_AIRSManagerNpcRelationShipPartner);
+    }
+
+    /// <summary>
     /// Server: a colonist met a trader at a market table (applied here already).
     /// </summary>
     public static void SendAIEventInteractionServer(NTS_AIEventInteraction nts)
