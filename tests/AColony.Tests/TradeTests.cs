@@ -49,13 +49,15 @@ public class TradeTests
         int slot = Slot(typeof(UIItemSelectionSlotPanelScript), "build_interaction_markettable");
         Assert.True(slot >= 0);
         game.Play(5, "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose");
+        BuildComponentPre pre = MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(target));
+        Assert.NotNull(pre);
         Vector3Int wood = Free(4, 3).TerrainBlockIndex;
         for (int i = 0; i < 60 && table == null; i++)
         {
             game.PlayAtWork(100, "uc1234", i == 0 ? string.Format("item 100 5 {0} {1} {2}", wood.x, wood.y, wood.z) : null);
             table = MainManager.BuildingManager.BuildComponentsInteraction.LastOrDefault() as BuildComponentInteraction;
         }
-        Assert.NotNull(table);
+        Assert.True(table != null, "items " + pre.BCIB.IsFull + ", progress " + pre.NTProgressController.IsFinished());
         return table;
     }
 
@@ -65,23 +67,15 @@ public class TradeTests
 
     static int Coins() => TerrainZoneItems.GetCountOfItemValuesTotal(Settings.ITEMID_CURRENCY, NTSettings.MAIN_OWNER_ID);
 
-    static TerrainZoneItems zone;
-
-    // A stockpile dragged out with the zone menu (which closes the trade panel) near the table, and
-    // coins spawned (console) on it.
+    // Coins spawned (console) on free ground near the table, and a stockpile dragged over them with
+    // the zone menu.
     void CoinsOnStockpile(int count)
     {
-        if (zone == null || !MainManager.TerrainZoneManager.TerrainZonesItems.Contains(zone))
-        {
-            Vector3Int middle = Free(4, -3).TerrainBlockIndex;
-            TerrainBlock from = Ground(middle.x + 1, middle.z + 1), to = Ground(middle.x - 1, middle.z - 1);
-            game.Play(9, "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
-                AimAt(from), "press 0", null, AimAt(to), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose");
-            zone = MainManager.TerrainZoneManager.TerrainZonesItems.Last();
-        }
-        TerrainBlock free = zone.TerrainBlockZoneAreaDict.Keys.First(b => MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null);
-        Vector3Int at = free.TerrainBlockIndex;
-        game.Play(3, "uc1234", string.Format("item {0} {1} {2} {3} {4}", Settings.ITEMID_CURRENCY, count, at.x, at.y, at.z), null);
+        TerrainBlock at = Free(4, -3);
+        Vector3Int i = at.TerrainBlockIndex;
+        game.Play(3, "uc1234", string.Format("item {0} {1} {2} {3} {4}", Settings.ITEMID_CURRENCY, count, i.x, i.y, i.z), null);
+        game.Play(9, "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
+            AimAt(at), "press 0", null, AimAt(at), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose");
     }
 
     // The traders' event brings a trader, who staffs the market table; the first colonist is
@@ -90,7 +84,7 @@ public class TradeTests
     {
         UITradeMainPanelScript panel = MainManager.UIManager.UITradeMainPanelScript;
         BuildComponentInteraction market = MarketTable();
-        if (panel.uiShiftHider.IS_ACTIVE && panel.AIEvent != null && market.NpcTrader != null) return panel;
+        if (panel.AIEvent != null && !panel.AIEvent.IsDestroyed && market.NpcTrader == panel.AIEvent.NpcTarget) return panel;
         if (market.NpcTrader == null) game.Play(3, "uc1234", "aievent 44 " + NTSettings.MAIN_OWNER_ID);
         for (int i = 0; i < 60 && market.NpcTrader == null; i++) game.Play(100);
         Assert.NotNull(market.NpcTrader);
@@ -98,9 +92,9 @@ public class TradeTests
         Npc npc = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];
         Vector3Int at = market.TerrainBlock.TerrainBlockIndex;
         string text = game.Play(8, Aim(npc.NpcMoveController.GetCurrentPosition()), "click 0", null, AimAt(Ground(at.x, at.z)), "click 1", null, "show UINpcActionJobSelectPanelScript");
-        Assert.Contains("textsJobs[]: \"colonist_job_interact_talk\"", text);
+        Assert.Contains("textsJobs[]: \"Talk to " + market.NpcTrader.CreatureControlInfo.FirstName + "\"", text);
         game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob 1");
-        for (int i = 0; i < 30 && !panel.uiShiftHider.IS_ACTIVE; i++) game.Play(50);
+        for (int i = 0; i < 30 && (panel.AIEvent == null || panel.AIEvent.IsDestroyed); i++) game.Play(50);
         Assert.True(panel.uiShiftHider.IS_ACTIVE);
         Assert.Same(npc, panel.AIEvent.NpcInteractor);
         Assert.Same(market.NpcTrader, panel.AIEvent.NpcTarget);
@@ -108,7 +102,8 @@ public class TradeTests
     }
 
     // The colony's coins and iron in its piles, and the trader's iron and money.
-    static (int coins, int piles, int stock, int money) Counts(Npc trader) => (Coins(), TerrainZoneItems.GetCountOfItemValuesTotal(102, NTSettings.MAIN_OWNER_ID),
+    static (int coins, int piles, int stock, int money) Counts(Npc trader) => (Coins(), MainManager.ItemContainerManager.itemContainers.Values
+        .Where(c => c.NTIdentity.OwnerID == NTSettings.MAIN_OWNER_ID && c.ItemSlot.ItemUnit.Item?.PSIItem.ID == 102).Sum(c => c.ItemSlot.ItemUnit.Count),
         trader.NpcTradeController.NpcTradeOptions.First(o => o.ID == 102).Count, trader.NpcTradeController.CurrencyCount);
 
     static string Iron(string action) => "call UITradeItemSlotPanelScript#" + Slot(typeof(UITradeItemSlotPanelScript), "item_iron") + "." + action;
@@ -151,7 +146,7 @@ public class TradeTests
     [Fact]
     public void DiplomacyButtonListsThePlayersWithTheirRelations()
     {
-        string text = game.Play(2, "call UITopMainPanelScript.ButtonActionDiplomacy", "show UITopDiplomacyPanelScript");
+        string text = game.Play(3, "call UITopDiplomacyPanelScript.ButtonActionClose", "call UITopMainPanelScript.ButtonActionDiplomacy", "show UITopDiplomacyPanelScript");
         Assert.True(MainManager.UIManager.UITopMainPanelScript.UITopDiplomacyPanelScript.uiShiftHider.IS_ACTIVE);
         Assert.Contains("textName: \"Wanderers\"\n[player]   UITopDiplomacyPlayerSlotPanelScript.textDiplomacyStatus: \"Neutral\"", text);
         Assert.Contains("textName: \"Raiders\"\n[player]   UITopDiplomacyPlayerSlotPanelScript.textDiplomacyStatus: \"Hostile\"", text);
