@@ -107,6 +107,19 @@ public class AIEventInteraction : AIEvent
         return REMOVE_REASON.NULL;
     }
 
+    /// <summary>
+    /// The host ends the visitor's talk with its event (e.g. the trade panel was closed).
+    /// </summary>
+    public override void DestroyBoth(long timeStamp)
+    {
+        base.DestroyBoth(timeStamp);
+        CreatureJobInteract job = NpcInteractor == null ? null : NpcInteractor.NpcJobController.CurrentJob as CreatureJobInteract;
+        if (NTSettings.IsServer() && job != null && job.EventID == EventID)
+        {
+            NpcJobManager.FinishJobServer(NpcInteractor, JobBase.JOB_FINISHREASON_FINISHED);
+        }
+    }
+
     public override string TimeLeft()
     {
         return "-";

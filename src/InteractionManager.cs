@@ -122,7 +122,7 @@ public static class InteractionManager
 
 	/// <summary>
 	/// One side's job ended: the pair is over and the partner's interaction ends too (a trader
-	/// keeps its table job and only stops talking).
+	/// keeps its table job and goes back to waiting there for the next visitor).
 	/// </summary>
 	public static void TryStopNpcInteractionServer(Npc npc, Npc npcInteract)
 	{
@@ -152,6 +152,8 @@ public static class InteractionManager
 		}
 		if (jobPartner.Type == CreatureJobInteract.TYPE.MARKETTABLE_TRADER)
 		{
+			JobSelectInfo back = CreatureJobInteract.CreateJobSelectInfoForcedBackToMarketTableTrader(partner, jobPartner.BuildComponentInteraction, partner.NpcMoveController.GetCurrentTerrainBlock(), CreatureJobInteract.TYPE.MARKETTABLE_TRADER, CreatureJobInteract.SUB_TYPE.NULL);
+			MainManager.NetworkMainManager.NetworkNpcJobManager.SendCreatureJobInteractInit((NTS_CreatureJobInteractInit)back.NTS, false);
 			return;
 		}
 		NpcJobManager.FinishJobServer(partner, JobBase.JOB_FINISHREASON_FINISHED);

@@ -29,5 +29,6 @@ public class RelationShipTests
         Assert.Contains("RelationShip BREAKUP", text);
         Assert.False(Partner(first).IsNpcLoveRelationPartner(second));
         Assert.DoesNotContain("RelationShip BREAKUP", game.Play(2, "sr breakup"));
+        game.Play(2, "call UIEventInfoPanelScript.ButtonActionClose");
     }
 }

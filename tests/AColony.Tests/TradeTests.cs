@@ -45,7 +45,7 @@ public class TradeTests
     {
         if (table != null && !table.BuildComponentStatusController.IsDestroyed) return table;
         TerrainBlock target = Free(4, 0);
-        game.Play(3, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture");
+        game.Play(4, "call UIEventInfoPanelScript.ButtonActionClose", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture");
         int slot = Slot(typeof(UIItemSelectionSlotPanelScript), "build_interaction_markettable");
         Assert.True(slot >= 0);
         game.Play(5, "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose");
@@ -120,6 +120,13 @@ public class TradeTests
 
         Assert.Contains("Trade executed", text);
         Assert.Equal((before.coins - 50, before.piles + 1, before.stock - 1, before.money + 50), Counts(trader));
+
+        // Closing the panel ends the talk: the colonist is free, the trader waits for the next.
+        Npc npc = TradePanel().AIEvent.NpcInteractor;
+        game.Play(3, "call UITradeMainPanelScript.ButtonActionClose", null, null);
+        Assert.False(npc.NpcJobController.CurrentJob is CreatureJobInteract);
+        Assert.Null(((CreatureJobInteract)trader.NpcJobController.CurrentJob).NpcInteract);
+        Assert.False(table.TProgressLockInteractionYou.IsLocked());
     }
 
     // All the trader's iron costs more coins than the colony has: the panel says so, and an accept
