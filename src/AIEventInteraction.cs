@@ -62,6 +62,14 @@ public class AIEventInteraction : AIEvent
         return true;
     }
 
+    /// <summary>
+    /// A talk with a trader at a market table opens the trade panel instead of the event panel.
+    /// </summary>
+    public override void OnNotOpenOnClickAction()
+    {
+        MainManager.UIManager.UITradeMainPanelScript.ReInitTrader(this);
+    }
+
     public override void MakeOwnerTypeActionServer(int ownerID, byte type)
     {
         if (UpdateAIEventAndCheckDestroy() != REMOVE_REASON.NULL)
@@ -97,6 +105,19 @@ public class AIEventInteraction : AIEvent
         }
 
         return REMOVE_REASON.NULL;
+    }
+
+    /// <summary>
+    /// The host ends the visitor's talk with its event (e.g. the trade panel was closed).
+    /// </summary>
+    public override void DestroyBoth(long timeStamp)
+    {
+        base.DestroyBoth(timeStamp);
+        CreatureJobInteract job = NpcInteractor == null ? null : NpcInteractor.NpcJobController.CurrentJob as CreatureJobInteract;
+        if (NTSettings.IsServer() && job != null && job.EventID == EventID)
+        {
+            NpcJobManager.FinishJobServer(NpcInteractor, JobBase.JOB_FINISHREASON_FINISHED);
+        }
     }
 
     public override string TimeLeft()

@@ -107,7 +107,10 @@ public static class InteractionManager
 		{
 			return false;
 		}
-		JobSelectInfo jobSelectInfo = CreatureJobInteract.CreateJobSelectInfoForcedMarketTableInteraction(npcTrader, npcYou, buildComponentInteraction, npcTrader.NpcMoveController.GetCurrentTerrainBlock(), CreatureJobInteract.TYPE.MARKETTABLE_TRADER, CreatureJobInteract.SUB_TYPE.NULL, false, jobTrader.EventID);
+		// The talk's event opens the trade for the visitor's player; either job's end removes it.
+		int eventID = AIEventManager.TryAddAIEventInteractionServer(npcYou, npcTrader);
+		((CreatureJobInteract)npcYou.NpcJobController.CurrentJob).EventID = eventID;
+		JobSelectInfo jobSelectInfo = CreatureJobInteract.CreateJobSelectInfoForcedMarketTableInteraction(npcTrader, npcYou, buildComponentInteraction, npcTrader.NpcMoveController.GetCurrentTerrainBlock(), CreatureJobInteract.TYPE.MARKETTABLE_TRADER, CreatureJobInteract.SUB_TYPE.NULL, false, eventID);
 		if (jobSelectInfo.IsInvalid())
 		{
 			return false;
@@ -119,7 +122,7 @@ public static class InteractionManager
 
 	/// <summary>
 	/// One side's job ended: the pair is over and the partner's interaction ends too (a trader
-	/// keeps its table job and only stops talking).
+	/// keeps its table job and goes back to waiting there for the next visitor).
 	/// </summary>
 	public static void TryStopNpcInteractionServer(Npc npc, Npc npcInteract)
 	{
@@ -149,6 +152,8 @@ public static class InteractionManager
 		}
 		if (jobPartner.Type == CreatureJobInteract.TYPE.MARKETTABLE_TRADER)
 		{
+			JobSelectInfo back = CreatureJobInteract.CreateJobSelectInfoForcedBackToMarketTableTrader(partner, jobPartner.BuildComponentInteraction, partner.NpcMoveController.GetCurrentTerrainBlock(), CreatureJobInteract.TYPE.MARKETTABLE_TRADER, CreatureJobInteract.SUB_TYPE.NULL);
+			MainManager.NetworkMainManager.NetworkNpcJobManager.SendCreatureJobInteractInit((NTS_CreatureJobInteractInit)back.NTS, false);
 			return;
 		}
 		NpcJobManager.FinishJobServer(partner, JobBase.JOB_FINISHREASON_FINISHED);
