@@ -27,6 +27,11 @@ public class BuildPreManager : MonoBehaviour
     public void RemoveBuildComponentPre(BuildComponentPre buildComponentPre)
     {
         BuildComponentsPre.Remove(buildComponentPre);
+        BuildComponentPrePowerCable buildComponentPrePowerCable = buildComponentPre as BuildComponentPrePowerCable;
+        if (buildComponentPrePowerCable != null)
+        {
+            BuildComponentsPrePowerCable.Remove(BMF.GetPCKey(buildComponentPrePowerCable.TerrainBlock, buildComponentPrePowerCable.BuildPowerCableInfoSingle.DirectionType));
+        }
     }
 
     /// <summary>

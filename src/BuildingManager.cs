@@ -514,6 +514,34 @@ public class BuildingManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Server: a power cable's blueprint, owned by the player, lying in the block over walkable
+    /// ground where no cable or cable blueprint lies yet. A cable blocks nothing, so components
+    /// stand on it. Refused, null is returned.
+    /// </summary>
+    public BuildComponentPrePowerCable TryAddBuildComponentPrePowerCableServer(ItemBuildComponent itemBuildComponent, TerrainBlock terrainBlock, int ownerID)
+    {
+        TerrainBlock ground = TF.TerrainBlockBottomBlock(terrainBlock);
+        if (ground == null || !ground.IsWalkable || BuildPowerManager.GetTerrainBlockPowerCableDataOfEntry(terrainBlock, DIRECTION_TYPE.TOP) != null
+            || BuildPreManager.GetBuildComponentPrePowerCableAtTerrainBlock(terrainBlock, DIRECTION_TYPE.TOP) != null)
+        {
+            Log.Writeln(Log.INFO, "Build refused: " + itemBuildComponent.PSIItem.Title + " at " + terrainBlock.TerrainBlockIndex + " is blocked");
+            return null;
+        }
+        GameObject gameObject = Instantiate(itemBuildComponent.PSIBuildGeneral.PrefabBuildComponentPre, TF.GetTerrainBlockGlobalPosition(terrainBlock), Quaternion.identity);
+        BuildComponentPrePowerCable buildComponentPre = gameObject.GetComponent<BuildComponentPrePowerCable>();
+        buildComponentPre.ItemBuildComponent = itemBuildComponent;
+        buildComponentPre.TerrainBlock = terrainBlock;
+        buildComponentPre.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(buildComponentPre, ownerID);
+        buildComponentPre.BuildPowerCableInfoSingle = new BuildPowerCableInfoSingle { TerrainBlock = terrainBlock, OwnerID = ownerID, OffSet = itemBuildComponent.PSIBuildGeneral.OffSet };
+        buildComponentPre.Init();
+        BuildPreManager.AddBuildComponentPre(buildComponentPre);
+        BuildPreManager.BuildComponentsPrePowerCable[BMF.GetPCKey(terrainBlock, DIRECTION_TYPE.TOP)] = buildComponentPre;
+        buildComponentPre.ReCreateMeshAndRebuild();
+        Log.Writeln(Log.INFO, "Blueprint " + itemBuildComponent.PSIItem.Title + " placed at " + terrainBlock.TerrainBlockIndex);
+        return buildComponentPre;
+    }
+
+    /// <summary>
     /// Server: a blueprint whose build progress is complete becomes its component on the same
     /// block and rotation, for the same owner; the blueprint is removed. The component blocks its
     /// footprint and runs its kind's own init.
@@ -542,6 +570,18 @@ public class BuildingManager : MonoBehaviour
         buildComponent.RotationType = rotationType;
         buildComponent.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(buildComponent, ownerID);
         buildComponent.InitBuildComponent(timeStamp);
+        BuildComponentPrePowerCable buildComponentPrePowerCable = buildComponentPre as BuildComponentPrePowerCable;
+        if (buildComponentPrePowerCable != null)
+        {
+            ((BuildComponentPowerCable)buildComponent).PreInitBuildComponentPowerCable(buildComponentPrePowerCable.BuildPowerCableInfoSingle);
+            ((BuildComponentPowerCable)buildComponent).InitBuildComponentPowerCable();
+            buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected.Clear();
+        }
+        FillInModifiedTerrainBlocks(itemBuildComponent, terrainBlock, rotationType);
+        (buildComponent as BuildComponentPowerGenerator)?.InitBuildComponentPowerGenerator(ModifiedTerrainBlocksConnector);
+        (buildComponent as BuildComponentPowerStorage)?.InitBuildComponentPowerStorage(ModifiedTerrainBlocksConnector);
+        (buildComponent as BuildComponentPowerSwitch)?.InitBuildComponentPowerSwitch(timeStamp);
+        ClearModifiedTerrainBlocks();
         foreach (TerrainBlock footprintBlock in buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected)
         {
             MainManager.TerrainBlockInfoDataBase.AddEntry(footprintBlock, buildComponent);

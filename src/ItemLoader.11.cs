@@ -339,6 +339,11 @@ public static partial class ItemLoader
 		}
 
 		[Serializable]
+		public class JsonItemBuildComponentPowerCable : JsonItemBuildComponent
+		{
+		}
+
+		[Serializable]
 		public class JsonItemBuildComponentPowerGenerator : JsonItemBuildComponent
 		{
 		}

@@ -348,6 +348,15 @@ public static partial class ItemLoader
             yield return null;
         }
 
+        foreach (var j in jc.JsonItemsBuildComponentPowerCable)
+        {
+            var i = new ItemBuildComponentPowerCable();
+            LoadJsonItem(i, j);
+            LoadJsonItemBuildComponent(i, j);
+            ItemDataBase.LoadItemInDataBase(i);
+            yield return null;
+        }
+
         foreach (var j in jc.JsonItemsBuildComponentMPConnector)
         {
             var i = new ItemBuildComponentPowerMPConnector();

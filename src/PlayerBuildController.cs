@@ -76,18 +76,22 @@ public class PlayerBuildController : MonoBehaviour
 
     /// <summary>
     /// Placing: a release of the left button over the ground places the chosen furniture's
-    /// blueprint on the block above the one clicked (where a colonist stands), as the server does.
+    /// (or power cable's) blueprint on the block above the one clicked (where a colonist stands), as the server does.
     /// After every Update, so the block at the release is this frame's.
     /// </summary>
     private void LateUpdate()
     {
         if (Mode != MODE.BUILD || CurrentItemBuildComponent == null || MainManager.MainPlayer == null || MainManager.MainPlayer.PlayerBuildController != this
-            || !Input.GetMouseButtonUp(0) || CurrentItemBuildComponent.PSIBuildGeneral.BuildTypeArea != BuildingManager.BUILD_TYPE_TYPE.FURNITURE)
+            || !Input.GetMouseButtonUp(0))
         {
             return;
         }
         TerrainBlock terrainBlock = MainManager.MainPlayer.PlayerInteractController.TerrainBlockUp;
-        if (terrainBlock != null && NTSettings.IsServer())
+        if (terrainBlock != null && NTSettings.IsServer() && CurrentItemBuildComponent.PSIBuildGeneral.BuildTypeArea == BuildingManager.BUILD_TYPE_TYPE.POWER_CABLE)
+        {
+            MainManager.BuildingManager.TryAddBuildComponentPrePowerCableServer(CurrentItemBuildComponent, TF.TerrainBlockTopBlock(terrainBlock), NTSettings.MAIN_OWNER_ID);
+        }
+        else if (terrainBlock != null && NTSettings.IsServer() && CurrentItemBuildComponent.PSIBuildGeneral.BuildTypeArea == BuildingManager.BUILD_TYPE_TYPE.FURNITURE)
         {
             MainManager.BuildingManager.TryAddBuildComponentPreServer(CurrentItemBuildComponent, TF.TerrainBlockTopBlock(terrainBlock), BuildComponentBase.ROATATION_TYPE.DEG_0, NTSettings.MAIN_OWNER_ID);
         }

@@ -136,6 +136,12 @@ namespace PlayerStandIn
         {
             ["build_craft_workbench"] = "BuildComponentCraft",
             ["build_bed"] = "BuildComponentBed",
+            ["build_power_generator"] = "BuildComponentPowerGenerator",
+            ["build_power_battery"] = "BuildComponentPowerStorage",
+            ["build_power_switch"] = "BuildComponentPowerSwitch",
+            ["build_power_cable"] = "BuildComponentPowerCable",
+            ["build_power_cable_pre"] = "BuildComponentPrePowerCable",
+            ["build_power_lamp"] = "BuildComponentConsumer",
         };
         // The world's objects are made at run time: a scene holds none of them, so fields of these
         // types stay empty.

@@ -13,23 +13,25 @@ public class BuildTests
 
     static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
-    static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
+    internal static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
 
     // The free ground block nearest to the east of a colonist, a few blocks off.
-    static TerrainBlock FreeGround(int dz)
+    internal static TerrainBlock FreeGround(int dz)
     {
         Npc npc = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];
         Vector3Int near = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
         for (int x = near.x + 3; ; x++)
         {
             TerrainBlock b = Ground(x, near.z + dz);
-            if (b != null && IsFlat(b) && !MainManager.TerrainBlockInfoDataBase.ContainsTerrainBlockAnything(b) && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(TF.TerrainBlockBottomBlock(b)) == null
-                && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null)
+            if (IsFree(b))
             {
                 return b;
             }
         }
     }
+
+    internal static bool IsFree(TerrainBlock b) => b != null && IsFlat(b) && !MainManager.TerrainBlockInfoDataBase.ContainsTerrainBlockAnything(b) && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(TF.TerrainBlockBottomBlock(b)) == null
+        && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null;
 
     // Its neighbours are as high, so the camera's ray reaches its top.
     static bool IsFlat(TerrainBlock b)
@@ -42,7 +44,7 @@ public class BuildTests
     }
 
     // The top of a walkable ground block, where the mouse points.
-    static string AimAt(TerrainBlock walkable) => Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(walkable));
+    internal static string AimAt(TerrainBlock walkable) => Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(walkable));
 
     [Fact]
     public void ATablePlacedFromTheBuildMenuIsBuiltByColonists()
@@ -54,11 +56,23 @@ public class BuildTests
         Assert.NotNull(pre);
         Assert.Same(ItemDataBase.GetItemByID(1400), pre.ItemBuildComponent);
 
-        // The items spawned by the console; the schedule panel makes the next hours work hours
-        // (the day plan's free time is spent on entertainment), and puts them back after.
-        Vector3Int at = FreeGround(2).TerrainBlockIndex;
+        BuildComponentCraft built = null;
+        PlayWorkHours(game, 5, FreeGround(2), () => (built = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(TF.TerrainBlockTopBlock(target))) != null);
+        Assert.True(built != null, "items " + pre.BCIB.IsFull + ", progress " + pre.NTProgressController.IsFinished());
+        Assert.Contains(built, MainManager.BuildingManager.BuildComponentsCraft);
+        Assert.Same(ItemDataBase.GetItemByID(1400), built.ItemBuildComponent);
+        Assert.DoesNotContain(pre, MainManager.BuildingManager.BuildPreManager.BuildComponentsPre);
+        Assert.Null(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(target)));
+    }
+
+    // The wood (item 100) spawned by the console; the schedule panel makes the next hours work
+    // hours (the day plan's free time is spent on entertainment), and puts them back after. Plays
+    // until done or 6,000 frames.
+    internal static void PlayWorkHours(StartedGame game, int wood, TerrainBlock woodAt, System.Func<bool> done)
+    {
+        Vector3Int at = woodAt.TerrainBlockIndex;
         int hour = NTTimeManager.GetHourAtTimeStamp(NTTimeManager.NTTimeGame);
-        var work = new System.Collections.Generic.List<string> { "uc1234", string.Format("item 100 5 {0} {1} {2}", at.x, at.y, at.z) };
+        var work = new System.Collections.Generic.List<string> { "uc1234", string.Format("item 100 {3} {0} {1} {2}", at.x, at.y, at.z, wood) };
         var back = new System.Collections.Generic.List<string>();
         for (int row = 0; row < NpcManager.NpcsMainPlayer.Count; row++)
         {
@@ -69,25 +83,18 @@ public class BuildTests
                 back.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + h % 24 + " " + (StatusScheduleController.HOUR_TYPE)before[h % 24]);
             }
         }
-        BuildComponentCraft built = null;
         try
         {
             game.Play(work.Count + 1, work.ToArray());
-            for (int i = 0; i < 30 && built == null; i++)
+            for (int i = 0; i < 60 && !done(); i++)
             {
                 game.Play(100);
-                built = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(TF.TerrainBlockTopBlock(target));
             }
         }
         finally
         {
             game.Play(back.Count + 1, back.ToArray());
         }
-        Assert.True(built != null, "items " + pre.BCIB.IsFull + ", progress " + pre.NTProgressController.IsFinished());
-        Assert.Contains(built, MainManager.BuildingManager.BuildComponentsCraft);
-        Assert.Same(ItemDataBase.GetItemByID(1400), built.ItemBuildComponent);
-        Assert.DoesNotContain(pre, MainManager.BuildingManager.BuildPreManager.BuildComponentsPre);
-        Assert.Null(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(target)));
     }
 
     // A click on ground where an item pile lies places nothing.

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Power in the started new game: from the build menu's power tab a generator, a battery, a switch
+// and a lamp are placed on a row of free ground with a cable through all of them; colonists build
+// them, and the power systems (the console's `power`) join them.
+[Collection("Started game")]
+public class PowerTests
+{
+    readonly StartedGame game;
+
+    public PowerTests(StartedGame game) => this.game = game;
+
+    // The power tab's items in load order: lamp (consumer), switch, cable, generator, battery.
+    const int LAMP = 0, SWITCH = 1, CABLE = 2, GENERATOR = 3, BATTERY = 4;
+
+    // Five free blocks in a row (generator, battery, switch, cable, lamp), the nearest to the view
+    // point at least dz blocks north of it, where the camera sees them.
+    static TerrainBlock[] FreeRow(int dz)
+    {
+        Vector3 view = MainManager.MainPlayer.transform.position;
+        for (int d = 0; ; d++)
+        {
+            for (int x = (int)view.x - d; x <= (int)view.x + d; x++)
+            {
+                TerrainBlock[] row = Enumerable.Range(x, 5).Select(i => BuildTests.Ground(i, (int)view.z + dz + d)).ToArray();
+                if (row.All(BuildTests.IsFree) && row.All(b => b.TerrainBlockIndex.y == row[0].TerrainBlockIndex.y))
+                {
+                    return row;
+                }
+            }
+        }
+    }
+
+    static string Slot(int n) => "call UIItemSelectionSlotPanelScript#" + n + ".ButtonActionItem";
+
+    static T At<T>(TerrainBlock ground) where T : BuildComponent => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<T>(TF.TerrainBlockTopBlock(ground));
+
+    // Places the line from the build menu and lets the colonists build it; the line's system.
+    BuildPowerManager.PowerSystem BuildLine(TerrainBlock[] row)
+    {
+        var lines = new List<string> { "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower" };
+        int[] kinds = { GENERATOR, BATTERY, SWITCH, -1, LAMP };
+        for (int i = 0; i < row.Length; i++)
+        {
+            if (kinds[i] >= 0) lines.AddRange(new[] { Slot(kinds[i]), BuildTests.AimAt(row[i]), "click 0", null });
+            lines.AddRange(new[] { Slot(CABLE), BuildTests.AimAt(row[i]), "click 0", null });
+        }
+        lines.Add("call UIBuildMenuPanelScript.ButtonActionClose");
+        string placed = game.Play(lines.Count + 1, lines.ToArray());
+        Assert.True(9 == row.Sum(b => MainManager.BuildingManager.BuildPreManager.BuildComponentsPre.Count(p => p.TerrainBlock == TF.TerrainBlockTopBlock(b))), placed);
+
+        BuildTests.PlayWorkHours(game, 9, BuildTests.FreeGround(8), () => row.All(b => MainManager.BuildingManager.BuildPreManager.BuildComponentsPre.All(p => p.TerrainBlock != TF.TerrainBlockTopBlock(b))));
+        game.Play(2);
+        return MainManager.BuildingManager.BuildPowerManager.PowerSystems.Single(s => s.BuildComponents.Contains(At<BuildComponentConsumer>(row[4])));
+    }
+
+    [Fact]
+    public void AGeneratorPowersALampThroughACableLineAndChargesTheBattery()
+    {
+        TerrainBlock[] row = FreeRow(5);
+        BuildPowerManager.PowerSystem system = BuildLine(row);
+        string printed = game.Play(3, "uc1234", "power", null);
+
+        Assert.Equal(5, system.BuildComponentPowerCables.Count);
+        Assert.Equal(10f, system.ProducingUnits);
+        Assert.Equal(4f, system.RequiredUnits);
+        Assert.True(printed.Contains("PowerSystem " + system.ID + " on: True cables: 5 components: 3 producing: 10 required: 4 overpowered: False"), printed);
+        BuildComponentConsumer lamp = At<BuildComponentConsumer>(row[4]);
+        Assert.True(lamp.BCM.BCMPowerConsumerController.IsPowered);
+        Assert.True(lamp.BCM.IsPowerValid());
+        BCMPowerBatteryController battery = At<BuildComponentPowerStorage>(row[1]).BCM.BCMPowerBatteryController;
+        float charge = battery.CurrentUnits;
+        game.Play(20);
+        Assert.True(battery.CurrentUnits > charge, "battery " + charge + " -> " + battery.CurrentUnits);
+    }
+}
