@@ -50,6 +50,11 @@ public class BCM
 
     public bool IsInUseColonist;
 
+    /// <summary>
+    /// Set by SetSwitchState: a wanted switch state not carried out yet.
+    /// </summary>
+    public bool IsSwitchStateRequired;
+
     private bool isForbid;
     private bool isOverPowered;
 
@@ -168,9 +173,18 @@ public class BCM
     }
 
     /// <summary>
+    /// A switched state (the component's IsStateUpdateRequired) waits for a colonist to carry it
+    /// out, or no longer.
+    /// </summary>
+    public void SetSwitchState(bool isStateUpdateRequired)
+    {
+        this.IsSwitchStateRequired = isStateUpdateRequired;
+    }
+
+    /// <summary>
     /// Switches the power modules (consumer and generator) on or off.
     /// </summary>
-    public void SetSwitchState(bool isOn)
+    public void SetPowerOnOff(bool isOn)
     {
         bool isChanged = false;
         if (this.BCMPowerConsumerController != null && this.BCMPowerConsumerController.IsOn != isOn)

@@ -141,7 +141,7 @@ public class BuildComponentReactorComponent : BuildComponent
         {
             return;
         }
-        this.BCM.SetSwitchState(isOn);
+        this.BCM.SetPowerOnOff(isOn);
         this.OnBCMPowerChangeAction(timeStamp);
     }
 

@@ -116,10 +116,12 @@ public class PlayerBuildComponentController : MonoBehaviour
             TryReInitBuildComponentPre(CurrentBuildComponentPre);
             return;
         }
+        UIBuildComponentPanelScript uiBuildComponent = MainManager.UIManager.UIMainActionMenusPanelScript.UIBuildComponentPanelScript;
         if (isOpen)
         {
-            MainManager.UIManager.UIMainActionMenusPanelScript.UIBuildComponentPanelScript.SetActive(true);
+            uiBuildComponent.SetActive(true);
         }
+        uiBuildComponent.UIBuildComponentPowerSwitchPanelScript.gameObject.SetActive(CurrentBuildComponent is BuildComponentPowerSwitch);
         if (CurrentBuildComponentCraft != null)
         {
             TryReInitBuildComponentCraft(CurrentBuildComponentCraft);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Menu of a selected build component (opened and closed through its shift hider); holds the
-/// craft part for crafting stations.
+/// craft part for crafting stations and the switch part for power switches.
 /// </summary>
 public class UIBuildComponentPanelScript : MonoBehaviour
 {
@@ -10,6 +10,8 @@ public class UIBuildComponentPanelScript : MonoBehaviour
 	public UIShiftHider uiShiftHider;
 	[SerializeField]
 	public UIBuildComponentCraftPanelScript UIBuildComponentCraftPanelScript;
+	[SerializeField]
+	public UIBuildComponentPowerSwitchPanelScript UIBuildComponentPowerSwitchPanelScript;
 
 	/// <summary>
 	/// The craft part is activated before its Init, as UIMainActionMenusPanelScript does with its

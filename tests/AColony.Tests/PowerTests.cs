@@ -17,7 +17,7 @@ public class PowerTests
     const int LAMP = 0, SWITCH = 1, CABLE = 2, GENERATOR = 3, BATTERY = 4;
 
     // Five free blocks in a row (generator, battery, switch, cable, lamp), the nearest to the view
-    // point at least dz blocks north of it, where the camera sees them.
+    // point at least dz blocks north (south if negative) of it, where the camera sees them.
     static TerrainBlock[] FreeRow(int dz)
     {
         Vector3 view = MainManager.MainPlayer.transform.position;
@@ -25,7 +25,7 @@ public class PowerTests
         {
             for (int x = (int)view.x - d; x <= (int)view.x + d; x++)
             {
-                TerrainBlock[] row = Enumerable.Range(x, 5).Select(i => BuildTests.Ground(i, (int)view.z + dz + d)).ToArray();
+                TerrainBlock[] row = Enumerable.Range(x, 5).Select(i => BuildTests.Ground(i, (int)view.z + dz + (dz < 0 ? -d : d))).ToArray();
                 if (row.All(BuildTests.IsFree) && row.All(b => b.TerrainBlockIndex.y == row[0].TerrainBlockIndex.y))
                 {
                     return row;
@@ -60,7 +60,7 @@ public class PowerTests
     [Fact]
     public void AGeneratorPowersALampThroughACableLineAndChargesTheBattery()
     {
-        TerrainBlock[] row = FreeRow(5);
+        TerrainBlock[] row = FreeRow(3);
         BuildPowerManager.PowerSystem system = BuildLine(row);
         string printed = game.Play(3, "uc1234", "power", null);
 
@@ -75,5 +75,29 @@ public class PowerTests
         float charge = battery.CurrentUnits;
         game.Play(20);
         Assert.True(battery.CurrentUnits > charge, "battery " + charge + " -> " + battery.CurrentUnits);
+    }
+
+    // The switch's OFF button (its menu opened by a click on it), carried out by a colonist, cuts
+    // the line at the switch: the lamp loses its power, the battery side keeps charging.
+    [Fact]
+    public void SwitchingTheSwitchOffSplitsTheLine()
+    {
+        TerrainBlock[] row = FreeRow(-3);
+        BuildLine(row);
+        BuildComponentPowerSwitch powerSwitch = At<BuildComponentPowerSwitch>(row[2]);
+        game.Play(4, BuildTests.AimAt(row[2]), "click 0", null, "call UIBuildComponentPowerSwitchPanelScript.ButtonActionState OFF");
+        Assert.True(powerSwitch.IsStateUpdateRequired());
+        Assert.True(powerSwitch.IsSwitchOn);
+
+        BuildTests.PlayWorkHours(game, 1, BuildTests.FreeGround(8), () => !powerSwitch.IsSwitchOn);
+        Assert.False(powerSwitch.IsStateUpdateRequired());
+        BuildComponentConsumer lamp = At<BuildComponentConsumer>(row[4]);
+        BuildComponentPowerStorage battery = At<BuildComponentPowerStorage>(row[1]);
+        BuildPowerManager.PowerSystem lampSide = MainManager.BuildingManager.BuildPowerManager.PowerSystems.Single(s => s.BuildComponents.Contains(lamp));
+        Assert.DoesNotContain(battery, lampSide.BuildComponents);
+        Assert.False(lamp.BCM.BCMPowerConsumerController.IsPowered);
+        float charge = battery.BCM.BCMPowerBatteryController.CurrentUnits;
+        game.Play(20);
+        Assert.True(battery.BCM.BCMPowerBatteryController.CurrentUnits > charge);
     }
 }
