@@ -77,8 +77,9 @@ namespace PlayerStandIn
             var b = new SceneBuilder(game, go) { m_Live = !go.IsAsset };
             Type own = s_PrefabComponents.TryGetValue(go.name.Replace("(Clone)", ""), out string kind) ? game.GetType(kind) : null;
             Component c = b.Make(own != null && type.IsAssignableFrom(own) ? own : type, go.name);
-            // a build component's prefab holds a box over its block, which a click hits
-            if (b.m_Live && c != null && c.GetType() == own && game.GetType("BuildComponent").IsAssignableFrom(own))
+            // a build component's prefab without a collider of its own (a cable's mesh) holds a box
+            // over its block, which a click hits
+            if (b.m_Live && c != null && c.GetType() == own && game.GetType("BuildComponent").IsAssignableFrom(own) && own.GetField("MeshCollider") == null)
             {
                 go.AddComponent<BoxCollider>().center = new Vector3(0.5f, 0.5f, 0.5f);
             }
