@@ -77,6 +77,10 @@ namespace PlayerStandIn
             var b = new SceneBuilder(game, go) { m_Live = !go.IsAsset };
             Type own = s_PrefabComponents.TryGetValue(go.name.Replace("(Clone)", ""), out string kind) ? game.GetType(kind) : null;
             Component c = b.Make(own != null && type.IsAssignableFrom(own) ? own : type, go.name);
+            if (c != null && c.GetType() == own && s_PrefabValues.TryGetValue(go.name.Replace("(Clone)", ""), out string[] values))
+            {
+                b.SetValues(c, values);
+            }
             // a build component's prefab without a collider of its own (a cable's mesh) holds a box
             // over its block, which a click hits
             if (b.m_Live && c != null && c.GetType() == own && game.GetType("BuildComponent").IsAssignableFrom(own) && own.GetField("MeshCollider") == null)
@@ -147,7 +151,13 @@ namespace PlayerStandIn
             ["build_power_switch"] = "BuildComponentPowerSwitch",
             ["build_power_cable"] = "BuildComponentPowerCable",
             ["build_power_cable_pre"] = "BuildComponentPrePowerCable",
+            ["build_power_switch_timer"] = "BuildComponentPowerSwitch",
             ["build_power_lamp"] = "BuildComponentConsumer",
+        };
+        // and the values set on it
+        static readonly Dictionary<string, string[]> s_PrefabValues = new Dictionary<string, string[]>
+        {
+            ["build_power_switch_timer"] = new[] { "Type", "TIMER" },
         };
         // The world's objects are made at run time: a scene holds none of them, so fields of these
         // types stay empty.
@@ -165,12 +175,17 @@ namespace PlayerStandIn
             Component c = Make(type, name);
             if (shared != null) m_Made[type] = shared;
             else m_Made.Remove(type);
+            SetValues(c, values);
+            return c;
+        }
+
+        void SetValues(Component c, string[] values)
+        {
             for (int i = 0; c != null && i + 1 < values.Length; i += 2)
             {
-                FieldInfo f = type.GetField(values[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                FieldInfo f = c.GetType().GetField(values[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, values[i + 1]) : Convert.ChangeType(values[i + 1], f.FieldType));
             }
-            return c;
         }
 
         Component Make(Type type, string name)

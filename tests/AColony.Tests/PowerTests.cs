@@ -13,8 +13,9 @@ public class PowerTests
 
     public PowerTests(StartedGame game) => this.game = game;
 
-    // The power tab's items in load order: lamp (consumer), switch, cable, generator, battery.
-    const int LAMP = 0, SWITCH = 1, CABLE = 2, GENERATOR = 3, BATTERY = 4;
+    // The power tab's items in load order: lamp (consumer), switch, timer switch, cable, generator,
+    // battery.
+    const int LAMP = 0, SWITCH = 1, TIMER_SWITCH = 2, CABLE = 3, GENERATOR = 4, BATTERY = 5;
 
     // Five free blocks in a row (generator, battery, switch, cable, lamp), the nearest to the view
     // point at least dz blocks north (south if negative) of it, where the camera sees them.
@@ -26,7 +27,7 @@ public class PowerTests
             for (int x = (int)view.x - d; x <= (int)view.x + d; x++)
             {
                 TerrainBlock[] row = Enumerable.Range(x, 5).Select(i => BuildTests.Ground(i, (int)view.z + dz + (dz < 0 ? -d : d))).ToArray();
-                if (row.All(BuildTests.IsFree) && row.All(b => b.TerrainBlockIndex.y == row[0].TerrainBlockIndex.y))
+                if (row.All(BuildTests.IsFree) && row.All(b => b.TerrainBlockIndex.y == row[0].TerrainBlockIndex.y) && row.All(NoCableNear))
                 {
                     return row;
                 }
@@ -34,15 +35,24 @@ public class PowerTests
         }
     }
 
+    // No other line's cable touches the block's.
+    static bool NoCableNear(TerrainBlock b)
+    {
+        Vector3Int i = TF.TerrainBlockTopBlock(b).TerrainBlockIndex;
+        return !Enumerable.Range(0, 27).Select(n => TF.GetTerrainBlockAtIndex(i + new Vector3Int(n % 3 - 1, n / 3 % 3 - 1, n / 9 - 1)))
+            .Any(t => t != null && (BuildPowerManager.GetTerrainBlockPowerCableDataOfEntry(t, BuildingManager.DIRECTION_TYPE.TOP) != null
+                || MainManager.BuildingManager.BuildPreManager.GetBuildComponentPrePowerCableAtTerrainBlock(t, BuildingManager.DIRECTION_TYPE.TOP) != null));
+    }
+
     static string Slot(int n) => "call UIItemSelectionSlotPanelScript#" + n + ".ButtonActionItem";
 
     static T At<T>(TerrainBlock ground) where T : BuildComponent => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<T>(TF.TerrainBlockTopBlock(ground));
 
     // Places the line from the build menu and lets the colonists build it; the line's system.
-    BuildPowerManager.PowerSystem BuildLine(TerrainBlock[] row)
+    BuildPowerManager.PowerSystem BuildLine(TerrainBlock[] row, int switchKind = SWITCH)
     {
         var lines = new List<string> { "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower" };
-        int[] kinds = { GENERATOR, BATTERY, SWITCH, -1, LAMP };
+        int[] kinds = { GENERATOR, BATTERY, switchKind, -1, LAMP };
         for (int i = 0; i < row.Length; i++)
         {
             if (kinds[i] >= 0) lines.AddRange(new[] { Slot(kinds[i]), BuildTests.AimAt(row[i]), "click 0", null });
@@ -99,5 +109,24 @@ public class PowerTests
         float charge = battery.BCM.BCMPowerBatteryController.CurrentUnits;
         game.Play(20);
         Assert.True(battery.BCM.BCMPowerBatteryController.CurrentUnits > charge);
+    }
+
+    // A timer switch follows its hours: the hour buttons turn this hour and the next two off, and
+    // once a colonist carried it out the switch is open and the lamp unpowered.
+    [Fact]
+    public void ATimerSwitchFollowsItsHours()
+    {
+        TerrainBlock[] row = FreeRow(7);
+        BuildLine(row, TIMER_SWITCH);
+        BuildComponentPowerSwitch powerSwitch = At<BuildComponentPowerSwitch>(row[2]);
+        Assert.Equal((int)NTSettingsBase.BuildeComponentPowerSwitchState.TIMER, powerSwitch.WantIntState.CurrentValue);
+        Assert.True(powerSwitch.IsSwitchOn);
+        int hour = NTTimeManager.GetHourAtTimeStamp(NTTimeManager.NTTimeGame);
+        game.Play(6, BuildTests.AimAt(row[2]), "click 0", null, "call UIBuildComponentPowerSwitchPanelScript.ButtonActionHour " + hour,
+            "call UIBuildComponentPowerSwitchPanelScript.ButtonActionHour " + (hour + 1) % 24, "call UIBuildComponentPowerSwitchPanelScript.ButtonActionHour " + (hour + 2) % 24);
+
+        BuildTests.PlayWorkHours(game, 1, BuildTests.FreeGround(8), () => !powerSwitch.IsSwitchOn);
+        Assert.Equal(0, powerSwitch.WantTimeSchedule.CurrentTimeSlots[(hour + 1) % 24]);
+        Assert.False(At<BuildComponentConsumer>(row[4]).BCM.BCMPowerConsumerController.IsPowered);
     }
 }
