@@ -118,9 +118,9 @@ public class PlayerBuildComponentController : MonoBehaviour
             TryReInitBuildComponentPre(CurrentBuildComponentPre);
             return;
         }
+        UIBuildComponentPanelScript uiBuildComponent = MainManager.UIManager.UIMainActionMenusPanelScript.UIBuildComponentPanelScript;
         if (isOpen)
         {
-            UIBuildComponentPanelScript uiBuildComponent = MainManager.UIManager.UIMainActionMenusPanelScript.UIBuildComponentPanelScript;
             uiBuildComponent.SetActive(true);
             uiBuildComponent.UIBuildComponentCraftPanelScript.gameObject.SetActive(CurrentBuildComponentCraft != null);
             if (CurrentBuildComponentCraft != null)
@@ -128,6 +128,7 @@ public class PlayerBuildComponentController : MonoBehaviour
                 uiBuildComponent.UIBuildComponentCraftPanelScript.ReInitOpen(CurrentBuildComponentCraft);
             }
         }
+        uiBuildComponent.UIBuildComponentPowerSwitchPanelScript.gameObject.SetActive(CurrentBuildComponent is BuildComponentPowerSwitch);
         if (CurrentBuildComponentCraft != null)
         {
             TryReInitBuildComponentCraft(CurrentBuildComponentCraft);
