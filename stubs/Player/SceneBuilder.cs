@@ -121,6 +121,8 @@ namespace PlayerStandIn
             ["UISaveLoadPanelScript.UISaveLoadReadyPanelScript"] = new[] { "ReadyType", "READY_LOAD" },
             ["UITextContainer.uiTextTitle"] = new string[0],
         };
+        // Game components that each field holds one of its own (a panel's own slide-in and -out).
+        static readonly string[] s_OwnTypes = { "UIShiftHider" };
         static readonly Dictionary<string, int> s_ListLengths = new Dictionary<string, int>
         {
             ["UINewGameWorldTerrainMapPanelScript.startSpawnInfos"] = 4,
@@ -274,6 +276,7 @@ namespace PlayerStandIn
                 return typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null
                     ? Activator.CreateInstance(type) : null;
             if (type.Assembly == m_Game && s_OwnComponents.TryGetValue(name, out string[] values)) return MakeOwn(type, name, values);
+            if (type.Assembly == m_Game && Array.IndexOf(s_OwnTypes, type.Name) >= 0) return MakeOwn(type, name, new string[0]);
             if (Array.Exists(s_RunTimeTypes, t => m_Game.GetType(t)?.IsAssignableFrom(type) == true)) return null;
             if (type.Assembly == m_Game)
                 return type.IsAbstract || type.ContainsGenericParameters ? null : Make(type, type.Name);

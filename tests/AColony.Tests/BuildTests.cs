@@ -67,33 +67,24 @@ public class BuildTests
 
     // The wood (item 100) spawned by the console; the schedule panel makes the next hours work
     // hours (the day plan's free time is spent on entertainment), and puts them back after. Plays
-    // until done or 6,000 frames.
+    // until done or 10,000 frames.
     internal static void PlayWorkHours(StartedGame game, int wood, TerrainBlock woodAt, System.Func<bool> done)
     {
         Vector3Int at = woodAt.TerrainBlockIndex;
-        int hour = NTTimeManager.GetHourAtTimeStamp(NTTimeManager.NTTimeGame);
+        var (hours, back) = StartedGame.WorkHours(4);
         var work = new System.Collections.Generic.List<string> { "uc1234", string.Format("item 100 {3} {0} {1} {2}", at.x, at.y, at.z, wood) };
-        var back = new System.Collections.Generic.List<string>();
-        for (int row = 0; row < NpcManager.NpcsMainPlayer.Count; row++)
-        {
-            byte[] before = NpcManager.NpcsMainPlayer[row].NpcStatusController.StatusScheduleController.GetHourTypes();
-            for (int h = hour; h < hour + 3; h++)
-            {
-                work.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + h % 24 + " WORK");
-                back.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + h % 24 + " " + (StatusScheduleController.HOUR_TYPE)before[h % 24]);
-            }
-        }
+        work.AddRange(hours);
         try
         {
             game.Play(work.Count + 1, work.ToArray());
-            for (int i = 0; i < 60 && !done(); i++)
+            for (int i = 0; i < 100 && !done(); i++)
             {
                 game.Play(100);
             }
         }
         finally
         {
-            game.Play(back.Count + 1, back.ToArray());
+            game.Play(back.Length + 1, back);
         }
     }
 

@@ -39,17 +39,9 @@ public class CraftingTests
     // work hours meanwhile (free time is spent on entertainment), put back after.
     string PlayWorking(int rounds, Func<bool> done, params string[] first)
     {
+        var (hours, back) = StartedGame.WorkHours(24);
         var work = new List<string>(first);
-        var back = new List<string>();
-        for (int row = 0; row < NpcManager.NpcsMainPlayer.Count; row++)
-        {
-            byte[] before = NpcManager.NpcsMainPlayer[row].NpcStatusController.StatusScheduleController.GetHourTypes();
-            for (int h = 0; h < 24; h++)
-            {
-                work.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + h + " WORK");
-                back.Add("call UITopWorkPanelScript.ButtonActionScheduleHour " + row + " " + h + " " + (StatusScheduleController.HOUR_TYPE)before[h]);
-            }
-        }
+        work.AddRange(hours);
         try
         {
             string text = game.Play(work.Count + 1, work.ToArray());
@@ -61,7 +53,7 @@ public class CraftingTests
         }
         finally
         {
-            game.Play(back.Count + 1, back.ToArray());
+            game.Play(back.Length + 1, back);
         }
     }
 

@@ -44,6 +44,9 @@ public class SaveLoadTests
 
     static int NpcKey(Npc npc) => npc.NTIdentity.ID;
 
+    // The item piles on the ground, corpses left out (the save leaves them out).
+    static int Piles() => MainManager.ItemContainerManager.itemContainers.Values.Count(c => c.ItemSlot.ItemUnit.ReferencedObject == null);
+
     [Fact]
     public void SavedGameLoadsFromTheMainMenuAsItWas()
     {
@@ -52,7 +55,7 @@ public class SaveLoadTests
         int seed = TerrainMapManager.RANDOMSEED;
         string world = TerrainMapManager.WorldName;
         long time = NTTimeManager.NTTimeGame;
-        int piles = MainManager.ItemContainerManager.itemContainers.Count;
+        int piles = Piles();
         var npcs = NpcManager.NpcsMainPlayer.ToDictionary(NpcKey, n => (n.transform.position,
             n.NpcJobController.NpcJobSections.Select(s => s.Priority + "/" + s.IsOn).ToArray()));
         game.Play(30);
@@ -66,7 +69,7 @@ public class SaveLoadTests
         Assert.Equal(seed, TerrainMapManager.RANDOMSEED);
         Assert.Equal(world, TerrainMapManager.WorldName);
         Assert.InRange(NTTimeManager.NTTimeGame, time, time + 60000L);
-        Assert.Equal(piles, MainManager.ItemContainerManager.itemContainers.Count);
+        Assert.Equal(piles, Piles());
         Assert.Equal(npcs.Keys.OrderBy(k => k), NpcManager.NpcsMainPlayer.Select(NpcKey).OrderBy(k => k));
         foreach (Npc npc in NpcManager.NpcsMainPlayer)
         {
