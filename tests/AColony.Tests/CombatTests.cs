@@ -4,12 +4,12 @@ using UnityEngine;
 using Xunit;
 
 // Combat in the started new game: orders to attack, hits, fight-back and death.
-[Collection("Started game")]
+[Collection("Last jobs")]
 public class CombatTests
 {
     readonly StartedGame game;
 
-    public CombatTests(StartedGame game) => this.game = game;
+    public CombatTests(ChangedGame changed) => game = changed.Game;
 
     static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 

@@ -8,12 +8,12 @@ using Xunit;
 // Crafting at a table built in the started new game: a click on the table shows its recipes,
 // a recipe with the count typed in goes into the table's queue, and the colonists carry the
 // ingredients in and craft.
-[Collection("Started game")]
+[Collection("Last jobs")]
 public class CraftingTests
 {
     readonly StartedGame game;
 
-    public CraftingTests(StartedGame game) => this.game = game;
+    public CraftingTests(ChangedGame changed) => game = changed.Game;
 
     // A flat free ground block west of the colonists (the build tests take the east).
     static TerrainBlock FreeGround(int dz)

@@ -1,12 +1,12 @@
 using Xunit;
 
 // Relationships between colonists in the started new game, set through the game's console.
-[Collection("Started game")]
+[Collection("Last jobs")]
 public class RelationShipTests
 {
     readonly StartedGame game;
 
-    public RelationShipTests(StartedGame game) => this.game = game;
+    public RelationShipTests(ChangedGame changed) => game = changed.Game;
 
     static NpcRelationShipPartnerController Partner(Npc npc) => npc.NpcRelationShipController.NpcRelationShipPartnerController;
 

@@ -7,12 +7,12 @@ using Xunit;
 // Trade in the started new game: traders come (event 44), their trader staffs the colony's market
 // table, and a colonist sent to the table opens the trade panel, where the player buys for coins;
 // and the diplomacy panel of the top bar.
-[Collection("Started game")]
+[Collection("Last jobs")]
 public class TradeTests
 {
     readonly StartedGame game;
 
-    public TradeTests(StartedGame game) => this.game = game;
+    public TradeTests(ChangedGame changed) => game = changed.Game;
 
     static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
