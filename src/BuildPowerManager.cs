@@ -180,7 +180,7 @@ public class BuildPowerManager : MonoBehaviour
 
     /// <summary>
     /// Server: forms the systems anew and returns the on/off state of every system for the
-    /// clients. With isOnlyChanges, systems that are on are left out (on is the default).
+    /// clients. With isOnlyChanges, systems that are on (their demand met) are left out (on is the default).
     /// </summary>
     public NTS_PowerSystemStateChanges NTSRecheckPowerSystemsServer(bool isOnlyChanges)
     {
@@ -486,12 +486,15 @@ public class BuildPowerManager : MonoBehaviour
             powerSystem.RequiredUnits = required;
 
             float balance = (producing - required) * deltaTime;
-            bool isPowered = powerSystem.IsOn && (producing >= required || batteryUnits + balance >= 0f && batteryUnits > 0f);
-            powerSystem.IsOverPowered = powerSystem.IsOn && hasSupply && !isPowered;
-            if (powerSystem.IsOn)
+            bool isPowered = producing >= required || batteryUnits + balance >= 0f && batteryUnits > 0f;
+            if (NTSettings.IsServer())
             {
-                ChargeBatteries(powerSystem, isPowered ? balance : 0f);
+                // the server's state of the system (on: its demand is met), sent to the clients
+                powerSystem.IsOn = isPowered;
             }
+            isPowered &= powerSystem.IsOn;
+            powerSystem.IsOverPowered = hasSupply && !isPowered;
+            ChargeBatteries(powerSystem, isPowered ? balance : 0f);
 
             foreach (BuildComponent buildComponent in powerSystem.BuildComponents)
             {
