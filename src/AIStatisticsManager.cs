@@ -111,6 +111,36 @@ public static class AIStatisticsManager
         plantStatistic.SeededCount += seededCount;
     }
 
+    /// <summary>
+    /// Counts items of the kind got and sold in a trade for the owner of the acting object.
+    /// </summary>
+    public static void AddAIPlayerStatisticTradeFromObject(object referencedObject, int itemID, int barterGot, int barterSold)
+    {
+        AIPlayerStatistic statistic = GetAIPlayerStatistic(NTIdentityManager.GetOwnerIDOfObject(referencedObject));
+        if (statistic == null)
+        {
+            return;
+        }
+
+        AddTrade(statistic, itemID, barterGot, barterSold);
+        AddTrade(AIPlayerStatisticTotal, itemID, barterGot, barterSold);
+        SaveAndLoadManager.SetSaveStatisticsToDo();
+    }
+
+    private static void AddTrade(AIPlayerStatistic statistic, int itemID, int barterGot, int barterSold)
+    {
+        AIPlayerStatistic.ItemTradeStatistic tradeStatistic;
+        if (!statistic.ItemTradeStatistics.TryGetValue(itemID, out tradeStatistic))
+        {
+            tradeStatistic = new AIPlayerStatistic.ItemTradeStatistic();
+            tradeStatistic.ItemID = itemID;
+            statistic.ItemTradeStatistics.Add(itemID, tradeStatistic);
+        }
+
+        tradeStatistic.BarterGot += barterGot;
+        tradeStatistic.BarterSold += barterSold;
+    }
+
     private static void AddCreature(AIPlayerStatistic statistic, int itemID, int butcheredCount, int killedCount)
     {
         AIPlayerStatistic.CreatureStatistic creatureStatistic;

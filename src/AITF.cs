@@ -415,6 +415,12 @@ public static partial class AITF
 
         npcTrader.NpcTradeController.CurrencyCount = nts.NewCurrencyCountTrader;
 
+        foreach (NTS_ItemCountInfo info in nts.NTS_ItemCountInfos)
+        {
+            // the trader's count of the item goes up by what the colony sold
+            AIStatisticsManager.AddAIPlayerStatisticTradeFromObject(npcYou, info.ItemID, Mathf.Max(0, -info.Count), Mathf.Max(0, info.Count));
+        }
+
         if (npcYou != null && npcYou.NTIdentity.IsMainOwner())
         {
             if (npcTrader.NpcTradeController.IsNpcTrader)
