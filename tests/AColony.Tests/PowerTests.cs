@@ -89,7 +89,7 @@ public class PowerTests
 
     // The switch's OFF button (its menu opened by a click on it), carried out by a colonist, cuts
     // the line at the switch: the lamp loses its power, the battery side keeps charging.
-    [Fact(Skip = "Order-dependent: fails in the full run of the shared game after other tests changed it, passes alone; see the session note")]
+    [Fact]
     public void SwitchingTheSwitchOffSplitsTheLine()
     {
         TerrainBlock[] row = FreeRow(-3);

@@ -12,7 +12,7 @@ public class RelationShipTests
 
     // `sr love` makes the colony's first two colonists partners: logged, its event opens in the
     // event panel, and they stay partners as the game goes on; `sr breakup` ends it again.
-    [Fact(Skip = "Order-dependent: fails in the full run of the shared game after other tests changed it, passes alone; see the session note")]
+    [Fact]
     public void LoveMakesTwoColonistsPartnersUntilTheyBreakUp()
     {
         var npcs = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -14,22 +15,30 @@ public class TerrainJobTests
 
     static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
-    // the nearest unmarked target standing on the colonist's level (in the camera's view from the start), any level with anyLevel
-    static T Nearest<T>(Npc npc, System.Func<T, TerrainBlock> block, System.Func<T, bool> isMarked, bool anyLevel = false) where T : Object
+    // the nearest unmarked target standing on the first colonist's start level (in the camera's view from the start), any level with anyLevel
+    T Nearest<T>(System.Func<T, TerrainBlock> block, System.Func<T, bool> isMarked, bool anyLevel = false) where T : Object
     {
-        Vector3Int at = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+        Vector3Int at = game.StartColonistBlocks[0].TerrainBlockIndex;
         T nearest = null;
         float best = float.MaxValue;
         foreach (T target in Object.FindObjectsOfType(typeof(T)))
         {
-            if (block(target) == null || (!anyLevel && block(target).TerrainBlockIndex.y != at.y) || isMarked(target)) continue;
+            if (block(target) == null || (!anyLevel && !IsFlat(block(target).TerrainBlockIndex, at.y)) || isMarked(target)) continue;
             float d = Vector3.SqrMagnitude(block(target).TerrainBlockIndex - at);
             if (d < best) { best = d; nearest = target; }
         }
         return nearest;
     }
 
-    static TerrainTree NearestTree(Npc npc) => Nearest<TerrainTree>(npc, t => t.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey);
+    // on the level, with no higher ground around it (which would hide it from the view)
+    static bool IsFlat(Vector3Int i, int y)
+    {
+        for (int n = 0; n < 9; n++)
+            if (TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[i.x - 1 + n % 3, 40, i.z - 1 + n / 3]).TerrainBlockIndex.y > y) return false;
+        return i.y == y;
+    }
+
+    TerrainTree NearestTree() => Nearest<TerrainTree>(t => t.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey);
 
     // The menu button, a tool (1 cut trees, 2 mine, 3 hunt, 4 cut plants), a press over the block
     // and a release over the block (with a radius, over the square's corners around it).
@@ -50,30 +59,34 @@ public class TerrainJobTests
 
     static (string[] work, string[] back) WorkHours() => StartedGame.WorkHours(3);
 
+    // Work hours, with the colonists back on their start blocks (the console), near the chosen target.
+    string[] WorkAtHome() => WorkHours().work.Append("uc1234").Concat(game.StartColonistBlocks.Select((b, n) =>
+        $"npc t {n} {b.TerrainBlockIndex.x} {b.TerrainBlockIndex.y} {b.TerrainBlockIndex.z}")).ToArray();
+
     // The cut-tree tool dragged over a tree marks it; in work hours a forester walks there and
     // cuts it: the tree is gone and the cut counts (info tcv); its wood may be hauled off at once.
-    [Fact(Skip = "Order-dependent: fails in the full run of the shared game after other tests changed it, passes alone; see the session note")]
+    [Fact]
     public void CutTreeToolMarksATreeAndAForesterCutsIt()
     {
-        List<Npc> npcs = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID);
-        TerrainTree tree = NearestTree(npcs[0]);
+        TerrainTree tree = NearestTree();
         float cutBefore = AIEventTriggerManager.TryGetreeCutValue(NTSettings.MAIN_OWNER_ID);
+        string[] back = WorkHours().back;
         // the colonists work now (the schedule's hours on the work panel)
-        DragCutTree(tree, WorkHours().work);
+        DragCutTree(tree, WorkAtHome());
         Assert.Equal(NTSettings.MAIN_OWNER_ID, NpcJobBuildComponentAction.TerrainJobsCutTree[tree].NTIdentity.OwnerID);
 
         for (int i = 0; i < 10 && tree != null; i++) game.Play(400);
         Assert.True(tree == null);
-        string text = game.Play(3, "uc1234", "info tcv " + NTSettings.MAIN_OWNER_ID);
+        string text = game.Play(3 + back.Length, back.Append("info tcv " + NTSettings.MAIN_OWNER_ID).ToArray());
         Assert.Contains("Tree Cut Value: " + (cutBefore + 1), text);
     }
 
     // Dragging the tool again with X held takes the mark back; a tree marked by no one is not
     // unmarked twice, and marking a marked tree keeps its one job.
-    [Fact(Skip = "Order-dependent: fails in the full run of the shared game after other tests changed it, passes alone; see the session note")]
+    [Fact]
     public void CutTreeToolWithXUnmarks()
     {
-        TerrainTree tree = NearestTree(NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0]);
+        TerrainTree tree = NearestTree();
         DragCutTree(tree);
         TerrainJobCutTree job = NpcJobBuildComponentAction.TerrainJobsCutTree[tree];
         DragCutTree(tree);
@@ -90,10 +103,10 @@ public class TerrainJobTests
     // pile lay).
     void MarkedTargetIsWorked(int tool, Object target, TerrainBlock block, System.Func<bool> isMarked, int itemID)
     {
-        var (work, back) = WorkHours();
+        var (_, back) = WorkHours();
         try
         {
-            Drag(tool, block, work);
+            Drag(tool, block, WorkAtHome());
             Assert.True(isMarked());
             // (in short steps: a stockpile's haulers may take the yield away soon after)
             for (int i = 0; i < 400 && target != null; i++) game.Play(10);
@@ -108,7 +121,7 @@ public class TerrainJobTests
     [Fact(Skip = "Order-dependent: fails in the full run of the shared game after other tests changed it, passes alone; see the session note")]
     public void MineToolMarksARockAndAMinerLeavesItsStone()
     {
-        TerrainRock rock = Nearest<TerrainRock>(NpcManager.NpcsMainPlayer[0], r => r.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsMineBlock.ContainsKey);
+        TerrainRock rock = Nearest<TerrainRock>(r => r.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsMineBlock.ContainsKey);
         MarkedTargetIsWorked(2, rock, rock.TerrainBlock, () => NpcJobBuildComponentAction.TerrainJobsMineBlock[rock].NTIdentity.OwnerID == NTSettings.MAIN_OWNER_ID, 101);
     }
 
@@ -116,7 +129,7 @@ public class TerrainJobTests
     [Fact(Skip = "Order-dependent: fails in the full run of the shared game after other tests changed it, passes alone; see the session note")]
     public void CutPlantToolMarksAPlantAndAPlanterCutsIt()
     {
-        TerrainPlant plant = Nearest<TerrainPlant>(NpcManager.NpcsMainPlayer[0], p => p.TerrainBlock, TerrainJobManager.TerrainJobsCutPlant.ContainsKey);
+        TerrainPlant plant = Nearest<TerrainPlant>(p => p.TerrainBlock, TerrainJobManager.TerrainJobsCutPlant.ContainsKey);
         MarkedTargetIsWorked(4, plant, plant.TerrainBlock, () => TerrainJobManager.TerrainJobsCutPlant[plant].NTIdentity.OwnerID == NTSettings.MAIN_OWNER_ID, 110);
     }
 
@@ -125,7 +138,7 @@ public class TerrainJobTests
     [Fact]
     public void HuntToolMarksAnAnimalAndAHunterGoes()
     {
-        Animal animal = Nearest<Animal>(NpcManager.NpcsMainPlayer[0], a => a.AnimalMoveController.GetCurrentTerrainBlock(), a => TerrainJobManager.CheckIfTerrainJobsHuntAnimalAlreadyExists(a) != null, true);
+        Animal animal = Nearest<Animal>(a => a.AnimalMoveController.GetCurrentTerrainBlock(), a => TerrainJobManager.CheckIfTerrainJobsHuntAnimalAlreadyExists(a) != null, true);
         var (work, back) = WorkHours();
         try
         {

@@ -112,9 +112,11 @@ public class TradeTests
     static string Iron(string action) => "call UITradeItemSlotPanelScript#" + Slot(typeof(UITradeItemSlotPanelScript), "item_iron") + "." + action;
 
     // Buying an iron from the trader for coins (0.50 is 50 coins): the coins leave the stockpile,
-    // the iron lies in a pile of the colony, and the trader's stock and money change.
-    [Fact(Skip = "Order-dependent: fails in the full run of the shared game after other tests changed it, passes alone; see the session note")]
-    public void BuyingAtTheMarketTableMovesTheItemAndTheCoins()
+    // the iron lies in a pile of the colony, and the trader's stock and money change. Then all the
+    // trader's iron costs more coins than are left: the panel says so, and an accept sent anyway is
+    // refused by the host; coins, piles and the trader's stock stay.
+    [Fact]
+    public void BuyingAtTheMarketTableMovesTheItemAndTheCoinsAndWhatTheColonyCantPayIsRefused()
     {
         CoinsOnStockpile(100);
         Npc trader = TradePanel().AIEvent.NpcTarget;
@@ -123,6 +125,17 @@ public class TradeTests
 
         Assert.Contains("Trade executed", text);
         Assert.Equal((before.coins - 50, before.piles + 1, before.stock - 1, before.money + 50), Counts(trader));
+        Assert.Equal(1, AIStatisticsManager.GetAIPlayerStatistic(NTSettings.MAIN_OWNER_ID).ItemTradeStatistics[102].BarterGot);
+
+        before = Counts(trader);
+        Assert.True(before.coins < before.stock * 50, before.ToString());
+        text = game.Play(2, Iron("ButtonActionMoreDown"), "show UITradeMainPanelScript");
+        Assert.Contains("textButtonAcceptTradeInfo: \"ui_ingame_tradingmenu_msg_info_trade_invalid_currency\"", text);
+        text = game.Play(3, "call UITradeMainPanelScript.ButtonActionAccept", null);
+        Assert.Contains("TradeActionInvalid: CURRENCY_YOU", text);
+        Assert.DoesNotContain("Trade executed", text);
+        Assert.Equal(before, Counts(trader));
+        game.Play(2, Iron("ButtonActionMoreUp"));
 
         // Closing the panel ends the talk: the colonist is free, the trader waits for the next.
         Npc npc = TradePanel().AIEvent.NpcInteractor;
@@ -130,25 +143,6 @@ public class TradeTests
         Assert.False(npc.NpcJobController.CurrentJob is CreatureJobInteract);
         Assert.Null(((CreatureJobInteract)trader.NpcJobController.CurrentJob).NpcInteract);
         Assert.False(table.TProgressLockInteractionYou.IsLocked());
-    }
-
-    // All the trader's iron costs more coins than the colony has: the panel says so, and an accept
-    // sent anyway is refused by the host; coins, piles and the trader's stock stay.
-    [Fact]
-    public void BuyingMoreThanTheColonyCanPayIsRefused()
-    {
-        CoinsOnStockpile(10);
-        Npc trader = TradePanel().AIEvent.NpcTarget;
-        var before = Counts(trader);
-        Assert.True(before.coins < before.stock * 50, before.ToString());
-        string text = game.Play(2, Iron("ButtonActionMoreDown"), "show UITradeMainPanelScript");
-        Assert.Contains("textButtonAcceptTradeInfo: \"ui_ingame_tradingmenu_msg_info_trade_invalid_currency\"", text);
-
-        text = game.Play(3, "call UITradeMainPanelScript.ButtonActionAccept", null);
-        Assert.Contains("TradeActionInvalid: CURRENCY_YOU", text);
-        Assert.DoesNotContain("Trade executed", text);
-        Assert.Equal(before, Counts(trader));
-        game.Play(2, Iron("ButtonActionMoreUp"));
     }
 
     // The top bar's diplomacy button lists every player with the colony's relation to him; pressed
