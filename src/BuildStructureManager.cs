@@ -365,12 +365,13 @@ public static class BuildStructureManager
 
     /// <summary>
     /// Both sides: the component undoes its own links (DestroyBuildComponent), leaves its blocks
-    /// and the network identities, and its object goes.
+    /// (the paths follow) and the network identities, and its object goes.
     /// </summary>
     private static void DestroyBuildComponent(BuildComponent buildComponent, long timeStamp)
     {
         buildComponent.DestroyBuildComponent(timeStamp);
         RemoveFromTerrainBlocks(buildComponent);
+        BuildingManager.ResetWalkablesFromList(buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected, false);
         NTIdentityManager.DestroyNTIdentity(buildComponent.NTIdentity.ID);
         GameObject.Destroy(buildComponent.gameObject);
     }

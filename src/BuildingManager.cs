@@ -503,6 +503,10 @@ public class BuildingManager : MonoBehaviour
         buildComponentPre.RotationType = rotationType;
         buildComponentPre.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(buildComponentPre, ownerID);
         buildComponentPre.Init();
+        if (buildComponentPre is BuildComponentPreWall)
+        {
+            ((BuildComponentPreWall)buildComponentPre).BuildWallInfoSingle = new BuildWallInfoSingle { TerrainBlock = terrainBlock, RotationType = rotationType, IsBuildingValid = true };
+        }
         buildComponentPre.TerrainBlockBuildResultInfo.TerrainBlocksAffected.AddRange(footprint);
         foreach (TerrainBlock footprintBlock in footprint)
         {
@@ -576,6 +580,10 @@ public class BuildingManager : MonoBehaviour
             ((BuildComponentPowerCable)buildComponent).PreInitBuildComponentPowerCable(buildComponentPrePowerCable.BuildPowerCableInfoSingle);
             ((BuildComponentPowerCable)buildComponent).InitBuildComponentPowerCable();
             buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected.Clear();
+        }
+        if (buildComponentPre is BuildComponentPreWall)
+        {
+            buildComponent.BuildWallInfoSingle = ((BuildComponentPreWall)buildComponentPre).BuildWallInfoSingle;
         }
         FillInModifiedTerrainBlocks(itemBuildComponent, terrainBlock, rotationType);
         (buildComponent as BuildComponentPowerGenerator)?.InitBuildComponentPowerGenerator(ModifiedTerrainBlocksConnector);

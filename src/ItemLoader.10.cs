@@ -378,6 +378,7 @@ public static partial class ItemLoader
 		public List<JsonItems.JsonItemBuildComponentFence> JsonItemsBuildComponentFences = new List<JsonItems.JsonItemBuildComponentFence>();
 		public List<JsonItems.JsonItemBuildComponentPowerSwitch> JsonItemsBuildComponentPowerSwitch = new List<JsonItems.JsonItemBuildComponentPowerSwitch>();
 		public List<JsonItems.JsonItemBuildComponentPowerCable> JsonItemsBuildComponentPowerCable = new List<JsonItems.JsonItemBuildComponentPowerCable>();
+		public List<JsonItems.JsonItemBuildComponentWall> JsonItemsBuildComponentWall = new List<JsonItems.JsonItemBuildComponentWall>();
 		public List<JsonItems.JsonItemBuildComponentPowerMPConnector> JsonItemsBuildComponentMPConnector = new List<JsonItems.JsonItemBuildComponentPowerMPConnector>();
 		public List<JsonItems.JsonItemBuildComponentPowerGenerator> JsonItemsBuildComponentPowerGenerator = new List<JsonItems.JsonItemBuildComponentPowerGenerator>();
 		public List<JsonItems.JsonItemBuildComponentPowerBattery> JsonItemsBuildComponentPowerBattery = new List<JsonItems.JsonItemBuildComponentPowerBattery>();

@@ -344,6 +344,11 @@ public static partial class ItemLoader
 		}
 
 		[Serializable]
+		public class JsonItemBuildComponentWall : JsonItemBuildComponent
+		{
+		}
+
+		[Serializable]
 		public class JsonItemBuildComponentPowerGenerator : JsonItemBuildComponent
 		{
 		}

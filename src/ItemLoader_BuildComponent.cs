@@ -357,6 +357,15 @@ public static partial class ItemLoader
             yield return null;
         }
 
+        foreach (var j in jc.JsonItemsBuildComponentWall)
+        {
+            var i = new ItemBuildComponentWall();
+            LoadJsonItem(i, j);
+            LoadJsonItemBuildComponent(i, j);
+            ItemDataBase.LoadItemInDataBase(i);
+            yield return null;
+        }
+
         foreach (var j in jc.JsonItemsBuildComponentMPConnector)
         {
             var i = new ItemBuildComponentPowerMPConnector();

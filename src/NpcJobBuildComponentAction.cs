@@ -554,7 +554,8 @@ public class NpcJobBuildComponentAction : CreatureJob
 				{
 					return false;
 				}
-				BuildStructureManager.DestroyBuildComponentServer(this.BuildComponent);
+				BuildStructureManager.DestroyBuildComponentServer(this.BuildComponent, BuildStructureManager.TYPENORMAL.DECONSTRUCT);
+				SpawnItemUnits(this.BuildComponent.ItemBuildComponent.PSIBuildInfo.RequiredItemUnits, this.BuildComponent.TerrainBlock, this.CurrentCreature.NTIdentity.OwnerID);
 				return true;
 			case TYPE.GRAVE:
 				if (!isTimeOver)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -25,6 +26,10 @@ public class PlayerBuildController : MonoBehaviour
     public ItemBuildComponent CurrentItemBuildComponent;
 
     public DestroyBuildComponentsInfoTotal DestroyBuildComponentsInfoTotal = new DestroyBuildComponentsInfoTotal();
+
+    private List<TerrainBlock> terrainBlocksLine = new List<TerrainBlock>();
+
+    private TerrainBlock terrainBlockDestroyStart;
 
     public void Init()
     {
@@ -76,11 +81,17 @@ public class PlayerBuildController : MonoBehaviour
 
     /// <summary>
     /// Placing: a release of the left button over the ground places the chosen furniture's
-    /// (or power cable's) blueprint on the block above the one clicked (where a colonist stands), as the server does.
+    /// (or power cable's) blueprint on the block above the one clicked (where a colonist stands), as the server does;
+    /// a wall's blueprints go on every block of the line dragged from the press to the release.
     /// After every Update, so the block at the release is this frame's.
     /// </summary>
     private void LateUpdate()
     {
+        if (Mode == MODE.DESTROY && MainManager.MainPlayer != null && MainManager.MainPlayer.PlayerBuildController == this)
+        {
+            UpdateDestroy();
+            return;
+        }
         if (Mode != MODE.BUILD || CurrentItemBuildComponent == null || MainManager.MainPlayer == null || MainManager.MainPlayer.PlayerBuildController != this
             || !Input.GetMouseButtonUp(0))
         {
@@ -94,6 +105,45 @@ public class PlayerBuildController : MonoBehaviour
         else if (terrainBlock != null && NTSettings.IsServer() && CurrentItemBuildComponent.PSIBuildGeneral.BuildTypeArea == BuildingManager.BUILD_TYPE_TYPE.FURNITURE)
         {
             MainManager.BuildingManager.TryAddBuildComponentPreServer(CurrentItemBuildComponent, TF.TerrainBlockTopBlock(terrainBlock), BuildComponentBase.ROATATION_TYPE.DEG_0, NTSettings.MAIN_OWNER_ID);
+        }
+        else if (terrainBlock != null && NTSettings.IsServer() && CurrentItemBuildComponent.PSIBuildGeneral.BuildTypeArea == BuildingManager.BUILD_TYPE_TYPE.CONSTRUCTION)
+        {
+            TF.RecalculateTerrainBlocksZoneLine(terrainBlocksLine, MainManager.MainPlayer.PlayerInteractController.TerrainBlockDown, terrainBlock, 25, 25, BuildingManager.DIRECTION_TYPE.TOP);
+            foreach (TerrainBlock terrainBlockLine in terrainBlocksLine)
+            {
+                MainManager.BuildingManager.TryAddBuildComponentPreServer(CurrentItemBuildComponent, TF.TerrainBlockTopBlock(terrainBlockLine), BuildComponentBase.ROATATION_TYPE.DEG_0, NTSettings.MAIN_OWNER_ID);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Removing: the area dragged with the left button, from the block under the mouse at the
+    /// press (a component hit stands for its block) to the one under it now, is shown; at the
+    /// release its components are marked to be torn down.
+    /// </summary>
+    private void UpdateDestroy()
+    {
+        RaycastHit hit;
+        if (!Physics.Raycast(MainManager.MainCamera.Camera.ScreenPointToRay(Input.mousePosition), out hit, PlayerInteractController.RAY_LENGTH))
+        {
+            return;
+        }
+        TerrainBlock terrainBlock = DestroyBuildComponentsInfoTotal.GetRightTerrainBlock(hit);
+        if (Input.GetMouseButtonDown(0))
+        {
+            terrainBlockDestroyStart = terrainBlock;
+        }
+        if (terrainBlockDestroyStart == null || !Input.GetMouseButton(0) && !Input.GetMouseButtonUp(0))
+        {
+            return;
+        }
+        DestroyBuildComponentsInfoTotal.RecalculateTerrainBlockArea(terrainBlockDestroyStart, terrainBlock);
+        DestroyBuildComponentsInfoTotal.RecalculateInfos();
+        DestroyBuildComponentsInfoTotal.CreateMesh();
+        if (Input.GetMouseButtonUp(0))
+        {
+            DestroyBuildComponentsInfoTotal.Execute();
+            terrainBlockDestroyStart = null;
         }
     }
 

@@ -53,7 +53,7 @@ public class PlayerInteractController : MonoBehaviour
     public TerrainBlock TerrainBlockDown;
     public TerrainBlock TerrainBlockUp;
 
-    private const float RAY_LENGTH = 1000f;
+    public const float RAY_LENGTH = 1000f;
     private const float CREATURE_HIT_RADIUS = 1f;
 
     public void Init()

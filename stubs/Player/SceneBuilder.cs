@@ -153,6 +153,8 @@ namespace PlayerStandIn
         {
             ["build_craft_workbench"] = "BuildComponentCraft",
             ["build_bed"] = "BuildComponentBed",
+            ["build_wall"] = "BuildComponentWall",
+            ["build_wall_pre"] = "BuildComponentPreWall",
             ["build_interaction_markettable"] = "BuildComponentInteraction",
             ["build_power_generator"] = "BuildComponentPowerGenerator",
             ["build_power_battery"] = "BuildComponentPowerStorage",

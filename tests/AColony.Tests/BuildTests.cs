@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -15,15 +16,16 @@ public class BuildTests
 
     internal static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
 
-    // The free ground block nearest to the east of a colonist, a few blocks off.
-    internal static TerrainBlock FreeGround(int dz)
+    // The free ground block nearest to the east of a colonist, a few blocks off (the first of
+    // width free blocks in a row eastwards).
+    internal static TerrainBlock FreeGround(int dz, int width = 1)
     {
         Npc npc = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];
         Vector3Int near = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
         for (int x = near.x + 3; ; x++)
         {
             TerrainBlock b = Ground(x, near.z + dz);
-            if (IsFree(b))
+            if (Enumerable.Range(0, width).All(i => IsFree(Ground(x + i, near.z + dz))))
             {
                 return b;
             }
@@ -72,7 +74,7 @@ public class BuildTests
     {
         Vector3Int at = woodAt.TerrainBlockIndex;
         var (hours, back) = StartedGame.WorkHours(4);
-        var work = new System.Collections.Generic.List<string> { "uc1234", string.Format("item 100 {3} {0} {1} {2}", at.x, at.y, at.z, wood) };
+        var work = new System.Collections.Generic.List<string> { "uc1234", wood > 0 ? string.Format("item 100 {3} {0} {1} {2}", at.x, at.y, at.z, wood) : null };
         work.AddRange(hours);
         try
         {
@@ -102,4 +104,34 @@ public class BuildTests
         Assert.Equal(count, MainManager.BuildingManager.BuildPreManager.BuildComponentsPre.Count);
         Assert.Null(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(target)));
     }
+
+    // A wall drawn over three blocks (the construction tab, a drag) is built by colonists; a drag
+    // in tear-down mode over it has a colonist take it down, and its wood lies on the ground.
+    [Fact]
+    public void AWallDrawnOverThreeBlocksIsBuiltAndTornDown()
+    {
+        TerrainBlock first = FreeGround(-4, 3);
+        TerrainBlock[] wall = Enumerable.Range(0, 3).Select(i => TF.TerrainBlockTopBlock(Ground(first.TerrainBlockIndex.x + i, first.TerrainBlockIndex.z))).ToArray();
+        // The view over the wall (other tests may have moved it), the mouse dragged from one top to
+        // another (the ground's, then the wall's), the menu closed and the view back.
+        Vector3Int mid = wall[1].TerrainBlockIndex;
+        string[] Drag(TerrainBlock from, TerrainBlock to, params string[] tab) => new[] { "uc1234", "cam save", $"goto {mid.x} {mid.y} {mid.z}", null,
+            "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu" }.Concat(tab).Concat(new[] { AimAt(from), "press 0", AimAt(to), "release 0", null,
+            "call UIBuildMenuPanelScript.ButtonActionClose", "cam load" }).ToArray();
+        game.Play(15, Drag(first, TF.TerrainBlockBottomBlock(wall[2]), "call UIBuildMenuPanelScript.ButtonActionBuildComponentsConstruction", "call UIItemSelectionSlotPanelScript.ButtonActionItem"));
+        Assert.All(wall, b => Assert.NotNull(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(b)));
+
+        PlayWorkHours(game, 6, FreeGround(2), () => wall.All(b => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentWall>(b) != null));
+        Assert.All(wall, b => Assert.NotNull(MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentWall>(b)));
+        Assert.All(wall, b => Assert.Null(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(b)));
+
+        int wood = Wood();
+        game.Play(15, Drag(wall[0], wall[2], "call UIBuildMenuPanelScript.ButtonActionDestroyBuildComponent", "call UIBuildMenuPanelScript.ButtonActionDestroyModeBlocks"));
+        Assert.All(wall, b => Assert.NotNull(TerrainJobManager.CheckIfTerrainJobDestroyBuildComponentAlreadyExists(MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentWall>(b))));
+        PlayWorkHours(game, 0, FreeGround(2), () => wall.All(b => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentWall>(b) == null));
+        Assert.All(wall, b => Assert.Null(MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentWall>(b)));
+        Assert.True(Wood() >= wood + 6, "wood on the ground " + wood + " before, " + Wood() + " after");
+    }
+
+    static int Wood() => MainManager.ItemContainerManager.itemContainers.Values.Where(c => c.ItemSlot.ItemUnit.Item?.PSIItem.ID == 100).Sum(c => c.ItemSlot.ItemUnit.Count);
 }
