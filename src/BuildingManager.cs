@@ -548,7 +548,8 @@ public class BuildingManager : MonoBehaviour
     /// <summary>
     /// Server: a blueprint whose build progress is complete becomes its component on the same
     /// block and rotation, for the same owner; the blueprint is removed. The component blocks its
-    /// footprint and runs its kind's own init.
+    /// footprint and runs its kind's own init. A move's blueprint takes the place of the component
+    /// moved, which goes, and keeps its settings.
     /// </summary>
     public BuildComponent BuildBuildComponentServer(BuildComponentPre buildComponentPre)
     {
@@ -557,6 +558,13 @@ public class BuildingManager : MonoBehaviour
         TerrainBlock terrainBlock = buildComponentPre.TerrainBlock;
         BuildComponentBase.ROATATION_TYPE rotationType = buildComponentPre.RotationType;
         int ownerID = buildComponentPre.NTIdentity.OwnerID;
+        BuildMoveManager.BuildMoveInfo buildMoveInfo = BuildMoveManager.GetBuildMoveInfo(buildComponentPre);
+        NTS_MoveBuildComponentInfo ntsMove = buildMoveInfo == null ? NTS_MoveBuildComponentInfo.Null() : BuildMoveManager.CreateNTS_MoveBuildComponentInfo(buildMoveInfo);
+        if (buildMoveInfo != null)
+        {
+            BuildMoveManager.UnlinkBuildComponentPre(buildComponentPre);
+            BuildStructureManager.DestroyBuildComponentServer(buildMoveInfo.BuildComponent);
+        }
 
         BuildPreManager.RemoveBuildComponentPre(buildComponentPre);
         foreach (TerrainBlock footprintBlock in buildComponentPre.TerrainBlockBuildResultInfo.TerrainBlocksAffected)
@@ -603,6 +611,7 @@ public class BuildingManager : MonoBehaviour
         {
             ((BuildComponentBed)buildComponent).InitBuildComponentBed();
         }
+        BuildMoveManager.TryUpdateNTS_MoveBuildComponentInfo(buildComponent, ntsMove, timeStamp);
         ResetWalkablesFromList(buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected, false);
         Log.Writeln(Log.INFO, "Built " + itemBuildComponent.PSIItem.Title + " at " + terrainBlock.TerrainBlockIndex);
         return buildComponent;

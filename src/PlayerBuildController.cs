@@ -25,6 +25,12 @@ public class PlayerBuildController : MonoBehaviour
     /// </summary>
     public ItemBuildComponent CurrentItemBuildComponent;
 
+    /// <summary>
+    /// The component to move (UIBuildComponentPanelScript.ButtonActionMove) to the next blueprint
+    /// placed, or null.
+    /// </summary>
+    public BuildComponent BuildComponentMove;
+
     public DestroyBuildComponentsInfoTotal DestroyBuildComponentsInfoTotal = new DestroyBuildComponentsInfoTotal();
 
     private List<TerrainBlock> terrainBlocksLine = new List<TerrainBlock>();
@@ -54,6 +60,7 @@ public class PlayerBuildController : MonoBehaviour
         if (Mode != MODE.BUILD)
         {
             CurrentItemBuildComponent = null;
+            BuildComponentMove = null;
         }
         if (Mode == MODE.DESTROY)
         {
@@ -82,7 +89,8 @@ public class PlayerBuildController : MonoBehaviour
     /// <summary>
     /// Placing: a release of the left button over the ground places the chosen furniture's
     /// (or power cable's) blueprint on the block above the one clicked (where a colonist stands), as the server does;
-    /// a wall's blueprints go on every block of the line dragged from the press to the release.
+    /// a wall's blueprints go on every block of the line dragged from the press to the release. A
+    /// component to move goes to the blueprint placed.
     /// After every Update, so the block at the release is this frame's.
     /// </summary>
     private void LateUpdate()
@@ -104,7 +112,14 @@ public class PlayerBuildController : MonoBehaviour
         }
         else if (terrainBlock != null && NTSettings.IsServer() && CurrentItemBuildComponent.PSIBuildGeneral.BuildTypeArea == BuildingManager.BUILD_TYPE_TYPE.FURNITURE)
         {
-            MainManager.BuildingManager.TryAddBuildComponentPreServer(CurrentItemBuildComponent, TF.TerrainBlockTopBlock(terrainBlock), BuildComponentBase.ROATATION_TYPE.DEG_0, NTSettings.MAIN_OWNER_ID);
+            BuildComponentPre buildComponentPre = MainManager.BuildingManager.TryAddBuildComponentPreServer(CurrentItemBuildComponent, TF.TerrainBlockTopBlock(terrainBlock), BuildComponentBase.ROATATION_TYPE.DEG_0, NTSettings.MAIN_OWNER_ID);
+            if (buildComponentPre != null && BuildComponentMove != null)
+            {
+                List<BuildComponentPre> buildComponentsPreToDestroy = new List<BuildComponentPre>();
+                BuildMoveManager.TryAddMoveInfoFromBuild(BuildComponentMove, buildComponentPre, buildComponentsPreToDestroy);
+                buildComponentsPreToDestroy.ForEach(BuildStructureManager.DestroyBuildComponentPreServer);
+                BuildComponentMove = null;
+            }
         }
         else if (terrainBlock != null && NTSettings.IsServer() && CurrentItemBuildComponent.PSIBuildGeneral.BuildTypeArea == BuildingManager.BUILD_TYPE_TYPE.CONSTRUCTION)
         {

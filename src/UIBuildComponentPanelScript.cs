@@ -23,6 +23,23 @@ public class UIBuildComponentPanelScript : MonoBehaviour
 		UIBuildComponentCraftPanelScript.Init();
 	}
 
+	/// <summary>
+	/// Move: the open component's item is chosen for placing, with the component to move; the
+	/// blueprint placed next is its new place (built from the old one, without items).
+	/// </summary>
+	public void ButtonActionMove()
+	{
+		BuildComponent buildComponent = MainManager.MainPlayer.PlayerBuildComponentController.CurrentBuildComponent as BuildComponent;
+		if (!BuildMoveManager.IsBuildComponentValidMove(buildComponent))
+		{
+			return;
+		}
+		MainManager.ModeChangeManager.SetModeBuildMenuMode(PlayerBuildController.MODE.BUILD);
+		MainManager.MainPlayer.PlayerBuildController.CurrentItemBuildComponent = buildComponent.ItemBuildComponent;
+		MainManager.MainPlayer.PlayerBuildController.BuildComponentMove = buildComponent;
+		AudioKeys.Play("aui_ui_click00");
+	}
+
 	public void SetActive(bool isActive)
 	{
 		uiShiftHider.SetActive(isActive);

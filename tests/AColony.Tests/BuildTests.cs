@@ -133,5 +133,30 @@ public class BuildTests
         Assert.True(Wood() >= wood + 6, "wood on the ground " + wood + " before, " + Wood() + " after");
     }
 
+    // A built table moved (its menu's move, then a click on another block) is carried there by a
+    // colonist: the blueprint placed takes the table's place, the old one goes.
+    [Fact]
+    public void ABuiltTableIsMovedToAnotherBlock()
+    {
+        TerrainBlock from = FreeGround(-6);
+        game.Play(8, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
+            "call UIItemSelectionSlotPanelScript.ButtonActionItem", AimAt(from), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose");
+        PlayWorkHours(game, 5, FreeGround(2), () => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(TF.TerrainBlockTopBlock(from)) != null);
+        BuildComponentCraft table = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(TF.TerrainBlockTopBlock(from));
+        Assert.NotNull(table);
+
+        TerrainBlock to = TF.TerrainBlockTopBlock(FreeGround(-6));
+        Vector3Int at = from.TerrainBlockIndex;
+        game.Play(15, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, AimAt(from), "click 0", null, "call UIBuildComponentPanelScript.ButtonActionMove",
+            AimAt(TF.TerrainBlockBottomBlock(to)), "click 0", null, null, "call UIBuildMenuPanelScript.ButtonActionClose", "cam load");
+        Assert.NotNull(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(to));
+        Assert.NotNull(BuildMoveManager.GetBuildMoveInfo(table));
+
+        PlayWorkHours(game, 0, FreeGround(2), () => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(to) != null);
+        Assert.NotNull(MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(to));
+        Assert.DoesNotContain(table, MainManager.BuildingManager.BuildComponentsCraft);
+        Assert.Null(MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(TF.TerrainBlockTopBlock(from)));
+    }
+
     static int Wood() => MainManager.ItemContainerManager.itemContainers.Values.Where(c => c.ItemSlot.ItemUnit.Item?.PSIItem.ID == 100).Sum(c => c.ItemSlot.ItemUnit.Count);
 }
