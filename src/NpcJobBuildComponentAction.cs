@@ -556,6 +556,7 @@ public class NpcJobBuildComponentAction : CreatureJob
 				}
 				BuildStructureManager.DestroyBuildComponentServer(this.BuildComponent, BuildStructureManager.TYPENORMAL.DECONSTRUCT);
 				SpawnItemUnits(this.BuildComponent.ItemBuildComponent.PSIBuildInfo.RequiredItemUnits, this.BuildComponent.TerrainBlock, this.CurrentCreature.NTIdentity.OwnerID);
+				Log.Writeln(Log.INFO, "Torn down " + this.BuildComponent.ItemBuildComponent.PSIItem.Title + " at " + this.BuildComponent.TerrainBlock.TerrainBlockIndex);
 				return true;
 			case TYPE.GRAVE:
 				if (!isTimeOver)
