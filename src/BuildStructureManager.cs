@@ -380,6 +380,7 @@ public static class BuildStructureManager
     {
         buildComponentPre.DestroyBuildComponentPreBefore();
         buildComponentPre.DestroyBuildComponentPre();
+        BuildMoveManager.UnlinkBuildComponentPre(buildComponentPre);
         if (MainManager.BuildingManager != null && MainManager.BuildingManager.BuildPreManager != null)
         {
             MainManager.BuildingManager.BuildPreManager.RemoveBuildComponentPre(buildComponentPre);

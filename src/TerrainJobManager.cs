@@ -225,6 +225,7 @@ public static class TerrainJobManager
     /// <summary>
     /// The main player marks the components to be taken down. Components that already have a
     /// job, that the player may not destroy, or that are too hot, forbidden or in use are skipped.
+    /// A blueprint goes at once (the items delivered to it are given back).
     /// </summary>
     public static void NTSendTerrainJobDestroyBuildComponentCreateClient(List<BuildComponentBase> buildComponents)
     {
@@ -237,6 +238,11 @@ public static class TerrainJobManager
             }
             if (!AIPlayerManager.IsBuildComponentDestroyAllowed(buildComponentBase.NTIdentity.OwnerID, ownerID))
             {
+                continue;
+            }
+            if (buildComponentBase is BuildComponentPre)
+            {
+                BuildStructureManager.DestroyBuildComponentPreServer((BuildComponentPre)buildComponentBase);
                 continue;
             }
             BuildComponent buildComponent = buildComponentBase as BuildComponent;
