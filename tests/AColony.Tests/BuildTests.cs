@@ -139,14 +139,14 @@ public class BuildTests
     public void ABuiltTableIsMovedToAnotherBlock()
     {
         TerrainBlock from = FreeGround(-6);
-        game.Play(8, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
-            "call UIItemSelectionSlotPanelScript.ButtonActionItem", AimAt(from), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose");
+        Vector3Int at = from.TerrainBlockIndex;
+        game.Play(13, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
+            "call UIItemSelectionSlotPanelScript.ButtonActionItem", AimAt(from), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose", "cam load");
         PlayWorkHours(game, 5, FreeGround(2), () => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(TF.TerrainBlockTopBlock(from)) != null);
         BuildComponentCraft table = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(TF.TerrainBlockTopBlock(from));
         Assert.NotNull(table);
 
         TerrainBlock to = TF.TerrainBlockTopBlock(FreeGround(-6));
-        Vector3Int at = from.TerrainBlockIndex;
         game.Play(15, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, AimAt(from), "click 0", null, "call UIBuildComponentPanelScript.ButtonActionMove",
             AimAt(TF.TerrainBlockBottomBlock(to)), "click 0", null, null, "call UIBuildMenuPanelScript.ButtonActionClose", "cam load");
         Assert.NotNull(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(to));
