@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// A player's npc (NpcInteractor) talking to or trading with an AI npc (NpcTarget). It opens the
 /// interaction panel instead of the info panel and lasts while both npcs are there; the
@@ -37,6 +39,41 @@ public class AIEventInteraction : AIEvent
         {
             npcTarget.NpcInteractController.LinkAIEventInteraction(this);
         }
+    }
+
+    /// <summary>
+    /// The answers the target's dialog offers this player at its start: the options of the event
+    /// panel, each of the type of its place.
+    /// </summary>
+    public List<ItemAIEventAnswerOption> GetDialogAnswerOptions()
+    {
+        List<ItemAIEventAnswerOption> options = new List<ItemAIEventAnswerOption>();
+        AIDialogContainer container = AIDialogManager.GetAIDialogContainer(GetAIDialogController().KeyDialog);
+        foreach (string key in container.AIDialogFieldStart.AIDialogAnswers)
+        {
+            options.Add(new ItemAIEventAnswerOption { Title = LanguageManager.GetEntry(container.AIDialogAnswers[key].AIDialogText.KeysText[0]), Type = (byte)options.Count });
+        }
+        return options;
+    }
+
+    /// <summary>
+    /// The player chose an answer in the event panel: its actions go through the target's dialog
+    /// to the host, and the talk ends.
+    /// </summary>
+    public void DialogAnswerClient(byte index)
+    {
+        AIDialogController aiDialogController = GetAIDialogController();
+        AIDialogContainer container = AIDialogManager.GetAIDialogContainer(aiDialogController.KeyDialog);
+        foreach (string key in container.AIDialogAnswers[container.AIDialogFieldStart.AIDialogAnswers[index]].AIDialogActions)
+        {
+            AIDialogAction action = container.AIDialogActions[key];
+            NpcTarget.NpcInteractController.DialogActionOnClient(aiDialogController, action.ActionType, action.ActionValue, TYPE.CLOSE);
+        }
+    }
+
+    private AIDialogController GetAIDialogController()
+    {
+        return NpcTarget.NpcInteractController.GetAIDialogController(NTSettings.MAIN_OWNER_ID, false);
     }
 
     public override bool CheckOwnerTypeActionClientDirect(byte type)

@@ -1084,11 +1084,22 @@ public static class AIEventManager
     public const int ITEMID_INTERACTION = 45;
 
     /// <summary>
-    /// Server: the colonist reached the trader; the talk's event on all peers. -1 without the kind.
+    /// Event kind of a colonist's talk with a visitor: the visitor's dialog in the event panel.
     /// </summary>
-    public static int TryAddAIEventInteractionServer(Npc npcInteractor, Npc npcTarget)
+    public const int ITEMID_INTERACTION_TALK = 47;
+
+    private static ItemAIEvent GetItemAIEventInteraction(byte type)
     {
-        if (GetItemAIEventByID(ITEMID_INTERACTION) == null)
+        return GetItemAIEventByID(type == (byte)CreatureJobInteract.TYPE.TALK ? ITEMID_INTERACTION_TALK : ITEMID_INTERACTION);
+    }
+
+    /// <summary>
+    /// Server: the colonist reached the trader or the visitor (type, the talk job's); the talk's
+    /// event on all peers. -1 without the kind.
+    /// </summary>
+    public static int TryAddAIEventInteractionServer(Npc npcInteractor, Npc npcTarget, CreatureJobInteract.TYPE type)
+    {
+        if (GetItemAIEventInteraction((byte)type) == null)
         {
             return -1;
         }
@@ -1097,6 +1108,7 @@ public static class AIEventManager
         {
             EventID = GetNextEventIDServer(),
             TimeStamp = NTTimeManager.NTTimeGame,
+            Type = (byte)type,
             OwnerID = npcInteractor.NTIdentity.OwnerID,
             NTIdentityNpcInteractor = npcInteractor.NTIdentity.ID,
             NTIdentityNpcTarget = npcTarget.NTIdentity.ID
@@ -1113,7 +1125,7 @@ public static class AIEventManager
 
     private static void NT_AIEventInteraction(NTS_AIEventInteraction nts)
     {
-        AIEventInteraction aiEvent = AddAIEvent(new AIEventInteraction(), nts.EventID, GetItemAIEventByID(ITEMID_INTERACTION), CreateOwnerList(nts.OwnerID), nts.TimeStamp);
+        AIEventInteraction aiEvent = AddAIEvent(new AIEventInteraction(), nts.EventID, GetItemAIEventInteraction(nts.Type), CreateOwnerList(nts.OwnerID), nts.TimeStamp);
         aiEvent.AfterInit(NTIdentityManager.GetObjectAs<Npc>(nts.NTIdentityNpcInteractor), NTIdentityManager.GetObjectAs<Npc>(nts.NTIdentityNpcTarget));
     }
 
@@ -1172,6 +1184,12 @@ public static class AIEventManager
 
         if (!nts.IsInvalid)
         {
+            // A visitor recruited in the talk joins the player as a new colonist.
+            if (nts.ActionType == (byte)AIDialogManager.ACTION_TYPE.RECRUIT)
+            {
+                AIEventInteraction aiEventInteraction = (AIEventInteraction)aiEvent;
+                AINpcManager.NT_AIReAssignNpcsOwnerServer(aiEventInteraction.NpcInteractor, new List<Npc> { aiEventInteraction.NpcTarget }, aiPlayerID, AINpcManager.ASSIGN_TYPE.NEW_MEMBER);
+            }
             aiEvent.MakeOwnerTypeActionServer(aiPlayerID, nts.Type);
         }
         NetworkAIEventManager.SendAIEventInteractionActionFromServer(nts);

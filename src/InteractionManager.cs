@@ -58,6 +58,11 @@ public static class InteractionManager
 			return false;
 		}
 		CreatureJobInteract job = npc.NpcJobController.CurrentJob as CreatureJobInteract;
+		if (job != null && type == CreatureJobInteract.TYPE.TALK)
+		{
+			// A talk with a visitor opens the visitor's dialog (its event); either job's end removes it.
+			job.EventID = AIEventManager.TryAddAIEventInteractionServer(npc, npcInteract, type);
+		}
 		int eventID = job == null ? -1 : job.EventID;
 		TerrainBlock terrainBlockPartner = npcInteract.NpcMoveController.GetCurrentTerrainBlock();
 		JobSelectInfo jobSelectInfo = CreatureJobInteract.CreateJobSelectInfoForcedInteraction(npcInteract, npc, terrainBlockPartner, type, subType, false, eventID);
@@ -108,7 +113,7 @@ public static class InteractionManager
 			return false;
 		}
 		// The talk's event opens the trade for the visitor's player; either job's end removes it.
-		int eventID = AIEventManager.TryAddAIEventInteractionServer(npcYou, npcTrader);
+		int eventID = AIEventManager.TryAddAIEventInteractionServer(npcYou, npcTrader, CreatureJobInteract.TYPE.MARKETTABLE_YOU);
 		((CreatureJobInteract)npcYou.NpcJobController.CurrentJob).EventID = eventID;
 		JobSelectInfo jobSelectInfo = CreatureJobInteract.CreateJobSelectInfoForcedMarketTableInteraction(npcTrader, npcYou, buildComponentInteraction, npcTrader.NpcMoveController.GetCurrentTerrainBlock(), CreatureJobInteract.TYPE.MARKETTABLE_TRADER, CreatureJobInteract.SUB_TYPE.NULL, false, eventID);
 		if (jobSelectInfo.IsInvalid())

@@ -1164,6 +1164,12 @@ public class UIEventInfoPanelScript : MonoBehaviour
     {
         List<ItemAIEventAnswerOption> list = aiEvent.ItemAIEvent.ItemAIEventAnswerOptionSection.ItemAIEventAnswerOptions;
 
+        // A talk offers the answers of the visitor's dialog.
+        if (aiEvent is AIEventInteraction)
+        {
+            list = (aiEvent as AIEventInteraction).GetDialogAnswerOptions();
+        }
+
         if(aiEvent is  AIEventEndEvent)
         {
             // End events keep only the options whose EnabledOnEndEventIndices contain the current
@@ -1243,7 +1249,14 @@ public class UIEventInfoPanelScript : MonoBehaviour
 
     public void ButtonActionOptionSlot(byte type)
     {
-        AIEventManager.UIAIEventOwnerTypeActionClient(AIEvent, type);
+        if (AIEvent is AIEventInteraction)
+        {
+            (AIEvent as AIEventInteraction).DialogAnswerClient(type);
+        }
+        else
+        {
+            AIEventManager.UIAIEventOwnerTypeActionClient(AIEvent, type);
+        }
 
         AudioKeys.Play("aui_ui_click00");
     }

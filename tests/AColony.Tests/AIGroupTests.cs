@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
@@ -38,6 +39,63 @@ public class AIGroupTests
         float start = DistanceToColony(group.Npcs, colony);
         game.Play(600);
         Assert.True(DistanceToColony(group.Npcs, colony) < start - 2f);
+    }
+
+    // Talking to a visitor: a selected colonist (a click), sent to one of the wanderers (a right
+    // click on it, its talk order), opens the visitor's dialog in the event panel; its recruit
+    // answer makes the visitor a colonist of the player. The colonist and the recruit are put
+    // back at the colonist's place and the view where it was.
+    [Fact]
+    public void TalkingToAVisitorRecruitsItAsAColonist()
+    {
+        int owner = NTSettings.MAIN_OWNER_ID;
+        Npc npc = NpcManager.NpcsMainPlayer.First(n => n.AIControllerMentalBreakDown == null);
+        int index = NpcManager.NpcsMainPlayer.IndexOf(npc);
+        Vector3Int home = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+        game.Play(3, "uc1234", "aievent 32 " + owner, "cam save");
+        AIControllerNpcGroup group = AINpcManager.aiControllersGroup.Last();
+        Npc visitor = group.Npcs[0];
+        try
+        {
+            // the colonist put three blocks from the visitor, towards the colony, once the view over
+            // the visitor sees both (not behind a hill)
+            for (int i = 0; i < 40 && !(Seen(npc) && Seen(visitor)); i++)
+            {
+                Vector3Int at = visitor.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+                Vector3Int to = group.AICLocationController.TerrainBlockTarget.TerrainBlockIndex;
+                Vector3Int near = TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[at.x + 3 * System.Math.Sign(to.x - at.x), 40, at.z + 3 * System.Math.Sign(to.z - at.z)]).TerrainBlockIndex;
+                game.Play(i == 0 ? 4 : 100, "uc1234", $"npc t {index} {near.x} {near.y} {near.z}", $"goto {at.x} {at.y} {at.z}");
+            }
+            string text = game.Play(7, Aim(npc.NpcStatusController.GetAimMiddlePosition()), "click 0", null, Aim(visitor.NpcStatusController.GetAimMiddlePosition()), "click 1", null, "show UINpcActionJobSelectPanelScript");
+            int talk = text.Split('\n').Where(l => l.Contains("textsJobs[]")).ToList().FindIndex(l => l.Contains("\"Talk to " + visitor.CreatureControlInfo.GetFullName() + "\""));
+            Assert.True(talk >= 0, text);
+
+            game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + talk);
+            UIEventInfoPanelScript panel = MainManager.UIManager.UIEventInfoPanelScript;
+            for (int i = 0; i < 30 && !(panel.AIEvent is AIEventInteraction); i++) game.Play(50);
+            text = game.Play(2, "show UIEventInfoPanelScript");
+            Assert.Contains("UIEventInfoPanelScript.textTitle: \"Talk - " + visitor.CreatureControlInfo.GetFullName() + "\"", text);
+            Assert.Contains("UIEventInfoOptionSlotPanelScript.textTitle: \"Join our colony!\"", text);
+
+            game.Play(3, "call UIEventInfoOptionSlotPanelScript#0.ButtonActionSelect", null, null);
+            Assert.Equal(owner, visitor.NTIdentity.OwnerID);
+            Assert.Contains(visitor, NpcManager.GetAllAliveNpcsOfOwner(owner));
+            Assert.DoesNotContain(visitor, group.Npcs);
+            Assert.False(panel.uiShiftHider.IS_ACTIVE);
+        }
+        finally
+        {
+            int recruit = NpcManager.NpcsMainPlayer.IndexOf(visitor);
+            game.Play(4, "uc1234", $"npc t {index} {home.x} {home.y} {home.z}", recruit < 0 ? null : $"npc t {recruit} {home.x} {home.y} {home.z}", "cam load");
+        }
+    }
+
+    // the camera's ray to the creature's middle meets it first
+    static bool Seen(Npc npc)
+    {
+        Camera camera = MainManager.MainCamera.Camera;
+        Vector3 middle = npc.NpcStatusController.GetAimMiddlePosition();
+        return Physics.Raycast(camera.ScreenPointToRay(camera.WorldToScreenPoint(middle)), out RaycastHit hit, 1000f) && Vector3.Distance(hit.point, middle) < 1f;
     }
 
     // `aievent 27 OWNER 0 103` sends raiders of the hostile npc player: they gather (the prepare
@@ -84,4 +142,6 @@ public class AIGroupTests
         Assert.Contains("UIEventInfoListSlotPanelScript.textMsg: \"" + npc.CreatureControlInfo.GetFullName() + "\"", text);
         Assert.Equal(AIControllerNpcBreakDown.TYPE.DRINK_AND_EAT, npc.AIControllerMentalBreakDown.Type);
     }
+
+    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 }
