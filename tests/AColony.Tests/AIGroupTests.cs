@@ -59,7 +59,7 @@ public class AIGroupTests
         {
             // the colonist put three blocks from the visitor, towards the colony, once the view over
             // the visitor sees both (not behind a hill)
-            for (int i = 0; i < 40 && !(Seen(npc) && Seen(visitor)); i++)
+            for (int i = 0; i == 0 || i < 40 && !(Seen(npc) && Seen(visitor)); i++)
             {
                 Vector3Int at = visitor.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
                 Vector3Int to = group.AICLocationController.TerrainBlockTarget.TerrainBlockIndex;
