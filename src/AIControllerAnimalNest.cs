@@ -49,6 +49,11 @@ public class AIControllerAnimalNest : AIControllerBase
 
     private bool isNestLinked;
 
+    /// <summary>
+    /// Game time (ms) at which each unit slot of the nest kind spawns its next unit.
+    /// </summary>
+    private List<long> timeStampsSpawn = new List<long>();
+
     public void Init(AIAnimalNestCreateInfoContainer container, int aiInfoIndex, int aiPlayerIDTarget, TerrainBlock terrainBlockNest, long timeStamp)
     {
         AIAnimalNestCreateInfoContainer = container;
@@ -205,6 +210,7 @@ public class AIControllerAnimalNest : AIControllerBase
     private void UpdateModesServer()
     {
         long timeStamp = NTTimeManager.NTTimeGame;
+        TrySpawnUnitsServer(timeStamp);
         if (IsDefending)
         {
             AICAnimalNestDefendEventController.Update(Creatures, IsNestStanding(), timeStamp);
@@ -220,6 +226,38 @@ public class AIControllerAnimalNest : AIControllerBase
         if (!IsAttacking && !IsDefending && TimeStampNextAttack >= 0 && timeStamp >= TimeStampNextAttack)
         {
             TryStartAttackServer(timeStamp);
+        }
+    }
+
+    /// <summary>
+    /// A unit slot with fewer living units than its MaxUnitsAllowed gets one more at the nest block
+    /// every TimeSpawn seconds; a full slot starts its TimeSpawn again.
+    /// </summary>
+    private void TrySpawnUnitsServer(long timeStamp)
+    {
+        AIAnimalNestCreateInfo info = GetAIInfo();
+        if (info == null)
+        {
+            return;
+        }
+        List<Creature> alive = GetCreaturesAlive();
+        for (int i = 0; i < info.AIAnimalNestUnitSlots.Count; i++)
+        {
+            AIAnimalNestUnitSlot slot = info.AIAnimalNestUnitSlots[i];
+            long next = timeStamp + (long)(slot.TimeSpawn * 1000f);
+            if (timeStampsSpawn.Count <= i)
+            {
+                timeStampsSpawn.Add(next);
+            }
+            if (alive.FindAll(c => c.ItemCreature.PSIItem.ID == slot.ItemCreatureID).Count >= slot.MaxUnitsAllowed)
+            {
+                timeStampsSpawn[i] = next;
+            }
+            else if (timeStamp >= timeStampsSpawn[i])
+            {
+                timeStampsSpawn[i] = next;
+                AddMember(MainManager.NpcManager.CreateAnimal(ItemDataBase.GetItemByID<ItemCreature>(slot.ItemCreatureID), TerrainBlockNest, timeStamp));
+            }
         }
     }
 

@@ -57,6 +57,19 @@ public class AnimalTests
         Assert.True(nearest < Distance(from, to));
     }
 
+    // A nest regrows: every TimeSpawn seconds of game time its slot, started below its
+    // MaxUnitsAllowed, gets one fly more.
+    [Fact]
+    public void NestGrowsAUnitEveryTimeSpawn()
+    {
+        game.Play(3, "uc1234", "aievent 35 0 1100");
+        AIControllerAnimalNest nest = (AIControllerAnimalNest)AIAnimalManager.aiControllersAnimalNest.Last();
+        AIAnimalNestUnitSlot slot = AINpcCreateManager.AIAnimalNestCreateInfoContainers["ainest_flies"].AINpcGroupCreateInfos[0].AIAnimalNestUnitSlots[0];
+        int start = nest.Creatures.Count(c => Creature.TryGetStatusControllerOfCreature(c).IsAlive());
+        game.Play((int)(slot.TimeSpawn * 60f) + 900);
+        Assert.Equal(start + 1, nest.Creatures.Count(c => Creature.TryGetStatusControllerOfCreature(c).IsAlive()));
+    }
+
     // An animal attack event brings a pack from the map border that goes for the colonists.
     [Fact]
     public void AnimalAttackEventBringsAnimalsThatGoForTheColonists()
