@@ -92,6 +92,7 @@ public static partial class ItemLoader
 		public List<JsonItemsSE.JsonItemSEBurning> JsonItemsSEBurning   = new List<JsonItemsSE.JsonItemSEBurning>();
 		public List<JsonItemsSE.JsonItemSEPermanent> JsonItemsSEPermanent   = new List<JsonItemsSE.JsonItemSEPermanent>();
 		public List<JsonItemsSE.JsonItemSEInjury> JsonItemsSEInjury   = new List<JsonItemsSE.JsonItemSEInjury>();
+		public List<JsonItemsSE.JsonItemSE> JsonItemsSEVirus = new List<JsonItemsSE.JsonItemSE>();
 	}
 	[Serializable]
 	partial class JsonItemsSE

@@ -274,7 +274,7 @@ public static partial class ItemLoader {
         i.MaxStackCount = j.MaxStackCount;
     }
     /// <summary>
-    /// Health status items come from one file in seven lists. Each list is registered in the order
+    /// Health status items come from one file in eight lists. Each list is registered in the order
     /// shown, after the shared step and then the subtype step.
     /// </summary>
     static void LoadItemsSE() {
@@ -321,6 +321,11 @@ public static partial class ItemLoader {
             ItemSEInjury i = new ItemSEInjury();
             LoadJsonItemSE(i, j);
             LoadJsonItemSEInjury(i, j);
+            ItemDataBase.LoadItemSEInDataBase(i);
+        }
+        foreach (ItemLoader.JsonItemsSE.JsonItemSE j in jc.JsonItemsSEVirus) {
+            ItemSEVirus i = new ItemSEVirus();
+            LoadJsonItemSE(i, j);
             ItemDataBase.LoadItemSEInDataBase(i);
         }
     }
