@@ -134,10 +134,11 @@ namespace PlayerStandIn
             ["UITopNpcSectionJobsPanelScript.textsPriority"] = 11,
             ["UIBuildComponentCraftJobSetPanelScript.uiItemSlotPanelScripts"] = 4,
             ["BCI.BCItemSlots"] = 3,
+            ["BuildComponentBed.BedSlots"] = 1,
         };
         // and the serializable objects the code makes itself that a prefab fills (a craft table's
-        // item slots)
-        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI" };
+        // item slots, a bed's renderers)
+        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController" };
         // and the entries a prefab's list holds (a blueprint's footprint: its own block over the
         // ground, built and used from the ground in front of it)
         static readonly Dictionary<string, object[]> s_ListValues = new Dictionary<string, object[]>
