@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -43,6 +45,94 @@ public class NeedsTests
         }
         Assert.Fail("no colonist ate");
     }
+
+    // With its meal levels all taken off in its settings panel (each colonist selected by a click),
+    // a hungry colonist finds no food: it says so, and searches again only when the want timer's
+    // half hour (30,000 ms of game time, 1,800 frames) has run out. The meal levels are given back.
+    [Fact]
+    public void HungryColonistWithoutAllowedFoodSaysSoAndTriesAgainLater()
+    {
+        string[] meals = { "call UICreatureSESettingsPanelScript.ButtonActionMealLevelAllowed0", "call UICreatureSESettingsPanelScript.ButtonActionMealLevelAllowed1",
+            "call UICreatureSESettingsPanelScript.ButtonActionMealLevelAllowed2" };
+        List<Npc> colonists = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID);
+        ToggleMeals(colonists, meals);
+        try
+        {
+            Assert.All(colonists, c => Assert.False(c.NpcStatusController.MealLevelAllowed0 || c.NpcStatusController.MealLevelAllowed1 || c.NpcStatusController.MealLevelAllowed2));
+            for (int i = 0; i < 70 && !colonists.Any(c => c.NpcStatusController.StatusFoodController.IsHungry()); i++)
+            {
+                game.Play(2000);
+            }
+            const string said = "Npc cannot find food | ";
+            string text = "";
+            for (int i = 0; i < 40 && !text.Contains(said); i++)
+            {
+                text = game.Play(100);
+            }
+            int at = text.IndexOf(said);
+            Assert.True(at >= 0, "no colonist said it found no food");
+            string who = said + text.Substring(at + said.Length).Split('\n')[0].Trim();
+            // the next search 1,700 to 1,800 frames after the one just said
+            Assert.DoesNotContain(who, game.Play(1650));
+            Assert.Contains(who, game.Play(300));
+        }
+        finally
+        {
+            ToggleMeals(colonists, meals);
+        }
+        Assert.All(colonists, c => Assert.True(c.NpcStatusController.MealLevelAllowed0 && c.NpcStatusController.MealLevelAllowed1 && c.NpcStatusController.MealLevelAllowed2));
+    }
+
+    // Each colonist selected by a click (the view moved over it and back) and the settings panel's
+    // buttons pressed for it.
+    void ToggleMeals(List<Npc> colonists, string[] buttons)
+    {
+        var lines = new List<string> { "uc1234", "cam save" };
+        foreach (Npc c in colonists)
+        {
+            Vector3Int at = c.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+            lines.AddRange(new[] { $"goto {at.x} {at.y} {at.z}", null, Aim(c.NpcMoveController.GetCurrentPosition()), "click 0", null, null });
+            lines.AddRange(buttons);
+        }
+        lines.Add("cam load");
+        game.Play(lines.Count + 1, lines.ToArray());
+    }
+
+    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
+
+    // A bed placed from the build menu (furniture) and built by the colonists: with the schedule
+    // panel's hours now and next set to sleep, a colonist walks to it and sleeps in it (the bed
+    // has one place).
+    [Fact]
+    public void ColonistSleepsInABedInItsSleepHours()
+    {
+        TerrainBlock target = BuildTests.FreeGround(-3);
+        game.Play(4, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture");
+        int slot = System.Array.FindIndex(Object.FindObjectsOfType(typeof(UIItemSelectionSlotPanelScript)),
+            s => ((Component)s).GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "build_bed"));
+        game.Play(5, "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", BuildTests.AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose");
+        BuildComponentBed bed = null;
+        BuildTests.PlayWorkHours(game, 5, BuildTests.FreeGround(3), () => (bed = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentBed>(TF.TerrainBlockTopBlock(target))) != null);
+        Assert.NotNull(bed);
+
+        var (hours, back) = StartedGame.WorkHours(2);
+        game.Play(hours.Length + 1, hours.Select(l => l.Replace(" WORK", " SLEEP")).ToArray());
+        try
+        {
+            for (int i = 0; i < 40 && !NpcManager.NpcsMainPlayer.Any(n => SleepsIn(n, bed)); i++)
+            {
+                game.Play(100);
+            }
+            Assert.Contains(NpcManager.NpcsMainPlayer, n => SleepsIn(n, bed));
+        }
+        finally
+        {
+            game.Play(back.Length + 1, back);
+        }
+    }
+
+    static bool SleepsIn(Npc npc, BuildComponentBed bed) => npc.NpcJobController.CurrentJob is CreatureJobOffState job && job.IsSleep()
+        && npc.NpcStatusController.BedNpcSlotCurrent?.BuildComponent == bed;
 
     static int Berries()
     {
