@@ -48,6 +48,14 @@ public class PowerTests
 
     static T At<T>(TerrainBlock ground) where T : BuildComponent => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<T>(TF.TerrainBlockTopBlock(ground));
 
+    // A click on the row's switch with the view over it (other tests may have moved it), the lines
+    // given to its menu, and the view back.
+    static string[] OverSwitch(TerrainBlock[] row, params string[] lines)
+    {
+        Vector3Int i = row[2].TerrainBlockIndex;
+        return new[] { "uc1234", "cam save", $"goto {i.x} {i.y} {i.z}", null, BuildTests.AimAt(row[2]), "click 0", null }.Concat(lines).Append("cam load").ToArray();
+    }
+
     // Places the line from the build menu and lets the colonists build it; the line's system.
     BuildPowerManager.PowerSystem BuildLine(TerrainBlock[] row, int switchKind = SWITCH)
     {
@@ -95,7 +103,7 @@ public class PowerTests
         TerrainBlock[] row = FreeRow(-3);
         BuildLine(row);
         BuildComponentPowerSwitch powerSwitch = At<BuildComponentPowerSwitch>(row[2]);
-        game.Play(4, BuildTests.AimAt(row[2]), "click 0", null, "call UIBuildComponentPowerSwitchPanelScript.ButtonActionState OFF");
+        game.Play(9, OverSwitch(row, "call UIBuildComponentPowerSwitchPanelScript.ButtonActionState OFF"));
         Assert.True(powerSwitch.IsStateUpdateRequired());
         Assert.True(powerSwitch.IsSwitchOn);
 
@@ -122,8 +130,8 @@ public class PowerTests
         Assert.Equal((int)NTSettingsBase.BuildeComponentPowerSwitchState.TIMER, powerSwitch.WantIntState.CurrentValue);
         Assert.True(powerSwitch.IsSwitchOn);
         int hour = NTTimeManager.GetHourAtTimeStamp(NTTimeManager.NTTimeGame);
-        game.Play(6, BuildTests.AimAt(row[2]), "click 0", null, "call UIBuildComponentPowerSwitchPanelScript.ButtonActionHour " + hour,
-            "call UIBuildComponentPowerSwitchPanelScript.ButtonActionHour " + (hour + 1) % 24, "call UIBuildComponentPowerSwitchPanelScript.ButtonActionHour " + (hour + 2) % 24);
+        game.Play(11, OverSwitch(row, "call UIBuildComponentPowerSwitchPanelScript.ButtonActionHour " + hour,
+            "call UIBuildComponentPowerSwitchPanelScript.ButtonActionHour " + (hour + 1) % 24, "call UIBuildComponentPowerSwitchPanelScript.ButtonActionHour " + (hour + 2) % 24));
 
         BuildTests.PlayWorkHours(game, 1, BuildTests.FreeGround(8), () => !powerSwitch.IsSwitchOn);
         Assert.Equal(0, powerSwitch.WantTimeSchedule.CurrentTimeSlots[(hour + 1) % 24]);
