@@ -36,6 +36,35 @@ public class EventTests
         Assert.InRange(seconds, AIDifficultyManager.SPAWNRATE_ENEMYEVENT.x * hard - 1, AIDifficultyManager.SPAWNRATE_ENEMYEVENT.y * hard + 1);
         Assert.True(AIDifficultyManager.SPAWNRATE_ENEMYEVENT.y * hard < AIDifficultyManager.SPAWNRATE_ENEMYEVENT.y * AIDifficultyManager.DR_ET_ENEMY_SPAWNRATE[(int)AIDifficultyManager.DIFFICULTY.NORMAL]);
     }
+
+    // The colony's first upcoming event starts when its time has come: its time is brought to now
+    // the way a radio call's answer brings an event forward (days of game time are too long to
+    // play), and the timeline starts it: it opens in the event panel with its title and its
+    // option, the timeline plans the next event of its kind, and the option (OK) closes the panel.
+    [Fact]
+    public void TheTimelinesFirstEventStartsInThePanelAndItsOptionClosesIt()
+    {
+        int owner = NTSettings.MAIN_OWNER_ID;
+        AIETAIPlayerController timeline = AIEventTriggerManager.AIETAIPlayerControllers[owner];
+        AIETUpcomingEventInfo first = timeline.AIETUpcomingEventInfos[0];
+        ItemAIEvent item = AIEventManager.GetItemAIEventByID(first.ItemAIEventID);
+        Assert.True(AIEventTriggerManager.TryUpdateByRadioMessageServer(first.ItemAIEventID, owner, 1f, NTTimeManager.NTTimeGame));
+
+        string text = game.Play(150);
+        text += game.Play(2, "show UIEventInfoPanelScript");
+
+        string title = LanguageManager.GetEntry(item.Title);
+        Assert.Contains("AIEvent started: " + title + " (" + item.ID + ")", text);
+        Assert.Contains("UIEventInfoPanelScript.textTitle: \"" + title + "\"", text);
+        Assert.Contains("UIEventInfoOptionSlotPanelScript.textTitle: \"OK\"", text);
+        Assert.DoesNotContain(first, timeline.AIETUpcomingEventInfos);
+        Assert.Contains(timeline.AIETUpcomingEventInfos, a => a.EventType == first.EventType);
+        UIEventInfoPanelScript panel = MainManager.UIManager.UIEventInfoPanelScript;
+        Assert.True(panel.uiShiftHider.IS_ACTIVE);
+
+        game.Play(2, "call UIEventInfoOptionSlotPanelScript#0.ButtonActionSelect");
+        Assert.False(panel.uiShiftHider.IS_ACTIVE);
+    }
 }
 
 [Collection("Changed game")]
