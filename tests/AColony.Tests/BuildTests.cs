@@ -16,12 +16,11 @@ public class BuildTests
 
     internal static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
 
-    // The free ground block nearest to the east of a colonist, a few blocks off (the first of
-    // width free blocks in a row eastwards).
+    // The free ground block nearest to the east of the first colonist's start, a few blocks off
+    // (the first of width free blocks in a row eastwards).
     internal static TerrainBlock FreeGround(int dz, int width = 1)
     {
-        Npc npc = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];
-        Vector3Int near = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+        Vector3Int near = StartedGame.First.StartColonistBlocks[0].TerrainBlockIndex;
         for (int x = near.x + 3; ; x++)
         {
             TerrainBlock b = Ground(x, near.z + dz);

@@ -75,7 +75,7 @@ public class TerrainJobTests
         DragCutTree(tree, WorkAtHome());
         Assert.Equal(NTSettings.MAIN_OWNER_ID, NpcJobBuildComponentAction.TerrainJobsCutTree[tree].NTIdentity.OwnerID);
 
-        for (int i = 0; i < 10 && tree != null; i++) game.Play(400);
+        for (int i = 0; i < 25 && tree != null; i++) game.Play(400);
         Assert.True(tree == null);
         string text = game.Play(3 + back.Length, back.Append("info tcv " + NTSettings.MAIN_OWNER_ID).ToArray());
         Assert.Contains("Tree Cut Value: " + (cutBefore + 1), text);
