@@ -120,6 +120,7 @@ namespace PlayerStandIn
             ["UINewGamePanelScript.UINewGameReadyPanelScript"] = new[] { "ReadyType", "READY_CREATE" },
             ["UISaveLoadPanelScript.UISaveLoadReadyPanelScript"] = new[] { "ReadyType", "READY_LOAD" },
             ["UITextContainer.uiTextTitle"] = new string[0],
+            ["UICreatureCSActionsPanelScript.uiItemTransportTypePanelScript"] = new string[0],
         };
         // Game components that each field holds one of its own (a panel's own slide-in and -out).
         static readonly string[] s_OwnTypes = { "UIShiftHider" };
