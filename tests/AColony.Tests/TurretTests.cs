@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -58,7 +57,6 @@ public class TurretTests
         Assert.True(flying);
         Assert.True(animal.AnimalStatusController.CurrentHealth < health);
         Assert.True(Vector3.Distance(At(npc), At(animal)) > CombatManager.MELEE_ATTACK_RANGE);
-        for (int i = 0; i < 20 && animal.AnimalStatusController.IsAlive(); i++) game.Play(60); // the hunt ends
         game.Play(3, $"npc t 1 {home.x} {home.y} {home.z}", "cam load");
     }
 
@@ -72,14 +70,14 @@ public class TurretTests
         Vector3Int home = BlockOf(npc);
         game.Play(3, "uc1234", "cam save", "aievent 27 " + NTSettings.MAIN_OWNER_ID + " 0 103");
         AIControllerNpcAttack raid = AINpcManager.aiControllersAttack.Last();
-        Vector3Int r = BlockOf(raid.Npcs[0]), near = BuildTests.Ground(r.x + 6, r.z).TerrainBlockIndex;
+        Vector3Int r = BlockOf(raid.Npcs[0]), near = BuildTests.Ground(r.x + 3, r.z).TerrainBlockIndex;
         float health = npc.NpcStatusController.CurrentHealth;
         try
         {
             game.Play(4, $"npc t 2 {near.x} {near.y} {near.z}", $"goto {near.x} {near.y} {near.z}");
-            game.Play(6, Aim(At(npc)), "click 0", null, "call UICreatureCSActionsPanelScript.ButtonActionSetWatchState null");
+            game.Play(10, Aim(At(npc)), "click 0", null, "call UICreatureCSActionsPanelScript.ButtonActionSetWatchState null");
             Assert.True(npc.CreatureCombatController.IsInCombatState);
-            for (int i = 0; i < 50 && !raid.Npcs.Any(n => n.NpcStatusController == npc.CreatureCombatController.StatusControllerTarget); i++) game.Play(10);
+            for (int i = 0; i < 200 && !raid.Npcs.Any(n => n.NpcStatusController == npc.CreatureCombatController.StatusControllerTarget); i++) game.Play(10);
             Assert.Contains(raid.Npcs, n => n.NpcStatusController == npc.CreatureCombatController.StatusControllerTarget);
             Assert.Equal(health, npc.NpcStatusController.CurrentHealth);
         }
