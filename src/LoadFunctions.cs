@@ -27,12 +27,32 @@ public static class LoadFunctions
     }
 
     /// <summary>
-    /// The build components of the file. The build component parts are read by their areas'
-    /// loaders; this step waits one frame so the loading screen keeps updating.
+    /// The build components of the file: each is placed as its blueprint on its block and built, as
+    /// a colonist finishes a blueprint (BuildingManager.BuildBuildComponentServer), then takes its
+    /// saved identity and the state of its kind. This step then waits one frame so the loading
+    /// screen keeps updating.
     /// </summary>
     public static IEnumerator LoadBuildComponents(SaveData saveData)
     {
-        Log.Writeln(Log.LOAD, "Load build components: reactor components " + saveData.SaveBuildComponents.SaveBuildComponentsReactorComponent.Count);
+        foreach (SaveBuildComponent save in saveData.SaveBuildComponents.SaveBuildComponentsAll)
+        {
+            ItemBuildComponent itemBuildComponent = ItemDataBase.GetItemByID<ItemBuildComponent>(save.ItemID);
+            TerrainBlock terrainBlock = TF.GetTerrainBlockAtIndex(save.TerrainBlockIndex);
+            int ownerID = NTSettings.GetLoadMappedOwnerID(save.SaveNTIdentity.OwnerID);
+            BuildComponentPre buildComponentPre = itemBuildComponent.PSIBuildGeneral.BuildTypeArea == BuildingManager.BUILD_TYPE_TYPE.POWER_CABLE
+                ? MainManager.BuildingManager.TryAddBuildComponentPrePowerCableServer(itemBuildComponent, terrainBlock, ownerID)
+                : MainManager.BuildingManager.TryAddBuildComponentPreServer(itemBuildComponent, terrainBlock, save.RotationType, ownerID);
+            if (buildComponentPre == null)
+            {
+                continue;
+            }
+            BuildComponent buildComponent = MainManager.BuildingManager.BuildBuildComponentServer(buildComponentPre);
+            buildComponent.NTIdentity = NTIdentityManager.LoadNTIdentiy(save.SaveNTIdentity, buildComponent);
+            (buildComponent as BuildComponentCraft)?.Load(save.SaveBuildComponentCraft);
+            (buildComponent as BuildComponentBed)?.Load(save.SaveBuildComponentBed);
+            (buildComponent as BuildComponentPowerSwitch)?.Load(save.SaveBuildComponentPowerSwitch);
+        }
+        Log.Writeln(Log.LOAD, "Load build components: " + saveData.SaveBuildComponents.SaveBuildComponentsAll.Count + ", reactor components " + saveData.SaveBuildComponents.SaveBuildComponentsReactorComponent.Count);
         yield return null;
     }
 

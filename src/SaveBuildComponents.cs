@@ -2,11 +2,12 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Saved build components of a map. BuildReactorManager.LoadReactorComponentAfter links the saved
-/// reactor components once all build components exist.
+/// Saved build components of a map: every finished component, and the reactor components, which
+/// BuildReactorManager.LoadReactorComponentAfter links once all build components exist.
 /// </summary>
 [Serializable]
 public class SaveBuildComponents
 {
+	public List<SaveBuildComponent> SaveBuildComponentsAll = new List<SaveBuildComponent>();
 	public List<SaveBuildComponentReactorComponent> SaveBuildComponentsReactorComponent = new List<SaveBuildComponentReactorComponent>();
 }

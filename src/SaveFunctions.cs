@@ -21,6 +21,7 @@ public static class SaveFunctions
         saveData.SaveManagers = CreateSaveManagers();
         saveData.SaveCreatures = CreateSaveCreatures();
         saveData.SaveItemContainersB = CreateSaveItemContainers();
+        saveData.SaveBuildComponents = CreateSaveBuildComponents();
 
         saveData.SavePlayerContainers.Clear();
         if (MainManager.MainPlayer != null)
@@ -119,6 +120,30 @@ public static class SaveFunctions
             saveItemContainers.SaveItemContainerList.Add(itemContainer.Save());
         }
         return saveItemContainers;
+    }
+
+    /// <summary>
+    /// Every finished build component with its block, rotation and item, and the state of its kind
+    /// (crafting jobs, bed type, power switch).
+    /// </summary>
+    private static SaveBuildComponents CreateSaveBuildComponents()
+    {
+        SaveBuildComponents saveBuildComponents = new SaveBuildComponents();
+        foreach (BuildComponent buildComponent in MainManager.BuildingManager.BuildComponentsAll)
+        {
+            SaveBuildComponent save = new SaveBuildComponent()
+            {
+                SaveNTIdentity = NTIdentityManager.ConvertToSaveNTIdentity(buildComponent.NTIdentity),
+                TerrainBlockIndex = buildComponent.TerrainBlock.TerrainBlockIndex,
+                RotationType = buildComponent.RotationType,
+                ItemID = buildComponent.ItemBuildComponent.PSIItem.ID,
+                SaveBuildComponentBed = (buildComponent as BuildComponentBed)?.Save(),
+                SaveBuildComponentPowerSwitch = (buildComponent as BuildComponentPowerSwitch)?.Save()
+            };
+            (buildComponent as BuildComponentCraft)?.Save(ref save.SaveBuildComponentCraft);
+            saveBuildComponents.SaveBuildComponentsAll.Add(save);
+        }
+        return saveBuildComponents;
     }
 
     private static SavePlayerContainer CreateSavePlayerContainer(Player player, int ownerID)

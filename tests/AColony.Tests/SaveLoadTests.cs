@@ -47,6 +47,10 @@ public class SaveLoadTests
     // The item piles on the ground, corpses left out (the save leaves them out).
     static int Piles() => MainManager.ItemContainerManager.itemContainers.Values.Count(c => c.ItemSlot.ItemUnit.ReferencedObject == null);
 
+    // The finished build components (walls, furniture, power parts): identity, item and block.
+    static string[] BuildComponents() => MainManager.BuildingManager.BuildComponentsAll
+        .Select(b => b.NTIdentity.ID + " " + b.ItemBuildComponent.PSIItem.ID + " " + b.TerrainBlock.TerrainBlockIndex).OrderBy(s => s).ToArray();
+
     [Fact]
     public void SavedGameLoadsFromTheMainMenuAsItWas()
     {
@@ -56,6 +60,7 @@ public class SaveLoadTests
         string world = TerrainMapManager.WorldName;
         long time = NTTimeManager.NTTimeGame;
         int piles = Piles();
+        string[] buildComponents = BuildComponents();
         var npcs = NpcManager.NpcsMainPlayer.ToDictionary(NpcKey, n => (n.transform.position,
             n.NpcJobController.NpcJobSections.Select(s => s.Priority + "/" + s.IsOn).ToArray()));
         game.Play(30);
@@ -70,6 +75,8 @@ public class SaveLoadTests
         Assert.Equal(world, TerrainMapManager.WorldName);
         Assert.InRange(NTTimeManager.NTTimeGame, time, time + 60000L);
         Assert.Equal(piles, Piles());
+        Assert.NotEmpty(buildComponents);
+        Assert.Equal(buildComponents, BuildComponents());
         Assert.Equal(npcs.Keys.OrderBy(k => k), NpcManager.NpcsMainPlayer.Select(NpcKey).OrderBy(k => k));
         foreach (Npc npc in NpcManager.NpcsMainPlayer)
         {
