@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 
 /// <summary>
 /// Reads a SaveData back into the world, in the steps the load runs through (TerrainManager.LoadWorld
@@ -24,6 +25,7 @@ public static class LoadFunctions
         if (saveData.SavePoolObjectManager == null) saveData.SavePoolObjectManager = new SavePoolObjectManager();
         if (saveData.SaveCreatures == null) saveData.SaveCreatures = new SaveCreatures();
         if (saveData.SaveItemContainersB == null) saveData.SaveItemContainersB = new SaveItemContainers();
+        if (saveData.SaveTerrainZones == null) saveData.SaveTerrainZones = new SaveTerrainZones();
     }
 
     /// <summary>
@@ -69,11 +71,12 @@ public static class LoadFunctions
     }
 
     /// <summary>
-    /// After the terrain and the build components: the item piles, the creatures on their blocks
-    /// with their status and job sections, and the projectiles in flight.
+    /// After the terrain and the build components: the zones, the item piles, the creatures on
+    /// their blocks with their status and job sections, and the projectiles in flight.
     /// </summary>
     public static void LoadWorld(SaveData saveData)
     {
+        LoadTerrainZones(saveData);
         foreach (SaveItemContainer saveItemContainer in saveData.SaveItemContainersB.SaveItemContainerList)
         {
             ItemCreator.LoadItemContainer(saveItemContainer);
@@ -94,6 +97,31 @@ public static class LoadFunctions
         if (MainManager.PoolObjectManager != null)
         {
             MainManager.PoolObjectManager.Load(saveData.SavePoolObjectManager);
+        }
+    }
+
+    /// <summary>
+    /// Each zone made again from its prefab as the zone manager makes a new one, under its saved
+    /// identity over its saved blocks (a plant zone by TerrainZonePlants.Load), and registered.
+    /// </summary>
+    private static void LoadTerrainZones(SaveData saveData)
+    {
+        TerrainZoneManager terrainZoneManager = MainManager.TerrainZoneManager;
+        foreach (SaveTerrainZoneItems save in saveData.SaveTerrainZones.SaveTerrainZonesItems)
+        {
+            TerrainZoneItems terrainZoneItems = UnityEngine.Object.Instantiate(terrainZoneManager.PrefabTerrainZoneItems, terrainZoneManager.transform).GetComponent<TerrainZoneItems>();
+            terrainZoneItems.NTIdentity = NTIdentityManager.LoadNTIdentiy(save.SaveNTIdentity, terrainZoneItems);
+            terrainZoneItems.Type = TerrainZone.TYPE.ITEMS;
+            terrainZoneItems.Name = save.Name;
+            terrainZoneItems.BCMPriorityController.Load(save.SaveBCMPriorityController, terrainZoneItems);
+            terrainZoneItems.Init(save.TerrainBlocks.Select(NTIdentityManager.GetObjectAs<TerrainBlock>).ToList(), 0);
+            terrainZoneManager.AddTerrainZone(terrainZoneItems);
+        }
+        foreach (SaveTerrainZonePlants save in saveData.SaveTerrainZones.SaveTerrainZonesPlants)
+        {
+            TerrainZonePlants terrainZonePlants = UnityEngine.Object.Instantiate(terrainZoneManager.PrefabTerrainZonePlants, terrainZoneManager.transform).GetComponent<TerrainZonePlants>();
+            terrainZonePlants.Load(save);
+            terrainZoneManager.AddTerrainZone(terrainZonePlants);
         }
     }
 

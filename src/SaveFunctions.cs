@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -22,6 +23,7 @@ public static class SaveFunctions
         saveData.SaveCreatures = CreateSaveCreatures();
         saveData.SaveItemContainersB = CreateSaveItemContainers();
         saveData.SaveBuildComponents = CreateSaveBuildComponents();
+        saveData.SaveTerrainZones = CreateSaveTerrainZones();
 
         saveData.SavePlayerContainers.Clear();
         if (MainManager.MainPlayer != null)
@@ -144,6 +146,29 @@ public static class SaveFunctions
             saveBuildComponents.SaveBuildComponentsAll.Add(save);
         }
         return saveBuildComponents;
+    }
+
+    /// <summary>
+    /// The stockpile zones over their blocks, and the plant zones (TerrainZonePlants.Save).
+    /// </summary>
+    private static SaveTerrainZones CreateSaveTerrainZones()
+    {
+        SaveTerrainZones saveTerrainZones = new SaveTerrainZones();
+        foreach (TerrainZoneItems terrainZoneItems in MainManager.TerrainZoneManager.TerrainZonesItems)
+        {
+            saveTerrainZones.SaveTerrainZonesItems.Add(new SaveTerrainZoneItems()
+            {
+                Name = terrainZoneItems.Name,
+                SaveNTIdentity = NTIdentityManager.ConvertToSaveNTIdentity(terrainZoneItems.NTIdentity),
+                TerrainBlocks = terrainZoneItems.TerrainBlockZoneAreaDict.Keys.Select(NTIdentityManager.GetTerrainBlockNTID).ToArray(),
+                SaveBCMPriorityController = terrainZoneItems.BCMPriorityController.Save()
+            });
+        }
+        foreach (TerrainZonePlants terrainZonePlants in MainManager.TerrainZoneManager.TerrainZonesPlants)
+        {
+            saveTerrainZones.SaveTerrainZonesPlants.Add(terrainZonePlants.Save());
+        }
+        return saveTerrainZones;
     }
 
     private static SavePlayerContainer CreateSavePlayerContainer(Player player, int ownerID)

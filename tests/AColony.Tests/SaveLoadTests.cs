@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -51,16 +52,32 @@ public class SaveLoadTests
     static string[] BuildComponents() => MainManager.BuildingManager.BuildComponentsAll
         .Select(b => b.NTIdentity.ID + " " + b.ItemBuildComponent.PSIItem.ID + " " + b.TerrainBlock.TerrainBlockIndex).OrderBy(s => s).ToArray();
 
+    // The stockpile and plant zones: identity, type and blocks.
+    static string[] Zones() => MainManager.TerrainZoneManager.TerrainZonesItems.Cast<TerrainZone>().Concat(MainManager.TerrainZoneManager.TerrainZonesPlants)
+        .Select(z => z.NTIdentity.ID + " " + z.Type + " " + string.Join(",", z.TerrainBlockZoneAreaDict.Keys.Select(b => b.TerrainBlockIndex).OrderBy(i => i.x).ThenBy(i => i.z)))
+        .OrderBy(s => s).ToArray();
+
+    static string Aim(int dx, int dz, TerrainBlock from)
+    {
+        Vector3 p = TF.GetTerrainBlockGlobalTopMiddlePosition(TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[from.TerrainBlockIndex.x + dx, 40, from.TerrainBlockIndex.z + dz]));
+        return string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
+    }
+
     [Fact]
     public void SavedGameLoadsFromTheMainMenuAsItWas()
     {
         string name = "Colony " + DateTime.Now.Ticks;
+        // A stockpile dragged with the zone menu over 2x2 blocks beside the colonists' start.
+        TerrainBlock start = game.StartColonistBlocks[0];
+        game.Play(9, "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
+            Aim(-6, -6, start), "press 0", null, Aim(-5, -5, start), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose");
         SaveFromMenu(name);
         int seed = TerrainMapManager.RANDOMSEED;
         string world = TerrainMapManager.WorldName;
         long time = NTTimeManager.NTTimeGame;
         int piles = Piles();
         string[] buildComponents = BuildComponents();
+        string[] zones = Zones();
         var npcs = NpcManager.NpcsMainPlayer.ToDictionary(NpcKey, n => (n.transform.position,
             n.NpcJobController.NpcJobSections.Select(s => s.Priority + "/" + s.IsOn).ToArray()));
         game.Play(30);
@@ -77,6 +94,8 @@ public class SaveLoadTests
         Assert.Equal(piles, Piles());
         Assert.NotEmpty(buildComponents);
         Assert.Equal(buildComponents, BuildComponents());
+        Assert.NotEmpty(zones);
+        Assert.Equal(zones, Zones());
         Assert.Equal(npcs.Keys.OrderBy(k => k), NpcManager.NpcsMainPlayer.Select(NpcKey).OrderBy(k => k));
         foreach (Npc npc in NpcManager.NpcsMainPlayer)
         {
