@@ -26,6 +26,7 @@ public static class LoadFunctions
         if (saveData.SaveCreatures == null) saveData.SaveCreatures = new SaveCreatures();
         if (saveData.SaveItemContainersB == null) saveData.SaveItemContainersB = new SaveItemContainers();
         if (saveData.SaveTerrainZones == null) saveData.SaveTerrainZones = new SaveTerrainZones();
+        if (saveData.SaveTerrainJobs == null) saveData.SaveTerrainJobs = new SaveTerrainJobs();
     }
 
     /// <summary>
@@ -71,12 +72,14 @@ public static class LoadFunctions
     }
 
     /// <summary>
-    /// After the terrain and the build components: the zones, the item piles, the creatures on
-    /// their blocks with their status and job sections, and the projectiles in flight.
+    /// After the terrain and the build components: the zones, the marked terrain jobs, the item
+    /// piles, the creatures on their blocks with their status and job sections, and the projectiles
+    /// in flight.
     /// </summary>
     public static void LoadWorld(SaveData saveData)
     {
         LoadTerrainZones(saveData);
+        LoadTerrainJobs(saveData);
         foreach (SaveItemContainer saveItemContainer in saveData.SaveItemContainersB.SaveItemContainerList)
         {
             ItemCreator.LoadItemContainer(saveItemContainer);
@@ -122,6 +125,19 @@ public static class LoadFunctions
             TerrainZonePlants terrainZonePlants = UnityEngine.Object.Instantiate(terrainZoneManager.PrefabTerrainZonePlants, terrainZoneManager.transform).GetComponent<TerrainZonePlants>();
             terrainZonePlants.Load(save);
             terrainZoneManager.AddTerrainZone(terrainZonePlants);
+        }
+    }
+
+    /// <summary>
+    /// The tree on each saved block is marked again to be cut (its job made as a mark makes it,
+    /// under its saved identity).
+    /// </summary>
+    private static void LoadTerrainJobs(SaveData saveData)
+    {
+        foreach (SaveTerrainJob save in saveData.SaveTerrainJobs.SaveTerrainJobsCutTree)
+        {
+            TerrainJobCutTree terrainJob = NpcJobBuildComponentAction.GetTerrainJobCutTree(MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainTree>(NTIdentityManager.GetObjectAs<TerrainBlock>(save.TerrainBlock)));
+            terrainJob.NTIdentity = NTIdentityManager.LoadNTIdentiy(save.SaveNTIdentity, terrainJob);
         }
     }
 

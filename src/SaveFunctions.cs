@@ -24,6 +24,7 @@ public static class SaveFunctions
         saveData.SaveItemContainersB = CreateSaveItemContainers();
         saveData.SaveBuildComponents = CreateSaveBuildComponents();
         saveData.SaveTerrainZones = CreateSaveTerrainZones();
+        saveData.SaveTerrainJobs = CreateSaveTerrainJobs();
 
         saveData.SavePlayerContainers.Clear();
         if (MainManager.MainPlayer != null)
@@ -169,6 +170,19 @@ public static class SaveFunctions
             saveTerrainZones.SaveTerrainZonesPlants.Add(terrainZonePlants.Save());
         }
         return saveTerrainZones;
+    }
+
+    /// <summary>
+    /// The trees marked to be cut, each by its job's identity and its tree's block.
+    /// </summary>
+    private static SaveTerrainJobs CreateSaveTerrainJobs()
+    {
+        SaveTerrainJobs saveTerrainJobs = new SaveTerrainJobs();
+        foreach (TerrainJobCutTree terrainJob in NpcJobBuildComponentAction.TerrainJobsCutTree.Values)
+        {
+            saveTerrainJobs.SaveTerrainJobsCutTree.Add(new SaveTerrainJob() { SaveNTIdentity = NTIdentityManager.ConvertToSaveNTIdentity(terrainJob.NTIdentity), TerrainBlock = NTIdentityManager.GetTerrainBlockNTID(terrainJob.TerrainTree.TerrainBlock) });
+        }
+        return saveTerrainJobs;
     }
 
     private static SavePlayerContainer CreateSavePlayerContainer(Player player, int ownerID)

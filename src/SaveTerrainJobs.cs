@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 
 /// <summary>
-/// Part of SaveData for the terrain jobs. The code that fills and reads it (SaveFunctions and
-/// LoadFunctions) is not in src, so it has no fields yet.
+/// Part of SaveData for the terrain jobs: the trees marked to be cut (SaveFunctions fills it,
+/// LoadFunctions.LoadTerrainJobs reads it).
 /// </summary>
 [Serializable]
 public class SaveTerrainJobs
 {
+	public List<SaveTerrainJob> SaveTerrainJobsCutTree = new List<SaveTerrainJob>();
 }

@@ -63,6 +63,16 @@ public class SaveLoadTests
         return string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
     }
 
+    // The trees marked to be cut: the job's identity and the tree's block.
+    static string[] CutTreeMarks() => NpcJobBuildComponentAction.TerrainJobsCutTree.Values
+        .Select(j => j.NTIdentity.ID + " " + j.TerrainTree.TerrainBlock.TerrainBlockIndex).OrderBy(s => s).ToArray();
+
+    // The nearest unmarked tree to the block on its level with no higher ground around (in view).
+    static TerrainTree UnmarkedTree(TerrainBlock from) => UnityEngine.Object.FindObjectsOfType(typeof(TerrainTree)).Cast<TerrainTree>()
+        .Where(t => t.TerrainBlock != null && !NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey(t) && Enumerable.Range(0, 9).All(n =>
+            TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[t.TerrainBlock.TerrainBlockIndex.x - 1 + n % 3, 40, t.TerrainBlock.TerrainBlockIndex.z - 1 + n / 3]).TerrainBlockIndex.y <= t.TerrainBlock.TerrainBlockIndex.y))
+        .OrderBy(t => Vector3.SqrMagnitude(t.TerrainBlock.TerrainBlockIndex - from.TerrainBlockIndex)).First();
+
     [Fact]
     public void SavedGameLoadsFromTheMainMenuAsItWas()
     {
@@ -71,6 +81,13 @@ public class SaveLoadTests
         TerrainBlock start = game.StartColonistBlocks[0];
         game.Play(9, "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
             Aim(-6, -6, start), "press 0", null, Aim(-5, -5, start), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose");
+        // A tree marked with the terrain job menu's cut-tree tool, the view over it and back.
+        TerrainTree tree = UnmarkedTree(start);
+        Vector3Int at = tree.TerrainBlock.TerrainBlockIndex;
+        Vector3 top = TF.GetTerrainBlockGlobalTopMiddlePosition(tree.TerrainBlock);
+        string aimTree = string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", top.x, top.y, top.z);
+        game.Play(15, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu",
+            "call UITerrainJobMenuPanelScript.ButtonActionMode 1", aimTree, "press 0", null, aimTree, "release 0", null, "call ModeChangeManager.SetModeNull", "cam load");
         SaveFromMenu(name);
         int seed = TerrainMapManager.RANDOMSEED;
         string world = TerrainMapManager.WorldName;
@@ -78,6 +95,7 @@ public class SaveLoadTests
         int piles = Piles();
         string[] buildComponents = BuildComponents();
         string[] zones = Zones();
+        string[] marks = CutTreeMarks();
         var npcs = NpcManager.NpcsMainPlayer.ToDictionary(NpcKey, n => (n.transform.position,
             n.NpcJobController.NpcJobSections.Select(s => s.Priority + "/" + s.IsOn).ToArray()));
         game.Play(30);
@@ -96,6 +114,8 @@ public class SaveLoadTests
         Assert.Equal(buildComponents, BuildComponents());
         Assert.NotEmpty(zones);
         Assert.Equal(zones, Zones());
+        Assert.NotEmpty(marks);
+        Assert.Equal(marks, CutTreeMarks());
         Assert.Equal(npcs.Keys.OrderBy(k => k), NpcManager.NpcsMainPlayer.Select(NpcKey).OrderBy(k => k));
         foreach (Npc npc in NpcManager.NpcsMainPlayer)
         {
