@@ -673,6 +673,8 @@ public class CreatureStatusController : StatusController
 		save.NTS_StateUpdateNpcStatusSettings = this.CreateNTSSettings();
 		save.SaveNTProgressControllerConsume = this.NTProgressControllerConsume.Save();
 		save.SaveNTProgressControllerMedicate = this.NTProgressControllerMedicate.Save();
+		save.FoodAchievedValue = this.StatusFoodController.AchievedValue;
+		save.SleepAchievedValue = this.StatusSleepController.AchievedValue;
 	}
 
 	public void Load(SaveNpcStatusController save)
@@ -689,6 +691,8 @@ public class CreatureStatusController : StatusController
 		this.ApplySettings(save.NTS_StateUpdateNpcStatusSettings);
 		this.NTProgressControllerConsume.Load(save.SaveNTProgressControllerConsume);
 		this.NTProgressControllerMedicate.Load(save.SaveNTProgressControllerMedicate);
+		this.StatusFoodController.AchievedValue = save.FoodAchievedValue;
+		this.StatusSleepController.AchievedValue = save.SleepAchievedValue;
 	}
 
 	#endregion Save

@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// Saved state of a CreatureStatusController (health, damage, state and its progress
-/// controllers). Animal and colonist status saves derive from it.
+/// Saved state of a CreatureStatusController (health, damage, state, its progress controllers,
+/// food and sleep). Animal and colonist status saves derive from it.
 /// </summary>
 [Serializable]
 public class SaveNpcStatusController
@@ -19,4 +19,6 @@ public class SaveNpcStatusController
 	public NTS_StateUpdateNpcStatusSettings NTS_StateUpdateNpcStatusSettings;
 	public SaveNTProgressController SaveNTProgressControllerConsume;
 	public SaveNTProgressController SaveNTProgressControllerMedicate;
+	public float FoodAchievedValue;
+	public float SleepAchievedValue;
 }

@@ -97,7 +97,8 @@ public class SaveLoadTests
         string[] zones = Zones();
         string[] marks = CutTreeMarks();
         var npcs = NpcManager.NpcsMainPlayer.ToDictionary(NpcKey, n => (n.transform.position,
-            n.NpcJobController.NpcJobSections.Select(s => s.Priority + "/" + s.IsOn).ToArray()));
+            n.NpcJobController.NpcJobSections.Select(s => s.Priority + "/" + s.IsOn).ToArray(),
+            n.NpcStatusController.StatusFoodController.AchievedValue, n.NpcStatusController.StatusSleepController.AchievedValue));
         game.Play(30);
         Assert.True(File.Exists(Application.dataPath + SaveAndLoadManager.LOC_SAVE_FILES + name + SaveAndLoadManager.END_SDATA));
 
@@ -117,10 +118,15 @@ public class SaveLoadTests
         Assert.NotEmpty(marks);
         Assert.Equal(marks, CutTreeMarks());
         Assert.Equal(npcs.Keys.OrderBy(k => k), NpcManager.NpcsMainPlayer.Select(NpcKey).OrderBy(k => k));
+        float since = NTTimeManager.NTTimeGame - time;
         foreach (Npc npc in NpcManager.NpcsMainPlayer)
         {
             Assert.Equal(npcs[NpcKey(npc)].Item2, npc.NpcJobController.NpcJobSections.Select(s => s.Priority + "/" + s.IsOn).ToArray());
             Assert.True(Vector3.Distance(npcs[NpcKey(npc)].Item1, npc.transform.position) < 4f, NpcKey(npc) + " moved away");
+            // Food and sleep as saved, changed only by the game time since the save.
+            Assert.InRange(npc.NpcStatusController.StatusFoodController.AchievedValue, npcs[NpcKey(npc)].Item3 - since * StatusFoodController.DECREASE_PER_MS - 0.5f, npcs[NpcKey(npc)].Item3 + 0.5f);
+            Assert.InRange(npc.NpcStatusController.StatusSleepController.AchievedValue, npcs[NpcKey(npc)].Item4 - since * StatusSleepController.DECREASE_PER_MS - 0.5f,
+                npcs[NpcKey(npc)].Item4 + since * StatusSleepController.INCREASE_PER_MS + 0.5f);
         }
     }
 
