@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 
 /// <summary>
 /// Reads a SaveData back into the world, in the steps the load runs through (TerrainManager.LoadWorld
@@ -24,15 +25,37 @@ public static class LoadFunctions
         if (saveData.SavePoolObjectManager == null) saveData.SavePoolObjectManager = new SavePoolObjectManager();
         if (saveData.SaveCreatures == null) saveData.SaveCreatures = new SaveCreatures();
         if (saveData.SaveItemContainersB == null) saveData.SaveItemContainersB = new SaveItemContainers();
+        if (saveData.SaveTerrainZones == null) saveData.SaveTerrainZones = new SaveTerrainZones();
+        if (saveData.SaveTerrainJobs == null) saveData.SaveTerrainJobs = new SaveTerrainJobs();
     }
 
     /// <summary>
-    /// The build components of the file. The build component parts are read by their areas'
-    /// loaders; this step waits one frame so the loading screen keeps updating.
+    /// The build components of the file: each is placed as its blueprint on its block and built, as
+    /// a colonist finishes a blueprint (BuildingManager.BuildBuildComponentServer), then takes its
+    /// saved identity and the state of its kind. This step then waits one frame so the loading
+    /// screen keeps updating.
     /// </summary>
     public static IEnumerator LoadBuildComponents(SaveData saveData)
     {
-        Log.Writeln(Log.LOAD, "Load build components: reactor components " + saveData.SaveBuildComponents.SaveBuildComponentsReactorComponent.Count);
+        foreach (SaveBuildComponent save in saveData.SaveBuildComponents.SaveBuildComponentsAll)
+        {
+            ItemBuildComponent itemBuildComponent = ItemDataBase.GetItemByID<ItemBuildComponent>(save.ItemID);
+            TerrainBlock terrainBlock = TF.GetTerrainBlockAtIndex(save.TerrainBlockIndex);
+            int ownerID = NTSettings.GetLoadMappedOwnerID(save.SaveNTIdentity.OwnerID);
+            BuildComponentPre buildComponentPre = itemBuildComponent.PSIBuildGeneral.BuildTypeArea == BuildingManager.BUILD_TYPE_TYPE.POWER_CABLE
+                ? MainManager.BuildingManager.TryAddBuildComponentPrePowerCableServer(itemBuildComponent, terrainBlock, ownerID)
+                : MainManager.BuildingManager.TryAddBuildComponentPreServer(itemBuildComponent, terrainBlock, save.RotationType, ownerID);
+            if (buildComponentPre == null)
+            {
+                continue;
+            }
+            BuildComponent buildComponent = MainManager.BuildingManager.BuildBuildComponentServer(buildComponentPre);
+            buildComponent.NTIdentity = NTIdentityManager.LoadNTIdentiy(save.SaveNTIdentity, buildComponent);
+            (buildComponent as BuildComponentCraft)?.Load(save.SaveBuildComponentCraft);
+            (buildComponent as BuildComponentBed)?.Load(save.SaveBuildComponentBed);
+            (buildComponent as BuildComponentPowerSwitch)?.Load(save.SaveBuildComponentPowerSwitch);
+        }
+        Log.Writeln(Log.LOAD, "Load build components: " + saveData.SaveBuildComponents.SaveBuildComponentsAll.Count + ", reactor components " + saveData.SaveBuildComponents.SaveBuildComponentsReactorComponent.Count);
         yield return null;
     }
 
@@ -49,11 +72,14 @@ public static class LoadFunctions
     }
 
     /// <summary>
-    /// After the terrain and the build components: the item piles, the creatures on their blocks
-    /// with their status and job sections, and the projectiles in flight.
+    /// After the terrain and the build components: the zones, the marked terrain jobs, the item
+    /// piles, the creatures on their blocks with their status and job sections, and the projectiles
+    /// in flight.
     /// </summary>
     public static void LoadWorld(SaveData saveData)
     {
+        LoadTerrainZones(saveData);
+        LoadTerrainJobs(saveData);
         foreach (SaveItemContainer saveItemContainer in saveData.SaveItemContainersB.SaveItemContainerList)
         {
             ItemCreator.LoadItemContainer(saveItemContainer);
@@ -74,6 +100,44 @@ public static class LoadFunctions
         if (MainManager.PoolObjectManager != null)
         {
             MainManager.PoolObjectManager.Load(saveData.SavePoolObjectManager);
+        }
+    }
+
+    /// <summary>
+    /// Each zone made again from its prefab as the zone manager makes a new one, under its saved
+    /// identity over its saved blocks (a plant zone by TerrainZonePlants.Load), and registered.
+    /// </summary>
+    private static void LoadTerrainZones(SaveData saveData)
+    {
+        TerrainZoneManager terrainZoneManager = MainManager.TerrainZoneManager;
+        foreach (SaveTerrainZoneItems save in saveData.SaveTerrainZones.SaveTerrainZonesItems)
+        {
+            TerrainZoneItems terrainZoneItems = UnityEngine.Object.Instantiate(terrainZoneManager.PrefabTerrainZoneItems, terrainZoneManager.transform).GetComponent<TerrainZoneItems>();
+            terrainZoneItems.NTIdentity = NTIdentityManager.LoadNTIdentiy(save.SaveNTIdentity, terrainZoneItems);
+            terrainZoneItems.Type = TerrainZone.TYPE.ITEMS;
+            terrainZoneItems.Name = save.Name;
+            terrainZoneItems.BCMPriorityController.Load(save.SaveBCMPriorityController, terrainZoneItems);
+            terrainZoneItems.Init(save.TerrainBlocks.Select(NTIdentityManager.GetObjectAs<TerrainBlock>).ToList(), 0);
+            terrainZoneManager.AddTerrainZone(terrainZoneItems);
+        }
+        foreach (SaveTerrainZonePlants save in saveData.SaveTerrainZones.SaveTerrainZonesPlants)
+        {
+            TerrainZonePlants terrainZonePlants = UnityEngine.Object.Instantiate(terrainZoneManager.PrefabTerrainZonePlants, terrainZoneManager.transform).GetComponent<TerrainZonePlants>();
+            terrainZonePlants.Load(save);
+            terrainZoneManager.AddTerrainZone(terrainZonePlants);
+        }
+    }
+
+    /// <summary>
+    /// The tree on each saved block is marked again to be cut (its job made as a mark makes it,
+    /// under its saved identity).
+    /// </summary>
+    private static void LoadTerrainJobs(SaveData saveData)
+    {
+        foreach (SaveTerrainJob save in saveData.SaveTerrainJobs.SaveTerrainJobsCutTree)
+        {
+            TerrainJobCutTree terrainJob = NpcJobBuildComponentAction.GetTerrainJobCutTree(MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainTree>(NTIdentityManager.GetObjectAs<TerrainBlock>(save.TerrainBlock)));
+            terrainJob.NTIdentity = NTIdentityManager.LoadNTIdentiy(save.SaveNTIdentity, terrainJob);
         }
     }
 

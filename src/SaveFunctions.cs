@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -21,6 +22,9 @@ public static class SaveFunctions
         saveData.SaveManagers = CreateSaveManagers();
         saveData.SaveCreatures = CreateSaveCreatures();
         saveData.SaveItemContainersB = CreateSaveItemContainers();
+        saveData.SaveBuildComponents = CreateSaveBuildComponents();
+        saveData.SaveTerrainZones = CreateSaveTerrainZones();
+        saveData.SaveTerrainJobs = CreateSaveTerrainJobs();
 
         saveData.SavePlayerContainers.Clear();
         if (MainManager.MainPlayer != null)
@@ -119,6 +123,66 @@ public static class SaveFunctions
             saveItemContainers.SaveItemContainerList.Add(itemContainer.Save());
         }
         return saveItemContainers;
+    }
+
+    /// <summary>
+    /// Every finished build component with its block, rotation and item, and the state of its kind
+    /// (crafting jobs, bed type, power switch).
+    /// </summary>
+    private static SaveBuildComponents CreateSaveBuildComponents()
+    {
+        SaveBuildComponents saveBuildComponents = new SaveBuildComponents();
+        foreach (BuildComponent buildComponent in MainManager.BuildingManager.BuildComponentsAll)
+        {
+            SaveBuildComponent save = new SaveBuildComponent()
+            {
+                SaveNTIdentity = NTIdentityManager.ConvertToSaveNTIdentity(buildComponent.NTIdentity),
+                TerrainBlockIndex = buildComponent.TerrainBlock.TerrainBlockIndex,
+                RotationType = buildComponent.RotationType,
+                ItemID = buildComponent.ItemBuildComponent.PSIItem.ID,
+                SaveBuildComponentBed = (buildComponent as BuildComponentBed)?.Save(),
+                SaveBuildComponentPowerSwitch = (buildComponent as BuildComponentPowerSwitch)?.Save()
+            };
+            (buildComponent as BuildComponentCraft)?.Save(ref save.SaveBuildComponentCraft);
+            saveBuildComponents.SaveBuildComponentsAll.Add(save);
+        }
+        return saveBuildComponents;
+    }
+
+    /// <summary>
+    /// The stockpile zones over their blocks, and the plant zones (TerrainZonePlants.Save).
+    /// </summary>
+    private static SaveTerrainZones CreateSaveTerrainZones()
+    {
+        SaveTerrainZones saveTerrainZones = new SaveTerrainZones();
+        foreach (TerrainZoneItems terrainZoneItems in MainManager.TerrainZoneManager.TerrainZonesItems)
+        {
+            saveTerrainZones.SaveTerrainZonesItems.Add(new SaveTerrainZoneItems()
+            {
+                Name = terrainZoneItems.Name,
+                SaveNTIdentity = NTIdentityManager.ConvertToSaveNTIdentity(terrainZoneItems.NTIdentity),
+                TerrainBlocks = terrainZoneItems.TerrainBlockZoneAreaDict.Keys.Select(NTIdentityManager.GetTerrainBlockNTID).ToArray(),
+                SaveBCMPriorityController = terrainZoneItems.BCMPriorityController.Save()
+            });
+        }
+        foreach (TerrainZonePlants terrainZonePlants in MainManager.TerrainZoneManager.TerrainZonesPlants)
+        {
+            saveTerrainZones.SaveTerrainZonesPlants.Add(terrainZonePlants.Save());
+        }
+        return saveTerrainZones;
+    }
+
+    /// <summary>
+    /// The trees marked to be cut, each by its job's identity and its tree's block.
+    /// </summary>
+    private static SaveTerrainJobs CreateSaveTerrainJobs()
+    {
+        SaveTerrainJobs saveTerrainJobs = new SaveTerrainJobs();
+        foreach (TerrainJobCutTree terrainJob in NpcJobBuildComponentAction.TerrainJobsCutTree.Values)
+        {
+            saveTerrainJobs.SaveTerrainJobsCutTree.Add(new SaveTerrainJob() { SaveNTIdentity = NTIdentityManager.ConvertToSaveNTIdentity(terrainJob.NTIdentity), TerrainBlock = NTIdentityManager.GetTerrainBlockNTID(terrainJob.TerrainTree.TerrainBlock) });
+        }
+        return saveTerrainJobs;
     }
 
     private static SavePlayerContainer CreateSavePlayerContainer(Player player, int ownerID)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -47,17 +48,57 @@ public class SaveLoadTests
     // The item piles on the ground, corpses left out (the save leaves them out).
     static int Piles() => MainManager.ItemContainerManager.itemContainers.Values.Count(c => c.ItemSlot.ItemUnit.ReferencedObject == null);
 
+    // The finished build components (walls, furniture, power parts): identity, item and block.
+    static string[] BuildComponents() => MainManager.BuildingManager.BuildComponentsAll
+        .Select(b => b.NTIdentity.ID + " " + b.ItemBuildComponent.PSIItem.ID + " " + b.TerrainBlock.TerrainBlockIndex).OrderBy(s => s).ToArray();
+
+    // The stockpile and plant zones: identity, type and blocks.
+    static string[] Zones() => MainManager.TerrainZoneManager.TerrainZonesItems.Cast<TerrainZone>().Concat(MainManager.TerrainZoneManager.TerrainZonesPlants)
+        .Select(z => z.NTIdentity.ID + " " + z.Type + " " + string.Join(",", z.TerrainBlockZoneAreaDict.Keys.Select(b => b.TerrainBlockIndex).OrderBy(i => i.x).ThenBy(i => i.z)))
+        .OrderBy(s => s).ToArray();
+
+    static string Aim(int dx, int dz, TerrainBlock from)
+    {
+        Vector3 p = TF.GetTerrainBlockGlobalTopMiddlePosition(TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[from.TerrainBlockIndex.x + dx, 40, from.TerrainBlockIndex.z + dz]));
+        return string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
+    }
+
+    // The trees marked to be cut: the job's identity and the tree's block.
+    static string[] CutTreeMarks() => NpcJobBuildComponentAction.TerrainJobsCutTree.Values
+        .Select(j => j.NTIdentity.ID + " " + j.TerrainTree.TerrainBlock.TerrainBlockIndex).OrderBy(s => s).ToArray();
+
+    // The nearest unmarked tree to the block on its level with no higher ground around (in view).
+    static TerrainTree UnmarkedTree(TerrainBlock from) => UnityEngine.Object.FindObjectsOfType(typeof(TerrainTree)).Cast<TerrainTree>()
+        .Where(t => t.TerrainBlock != null && !NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey(t) && Enumerable.Range(0, 9).All(n =>
+            TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[t.TerrainBlock.TerrainBlockIndex.x - 1 + n % 3, 40, t.TerrainBlock.TerrainBlockIndex.z - 1 + n / 3]).TerrainBlockIndex.y <= t.TerrainBlock.TerrainBlockIndex.y))
+        .OrderBy(t => Vector3.SqrMagnitude(t.TerrainBlock.TerrainBlockIndex - from.TerrainBlockIndex)).First();
+
     [Fact]
     public void SavedGameLoadsFromTheMainMenuAsItWas()
     {
         string name = "Colony " + DateTime.Now.Ticks;
+        // A stockpile dragged with the zone menu over 2x2 blocks beside the colonists' start.
+        TerrainBlock start = game.StartColonistBlocks[0];
+        game.Play(9, "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
+            Aim(-6, -6, start), "press 0", null, Aim(-5, -5, start), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose");
+        // A tree marked with the terrain job menu's cut-tree tool, the view over it and back.
+        TerrainTree tree = UnmarkedTree(start);
+        Vector3Int at = tree.TerrainBlock.TerrainBlockIndex;
+        Vector3 top = TF.GetTerrainBlockGlobalTopMiddlePosition(tree.TerrainBlock);
+        string aimTree = string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", top.x, top.y, top.z);
+        game.Play(15, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu",
+            "call UITerrainJobMenuPanelScript.ButtonActionMode 1", aimTree, "press 0", null, aimTree, "release 0", null, "call ModeChangeManager.SetModeNull", "cam load");
         SaveFromMenu(name);
         int seed = TerrainMapManager.RANDOMSEED;
         string world = TerrainMapManager.WorldName;
         long time = NTTimeManager.NTTimeGame;
         int piles = Piles();
+        string[] buildComponents = BuildComponents();
+        string[] zones = Zones();
+        string[] marks = CutTreeMarks();
         var npcs = NpcManager.NpcsMainPlayer.ToDictionary(NpcKey, n => (n.transform.position,
-            n.NpcJobController.NpcJobSections.Select(s => s.Priority + "/" + s.IsOn).ToArray()));
+            n.NpcJobController.NpcJobSections.Select(s => s.Priority + "/" + s.IsOn).ToArray(),
+            n.NpcStatusController.StatusFoodController.AchievedValue, n.NpcStatusController.StatusSleepController.AchievedValue));
         game.Play(30);
         Assert.True(File.Exists(Application.dataPath + SaveAndLoadManager.LOC_SAVE_FILES + name + SaveAndLoadManager.END_SDATA));
 
@@ -70,11 +111,22 @@ public class SaveLoadTests
         Assert.Equal(world, TerrainMapManager.WorldName);
         Assert.InRange(NTTimeManager.NTTimeGame, time, time + 60000L);
         Assert.Equal(piles, Piles());
+        Assert.NotEmpty(buildComponents);
+        Assert.Equal(buildComponents, BuildComponents());
+        Assert.NotEmpty(zones);
+        Assert.Equal(zones, Zones());
+        Assert.NotEmpty(marks);
+        Assert.Equal(marks, CutTreeMarks());
         Assert.Equal(npcs.Keys.OrderBy(k => k), NpcManager.NpcsMainPlayer.Select(NpcKey).OrderBy(k => k));
+        float since = NTTimeManager.NTTimeGame - time;
         foreach (Npc npc in NpcManager.NpcsMainPlayer)
         {
             Assert.Equal(npcs[NpcKey(npc)].Item2, npc.NpcJobController.NpcJobSections.Select(s => s.Priority + "/" + s.IsOn).ToArray());
             Assert.True(Vector3.Distance(npcs[NpcKey(npc)].Item1, npc.transform.position) < 4f, NpcKey(npc) + " moved away");
+            // Food and sleep as saved, changed only by the game time since the save.
+            Assert.InRange(npc.NpcStatusController.StatusFoodController.AchievedValue, npcs[NpcKey(npc)].Item3 - since * StatusFoodController.DECREASE_PER_MS - 0.5f, npcs[NpcKey(npc)].Item3 + 0.5f);
+            Assert.InRange(npc.NpcStatusController.StatusSleepController.AchievedValue, npcs[NpcKey(npc)].Item4 - since * StatusSleepController.DECREASE_PER_MS - 0.5f,
+                npcs[NpcKey(npc)].Item4 + since * StatusSleepController.INCREASE_PER_MS + 0.5f);
         }
     }
 
