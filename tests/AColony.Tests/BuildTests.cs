@@ -16,13 +16,14 @@ public class BuildTests
 
     internal static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
 
-    // The free ground block nearest to the east of the first colonist's start, a few blocks off
-    // (the first of width free blocks in a row eastwards).
+    // The free ground block nearest to the east or west of the first colonist's start, a few blocks
+    // off (the first of width free blocks in a row eastwards).
     internal static TerrainBlock FreeGround(int dz, int width = 1)
     {
         Vector3Int near = StartedGame.First.StartColonistBlocks[0].TerrainBlockIndex;
-        for (int x = near.x + 3; ; x++)
+        for (int d = 3; ; d++)
         {
+            int x = near.x + (d % 2 == 0 ? d / 2 + 2 : -(d / 2 + 3));
             TerrainBlock b = Ground(x, near.z + dz);
             if (Enumerable.Range(0, width).All(i => IsFree(Ground(x + i, near.z + dz))))
             {
@@ -51,8 +52,9 @@ public class BuildTests
     public void ATablePlacedFromTheBuildMenuIsBuiltByColonists()
     {
         TerrainBlock target = FreeGround(0);
-        game.Play(8, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
-            "call UIItemSelectionSlotPanelScript.ButtonActionItem", AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose");
+        Vector3Int at = target.TerrainBlockIndex;
+        game.Play(12, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
+            "call UIItemSelectionSlotPanelScript.ButtonActionItem", AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose", "cam load");
         BuildComponentPre pre = MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(target));
         Assert.NotNull(pre);
         Assert.Same(ItemDataBase.GetItemByID(1400), pre.ItemBuildComponent);
@@ -145,10 +147,11 @@ public class BuildTests
         BuildComponentCraft table = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(TF.TerrainBlockTopBlock(from));
         Assert.NotNull(table);
 
-        TerrainBlock to = TF.TerrainBlockTopBlock(FreeGround(-6));
-        game.Play(15, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, AimAt(from), "click 0", null, "call UIBuildComponentPanelScript.ButtonActionMove",
-            AimAt(TF.TerrainBlockBottomBlock(to)), "click 0", null, null, "call UIBuildMenuPanelScript.ButtonActionClose", "cam load");
-        Assert.NotNull(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(to));
+        TerrainBlock to = TF.TerrainBlockTopBlock(FreeGround(-9));
+        Vector3Int there = to.TerrainBlockIndex;
+        string text = game.Play(17, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, AimAt(from), "click 0", null, "call UIBuildComponentPanelScript.ButtonActionMove",
+            $"goto {there.x} {there.y} {there.z}", null, AimAt(TF.TerrainBlockBottomBlock(to)), "click 0", null, null, "call UIBuildMenuPanelScript.ButtonActionClose", "cam load");
+        Assert.True(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(to) != null, text);
         Assert.NotNull(BuildMoveManager.GetBuildMoveInfo(table));
 
         PlayWorkHours(game, 0, FreeGround(2), () => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(to) != null);

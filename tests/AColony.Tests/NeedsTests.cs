@@ -87,15 +87,19 @@ public class NeedsTests
     // buttons pressed for it.
     void ToggleMeals(List<Npc> colonists, string[] buttons)
     {
-        var lines = new List<string> { "uc1234", "cam save" };
+        game.Play(3, "uc1234", "cam save");
         foreach (Npc c in colonists)
         {
-            Vector3Int at = c.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
-            lines.AddRange(new[] { $"goto {at.x} {at.y} {at.z}", null, Aim(c.NpcMoveController.GetCurrentPosition()), "click 0", null, null });
-            lines.AddRange(buttons);
+            // (clicked again while it walked out from under the mouse)
+            for (int i = 0; i < 5 && MainManager.MainPlayer.PlayerNpcController.CurrentCreature != c; i++)
+            {
+                Vector3Int at = c.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+                game.Play(3, $"goto {at.x} {at.y} {at.z}");
+                game.Play(4, Aim(c.NpcMoveController.GetCurrentPosition()), "click 0", null);
+            }
+            game.Play(buttons.Length + 1, buttons);
         }
-        lines.Add("cam load");
-        game.Play(lines.Count + 1, lines.ToArray());
+        game.Play(2, "cam load");
     }
 
     static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);

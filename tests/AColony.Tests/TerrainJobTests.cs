@@ -76,7 +76,7 @@ public class TerrainJobTests
         Assert.Equal(NTSettings.MAIN_OWNER_ID, NpcJobBuildComponentAction.TerrainJobsCutTree[tree].NTIdentity.OwnerID);
 
         for (int i = 0; i < 25 && tree != null; i++) game.Play(400);
-        Assert.True(tree == null);
+        Assert.True(tree == null, "tree at " + tree?.TerrainBlock.TerrainBlockIndex + ", colonists' jobs: " + string.Join("; ", NpcManager.NpcsMainPlayer.Select(n => n.NpcJobController.CurrentJob?.GetType().Name)));
         string text = game.Play(3 + back.Length, back.Append("info tcv " + NTSettings.MAIN_OWNER_ID).ToArray());
         Assert.Contains("Tree Cut Value: " + (cutBefore + 1), text);
     }
@@ -143,7 +143,9 @@ public class TerrainJobTests
         try
         {
             game.Play(work.Length + 1, work);
-            Drag(3, animal.AnimalMoveController.GetCurrentTerrainBlock(), 1);
+            // (dragged again where it walked out of the square)
+            for (int i = 0; i < 3 && TerrainJobManager.CheckIfTerrainJobsHuntAnimalAlreadyExists(animal) == null; i++)
+                Drag(3, animal.AnimalMoveController.GetCurrentTerrainBlock(), 1);
             Assert.Equal(NTSettings.MAIN_OWNER_ID, TerrainJobManager.CheckIfTerrainJobsHuntAnimalAlreadyExists(animal).NTIdentity.OwnerID);
             bool isHunted = false;
             for (int i = 0; i < 80 && !isHunted; i++)
