@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -14,62 +13,6 @@ public class BuildComponentTurret : BuildComponent
     public BuildComponentPowerSwitch.WantBool WantBoolShootNpcsHostile = new BuildComponentPowerSwitch.WantBool { CurrentValue = true, WantValue = true };
     public BuildComponentPowerSwitch.WantBool WantBoolShootAnimalsMain = new BuildComponentPowerSwitch.WantBool { CurrentValue = false, WantValue = false };
     public BuildComponentPowerSwitch.WantBool WantBoolShootAnimalsHostile = new BuildComponentPowerSwitch.WantBool { CurrentValue = true, WantValue = true };
-
-    public WeaponControllerPistol.GunShootController GunShootController = new WeaponControllerPistol.GunShootController();
-
-    /// <summary>
-    /// After InitBuildComponent: the combat controller looks out from the turret's status
-    /// controller as far as the turret shoots, with the turret's range values; the gun takes the
-    /// turret's gun data.
-    /// </summary>
-    public void InitBuildComponentTurret()
-    {
-        ItemBuildComponentTurret item = (ItemBuildComponentTurret)this.ItemBuildComponent;
-        this.BCCombatController.Init(this);
-        this.BCCombatController.CombatInfoRangeFinal = CombatInfoRange.LoadFromItem(item);
-        this.BCCombatController.CombatViewController.ViewRange = item.PSICombatInfoRange.RangeMax;
-        this.GunShootController.Init(item.PSIWeaponGunInfo);
-    }
-
-    /// <summary>
-    /// Server: the view searches its targets, the nearest is the turret's target, and the gun
-    /// shoots at it each time its aim is due.
-    /// </summary>
-    private void Update()
-    {
-        if (this.BCCombatController == null || this.BCCombatController.CombatViewController.StatusController == null || !NTSettings.IsServer())
-        {
-            return;
-        }
-        this.BCCombatController.UpdateBCCombatController();
-        List<StatusController> targets = this.BCCombatController.CombatViewController.StatusControllerTargets;
-        StatusController target = targets.Count > 0 ? targets[0] : null;
-        if (target != this.BCCombatController.StatusControllerTarget)
-        {
-            NTSetTargetBoth(target, NTTimeManager.NTTimeGame, TRandom.RandomMaxInt());
-        }
-        this.GunShootController.Update();
-        if (target != null && this.GunShootController.ShotInfos.Count > 0)
-        {
-            Shoot(target, this.GunShootController.ShotInfos[0].TimeStamp);
-            this.GunShootController.ShotInfos.RemoveAt(0);
-        }
-    }
-
-    private void Shoot(StatusController target, long timeStamp)
-    {
-        ItemBuildComponentTurret item = (ItemBuildComponentTurret)this.ItemBuildComponent;
-        PSIWeaponGunInfo psi = item.PSIWeaponGunInfo;
-        Vector3 output = this.BuildComponentStatusController.GetAimMiddlePosition();
-        TRandom.SaveStateAndInitNew(ref this.GunShootController.CurrentSeed);
-        CombatInfoRange combatInfoRange = this.BCCombatController.CombatInfoRangeFinal.GetCopy();
-        PoolObjectProjectile projectile = (PoolObjectProjectile)ProjectileManager.GetPoolObjectArrow(psi.ProjectileType, EffectProjectileArrow.TYPE.PROJECTILE);
-        Vector3 direction = CombatManager.CreateGunAccuracyDirection(target.GetAimMiddlePosition() - output, psi.ShootAccuracy);
-        projectile.ReInit(this, item, output, direction, TRandom.RandomMaxInt(), combatInfoRange.RangeMax + 10f, timeStamp, psi.ProjectileType, ProjectileAimHitInfo.Create(this.BuildComponentStatusController, target));
-        projectile.CombatInfo = combatInfoRange;
-        projectile.ActivateObject();
-        TRandom.RestoreState();
-    }
 
     /// <summary>
     /// After a move the new turret takes the search settings of the old one, stored as 1 or 0 in
@@ -122,7 +65,6 @@ public class BuildComponentTurret : BuildComponent
         {
             this.BCCombatController.StatusControllerTarget = statusControllerTarget;
         }
-        this.GunShootController.ReInit(statusControllerTarget != null, timeStamp, seed);
         BuildMoveManager.OnTurretSetTarget(this, statusControllerTarget);
     }
 

@@ -597,7 +597,6 @@ public class BuildingManager : MonoBehaviour
         (buildComponent as BuildComponentPowerGenerator)?.InitBuildComponentPowerGenerator(ModifiedTerrainBlocksConnector);
         (buildComponent as BuildComponentPowerStorage)?.InitBuildComponentPowerStorage(ModifiedTerrainBlocksConnector);
         (buildComponent as BuildComponentPowerSwitch)?.InitBuildComponentPowerSwitch(timeStamp);
-        (buildComponent as BuildComponentTurret)?.InitBuildComponentTurret();
         ClearModifiedTerrainBlocks();
         foreach (TerrainBlock footprintBlock in buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected)
         {

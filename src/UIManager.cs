@@ -61,7 +61,6 @@ public class UIManager : MonoBehaviour
     [SerializeField] public UINetworkReadyInfoPanelScript UINetworkReadyInfoPanelScript;
     [SerializeField] public UICreatureFoodSleepPanelScript UICreatureFoodSleepPanelScript;
     [SerializeField] public UICreatureSESettingsPanelScript UICreatureSESettingsPanelScript;
-    [SerializeField] public UICreatureCSActionsPanelScript UICreatureCSActionsPanelScript;
     #endregion
 
     [SerializeField] private GameObject goMainUI = null;
@@ -105,7 +104,6 @@ public class UIManager : MonoBehaviour
         UIEventInfoPanelScript.Init();
         UIMainSavePatternPanelScript.Init();
         UICreatureSESettingsPanelScript.Init();
-        UICreatureCSActionsPanelScript.Init();
 
         RGS(false);
         BlockUI(false);
