@@ -1,8 +1,8 @@
-using System.Globalization;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static StartedGame;
 
 // AI groups: the console's events bring a group of the npc players (visitors, raiders) to the
 // colony, and the event opens in the event panel.
@@ -86,7 +86,7 @@ public class AIGroupTests
         finally
         {
             int recruit = NpcManager.NpcsMainPlayer.IndexOf(visitor);
-            game.Play(4, "uc1234", $"npc t {index} {home.x} {home.y} {home.z}", recruit < 0 ? null : $"npc t {recruit} {home.x} {home.y} {home.z}", "cam load");
+            game.Play(5, "uc1234", $"npc t {index} {home.x} {home.y} {home.z}", recruit < 0 ? null : $"npc t {recruit} {home.x} {home.y} {home.z}", "cam load", "call UIEventInfoPanelScript.ButtonActionClose");
         }
     }
 
@@ -142,6 +142,4 @@ public class AIGroupTests
         Assert.Contains("UIEventInfoListSlotPanelScript.textMsg: \"" + npc.CreatureControlInfo.GetFullName() + "\"", text);
         Assert.Equal(AIControllerNpcBreakDown.TYPE.DRINK_AND_EAT, npc.AIControllerMentalBreakDown.Type);
     }
-
-    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 }

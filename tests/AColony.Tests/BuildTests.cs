@@ -1,7 +1,7 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static StartedGame;
 
 // Building in the started new game: the build menu chooses an item, a click on the ground places
 // its blueprint, colonists carry the items in and build it.
@@ -11,8 +11,6 @@ public class BuildTests
     readonly StartedGame game;
 
     public BuildTests(StartedGame game) => this.game = game;
-
-    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
     internal static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
 

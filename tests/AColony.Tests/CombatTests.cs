@@ -1,7 +1,7 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static StartedGame;
 
 // Combat in the started new game: orders to attack, hits, fight-back and death.
 [Collection("Last jobs")]
@@ -10,12 +10,6 @@ public class CombatTests
     readonly StartedGame game;
 
     public CombatTests(ChangedGame changed) => game = changed.Game;
-
-    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
-
-    static Vector3 Top(int x, int z) => TF.GetTerrainBlockGlobalTopMiddlePosition(TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]));
-
-    static Vector3 At(Creature c) => Creature.TryGetMoveControllerOfCreature(c).GetCurrentPosition();
 
     // A herd animal marked with the terrain-job menu's hunt tool: a selected colonist, ordered to
     // hunt it by a right click on it, walks to it and hits it; the herd fights back, and the dead

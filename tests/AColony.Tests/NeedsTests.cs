@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static StartedGame;
 
 // Colonists' needs over game time in the shared new game.
 [Collection("Changed game")]
@@ -101,8 +101,6 @@ public class NeedsTests
         }
         game.Play(2, "cam load");
     }
-
-    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
     // A bed placed from the build menu (furniture) and built by the colonists: with the schedule
     // panel's hours now and next set to sleep, a colonist walks to it and sleeps in it (the bed

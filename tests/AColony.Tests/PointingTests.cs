@@ -1,6 +1,6 @@
-using System.Globalization;
 using UnityEngine;
 using Xunit;
+using static StartedGame;
 
 // Pointing at the world in the started new game: the player aims the mouse at what the camera
 // shows (the player's `aim` line goes through Camera.main) and clicks.
@@ -10,8 +10,6 @@ public class PointingTests
     readonly StartedGame game;
 
     public PointingTests(StartedGame game) => this.game = game;
-
-    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
     // a creature stands within two blocks of it
     static bool Occupied(TerrainBlock b)

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static StartedGame;
 
 // Terrain jobs in the started new game: the terrain-job menu's tools mark what the colonists cut,
 // mine and hunt by a drag of the mouse over the world; X held at the end of the drag unmarks.
@@ -12,8 +12,6 @@ public class TerrainJobTests
     readonly StartedGame game;
 
     public TerrainJobTests(StartedGame game) => this.game = game;
-
-    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
     // the nearest unmarked target standing on the first colonist's start level (in the camera's view from the start), any level with anyLevel
     T Nearest<T>(System.Func<T, TerrainBlock> block, System.Func<T, bool> isMarked, bool anyLevel = false) where T : Object

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static StartedGame;
 
 // Trade in the started new game: traders come (event 44), their trader staffs the colony's market
 // table, and a colonist sent to the table opens the trade panel, where the player buys for coins;
@@ -13,8 +13,6 @@ public class TradeTests
     readonly StartedGame game;
 
     public TradeTests(ChangedGame changed) => game = changed.Game;
-
-    static string Aim(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
 
     static string AimAt(TerrainBlock walkable) => Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(walkable));
 
