@@ -14,14 +14,13 @@ public class BuildTests
 
     internal static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
 
-    // The free ground block nearest to the east or west of the first colonist's start, a few blocks
-    // off (the first of width free blocks in a row eastwards).
+    // The free ground block nearest to the east of the first colonist's start, a few blocks off
+    // (the first of width free blocks in a row eastwards).
     internal static TerrainBlock FreeGround(int dz, int width = 1)
     {
         Vector3Int near = StartedGame.First.StartColonistBlocks[0].TerrainBlockIndex;
-        for (int d = 3; ; d++)
+        for (int x = near.x + 3; ; x++)
         {
-            int x = near.x + (d % 2 == 0 ? d / 2 + 2 : -(d / 2 + 3));
             TerrainBlock b = Ground(x, near.z + dz);
             if (Enumerable.Range(0, width).All(i => IsFree(Ground(x + i, near.z + dz))))
             {

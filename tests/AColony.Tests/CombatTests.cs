@@ -27,9 +27,13 @@ public class CombatTests
         Vector3Int near = TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[a0.x + 4, 40, a0.z]).TerrainBlockIndex;
         game.Play(4, "uc1234", "cam save", $"npc t 0 {near.x} {near.y} {near.z}", $"goto {a0.x} {a0.y} {a0.z}");
 
-        // the tool dragged over the ground around it
-        game.Play(10, "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu", "call UITerrainJobMenuPanelScript.ButtonActionMode 3",
-            Aim(Top(a0.x - 1, a0.z - 1)), "press 0", null, Aim(Top(a0.x + 1, a0.z + 1)), "release 0", null, "call ModeChangeManager.SetModeNull");
+        // the tool dragged over the ground around it (again where it walked out of the square)
+        for (int i = 0; i < 3 && TerrainJobManager.CheckIfTerrainJobsHuntAnimalAlreadyExists(animal) == null; i++)
+        {
+            a0 = Creature.TryGetMoveControllerOfCreature(animal).GetCurrentTerrainBlock().TerrainBlockIndex;
+            game.Play(10, "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu", "call UITerrainJobMenuPanelScript.ButtonActionMode 3",
+                Aim(Top(a0.x - 1, a0.z - 1)), "press 0", null, Aim(Top(a0.x + 1, a0.z + 1)), "release 0", null, "call ModeChangeManager.SetModeNull");
+        }
         string text = game.Play(8, Aim(At(npc)), "click 0", null, Aim(At(animal)), "click 1", null, "show UINpcActionJobSelectPanelScript");
         int hunt = text.Split('\n').Where(l => l.Contains("textsJobs[]")).ToList().FindIndex(l => l.Contains("\"Hunt\""));
         Assert.True(hunt >= 0, text);
