@@ -15,10 +15,10 @@ public class CraftingTests
 
     public CraftingTests(ChangedGame changed) => game = changed.Game;
 
-    // A flat free ground block west of the colonists' start (the build tests take the east).
+    // A flat free ground block west of the colonists (the build tests take the east).
     static TerrainBlock FreeGround(int dz)
     {
-        Vector3Int near = StartedGame.First.StartColonistBlocks[0].TerrainBlockIndex;
+        Vector3Int near = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0].NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
         for (int x = near.x - 3; ; x--)
         {
             TerrainBlock b = BuildTests.Ground(x, near.z + dz);
