@@ -200,6 +200,15 @@ public static class AIEventManager
         return aiEvent;
     }
 
+    /// <summary>
+    /// A loaded event runs on as it was; the next ID follows it.
+    /// </summary>
+    public static void LoadAIEvent(AIEvent aiEvent)
+    {
+        AIEvents.Add(aiEvent);
+        eventIDNext = Math.Max(eventIDNext, aiEvent.EventID + 1);
+    }
+
     private static List<int> CreateOwnerList(int ownerID)
     {
         List<int> list = new List<int>();

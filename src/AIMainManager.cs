@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -78,7 +81,31 @@ public class AIMainManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Counterpart of LoadBeforeBuildComponentCreation.
+    /// Once the creatures exist: the npc groups with their npcs, then the running AI events that
+    /// point to them.
+    /// </summary>
+    public static void LoadAfterCreatures(SaveAIManager save)
+    {
+        AINpcManager.Load(save.SaveAINpcManager);
+        LoadAIEvents(save.SaveAIEventColonistRequests, (AIEventColonistRequest aiEvent, SaveAIEventColonistRequest saveAIEvent) => aiEvent.Load(saveAIEvent));
+        LoadAIEvents(save.SaveAIEventEnemyAttackPrepares, (AIEventEnemyAttackPrepare aiEvent, SaveAIEventEnemyAttackPrepare saveAIEvent) => aiEvent.Load(saveAIEvent));
+        LoadAIEvents(save.SaveAIEventDefaults, (AIEventDefault aiEvent, SaveAIEventDefault saveAIEvent) => aiEvent.Load(saveAIEvent));
+        LoadAIEvents(save.SaveAIEventGameOvers, (AIEventGameOver aiEvent, SaveAIEventGameOver saveAIEvent) => aiEvent.Load(saveAIEvent));
+        LoadAIEvents(save.SaveAIEventLightingStrikes, (AIEventLightingStrike aiEvent, SaveAIEventLightingStrike saveAIEvent) => aiEvent.Load(saveAIEvent));
+    }
+
+    private static void LoadAIEvents<TSave, TAIEvent>(List<TSave> saves, Action<TAIEvent, TSave> load) where TAIEvent : AIEvent, new()
+    {
+        foreach (TSave save in saves)
+        {
+            TAIEvent aiEvent = new TAIEvent();
+            load(aiEvent, save);
+            AIEventManager.LoadAIEvent(aiEvent);
+        }
+    }
+
+    /// <summary>
+    /// Counterpart of LoadBeforeBuildComponentCreation and LoadAfterCreatures.
     /// </summary>
     public static SaveAIManager Save()
     {
@@ -88,6 +115,12 @@ public class AIMainManager : MonoBehaviour
         save.SaveAITradeManager = AITradeManager.Save();
         save.SaveAIEventTriggerManager = AIEventTriggerManager.Save();
         save.SaveAIRadioMessageManager = AIRadioMessageManager.Save();
+        save.SaveAINpcManager = AINpcManager.Save();
+        save.SaveAIEventColonistRequests = AIEventManager.AIEvents.OfType<AIEventColonistRequest>().Select(x => x.Save()).ToList();
+        save.SaveAIEventEnemyAttackPrepares = AIEventManager.AIEvents.OfType<AIEventEnemyAttackPrepare>().Select(x => x.Save()).ToList();
+        save.SaveAIEventDefaults = AIEventManager.AIEvents.OfType<AIEventDefault>().Select(x => x.Save()).ToList();
+        save.SaveAIEventGameOvers = AIEventManager.AIEvents.OfType<AIEventGameOver>().Select(x => x.Save()).ToList();
+        save.SaveAIEventLightingStrikes = AIEventManager.AIEvents.OfType<AIEventLightingStrike>().Select(x => x.Save()).ToList();
         return save;
     }
 

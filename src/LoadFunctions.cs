@@ -1,4 +1,6 @@
+using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
@@ -73,8 +75,8 @@ public static class LoadFunctions
 
     /// <summary>
     /// After the terrain and the build components: the zones, the marked terrain jobs, the item
-    /// piles, the creatures on their blocks with their status and job sections, and the projectiles
-    /// in flight.
+    /// piles, the creatures on their blocks with their status and job sections, the npc groups and AI
+    /// events, and the projectiles in flight.
     /// </summary>
     public static void LoadWorld(SaveData saveData)
     {
@@ -97,6 +99,7 @@ public static class LoadFunctions
             animal.AnimalMoveController.Load(saveAnimal.SaveNpcMoveController);
             animal.AnimalStatusController.Load(saveAnimal.SaveAnimalStatusController);
         }
+        AIMainManager.LoadAfterCreatures(saveData.SaveAIManager);
         if (MainManager.PoolObjectManager != null)
         {
             MainManager.PoolObjectManager.Load(saveData.SavePoolObjectManager);
@@ -129,14 +132,25 @@ public static class LoadFunctions
     }
 
     /// <summary>
-    /// The tree on each saved block is marked again to be cut (its job made as a mark makes it,
-    /// under its saved identity).
+    /// The tree, rock or plant on each saved block is marked again (its job made as a mark makes
+    /// it, under its saved identity).
     /// </summary>
     private static void LoadTerrainJobs(SaveData saveData)
     {
-        foreach (SaveTerrainJob save in saveData.SaveTerrainJobs.SaveTerrainJobsCutTree)
+        LoadTerrainJobs(saveData.SaveTerrainJobs.SaveTerrainJobsCutTree, terrainBlock => NpcJobBuildComponentAction.GetTerrainJobCutTree(MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainTree>(terrainBlock)));
+        LoadTerrainJobs(saveData.SaveTerrainJobs.SaveTerrainJobsMineBlock, terrainBlock => NpcJobBuildComponentAction.GetTerrainJobMineBlock(MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainRock>(TF.TerrainBlockTopBlock(terrainBlock))));
+        LoadTerrainJobs(saveData.SaveTerrainJobs.SaveTerrainJobsCutPlant, terrainBlock =>
         {
-            TerrainJobCutTree terrainJob = NpcJobBuildComponentAction.GetTerrainJobCutTree(MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainTree>(NTIdentityManager.GetObjectAs<TerrainBlock>(save.TerrainBlock)));
+            TerrainPlant terrainPlant = terrainBlock.TerrainChunk3Y.GetTerrainPlantAtTerrainBlock(terrainBlock);
+            return TerrainJobManager.TerrainJobsCutPlant[terrainPlant] = new TerrainJobCutPlant { TerrainPlant = terrainPlant };
+        });
+    }
+
+    private static void LoadTerrainJobs(List<SaveTerrainJob> saves, Func<TerrainBlock, TerrainJobBase> getTerrainJob)
+    {
+        foreach (SaveTerrainJob save in saves)
+        {
+            TerrainJobBase terrainJob = getTerrainJob(NTIdentityManager.GetObjectAs<TerrainBlock>(save.TerrainBlock));
             terrainJob.NTIdentity = NTIdentityManager.LoadNTIdentiy(save.SaveNTIdentity, terrainJob);
         }
     }

@@ -173,16 +173,22 @@ public static class SaveFunctions
     }
 
     /// <summary>
-    /// The trees marked to be cut, each by its job's identity and its tree's block.
+    /// The trees and plants marked to be cut and the rocks marked to be mined, each by its job's
+    /// identity and its target's block.
     /// </summary>
     private static SaveTerrainJobs CreateSaveTerrainJobs()
     {
-        SaveTerrainJobs saveTerrainJobs = new SaveTerrainJobs();
-        foreach (TerrainJobCutTree terrainJob in NpcJobBuildComponentAction.TerrainJobsCutTree.Values)
+        return new SaveTerrainJobs()
         {
-            saveTerrainJobs.SaveTerrainJobsCutTree.Add(new SaveTerrainJob() { SaveNTIdentity = NTIdentityManager.ConvertToSaveNTIdentity(terrainJob.NTIdentity), TerrainBlock = NTIdentityManager.GetTerrainBlockNTID(terrainJob.TerrainTree.TerrainBlock) });
-        }
-        return saveTerrainJobs;
+            SaveTerrainJobsCutTree = NpcJobBuildComponentAction.TerrainJobsCutTree.Values.Select(terrainJob => CreateSaveTerrainJob(terrainJob, terrainJob.TerrainTree.TerrainBlock)).ToList(),
+            SaveTerrainJobsMineBlock = NpcJobBuildComponentAction.TerrainJobsMineBlock.Values.Select(terrainJob => CreateSaveTerrainJob(terrainJob, terrainJob.TerrainRock.TerrainBlock)).ToList(),
+            SaveTerrainJobsCutPlant = TerrainJobManager.TerrainJobsCutPlant.Values.Select(terrainJob => CreateSaveTerrainJob(terrainJob, terrainJob.TerrainPlant.TerrainBlock)).ToList()
+        };
+    }
+
+    private static SaveTerrainJob CreateSaveTerrainJob(TerrainJobBase terrainJob, TerrainBlock terrainBlock)
+    {
+        return new SaveTerrainJob() { SaveNTIdentity = NTIdentityManager.ConvertToSaveNTIdentity(terrainJob.NTIdentity), TerrainBlock = NTIdentityManager.GetTerrainBlockNTID(terrainBlock) };
     }
 
     private static SavePlayerContainer CreateSavePlayerContainer(Player player, int ownerID)

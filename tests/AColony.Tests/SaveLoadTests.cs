@@ -63,15 +63,30 @@ public class SaveLoadTests
         return string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", p.x, p.y, p.z);
     }
 
-    // The trees marked to be cut: the job's identity and the tree's block.
-    static string[] CutTreeMarks() => NpcJobBuildComponentAction.TerrainJobsCutTree.Values
-        .Select(j => j.NTIdentity.ID + " " + j.TerrainTree.TerrainBlock.TerrainBlockIndex).OrderBy(s => s).ToArray();
+    // The trees and plants marked to be cut and the rocks marked to be mined: the job's identity and the target's block.
+    static string[] Marks() => NpcJobBuildComponentAction.TerrainJobsCutTree.Values.Select(j => j.NTIdentity.ID + " tree " + j.TerrainTree.TerrainBlock.TerrainBlockIndex)
+        .Concat(NpcJobBuildComponentAction.TerrainJobsMineBlock.Values.Select(j => j.NTIdentity.ID + " rock " + j.TerrainRock.TerrainBlock.TerrainBlockIndex))
+        .Concat(TerrainJobManager.TerrainJobsCutPlant.Values.Select(j => j.NTIdentity.ID + " plant " + j.TerrainPlant.TerrainBlock.TerrainBlockIndex)).OrderBy(s => s).ToArray();
 
-    // The nearest unmarked tree to the block on its level with no higher ground around (in view).
-    static TerrainTree UnmarkedTree(TerrainBlock from) => UnityEngine.Object.FindObjectsOfType(typeof(TerrainTree)).Cast<TerrainTree>()
-        .Where(t => t.TerrainBlock != null && !NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey(t) && Enumerable.Range(0, 9).All(n =>
-            TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[t.TerrainBlock.TerrainBlockIndex.x - 1 + n % 3, 40, t.TerrainBlock.TerrainBlockIndex.z - 1 + n / 3]).TerrainBlockIndex.y <= t.TerrainBlock.TerrainBlockIndex.y))
-        .OrderBy(t => Vector3.SqrMagnitude(t.TerrainBlock.TerrainBlockIndex - from.TerrainBlockIndex)).First();
+    // The running visits (wanderers): event, kind and the npcs of its group.
+    static string[] Visits() => AIEventManager.AIEvents.OfType<AIEventColonistRequest>()
+        .Select(e => e.EventID + " " + e.ItemAIEvent.ID + " " + string.Join(",", e.AIController.Npcs.Select(NpcKey).OrderBy(k => k))).OrderBy(s => s).ToArray();
+
+    // The nearest unmarked target's block to the block on its level with no higher ground around (in view).
+    static TerrainBlock Unmarked<T>(TerrainBlock from, Func<T, TerrainBlock> block, Func<T, bool> marked) where T : UnityEngine.Object => UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>()
+        .Where(t => block(t) != null && !marked(t)).Select(block).Where(b => Enumerable.Range(0, 9).All(n =>
+            TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[b.TerrainBlockIndex.x - 1 + n % 3, 40, b.TerrainBlockIndex.z - 1 + n / 3]).TerrainBlockIndex.y <= b.TerrainBlockIndex.y))
+        .OrderBy(b => Vector3.SqrMagnitude(b.TerrainBlockIndex - from.TerrainBlockIndex)).First();
+
+    // The terrain job menu's tool (1 cut tree, 2 mine, 4 cut plant) over the block, the view over it and back.
+    void Mark(int mode, TerrainBlock block)
+    {
+        Vector3Int at = block.TerrainBlockIndex;
+        Vector3 top = TF.GetTerrainBlockGlobalTopMiddlePosition(block);
+        string aim = string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", top.x, top.y, top.z);
+        game.Play(15, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu",
+            "call UITerrainJobMenuPanelScript.ButtonActionMode " + mode, aim, "press 0", null, aim, "release 0", null, "call ModeChangeManager.SetModeNull", "cam load");
+    }
 
     [Fact]
     public void SavedGameLoadsFromTheMainMenuAsItWas()
@@ -81,13 +96,11 @@ public class SaveLoadTests
         TerrainBlock start = game.StartColonistBlocks[0];
         game.Play(9, "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
             Aim(-6, -6, start), "press 0", null, Aim(-5, -5, start), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose");
-        // A tree marked with the terrain job menu's cut-tree tool, the view over it and back.
-        TerrainTree tree = UnmarkedTree(start);
-        Vector3Int at = tree.TerrainBlock.TerrainBlockIndex;
-        Vector3 top = TF.GetTerrainBlockGlobalTopMiddlePosition(tree.TerrainBlock);
-        string aimTree = string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", top.x, top.y, top.z);
-        game.Play(15, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu",
-            "call UITerrainJobMenuPanelScript.ButtonActionMode 1", aimTree, "press 0", null, aimTree, "release 0", null, "call ModeChangeManager.SetModeNull", "cam load");
+        // A tree, a rock and a plant marked with the terrain job menu's tools; wanderers come (the console's event 32).
+        Mark(1, Unmarked<TerrainTree>(start, t => t.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey));
+        Mark(2, Unmarked<TerrainRock>(start, r => r.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsMineBlock.ContainsKey));
+        Mark(4, Unmarked<TerrainPlant>(start, p => p.TerrainBlock, TerrainJobManager.TerrainJobsCutPlant.ContainsKey));
+        game.Play(3, "uc1234", "aievent 32 0", null);
         SaveFromMenu(name);
         int seed = TerrainMapManager.RANDOMSEED;
         string world = TerrainMapManager.WorldName;
@@ -95,7 +108,8 @@ public class SaveLoadTests
         int piles = Piles();
         string[] buildComponents = BuildComponents();
         string[] zones = Zones();
-        string[] marks = CutTreeMarks();
+        string[] marks = Marks();
+        string[] visits = Visits();
         var npcs = NpcManager.NpcsMainPlayer.ToDictionary(NpcKey, n => (n.transform.position,
             n.NpcJobController.NpcJobSections.Select(s => s.Priority + "/" + s.IsOn).ToArray(),
             n.NpcStatusController.StatusFoodController.AchievedValue, n.NpcStatusController.StatusSleepController.AchievedValue));
@@ -115,8 +129,10 @@ public class SaveLoadTests
         Assert.Equal(buildComponents, BuildComponents());
         Assert.NotEmpty(zones);
         Assert.Equal(zones, Zones());
-        Assert.NotEmpty(marks);
-        Assert.Equal(marks, CutTreeMarks());
+        Assert.Equal(3, marks.Select(m => m.Split(' ')[1]).Distinct().Count());
+        Assert.Equal(marks, Marks());
+        Assert.NotEmpty(visits);
+        Assert.Equal(visits, Visits());
         Assert.Equal(npcs.Keys.OrderBy(k => k), NpcManager.NpcsMainPlayer.Select(NpcKey).OrderBy(k => k));
         float since = NTTimeManager.NTTimeGame - time;
         foreach (Npc npc in NpcManager.NpcsMainPlayer)
