@@ -108,7 +108,8 @@ public static class LoadFunctions
 
     /// <summary>
     /// Each zone made again from its prefab as the zone manager makes a new one, under its saved
-    /// identity over its saved blocks (a plant zone by TerrainZonePlants.Load), and registered.
+    /// identity over its saved blocks (a plant zone by TerrainZonePlants.Load), and registered; a
+    /// stockpile then refuses the items it refused (as a peer's filter change is taken).
     /// </summary>
     private static void LoadTerrainZones(SaveData saveData)
     {
@@ -122,6 +123,9 @@ public static class LoadFunctions
             terrainZoneItems.BCMPriorityController.Load(save.SaveBCMPriorityController, terrainZoneItems);
             terrainZoneItems.Init(save.TerrainBlocks.Select(NTIdentityManager.GetObjectAs<TerrainBlock>).ToList(), 0);
             terrainZoneManager.AddTerrainZone(terrainZoneItems);
+            TerrainZoneItems.SetTerrainZoneItemsAllowedFromNTS(new NTS_StateUpdateTerrainZoneItemsAllowed { NTIdentityID = terrainZoneItems.NTIdentity.ID, NTS_StateUpdateTerrainZoneItemAllowed =
+                save.ItemIDsNotAllowed.Select(itemID => new NTS_StateUpdateTerrainZoneItemAllowed { ItemID = itemID, Type = TerrainZoneItemAllowedInfo.TYPE_DEFAULT })
+                .Concat(save.ItemIDsNotAllowedSpecial.Select(itemID => new NTS_StateUpdateTerrainZoneItemAllowed { ItemID = itemID, Type = TerrainZoneItemAllowedInfo.TYPE_SPECIAL, IsSpecial = true })).ToArray() });
         }
         foreach (SaveTerrainZonePlants save in saveData.SaveTerrainZones.SaveTerrainZonesPlants)
         {

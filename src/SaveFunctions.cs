@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -150,7 +151,8 @@ public static class SaveFunctions
     }
 
     /// <summary>
-    /// The stockpile zones over their blocks, and the plant zones (TerrainZonePlants.Save).
+    /// The stockpile zones over their blocks with the items they refuse, and the plant zones
+    /// (TerrainZonePlants.Save).
     /// </summary>
     private static SaveTerrainZones CreateSaveTerrainZones()
     {
@@ -162,7 +164,9 @@ public static class SaveFunctions
                 Name = terrainZoneItems.Name,
                 SaveNTIdentity = NTIdentityManager.ConvertToSaveNTIdentity(terrainZoneItems.NTIdentity),
                 TerrainBlocks = terrainZoneItems.TerrainBlockZoneAreaDict.Keys.Select(NTIdentityManager.GetTerrainBlockNTID).ToArray(),
-                SaveBCMPriorityController = terrainZoneItems.BCMPriorityController.Save()
+                SaveBCMPriorityController = terrainZoneItems.BCMPriorityController.Save(),
+                ItemIDsNotAllowed = GetItemIDsNotAllowed(terrainZoneItems, TerrainZoneItemAllowedInfo.TYPE_DEFAULT),
+                ItemIDsNotAllowedSpecial = GetItemIDsNotAllowed(terrainZoneItems, TerrainZoneItemAllowedInfo.TYPE_SPECIAL)
             });
         }
         foreach (TerrainZonePlants terrainZonePlants in MainManager.TerrainZoneManager.TerrainZonesPlants)
@@ -170,6 +174,11 @@ public static class SaveFunctions
             saveTerrainZones.SaveTerrainZonesPlants.Add(terrainZonePlants.Save());
         }
         return saveTerrainZones;
+    }
+
+    private static List<int> GetItemIDsNotAllowed(TerrainZoneItems terrainZoneItems, byte type)
+    {
+        return terrainZoneItems.TerrainZoneItemAllowedInfos.Values.Where(allowedInfo => !allowedInfo.ATIs[type].IsAllowed).Select(allowedInfo => allowedInfo.ItemID).ToList();
     }
 
     /// <summary>

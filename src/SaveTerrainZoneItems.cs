@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 
 /// <summary>
-/// Saved stockpile zone (TerrainZoneItems): its name, identity, priority and the ids of its
-/// blocks. LoadFunctions.LoadTerrainZones makes the zone again over those blocks.
+/// Saved stockpile zone (TerrainZoneItems): its name, identity, priority, the ids of its blocks
+/// and the items its filter refuses in their normal and in their special form.
+/// LoadFunctions.LoadTerrainZones makes the zone again over those blocks.
 /// </summary>
 [Serializable]
 public class SaveTerrainZoneItems
@@ -11,4 +13,6 @@ public class SaveTerrainZoneItems
 	public SaveNTIdentity SaveNTIdentity;
 	public int[] TerrainBlocks;
 	public SaveBCMPriorityController SaveBCMPriorityController;
+	public List<int> ItemIDsNotAllowed = new List<int>();
+	public List<int> ItemIDsNotAllowedSpecial = new List<int>();
 }

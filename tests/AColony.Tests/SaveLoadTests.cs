@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -52,9 +53,10 @@ public class SaveLoadTests
     static string[] BuildComponents() => MainManager.BuildingManager.BuildComponentsAll
         .Select(b => b.NTIdentity.ID + " " + b.ItemBuildComponent.PSIItem.ID + " " + b.TerrainBlock.TerrainBlockIndex).OrderBy(s => s).ToArray();
 
-    // The stockpile and plant zones: identity, type and blocks.
+    // The stockpile and plant zones: identity, type, blocks and the items a stockpile refuses.
     static string[] Zones() => MainManager.TerrainZoneManager.TerrainZonesItems.Cast<TerrainZone>().Concat(MainManager.TerrainZoneManager.TerrainZonesPlants)
-        .Select(z => z.NTIdentity.ID + " " + z.Type + " " + string.Join(",", z.TerrainBlockZoneAreaDict.Keys.Select(b => b.TerrainBlockIndex).OrderBy(i => i.x).ThenBy(i => i.z)))
+        .Select(z => z.NTIdentity.ID + " " + z.Type + " " + string.Join(",", z.TerrainBlockZoneAreaDict.Keys.Select(b => b.TerrainBlockIndex).OrderBy(i => i.x).ThenBy(i => i.z)) + " "
+            + string.Join(",", ((z as TerrainZoneItems)?.TerrainZoneItemAllowedInfos.Values.Where(a => !a.ATIs[0].IsAllowed) ?? Enumerable.Empty<TerrainZoneItemAllowedInfo>()).Select(a => a.ItemID).OrderBy(i => i)))
         .OrderBy(s => s).ToArray();
 
     static string Aim(int dx, int dz, TerrainBlock from)
@@ -92,10 +94,15 @@ public class SaveLoadTests
     public void SavedGameLoadsFromTheMainMenuAsItWas()
     {
         string name = "Colony " + DateTime.Now.Ticks;
-        // A stockpile dragged with the zone menu over 2x2 blocks beside the colonists' start.
+        // A stockpile dragged with the zone menu over 2x2 blocks beside the colonists' start; its menu's berries check mark refuses the berries.
         TerrainBlock start = game.StartColonistBlocks[0];
-        game.Play(9, "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
-            Aim(-6, -6, start), "press 0", null, Aim(-5, -5, start), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose");
+        game.Play(12, "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
+            Aim(-6, -6, start), "press 0", null, Aim(-5, -5, start), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose", Aim(-6, -6, start), "click 0", null);
+        UnityEngine.Object[] heads = UnityEngine.Object.FindObjectsOfType(typeof(UIZoneMenuItemDictionarySectionHead));
+        game.Play(2, "uiclick UIZoneMenuItemDictionarySectionHead " + Array.FindIndex(heads, h => ((UIZoneMenuItemDictionarySectionHead)h).uSec.ItemResourceType == ItemFunctions.ITEM_RESOURCE_TYPE.FOOD));
+        object berries = typeof(UIZoneMenuItemDictionaryEntry).GetField("uiCheckMark", BindingFlags.NonPublic | BindingFlags.Instance)
+            .GetValue(UnityEngine.Object.FindObjectsOfType(typeof(UIZoneMenuItemDictionaryEntry)).Cast<UIZoneMenuItemDictionaryEntry>().First(e => e.Item?.PSIItem.ID == 110));
+        game.Play(3, "uiclick UIButtonCheckMark " + Array.IndexOf(UnityEngine.Object.FindObjectsOfType(typeof(UIButtonCheckMark)), berries), null, "call UIZoneMenuItemsPanelScript.ButtonActionClose");
         // A tree, a rock and a plant marked with the terrain job menu's tools; wanderers come (the console's event 32).
         Mark(1, Unmarked<TerrainTree>(start, t => t.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey));
         Mark(2, Unmarked<TerrainRock>(start, r => r.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsMineBlock.ContainsKey));
@@ -127,7 +134,7 @@ public class SaveLoadTests
         Assert.Equal(piles, Piles());
         Assert.NotEmpty(buildComponents);
         Assert.Equal(buildComponents, BuildComponents());
-        Assert.NotEmpty(zones);
+        Assert.Contains(zones, z => z.Split(' ').Last() != "");
         Assert.Equal(zones, Zones());
         Assert.Equal(3, marks.Select(m => m.Split(' ')[1]).Distinct().Count());
         Assert.Equal(marks, Marks());
