@@ -45,7 +45,7 @@ public class AIGroupTests
     // click on it, its talk order), opens the visitor's dialog in the event panel; its recruit
     // answer makes the visitor a colonist of the player. The colonist and the recruit are put
     // back at the colonist's place and the view where it was.
-    [Fact(Skip = "Order-dependent: fails in the full run of the shared game after other tests changed it, passes alone; see the session note")]
+    [Fact]
     public void TalkingToAVisitorRecruitsItAsAColonist()
     {
         int owner = NTSettings.MAIN_OWNER_ID;

@@ -70,7 +70,8 @@ public class AnimalTests
         Assert.Equal(start + 1, nest.Creatures.Count(c => Creature.TryGetStatusControllerOfCreature(c).IsAlive()));
     }
 
-    // An animal attack event brings a pack from the map border that goes for the colonists.
+    // An animal attack event brings a pack from the map border that goes for the colonists (killed
+    // afterwards).
     [Fact]
     public void AnimalAttackEventBringsAnimalsThatGoForTheColonists()
     {
@@ -82,7 +83,16 @@ public class AnimalTests
         Npc colonist = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];
         Creature animal = attack.Creatures[0];
         float start = Vector3.Distance(animal.transform.position, colonist.transform.position);
-        game.Play(900);
-        Assert.True(Vector3.Distance(animal.transform.position, colonist.transform.position) < start);
+        try
+        {
+            game.Play(900);
+            Assert.True(Vector3.Distance(animal.transform.position, colonist.transform.position) < start);
+        }
+        finally
+        {
+            // The pack killed afterwards so the colony stays for the other tests.
+            attack.Creatures.ToList().ForEach(c => StatusManager.NTSendAddSEInjuryServer(Creature.TryGetStatusControllerOfCreature(c), null, 10000f, 0f, 0f, 0f, 0f, 0f, 0, StatusManager.KILLTYPE.TEST, default, null, false));
+            game.Play(2);
+        }
     }
 }

@@ -30,7 +30,15 @@ public class BuildTests
     }
 
     internal static bool IsFree(TerrainBlock b) => b != null && IsFlat(b) && !MainManager.TerrainBlockInfoDataBase.ContainsTerrainBlockAnything(b) && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(TF.TerrainBlockBottomBlock(b)) == null
-        && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null;
+        && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null && IsSeen(b);
+
+    // Nothing built or grown stands between its top and the view (the camera's direction, which
+    // goto keeps), so a click there reaches it.
+    internal static bool IsSeen(TerrainBlock b)
+    {
+        Vector3 back = -MainManager.MainCamera.Camera.transform.forward;
+        return !Physics.Raycast(new Ray(TF.GetTerrainBlockGlobalTopMiddlePosition(b) + back * 0.1f, back), out _, 30f);
+    }
 
     // Its neighbours are as high, so the camera's ray reaches its top.
     internal static bool IsFlat(TerrainBlock b)

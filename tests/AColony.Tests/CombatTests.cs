@@ -14,7 +14,7 @@ public class CombatTests
     // A herd animal marked with the terrain-job menu's hunt tool: a selected colonist, ordered to
     // hunt it by a right click on it, walks to it and hits it; the herd fights back, and the dead
     // one leaves its corpse as an item.
-    [Fact(Skip = "Order-dependent: fails in the full run of the shared game after other tests changed it, passes alone; see the session note")]
+    [Fact]
     public void ColonistOrderedToAttackAnAnimalFightsItToADeath()
     {
         Npc npc = NpcManager.NpcsMainPlayer[0];

@@ -23,7 +23,7 @@ public class CraftingTests
         {
             TerrainBlock b = BuildTests.Ground(x, near.z + dz);
             if (b != null && BuildTests.IsFlat(b) && !MainManager.TerrainBlockInfoDataBase.ContainsTerrainBlockAnything(b) && MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(b)) == null
-                && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(TF.TerrainBlockBottomBlock(b)) == null)
+                && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(b) == null && MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(TF.TerrainBlockBottomBlock(b)) == null && BuildTests.IsSeen(b))
             {
                 return b;
             }
@@ -95,7 +95,7 @@ public class CraftingTests
             "call UIBuildComponentCraftJobSetPanelScript.ButtonActionCraft", "show UIBuildComponentCraftPanelScript");
     }
 
-    [Fact(Skip = "Order-dependent: fails in the full run of the shared game after other tests changed it, passes alone; see the session note")]
+    [Fact]
     public void TwoMealsOrderedAtATableAreCraftedFromBerries()
     {
         TerrainBlock target = FreeGround(0);
@@ -117,7 +117,7 @@ public class CraftingTests
 
     // Without the berries in the table no colonist can craft (the job waits for them); the queue's
     // buttons move a job up, change its count and delete the jobs.
-    [Fact(Skip = "Order-dependent: fails in the full run of the shared game after other tests changed it, passes alone; see the session note")]
+    [Fact]
     public void AJobWithoutIngredientsWaitsAndTheQueueIsEdited()
     {
         TerrainBlock target = FreeGround(0);

@@ -65,7 +65,7 @@ public class NeedsTests
             }
             const string said = "Npc cannot find food | ";
             string text = "";
-            for (int i = 0; i < 40 && !text.Contains(said); i++)
+            for (int i = 0; i < 80 && !text.Contains(said); i++)
             {
                 text = game.Play(100);
             }
@@ -90,13 +90,20 @@ public class NeedsTests
         game.Play(3, "uc1234", "cam save");
         foreach (Npc c in colonists)
         {
-            // (clicked again while it walked out from under the mouse)
+            // (clicked again while it walked out from under the mouse; hidden from the view behind
+            // something built, it is put on open ground by the console)
             for (int i = 0; i < 5 && MainManager.MainPlayer.PlayerNpcController.CurrentCreature != c; i++)
             {
+                if (i > 1)
+                {
+                    Vector3Int free = BuildTests.FreeGround(6 + 2 * colonists.IndexOf(c)).TerrainBlockIndex;
+                    game.Play(3, "uc1234", $"npc t {NpcManager.NpcsMainPlayer.IndexOf(c)} {free.x} {free.y} {free.z}");
+                }
                 Vector3Int at = c.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
                 game.Play(3, $"goto {at.x} {at.y} {at.z}");
                 game.Play(4, Aim(c.NpcMoveController.GetCurrentPosition()), "click 0", null);
             }
+            Assert.Same(c, MainManager.MainPlayer.PlayerNpcController.CurrentCreature);
             game.Play(buttons.Length + 1, buttons);
         }
         game.Play(2, "cam load");
@@ -105,14 +112,16 @@ public class NeedsTests
     // A bed placed from the build menu (furniture) and built by the colonists: with the schedule
     // panel's hours now and next set to sleep, a colonist walks to it and sleeps in it (the bed
     // has one place).
-    [Fact(Skip = "Order-dependent: fails in the full run of the shared game after other tests changed it, passes alone; see the session note")]
+    [Fact]
     public void ColonistSleepsInABedInItsSleepHours()
     {
         TerrainBlock target = BuildTests.FreeGround(-3);
-        game.Play(4, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture");
+        Vector3Int at = target.TerrainBlockIndex;
+        game.Play(7, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture");
         int slot = System.Array.FindIndex(Object.FindObjectsOfType(typeof(UIItemSelectionSlotPanelScript)),
             s => ((Component)s).GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "build_bed"));
-        game.Play(5, "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", BuildTests.AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose");
+        game.Play(6, "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", BuildTests.AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose", "cam load");
+        Assert.NotNull(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(target)));
         BuildComponentBed bed = null;
         BuildTests.PlayWorkHours(game, 5, BuildTests.FreeGround(3), () => (bed = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentBed>(TF.TerrainBlockTopBlock(target))) != null);
         Assert.NotNull(bed);

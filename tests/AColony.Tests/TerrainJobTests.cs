@@ -107,8 +107,8 @@ public class TerrainJobTests
             Drag(tool, block, WorkAtHome());
             Assert.True(isMarked());
             // (in short steps: a stockpile's haulers may take the yield away soon after)
-            for (int i = 0; i < 400 && target != null; i++) game.Play(10);
-            Assert.True(target == null);
+            for (int i = 0; i < 1200 && target != null; i++) game.Play(10);
+            Assert.True(target == null, "colonists' jobs: " + string.Join("; ", NpcManager.NpcsMainPlayer.Select(n => n.NpcJobController.CurrentJob?.GetDescriptionFromJob())));
             Assert.Contains(MainManager.ItemContainerManager.itemContainers.Values, c => c.ItemSlot.ItemUnit.Item.PSIItem.ID == itemID
                 && Vector3.SqrMagnitude(c.TerrainBlock.TerrainBlockIndex - block.TerrainBlockIndex) < 4f);
         }
@@ -116,7 +116,7 @@ public class TerrainJobTests
     }
 
     // The mine tool over a rock: a miner mines it and its stone lies there.
-    [Fact(Skip = "Order-dependent: fails in the full run of the shared game after other tests changed it, passes alone; see the session note")]
+    [Fact]
     public void MineToolMarksARockAndAMinerLeavesItsStone()
     {
         TerrainRock rock = Nearest<TerrainRock>(r => r.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsMineBlock.ContainsKey);
@@ -124,7 +124,7 @@ public class TerrainJobTests
     }
 
     // The cut-plant tool over a wild plant: a planter cuts it and its berries lie there.
-    [Fact(Skip = "Order-dependent: fails in the full run of the shared game after other tests changed it, passes alone; see the session note")]
+    [Fact]
     public void CutPlantToolMarksAPlantAndAPlanterCutsIt()
     {
         TerrainPlant plant = Nearest<TerrainPlant>(p => p.TerrainBlock, TerrainJobManager.TerrainJobsCutPlant.ContainsKey);
