@@ -62,11 +62,13 @@ public class TerrainJobTests
         $"npc t {n} {b.TerrainBlockIndex.x} {b.TerrainBlockIndex.y} {b.TerrainBlockIndex.z}")).ToArray();
 
     // The cut-tree tool dragged over a tree marks it; in work hours a forester walks there and
-    // cuts it: the tree is gone and the cut counts (info tcv); its wood may be hauled off at once.
+    // cuts it: the tree is gone and the cut counts (info tcv, the statistics panel); its wood may be
+    // hauled off at once.
     [Fact]
     public void CutTreeToolMarksATreeAndAForesterCutsIt()
     {
         TerrainTree tree = NearestTree();
+        int kind = tree.ItemTerrainTree.PSIItem.ID;
         float cutBefore = AIEventTriggerManager.TryGetreeCutValue(NTSettings.MAIN_OWNER_ID);
         string[] back = WorkHours().back;
         // the colonists work now (the schedule's hours on the work panel)
@@ -77,6 +79,10 @@ public class TerrainJobTests
         Assert.True(tree == null, "tree at " + tree?.TerrainBlock.TerrainBlockIndex + ", colonists' jobs: " + string.Join("; ", NpcManager.NpcsMainPlayer.Select(n => n.NpcJobController.CurrentJob?.GetType().Name)));
         string text = game.Play(3 + back.Length, back.Append("info tcv " + NTSettings.MAIN_OWNER_ID).ToArray());
         Assert.Contains("Tree Cut Value: " + (cutBefore + 1), text);
+        // the statistics button shows the colony's cut trees of the kind (the world's total beside)
+        int cut = AIStatisticsManager.GetAIPlayerStatistic(NTSettings.MAIN_OWNER_ID).TerrainTreeStatistics[kind].CutCount;
+        text = game.Play(4, "call UITopMainPanelScript.ButtonActionStatistics", "show UITopStatisticsWorldPanelScript", "call UITopMainPanelScript.ButtonActionStatistics");
+        Assert.Matches("\"" + System.Text.RegularExpressions.Regex.Escape(ItemDataBase.TryGetName(kind)) + "\"\\s*\\n.*?\"" + cut + "\"", text);
     }
 
     // Dragging the tool again with X held takes the mark back; a tree marked by no one is not
