@@ -72,14 +72,15 @@ public static class AIAnimalManager
 	private const int START_AREA_PER_HERD = 48 * 48;
 
 	/// <summary>
-	/// --- SERVER --- (clients get the herds through the spawn messages)
 	/// New game: spreads herds over the map, one per START_AREA_PER_HERD blocks, each of a
-	/// default herd kind picked by its SpawnValue. Runs as a coroutine of the terrain creation,
-	/// one herd a frame.
+	/// default herd kind picked by its SpawnValue. Runs as a coroutine of the terrain creation, one
+	/// herd a frame; in a game of more players every machine runs it, all herds in one frame (no
+	/// update of the host draws from the seeded generator between them), so the herds and their
+	/// ids are the same everywhere.
 	/// </summary>
 	public static IEnumerator CreateAnimalsStart()
 	{
-		if (!NTSettings.IsServer() || aiHerdSpawnInfoContainersDefault.Count == 0)
+		if (aiHerdSpawnInfoContainersDefault.Count == 0)
 		{
 			yield break;
 		}
@@ -108,7 +109,10 @@ public static class AIAnimalManager
 				}
 			}
 			TrySpawnAnimalHerdStartServer(picked);
-			yield return null;
+			if (NTSettings.IsSinglePlayer())
+			{
+				yield return null;
+			}
 		}
 	}
 
@@ -473,8 +477,7 @@ public static class AIAnimalManager
 	private const int RANGE_HERD_SPAWN = 3;
 
 	/// <summary>
-	/// One herd of the kind, at home at a free spawn block of the map (new game: on the host
-	/// before anyone joins, the herds reach the clients with the game data). Its size is drawn
+	/// One herd of the kind, at home at a free spawn block of the map. Its size is drawn
 	/// from the start range of one of the kind's entries and kept within the entry's MaxUnits.
 	/// </summary>
 	static void TrySpawnAnimalHerdStartServer(AIHerdSpawnInfoContainerDefault container)

@@ -109,11 +109,12 @@ public static class NTIdentityManager
 
 	/// <summary>
 	/// Server and client in one call: the server makes a new id and writes it into ntIdentityID for
-	/// the message it sends; a client registers the object under the id it received.
+	/// the message it sends; a client registers the object under the id it received, or, given none
+	/// (-1: a spawn that every machine repeats, as the start items of a new world), makes the next one.
 	/// </summary>
 	public static void CreateNTId_SC(ref NTIdentity ntIdentity, object obj, int ownerID, ref int ntIdentityID)
 	{
-		if (NTSettings.IsServer())
+		if (NTSettings.IsServer() || ntIdentityID < 0)
 		{
 			ntIdentity = CreateNEWNTIdentity(obj, ownerID);
 			ntIdentityID = ntIdentity.ID;

@@ -14,7 +14,7 @@ public class MultiplayerTests : IDisposable
     // The host opens a new game's network panel and creates a lobby; alone there it waits (it does not
     // ready itself and leave the panel); it invites the second user from the panel's friends, who
     // accepts in the Steam overlay, joins as the host's client and sees the panel; both ready, the
-    // host readies the new game and both create the world.
+    // host readies the new game and both create the world, the same on both.
     [Fact]
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
@@ -33,7 +33,12 @@ public class MultiplayerTests : IDisposable
             Wait(300),
             "call UINewGameScenarioPanelScript.SelectColonists 0",
             "call UINewGamePanelScript.ButtonActionReady",
-            "@2 call UINewGamePanelScript.ButtonActionReady");
+            "@2 call UINewGamePanelScript.ButtonActionReady",
+            Wait(1200),
+            "call NTIdentityManager.GetNTIdentityID_SERVER",
+            "@2 call NTIdentityManager.GetNTIdentityID_SERVER",
+            "call NTTimeManager.get_TimeAndDateString",
+            "@2 call NTTimeManager.get_TimeAndDateString");
         Assert.Contains("Connected as HOST_STEAM with owner id 0", output);
         Assert.Contains("[player] UINetworkPanelScript #0 (GameObject UINetworkPanelScript) shows", output);
         Assert.Contains("You invited Player 2 to the lobby", output);
@@ -43,9 +48,21 @@ public class MultiplayerTests : IDisposable
         Assert.DoesNotContain("no handler for message", output);
         Assert.Equal(2, Regex.Matches(output, "Players in the world: 2").Count);
         Assert.Equal(2, Regex.Matches(output, "CreateWorld: WaitingForStart").Count);
+        // the client holds the host's world: the same objects under the same ids, the same clock
+        Assert.Equal(Said(output, "player", "NTIdentityManager.GetNTIdentityID_SERVER"), Said(output, "player 2", "NTIdentityManager.GetNTIdentityID_SERVER"));
+        Assert.Equal(Said(output, "player", "NTTimeManager.get_TimeAndDateString"), Said(output, "player 2", "NTTimeManager.get_TimeAndDateString"));
+        Assert.Contains("0 script exceptions", Said(output, "player 2", "ran"));
     }
 
     static string Wait(int frames) => new string('\n', frames - 1);
+
+    // What the player said last after "[PLAYER] WHAT ", the rest of its line.
+    static string Said(string output, string player, string what)
+    {
+        MatchCollection said = Regex.Matches(output, @"^\[" + player + @"\] " + Regex.Escape(what) + " (.*)$", RegexOptions.Multiline);
+        Assert.NotEmpty(said);
+        return said[said.Count - 1].Groups[1].Value.TrimEnd('\r');
+    }
 
     // Runs the two players for the frames, fed 200 frames of waiting (the start) and then the lines
     // ("@2 LINE" for the second player); gives their output and log.
