@@ -5,7 +5,8 @@ using UnityEngine;
 /// Creates, changes, moves and destroys the item piles (ItemContainer) on the ground, and puts item
 /// models into creatures' holders (weapon, special, tool, transport).
 ///
-/// The server decides and applies: "Server" calls act at once; the "WithoutSend" calls act as well
+/// The server decides and applies: "Server" calls act at once and send the spawn to the clients
+/// (NetworkItemManager); the "WithoutSend" calls act as well
 /// and return the NTS that another message carries to the clients, where the "Client" calls repeat
 /// the same change (a spawned pile gets the id the server gave it). Spawning never merges into an
 /// existing pile, so a spawn message alone describes it: each unit goes into new piles of at most
@@ -145,16 +146,12 @@ public class ItemCreator : MonoBehaviour
 
     public static void TrySpawnItemUnitServer(ItemUnitResource itemUnit, TerrainBlock terrainBlock, int ownerID)
     {
-        SpawnItemUnitAround(itemUnit, terrainBlock, ownerID, NTTimeManager.NTTimeGame, null);
+        TrySpawnItemUnitServer(new List<ItemUnitResource> { itemUnit }, terrainBlock, ownerID);
     }
 
     public static void TrySpawnItemUnitServer(List<ItemUnitResource> itemUnits, TerrainBlock terrainBlock, int ownerID)
     {
-        long timeStamp = NTTimeManager.NTTimeGame;
-        foreach (ItemUnitResource itemUnit in itemUnits)
-        {
-            SpawnItemUnitAround(itemUnit, terrainBlock, ownerID, timeStamp, null);
-        }
+        NetworkItemManager.SendItemContainersSpawnServer(TrySpawnItemContainerWithoutSend(itemUnits, terrainBlock, ownerID));
     }
 
     /// <summary>
@@ -163,10 +160,12 @@ public class ItemCreator : MonoBehaviour
     public static void TrySpawnItemUnitServerList(List<ItemContainerSpawnStruct> itemContainerSpawnStructs, int ownerID)
     {
         long timeStamp = NTTimeManager.NTTimeGame;
+        ntsItemContainers.Clear();
         foreach (ItemContainerSpawnStruct spawnStruct in itemContainerSpawnStructs)
         {
-            SpawnItemUnitAround(spawnStruct.ItemUnitResource, spawnStruct.TerrainBlock, ownerID, timeStamp, null);
+            SpawnItemUnitAround(spawnStruct.ItemUnitResource, spawnStruct.TerrainBlock, ownerID, timeStamp, ntsItemContainers);
         }
+        NetworkItemManager.SendItemContainersSpawnServer(new NTS_ItemContainersSpawn() { TimeStamp = timeStamp, NTS_ItemContainer = ntsItemContainers.ToArray() });
     }
 
     /// <summary>

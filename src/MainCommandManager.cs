@@ -814,7 +814,7 @@ public static class MainCommandManager
 				{
 					return false;
 				}
-				ItemCreator.TrySpawnItemUnitServer(ItemUnitResource.NewItemUnitResource(itemResource, amount, null, default(ItemUnitResource.StatusX)), terrainBlockAtIndex, ownerID);
+				NetworkItemManager.SendItemUnitSpawn(ItemUnitResource.NewItemUnitResource(itemResource, amount, null, default(ItemUnitResource.StatusX)), terrainBlockAtIndex, ownerID);
 			}
 			else
 			{

@@ -2,11 +2,12 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Messages about item containers as a whole: a player taking over (claiming) an item container of
-/// another owner. The request goes to the server (ItemContainerManager.NTTryOverTakeItemContainerServer
-/// checks and applies it) and the answer, taken over or rejected, goes to the other players,
-/// numbered so they replay it in order. The sending side is static because ItemContainerManager's
-/// callers are; NetworkMainManager holds the instance that receives.
+/// Messages about item containers as a whole: item containers spawned, and a player taking over
+/// (claiming) an item container of another owner. A request goes to the server (a spawn to
+/// ItemCreator, a take-over to ItemContainerManager.NTTryOverTakeItemContainerServer, which checks
+/// and applies it) and the result goes to the other players, numbered so they replay it in order.
+/// The sending side is static because ItemCreator's and ItemContainerManager's callers are;
+/// NetworkMainManager holds the instance that receives.
 /// </summary>
 public class NetworkItemManager : MonoBehaviour
 {
@@ -103,6 +104,56 @@ public class NetworkItemManager : MonoBehaviour
             return;
         }
         ItemContainerManager.NTTryOverTakeItemContainerClient(nts);
+    }
+
+    /// <summary>
+    /// An order to spawn the item unit around the terrain block: on the server it is spawned at
+    /// once, on a client it goes to the server.
+    /// </summary>
+    public static void SendItemUnitSpawn(ItemUnitResource itemUnit, TerrainBlock terrainBlock, int ownerID)
+    {
+        NetworkMsgManager networkMsgManager = GetNetworkMsgManager();
+        if (NTSettings.IsServer() || networkMsgManager == null)
+        {
+            ItemCreator.TrySpawnItemUnitServer(itemUnit, terrainBlock, ownerID);
+            return;
+        }
+        NTS_ItemContainer nts = new NTS_ItemContainer { NTS_NTIdentity = new NTS_NTIdentity { ID = -1, OwnerID = ownerID }, NTS_ItemUnit = NTS_ItemUnitResource.ConvertFrom(itemUnit), TerrainBlock = NTIdentityManager.GetTerrainBlockNTID(terrainBlock) };
+        networkMsgManager.SendMsgToHost(new NTMC_ItemContainersSpawn { NTS_ItemContainersSpawn = new NTS_ItemContainersSpawn { NTS_ItemContainer = new NTS_ItemContainer[] { nts } } });
+    }
+
+    public void OnNTMC_ItemContainersSpawn(NTMC_ItemContainersSpawn ntMsg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogServer(msgInfo);
+        foreach (NTS_ItemContainer nts in ntMsg.NTS_ItemContainersSpawn.NTS_ItemContainer)
+        {
+            ItemCreator.TrySpawnItemUnitServer(NTS_ItemUnitResource.ConvertTo(nts.NTS_ItemUnit), NTIdentityManager.GetObjectAs<TerrainBlock>(nts.TerrainBlock), nts.NTS_NTIdentity.OwnerID);
+        }
+    }
+
+    /// <summary>
+    /// Server: item containers spawned here (ItemCreator's "Server" calls); the other players spawn
+    /// them too, under the same ids.
+    /// </summary>
+    public static void SendItemContainersSpawnServer(NTS_ItemContainersSpawn nts)
+    {
+        NetworkMsgManager networkMsgManager = GetNetworkMsgManager();
+        if (networkMsgManager == null || !NTSettings.IsServer())
+        {
+            return;
+        }
+        networkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_ItemContainersSpawn { SequenzID = NTSequenzedControllerSend.CreateSequenzID(), NTS_ItemContainersSpawn = nts });
+    }
+
+    public void OnNTMS_ItemContainersSpawn(NTMS_ItemContainersSpawn ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedControllerReceive.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_ItemContainersSpawnAction);
+    }
+
+    private void OnNTMS_ItemContainersSpawnAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        ItemCreator.SpawnItemContrainersClient(ref ((NTMS_ItemContainersSpawn)msg).NTS_ItemContainersSpawn);
     }
 
     private static NetworkMsgManager GetNetworkMsgManager()

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -14,7 +15,8 @@ public class MultiplayerTests : IDisposable
     // The host opens a new game's network panel and creates a lobby; alone there it waits (it does not
     // ready itself and leave the panel); it invites the second user from the panel's friends, who
     // accepts in the Steam overlay, joins as the host's client and sees the panel; both ready, the
-    // host readies the new game and both create the world, the same on both.
+    // host readies the new game and both create the world, the same on both; an item spawn on the host and
+    // one ordered from the client's console are seen on both.
     [Fact]
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
@@ -38,7 +40,17 @@ public class MultiplayerTests : IDisposable
             "call NTIdentityManager.GetNTIdentityID_SERVER",
             "@2 call NTIdentityManager.GetNTIdentityID_SERVER",
             "call NTTimeManager.get_TimeAndDateString",
-            "@2 call NTTimeManager.get_TimeAndDateString");
+            "@2 call NTTimeManager.get_TimeAndDateString",
+            "uc1234",
+            "item 100 120 96 40 96",
+            Wait(20),
+            "call NTIdentityManager.GetNTIdentityID_SERVER",
+            "@2 call NTIdentityManager.GetNTIdentityID_SERVER",
+            "@2 uc1234",
+            "@2 item 100 70 96 40 96",
+            Wait(20),
+            "call NTIdentityManager.GetNTIdentityID_SERVER",
+            "@2 call NTIdentityManager.GetNTIdentityID_SERVER");
         Assert.Contains("Connected as HOST_STEAM with owner id 0", output);
         Assert.Contains("[player] UINetworkPanelScript #0 (GameObject UINetworkPanelScript) shows", output);
         Assert.Contains("You invited Player 2 to the lobby", output);
@@ -48,21 +60,20 @@ public class MultiplayerTests : IDisposable
         Assert.DoesNotContain("no handler for message", output);
         Assert.Equal(2, Regex.Matches(output, "Players in the world: 2").Count);
         Assert.Equal(2, Regex.Matches(output, "CreateWorld: WaitingForStart").Count);
-        // the client holds the host's world: the same objects under the same ids, the same clock
-        Assert.Equal(Said(output, "player", "NTIdentityManager.GetNTIdentityID_SERVER"), Said(output, "player 2", "NTIdentityManager.GetNTIdentityID_SERVER"));
-        Assert.Equal(Said(output, "player", "NTTimeManager.get_TimeAndDateString"), Said(output, "player 2", "NTTimeManager.get_TimeAndDateString"));
-        Assert.Contains("0 script exceptions", Said(output, "player 2", "ran"));
+        // the client holds the host's world: the same objects under the same ids, the same clock;
+        // wood spawned on the host (three piles) and ordered from the client (two) lies on both
+        var ids = Said(output, "player", "NTIdentityManager.GetNTIdentityID_SERVER returned");
+        Assert.Equal(ids, Said(output, "player 2", "NTIdentityManager.GetNTIdentityID_SERVER returned"));
+        Assert.Equal(new[] { 3, 2 }, new[] { int.Parse(ids[1]) - int.Parse(ids[0]), int.Parse(ids[2]) - int.Parse(ids[1]) });
+        Assert.Equal(Said(output, "player", "NTTimeManager.get_TimeAndDateString returned"), Said(output, "player 2", "NTTimeManager.get_TimeAndDateString returned"));
+        Assert.Contains("0 script exceptions", Said(output, "player 2", "ran")[0]);
     }
 
     static string Wait(int frames) => new string('\n', frames - 1);
 
-    // What the player said last after "[PLAYER] WHAT ", the rest of its line.
-    static string Said(string output, string player, string what)
-    {
-        MatchCollection said = Regex.Matches(output, @"^\[" + player + @"\] " + Regex.Escape(what) + " (.*)$", RegexOptions.Multiline);
-        Assert.NotEmpty(said);
-        return said[said.Count - 1].Groups[1].Value.TrimEnd('\r');
-    }
+    // What the player said after each "[PLAYER] WHAT ", the rest of its line.
+    static string[] Said(string output, string player, string what) =>
+        Regex.Matches(output, @"^\[" + player + @"\] " + Regex.Escape(what) + " (.*?)\r?$", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToArray();
 
     // Runs the two players for the frames, fed 200 frames of waiting (the start) and then the lines
     // ("@2 LINE" for the second player); gives their output and log.
