@@ -67,7 +67,7 @@ public class EventTests
     }
 }
 
-[Collection("Changed game")]
+[Collection("Game over")]
 public class GameOverTests
 {
     readonly StartedGame game;

@@ -88,7 +88,7 @@ public class NeedsTests
     void ToggleMeals(List<Npc> colonists, string[] buttons)
     {
         game.Play(3, "uc1234", "cam save");
-        foreach (Npc c in colonists)
+        foreach (Npc c in colonists.ToList())
         {
             // (clicked again while it walked out from under the mouse; hidden from the view behind
             // something built, it is put on open ground by the console)
@@ -117,7 +117,7 @@ public class NeedsTests
     {
         TerrainBlock target = BuildTests.FreeGround(-3);
         Vector3Int at = target.TerrainBlockIndex;
-        game.Play(7, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture");
+        game.Play(8, "call UIBuildMenuPanelScript.ButtonActionClose", "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture");
         int slot = System.Array.FindIndex(Object.FindObjectsOfType(typeof(UIItemSelectionSlotPanelScript)),
             s => ((Component)s).GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "build_bed"));
         game.Play(6, "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", BuildTests.AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose", "cam load");

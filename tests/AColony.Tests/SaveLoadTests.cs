@@ -96,13 +96,15 @@ public class SaveLoadTests
         string name = "Colony " + DateTime.Now.Ticks;
         // A stockpile dragged with the zone menu over 2x2 blocks beside the colonists' start; its menu's berries check mark refuses the berries.
         TerrainBlock start = game.StartColonistBlocks[0];
+        Vector3Int zone = start.TerrainBlockIndex + new Vector3Int(-6, 0, -6);
+        game.Play(4, "uc1234", "cam save", $"goto {zone.x} {zone.y} {zone.z}");
         game.Play(12, "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
             Aim(-6, -6, start), "press 0", null, Aim(-5, -5, start), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose", Aim(-6, -6, start), "click 0", null);
         UnityEngine.Object[] heads = UnityEngine.Object.FindObjectsOfType(typeof(UIZoneMenuItemDictionarySectionHead));
         game.Play(2, "uiclick UIZoneMenuItemDictionarySectionHead " + Array.FindIndex(heads, h => ((UIZoneMenuItemDictionarySectionHead)h).uSec.ItemResourceType == ItemFunctions.ITEM_RESOURCE_TYPE.FOOD));
         object berries = typeof(UIZoneMenuItemDictionaryEntry).GetField("uiCheckMark", BindingFlags.NonPublic | BindingFlags.Instance)
             .GetValue(UnityEngine.Object.FindObjectsOfType(typeof(UIZoneMenuItemDictionaryEntry)).Cast<UIZoneMenuItemDictionaryEntry>().First(e => e.Item?.PSIItem.ID == 110));
-        game.Play(3, "uiclick UIButtonCheckMark " + Array.IndexOf(UnityEngine.Object.FindObjectsOfType(typeof(UIButtonCheckMark)), berries), null, "call UIZoneMenuItemsPanelScript.ButtonActionClose");
+        game.Play(3, "uiclick UIButtonCheckMark " + Array.IndexOf(UnityEngine.Object.FindObjectsOfType(typeof(UIButtonCheckMark)), berries), null, "call UIZoneMenuItemsPanelScript.ButtonActionClose", "cam load");
         // A tree, a rock and a plant marked with the terrain job menu's tools; wanderers come (the console's event 32).
         Mark(1, Unmarked<TerrainTree>(start, t => t.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey));
         Mark(2, Unmarked<TerrainRock>(start, r => r.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsMineBlock.ContainsKey));
