@@ -61,6 +61,7 @@ public class UIManager : MonoBehaviour
     [SerializeField] public UINetworkReadyInfoPanelScript UINetworkReadyInfoPanelScript;
     [SerializeField] public UICreatureFoodSleepPanelScript UICreatureFoodSleepPanelScript;
     [SerializeField] public UICreatureSESettingsPanelScript UICreatureSESettingsPanelScript;
+    [SerializeField] public UIMPControlPanelScript UIMPControlPanelScript;
     #endregion
 
     [SerializeField] private GameObject goMainUI = null;
@@ -104,6 +105,7 @@ public class UIManager : MonoBehaviour
         UIEventInfoPanelScript.Init();
         UIMainSavePatternPanelScript.Init();
         UICreatureSESettingsPanelScript.Init();
+        UIMPControlPanelScript.Init();
 
         RGS(false);
         BlockUI(false);

@@ -135,6 +135,7 @@ namespace PlayerStandIn
             ["UIBuildComponentCraftJobSetPanelScript.uiItemSlotPanelScripts"] = 4,
             ["BCI.BCItemSlots"] = 3,
             ["BuildComponentBed.BedSlots"] = 1,
+            ["UIMPControlPanelScript.UIMPPlayerSlots"] = 4,
         };
         // and the serializable objects the code makes itself that a prefab fills (a craft table's
         // item slots, a bed's renderers)

@@ -16,7 +16,8 @@ public class MultiplayerTests : IDisposable
     // ready itself and leave the panel); it invites the second user from the panel's friends, who
     // accepts in the Steam overlay, joins as the host's client and sees the panel; both ready, the
     // host readies the new game and both create the world, the same on both; an item spawn on the host and
-    // one ordered from the client's console are seen on both.
+    // one ordered from the client's console are seen on both; the control panel lists both players on
+    // both; the client leaves to the main menu and the host is told.
     [Fact]
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
@@ -50,7 +51,14 @@ public class MultiplayerTests : IDisposable
             "@2 item 100 70 96 40 96",
             Wait(20),
             "call NTIdentityManager.GetNTIdentityID_SERVER",
-            "@2 call NTIdentityManager.GetNTIdentityID_SERVER");
+            "@2 call NTIdentityManager.GetNTIdentityID_SERVER",
+            "call UIMPControlPanelScript.ReInit",
+            "show UIMPControlPanelScript",
+            "@2 call UIMPControlPanelScript.ReInit",
+            "@2 show UIMPControlPanelScript",
+            "@2 call UITopSettingsPanelScript.ButtonActionExitToMainMenu",
+            Wait(100),
+            "show UINetworkConnectInfoPanelScript");
         Assert.Contains("Connected as HOST_STEAM with owner id 0", output);
         Assert.Contains("[player] UINetworkPanelScript #0 (GameObject UINetworkPanelScript) shows", output);
         Assert.Contains("You invited Player 2 to the lobby", output);
@@ -67,6 +75,9 @@ public class MultiplayerTests : IDisposable
         Assert.Equal(new[] { 3, 2 }, new[] { int.Parse(ids[1]) - int.Parse(ids[0]), int.Parse(ids[2]) - int.Parse(ids[1]) });
         Assert.Equal(Said(output, "player", "NTTimeManager.get_TimeAndDateString returned"), Said(output, "player 2", "NTTimeManager.get_TimeAndDateString returned"));
         Assert.Contains("0 script exceptions", Said(output, "player 2", "ran")[0]);
+        Assert.Equal(new[] { "\"Player 1\"", "\"Player 2\"", "\"-\"", "\"-\"" }, Said(output, "player", "  UIMPPlayerSlot.TextPlayerName:"));
+        Assert.Equal(Said(output, "player", "  UIMPPlayerSlot.TextPlayerName:"), Said(output, "player 2", "  UIMPPlayerSlot.TextPlayerName:"));
+        Assert.Contains("[player]   UINetworkConnectInfoPanelScript.textMsg: \"ui_network_connectinfo_msg_disconnect_ingame\"", output);
     }
 
     static string Wait(int frames) => new string('\n', frames - 1);
