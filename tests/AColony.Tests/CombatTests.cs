@@ -24,7 +24,8 @@ public class CombatTests
             .OrderBy(a => Vector3.Distance(At(a), from)).First();
         AIControllerAnimalHerd herd = (AIControllerAnimalHerd)animal.AIController;
         Vector3Int a0 = Creature.TryGetMoveControllerOfCreature(animal).GetCurrentTerrainBlock().TerrainBlockIndex;
-        Vector3Int near = TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[a0.x + 4, 40, a0.z]).TerrainBlockIndex;
+        // (on ground that the view sees, so a click there finds it)
+        Vector3Int near = Enumerable.Range(4, 8).Select(dx => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[a0.x + dx, 40, a0.z])).First(BuildTests.IsSeen).TerrainBlockIndex;
         game.Play(4, "uc1234", "cam save", $"npc t 0 {near.x} {near.y} {near.z}", $"goto {a0.x} {a0.y} {a0.z}");
 
         // the tool dragged over the ground around it (again where it walked out of the square)
@@ -35,6 +36,7 @@ public class CombatTests
                 Aim(Top(a0.x - 1, a0.z - 1)), "press 0", null, Aim(Top(a0.x + 1, a0.z + 1)), "release 0", null, "call ModeChangeManager.SetModeNull");
         }
         string text = game.Play(8, Aim(At(npc)), "click 0", null, Aim(At(animal)), "click 1", null, "show UINpcActionJobSelectPanelScript");
+        Assert.Same(npc, MainManager.MainPlayer.PlayerNpcController.CurrentCreature);
         int hunt = Order(text, "Hunt");
         Assert.True(hunt >= 0, text);
         StatusController npcStatus = npc.NpcStatusController;

@@ -94,12 +94,12 @@ public class SaveLoadTests
     public void SavedGameLoadsFromTheMainMenuAsItWas()
     {
         string name = "Colony " + DateTime.Now.Ticks;
-        // A stockpile dragged with the zone menu over 2x2 blocks beside the colonists' start; its menu's berries check mark refuses the berries.
-        TerrainBlock start = game.StartColonistBlocks[0];
-        Vector3Int zone = start.TerrainBlockIndex + new Vector3Int(-6, 0, -6);
-        game.Play(4, "uc1234", "cam save", $"goto {zone.x} {zone.y} {zone.z}");
+        // A stockpile dragged with the zone menu over two free blocks that the view sees; its menu's berries check mark refuses the berries.
+        TerrainBlock start = game.StartColonistBlocks[0], zone = BuildTests.FreeGround(-8, 2);
+        Vector3Int at = zone.TerrainBlockIndex;
+        game.Play(4, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}");
         game.Play(12, "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
-            Aim(-6, -6, start), "press 0", null, Aim(-5, -5, start), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose", Aim(-6, -6, start), "click 0", null);
+            Aim(0, 0, zone), "press 0", null, Aim(1, 0, zone), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose", Aim(0, 0, zone), "click 0", null);
         UnityEngine.Object[] heads = UnityEngine.Object.FindObjectsOfType(typeof(UIZoneMenuItemDictionarySectionHead));
         game.Play(2, "uiclick UIZoneMenuItemDictionarySectionHead " + Array.FindIndex(heads, h => ((UIZoneMenuItemDictionarySectionHead)h).uSec.ItemResourceType == ItemFunctions.ITEM_RESOURCE_TYPE.FOOD));
         object berries = typeof(UIZoneMenuItemDictionaryEntry).GetField("uiCheckMark", BindingFlags.NonPublic | BindingFlags.Instance)
