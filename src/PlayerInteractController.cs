@@ -159,7 +159,6 @@ public class PlayerInteractController : MonoBehaviour
             player.PlayerNpcController.CurrentCreature = creature;
             MainManager.UIManager.UICreatureGEOverviewPanelScript.gameObject.SetActive(true);
             MainManager.UIManager.UICreatureGEOverviewPanelScript.ReInit(creature);
-            MainManager.UIManager.UICreatureCSActionsPanelScript.ReInit(creature);
             MainManager.UIManager.UITopMainPanelScript.UITopWorkPanelScript.SetNpcSelected(creature as Npc);
         }
         else if (itemContainer != null)
