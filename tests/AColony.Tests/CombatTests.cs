@@ -17,7 +17,14 @@ public class CombatTests
     [Fact]
     public void ColonistOrderedToAttackAnAnimalFightsItToADeath()
     {
-        Npc npc = NpcManager.NpcsMainPlayer[0];
+        // a colonist that is not hungry (a hungry one keeps to its meal before an order), after
+        // a meal if need be
+        for (int i = 0; i < 40 && NpcManager.NpcsMainPlayer.All(n => n.NpcStatusController.StatusFoodController.IsHungry() || n.NpcJobController.CurrentJob is CreatureJobConsume); i++)
+        {
+            game.Play(100);
+        }
+        Npc npc = NpcManager.NpcsMainPlayer.First(n => !n.NpcStatusController.StatusFoodController.IsHungry() && !(n.NpcJobController.CurrentJob is CreatureJobConsume));
+        int index = NpcManager.NpcsMainPlayer.IndexOf(npc);
         Vector3 from = At(npc);
         Vector3Int home = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
         Animal animal = NpcManager.Animals.Where(a => a.AnimalStatusController.IsAlive() && a.AIController is AIControllerAnimalHerd h && h.State == AIControllerAnimalHerd.STATE.DEFAULT)
@@ -26,7 +33,7 @@ public class CombatTests
         Vector3Int a0 = Creature.TryGetMoveControllerOfCreature(animal).GetCurrentTerrainBlock().TerrainBlockIndex;
         // (on ground that the view sees, so a click there finds it)
         Vector3Int near = Enumerable.Range(4, 8).Select(dx => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[a0.x + dx, 40, a0.z])).First(BuildTests.IsSeen).TerrainBlockIndex;
-        game.Play(4, "uc1234", "cam save", $"npc t 0 {near.x} {near.y} {near.z}", $"goto {a0.x} {a0.y} {a0.z}");
+        game.Play(4, "uc1234", "cam save", $"npc t {index} {near.x} {near.y} {near.z}", $"goto {a0.x} {a0.y} {a0.z}");
 
         // the tool dragged over the ground around it (again where it walked out of the square)
         for (int i = 0; i < 3 && TerrainJobManager.CheckIfTerrainJobsHuntAnimalAlreadyExists(animal) == null; i++)
@@ -49,6 +56,6 @@ public class CombatTests
         Creature dead = animal.AnimalStatusController.IsDead() ? animal : npc;
         Assert.True(Creature.TryGetStatusControllerOfCreature(dead).IsDead());
         Assert.Contains(MainManager.ItemContainerManager.itemContainers.Values, c => c.ItemSlot.ItemUnit.ReferencedObject == dead);
-        game.Play(3, $"npc t 0 {home.x} {home.y} {home.z}", "cam load"); // back as the other tests find it
+        game.Play(3, $"npc t {index} {home.x} {home.y} {home.z}", "cam load"); // back as the other tests find it
     }
 }

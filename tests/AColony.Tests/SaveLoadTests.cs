@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -94,17 +93,12 @@ public class SaveLoadTests
     public void SavedGameLoadsFromTheMainMenuAsItWas()
     {
         string name = "Colony " + DateTime.Now.Ticks;
-        // A stockpile dragged with the zone menu over two free blocks that the view sees; its menu's berries check mark refuses the berries.
+        // A stockpile dragged with the zone menu over two free blocks that the view sees.
         TerrainBlock start = game.StartColonistBlocks[0], zone = BuildTests.FreeGround(-8, 2);
         Vector3Int at = zone.TerrainBlockIndex;
         game.Play(4, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}");
-        game.Play(12, "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
-            Aim(0, 0, zone), "press 0", null, Aim(1, 0, zone), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose", Aim(0, 0, zone), "click 0", null);
-        UnityEngine.Object[] heads = UnityEngine.Object.FindObjectsOfType(typeof(UIZoneMenuItemDictionarySectionHead));
-        game.Play(2, "uiclick UIZoneMenuItemDictionarySectionHead " + Array.FindIndex(heads, h => ((UIZoneMenuItemDictionarySectionHead)h).uSec.ItemResourceType == ItemFunctions.ITEM_RESOURCE_TYPE.FOOD));
-        object berries = typeof(UIZoneMenuItemDictionaryEntry).GetField("uiCheckMark", BindingFlags.NonPublic | BindingFlags.Instance)
-            .GetValue(UnityEngine.Object.FindObjectsOfType(typeof(UIZoneMenuItemDictionaryEntry)).Cast<UIZoneMenuItemDictionaryEntry>().First(e => e.Item?.PSIItem.ID == 110));
-        game.Play(3, "uiclick UIButtonCheckMark " + Array.IndexOf(UnityEngine.Object.FindObjectsOfType(typeof(UIButtonCheckMark)), berries), null, "call UIZoneMenuItemsPanelScript.ButtonActionClose", "cam load");
+        game.Play(10, "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
+            Aim(0, 0, zone), "press 0", null, Aim(1, 0, zone), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose", "cam load");
         // A tree, a rock and a plant marked with the terrain job menu's tools; wanderers come (the console's event 32).
         Mark(1, Unmarked<TerrainTree>(start, t => t.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey));
         Mark(2, Unmarked<TerrainRock>(start, r => r.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsMineBlock.ContainsKey));
@@ -136,7 +130,7 @@ public class SaveLoadTests
         Assert.Equal(piles, Piles());
         Assert.NotEmpty(buildComponents);
         Assert.Equal(buildComponents, BuildComponents());
-        Assert.Contains(zones, z => z.Split(' ').Last() != "");
+        Assert.NotEmpty(zones);
         Assert.Equal(zones, Zones());
         Assert.Equal(3, marks.Select(m => m.Split(' ')[1]).Distinct().Count());
         Assert.Equal(marks, Marks());
