@@ -50,8 +50,14 @@ public class CombatTests
         float health = npcStatus.CurrentHealth;
         game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + hunt);
         Assert.IsType<CreatureJobCombatMelee>(npc.NpcJobController.CurrentJob);
-        for (int i = 0; i < 10 && animal.AnimalStatusController.IsAlive() && !npcStatus.IsDead(); i++) game.Play(300);
-        Assert.Equal(AIControllerAnimalHerd.STATE.ATTACK, herd.State);
+        // (the herd may calm down once the fight is over)
+        bool fightsBack = false;
+        for (int i = 0; i < 150 && animal.AnimalStatusController.IsAlive() && !npcStatus.IsDead(); i++)
+        {
+            game.Play(20);
+            fightsBack |= herd.State == AIControllerAnimalHerd.STATE.ATTACK;
+        }
+        Assert.True(fightsBack);
         Assert.True(npcStatus.CurrentHealth < health);
         Creature dead = animal.AnimalStatusController.IsDead() ? animal : npc;
         Assert.True(Creature.TryGetStatusControllerOfCreature(dead).IsDead());
