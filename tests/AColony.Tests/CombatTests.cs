@@ -12,7 +12,7 @@ public class CombatTests
     public CombatTests(ChangedGame changed) => game = changed.Game;
 
     // A herd animal marked with the terrain-job menu's hunt tool: a selected colonist, ordered to
-    // hunt it by a right click on it, walks to it and hits it; the herd fights back, and the dead
+    // hunt it by a right click on it, walks to it and hits it until one of them dies; the dead
     // one leaves its corpse as an item.
     [Fact]
     public void ColonistOrderedToAttackAnAnimalFightsItToADeath()
@@ -29,7 +29,6 @@ public class CombatTests
         Vector3Int home = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
         Animal animal = NpcManager.Animals.Where(a => a.AnimalStatusController.IsAlive() && a.AIController is AIControllerAnimalHerd h && h.State == AIControllerAnimalHerd.STATE.DEFAULT)
             .OrderBy(a => Vector3.Distance(At(a), from)).First();
-        AIControllerAnimalHerd herd = (AIControllerAnimalHerd)animal.AIController;
         Vector3Int a0 = Creature.TryGetMoveControllerOfCreature(animal).GetCurrentTerrainBlock().TerrainBlockIndex;
         // (on ground that the view sees, so a click there finds it)
         Vector3Int near = Enumerable.Range(4, 8).Select(dx => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[a0.x + dx, 40, a0.z])).First(BuildTests.IsSeen).TerrainBlockIndex;
@@ -47,18 +46,13 @@ public class CombatTests
         int hunt = text.Split('\n').Where(l => l.Contains("textsJobs[]")).ToList().FindIndex(l => l.Contains("\"Hunt\""));
         Assert.True(hunt >= 0, text);
         StatusController npcStatus = npc.NpcStatusController;
-        float health = npcStatus.CurrentHealth;
         game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + hunt);
         Assert.IsType<CreatureJobCombatMelee>(npc.NpcJobController.CurrentJob);
-        // (the herd may calm down once the fight is over)
-        bool fightsBack = false;
+        // (whether the herd fights back is a chance draw of AIControllerAnimalHerd: not asserted)
         for (int i = 0; i < 150 && animal.AnimalStatusController.IsAlive() && !npcStatus.IsDead(); i++)
         {
             game.Play(20);
-            fightsBack |= herd.State == AIControllerAnimalHerd.STATE.ATTACK;
         }
-        Assert.True(fightsBack);
-        Assert.True(npcStatus.CurrentHealth < health);
         Creature dead = animal.AnimalStatusController.IsDead() ? animal : npc;
         Assert.True(Creature.TryGetStatusControllerOfCreature(dead).IsDead());
         Assert.Contains(MainManager.ItemContainerManager.itemContainers.Values, c => c.ItemSlot.ItemUnit.ReferencedObject == dead);
