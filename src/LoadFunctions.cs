@@ -143,11 +143,7 @@ public static class LoadFunctions
     {
         LoadTerrainJobs(saveData.SaveTerrainJobs.SaveTerrainJobsCutTree, terrainBlock => NpcJobBuildComponentAction.GetTerrainJobCutTree(MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainTree>(terrainBlock)));
         LoadTerrainJobs(saveData.SaveTerrainJobs.SaveTerrainJobsMineBlock, terrainBlock => NpcJobBuildComponentAction.GetTerrainJobMineBlock(MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainRock>(TF.TerrainBlockTopBlock(terrainBlock))));
-        LoadTerrainJobs(saveData.SaveTerrainJobs.SaveTerrainJobsCutPlant, terrainBlock =>
-        {
-            TerrainPlant terrainPlant = terrainBlock.TerrainChunk3Y.GetTerrainPlantAtTerrainBlock(terrainBlock);
-            return TerrainJobManager.TerrainJobsCutPlant[terrainPlant] = new TerrainJobCutPlant { TerrainPlant = terrainPlant };
-        });
+        LoadTerrainJobs(saveData.SaveTerrainJobs.SaveTerrainJobsCutPlant, terrainBlock => TerrainJobManager.GetTerrainJobCutPlant(terrainBlock.TerrainChunk3Y.GetTerrainPlantAtTerrainBlock(terrainBlock)));
     }
 
     private static void LoadTerrainJobs(List<SaveTerrainJob> saves, Func<TerrainBlock, TerrainJobBase> getTerrainJob)

@@ -152,7 +152,21 @@ public static class TerrainJobManager
     {
         NTSendTerrainJobsClient(infos.ConvertAll(info => info.TerrainBlock), isRemove, TerrainJobsCutPlant,
             terrainBlock => terrainBlock.TerrainChunk3Y == null ? null : terrainBlock.TerrainChunk3Y.GetTerrainPlantAtTerrainBlock(terrainBlock),
-            terrainPlant => TerrainJobsCutPlant[terrainPlant] = new TerrainJobCutPlant { TerrainPlant = terrainPlant });
+            GetTerrainJobCutPlant);
+    }
+
+    /// <summary>
+    /// The plant's cut job, made and registered when it has none.
+    /// </summary>
+    public static TerrainJobCutPlant GetTerrainJobCutPlant(TerrainPlant terrainPlant)
+    {
+        TerrainJobCutPlant terrainJob;
+        if (!TerrainJobsCutPlant.TryGetValue(terrainPlant, out terrainJob))
+        {
+            terrainJob = new TerrainJobCutPlant { TerrainPlant = terrainPlant };
+            TerrainJobsCutPlant[terrainPlant] = terrainJob;
+        }
+        return terrainJob;
     }
 
     /// <summary>

@@ -33,9 +33,9 @@ public class SaveLoadTests
         lines.Add("call UISaveLoadSlotPanelScript#" + slot + ".ButtonActionSelect");
         lines.Add(null);
         lines.Add("call UINetworkReadyPanelScript#2.ButtonActionReady");
-        lines.AddRange(new string[200]);
-        string text = game.Play(lines.Count, lines.ToArray());
-        // Plays on in short steps until the game runs or the load gave up.
+        string text = game.Play(lines.Count + 10, lines.ToArray());
+        // Plays on in short steps until the game runs or the load gave up (the colonists walk on
+        // from their saved places as soon as it runs).
         for (int i = 0; i < 100 && !NTSettings.IS_SCENE_LOADED && !text.Contains("ERROR in Loading"); i++)
         {
             text += game.Play(10);
@@ -141,7 +141,7 @@ public class SaveLoadTests
         foreach (Npc npc in NpcManager.NpcsMainPlayer)
         {
             Assert.Equal(npcs[NpcKey(npc)].Item2, npc.NpcJobController.NpcJobSections.Select(s => s.Priority + "/" + s.IsOn).ToArray());
-            Assert.True(Vector3.Distance(npcs[NpcKey(npc)].Item1, npc.transform.position) < 4f, NpcKey(npc) + " moved away");
+            Assert.True(Vector3.Distance(npcs[NpcKey(npc)].Item1, npc.transform.position) < 4f, NpcKey(npc) + " moved away from " + npcs[NpcKey(npc)].Item1 + " to " + npc.transform.position);
             // Food and sleep as saved, changed only by the game time since the save.
             Assert.InRange(npc.NpcStatusController.StatusFoodController.AchievedValue, npcs[NpcKey(npc)].Item3 - since * StatusFoodController.DECREASE_PER_MS - 0.5f, npcs[NpcKey(npc)].Item3 + 0.5f);
             Assert.InRange(npc.NpcStatusController.StatusSleepController.AchievedValue, npcs[NpcKey(npc)].Item4 - since * StatusSleepController.DECREASE_PER_MS - 0.5f,
