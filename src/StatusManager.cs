@@ -573,7 +573,7 @@ public static class StatusManager
 
 	/// <summary>
 	/// Console command: brings the colonist back to full health and the normal state, its effects
-	/// cleared.
+	/// cleared, out of its corpse.
 	/// </summary>
 	public static void AliveTest(Npc npc)
 	{
@@ -587,6 +587,15 @@ public static class StatusManager
 		npc.NpcStatusController.DamageByPoisoning = 0f;
 		npc.NpcStatusController.CurrentHealth = npc.NpcStatusController.MaxHealth;
 		SetState(npc.NpcStatusController, StatusController.STATE.NORMAL, KILLTYPE.TEST);
+		// It gets up where its corpse lies (hauled maybe), and the corpse's pile goes.
+		MoveController moveController = Creature.TryGetMoveControllerOfCreature(npc);
+		ItemContainer corpse = moveController.MoveControllerAsItemInfo.LinkedItemContainer;
+		if (corpse != null)
+		{
+			moveController.SetMoveControllerAsItem(null, null);
+			moveController.SetInstantForcedAt(corpse.TerrainBlock);
+			ItemCreator.DestroyItemContainerServer(corpse, ItemCreator.DESTROY_TYPE.REMOVED);
+		}
 	}
 
 	#endregion

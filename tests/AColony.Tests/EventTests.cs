@@ -107,7 +107,7 @@ public class GameOverTests
         Assert.Single(NpcManager.GetAllAliveNpcsOfOwner(owner));
         Assert.Empty(AIEventManager.GetAIEventsOfOwner<AIEventGameOver>(owner));
 
-        // The console brings the killed colonists back, for the tests that play on.
+        // The console brings the killed colonists back out of their corpses, for the tests that play on.
         var alive = new List<string>();
         foreach (Npc npc in killed)
         {
@@ -115,5 +115,6 @@ public class GameOverTests
         }
         game.Play(alive.Count + 60, alive.ToArray());
         Assert.Equal(killed.Length + 1, NpcManager.GetAllAliveNpcsOfOwner(owner).Count);
+        Assert.DoesNotContain(killed, npc => npc.NpcMoveController.MoveControllerAsItemInfo.IsAsItem);
     }
 }
