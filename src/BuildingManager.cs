@@ -469,10 +469,36 @@ public class BuildingManager : MonoBehaviour
     /// <summary>
     /// Server: the item's blueprint, owned by the player, on the block (the block a colonist stands
     /// in, over the ground), when every block of its footprint exists, stands on walkable ground
-    /// and holds nothing. Refused,
+    /// and holds nothing; the clients place it too (NetworkBuildComponentManager). Refused,
     /// nothing is placed and null is returned.
     /// </summary>
     public BuildComponentPre TryAddBuildComponentPreServer(ItemBuildComponent itemBuildComponent, TerrainBlock terrainBlock, BuildComponentBase.ROATATION_TYPE rotationType, int ownerID)
+    {
+        int ntIdentityID = -1;
+        BuildComponentPre buildComponentPre = TryAddBuildComponentPre(itemBuildComponent, terrainBlock, rotationType, ownerID, ref ntIdentityID);
+        if (buildComponentPre != null)
+        {
+            Vector3Int index = terrainBlock.TerrainBlockIndex;
+            NTS_BuildFurnitureInfoSingle ntsSingle = new NTS_BuildFurnitureInfoSingle { NTIdentidyID = ntIdentityID, TerrainBlockIndex = new NTS_TerrainBlock { X = (short)index.x, Y = (short)index.y, Z = (short)index.z } };
+            MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildFurnitureInfoTotalServer(new NTS_BuildFurnitureInfoTotal { TimeStamp = NTTimeManager.NTTimeGame, ItemID = itemBuildComponent.PSIItem.ID, OwnerID = ownerID, RotationType = rotationType, NTS_BuildFurnitureInfosSingle = new NTS_BuildFurnitureInfoSingle[] { ntsSingle } });
+        }
+        return buildComponentPre;
+    }
+
+    /// <summary>
+    /// Client: the blueprints the server placed, under the server's ids.
+    /// </summary>
+    public void TryAddBuildComponentPreClient(NTS_BuildFurnitureInfoTotal nts)
+    {
+        foreach (NTS_BuildFurnitureInfoSingle ntsSingle in nts.NTS_BuildFurnitureInfosSingle)
+        {
+            int ntIdentityID = ntsSingle.NTIdentidyID;
+            TerrainBlock terrainBlock = TF.GetTerrainBlockAtIndex(new Vector3Int(ntsSingle.TerrainBlockIndex.X, ntsSingle.TerrainBlockIndex.Y, ntsSingle.TerrainBlockIndex.Z));
+            TryAddBuildComponentPre(ItemDataBase.GetItemByID<ItemBuildComponent>(nts.ItemID), terrainBlock, nts.RotationType, nts.OwnerID, ref ntIdentityID);
+        }
+    }
+
+    private BuildComponentPre TryAddBuildComponentPre(ItemBuildComponent itemBuildComponent, TerrainBlock terrainBlock, BuildComponentBase.ROATATION_TYPE rotationType, int ownerID, ref int ntIdentityID)
     {
         if (itemBuildComponent == null || terrainBlock == null || itemBuildComponent.PSIBuildGeneral.PrefabBuildComponentPre == null)
         {
@@ -501,7 +527,7 @@ public class BuildingManager : MonoBehaviour
         buildComponentPre.ItemBuildComponent = itemBuildComponent;
         buildComponentPre.TerrainBlock = terrainBlock;
         buildComponentPre.RotationType = rotationType;
-        buildComponentPre.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(buildComponentPre, ownerID);
+        NTIdentityManager.CreateNTId_SC(ref buildComponentPre.NTIdentity, buildComponentPre, ownerID, ref ntIdentityID);
         buildComponentPre.Init();
         if (buildComponentPre is BuildComponentPreWall)
         {
@@ -549,9 +575,35 @@ public class BuildingManager : MonoBehaviour
     /// Server: a blueprint whose build progress is complete becomes its component on the same
     /// block and rotation, for the same owner; the blueprint is removed. The component blocks its
     /// footprint and runs its kind's own init. A move's blueprint takes the place of the component
-    /// moved, which goes, and keeps its settings.
+    /// moved, which goes, and keeps its settings. The clients build it too, under the same id.
     /// </summary>
     public BuildComponent BuildBuildComponentServer(BuildComponentPre buildComponentPre)
+    {
+        int ntIdentityIDPre = buildComponentPre.NTIdentity.ID;
+        int ntIdentityID = -1;
+        BuildComponent buildComponent = BuildBuildComponent(buildComponentPre, ref ntIdentityID);
+        NTS_NTIdentity ntsNTIdentity = new NTS_NTIdentity { ID = ntIdentityID, OwnerID = buildComponent.NTIdentity.OwnerID };
+        MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildBuildComponentServer(new NTS_BuildBuildComponent { TimeStamp = NTTimeManager.NTTimeGame, NTIdentidyIDsPre = new int[] { ntIdentityIDPre }, NTS_NTIdentities = new NTS_NTIdentity[] { ntsNTIdentity } });
+        return buildComponent;
+    }
+
+    /// <summary>
+    /// Client: the blueprints the server built become their components under the server's ids.
+    /// </summary>
+    public void BuildBuildComponentClient(NTS_BuildBuildComponent nts)
+    {
+        for (int i = 0; i < nts.NTIdentidyIDsPre.Length; i++)
+        {
+            BuildComponentPre buildComponentPre = NTIdentityManager.GetObjectAs<BuildComponentPre>(nts.NTIdentidyIDsPre[i]);
+            int ntIdentityID = nts.NTS_NTIdentities[i].ID;
+            if (buildComponentPre != null)
+            {
+                BuildBuildComponent(buildComponentPre, ref ntIdentityID);
+            }
+        }
+    }
+
+    private BuildComponent BuildBuildComponent(BuildComponentPre buildComponentPre, ref int ntIdentityID)
     {
         long timeStamp = NTTimeManager.NTTimeGame;
         ItemBuildComponent itemBuildComponent = buildComponentPre.ItemBuildComponent;
@@ -580,7 +632,7 @@ public class BuildingManager : MonoBehaviour
         buildComponent.ItemBuildComponent = itemBuildComponent;
         buildComponent.TerrainBlock = terrainBlock;
         buildComponent.RotationType = rotationType;
-        buildComponent.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(buildComponent, ownerID);
+        NTIdentityManager.CreateNTId_SC(ref buildComponent.NTIdentity, buildComponent, ownerID, ref ntIdentityID);
         buildComponent.InitBuildComponent(timeStamp);
         BuildComponentPrePowerCable buildComponentPrePowerCable = buildComponentPre as BuildComponentPrePowerCable;
         if (buildComponentPrePowerCable != null)

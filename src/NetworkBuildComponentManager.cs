@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Messages about single build components: items put in or taken out, deliveries to planned
+/// Messages about single build components: blueprints placed and built, items put in or taken out, deliveries to planned
 /// components, beds (type, linked npcs), craft job queues, power switches and reactor links.
 /// A player's request (Send...Client, or a Send without suffix that a client makes) goes to the
 /// server as an NTMC_ message; the server checks and applies it through the component's ...Server
@@ -28,6 +28,48 @@ public class NetworkBuildComponentManager : MonoBehaviour
     {
         NTSequenzedController.ResetToNull();
     }
+
+    #region Build
+
+    /// <summary>
+    /// Server: blueprints were placed (BuildingManager.TryAddBuildComponentPreServer).
+    /// </summary>
+    public void SendBuildFurnitureInfoTotalServer(NTS_BuildFurnitureInfoTotal nts)
+    {
+        NetworkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_BuildFurnitureInfoTotal { SequenzID = NTSequenzedController.CreateSequenzID(), NTS_BuildFurnitureInfoTotal = nts });
+    }
+
+    public void OnNTMS_BuildFurnitureInfoTotal(NTMS_BuildFurnitureInfoTotal ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_BuildFurnitureInfoTotalAction);
+    }
+
+    private void OnNTMS_BuildFurnitureInfoTotalAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        MainManager.BuildingManager.TryAddBuildComponentPreClient(((NTMS_BuildFurnitureInfoTotal)msg).NTS_BuildFurnitureInfoTotal);
+    }
+
+    /// <summary>
+    /// Server: blueprints were built (BuildingManager.BuildBuildComponentServer).
+    /// </summary>
+    public void SendBuildBuildComponentServer(NTS_BuildBuildComponent nts)
+    {
+        NetworkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_BuildBuildComponent { SequenzID = NTSequenzedController.CreateSequenzID(), NTS_BuildBuildComponent = nts });
+    }
+
+    public void OnNTMS_BuildBuildComponent(NTMS_BuildBuildComponent ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_BuildBuildComponentAction);
+    }
+
+    private void OnNTMS_BuildBuildComponentAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        MainManager.BuildingManager.BuildBuildComponentClient(((NTMS_BuildBuildComponent)msg).NTS_BuildBuildComponent);
+    }
+
+    #endregion Build
 
     #region Items
 

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Game settings the server decides for everybody: the AI difficulty, the end of the time of
-/// peace and the game speed. AIDifficultyManager (NTSpeedInterruptManager for the speed) applies a
-/// change on the server and sends it here; the other players replay it, in order. The sending side is static
+/// peace, the game speed and the weather. AIDifficultyManager (NTSpeedInterruptManager for the
+/// speed, WeatherManager for the weather) applies a change on the server and sends it here; the other players replay it, in order. The sending side is static
 /// because AIDifficultyManager is; NetworkMainManager holds the instance that receives.
 /// </summary>
 public class NetworkSettingsManager : MonoBehaviour
@@ -56,6 +56,14 @@ public class NetworkSettingsManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Server: the weather was set at once (the weather command).
+    /// </summary>
+    public static void SendWeatherChangeServer(NTS_WeatherChange nts)
+    {
+        SendToClients(new NTMS_WeatherChange { SequenzID = NTSequenzedControllerSend.CreateSequenzID(), NTS_WeatherChange = nts });
+    }
+
+    /// <summary>
     /// The server applied the change already: every other player gets it.
     /// </summary>
     private static void SendToClients(NTMessageBase msg)
@@ -98,5 +106,16 @@ public class NetworkSettingsManager : MonoBehaviour
     {
         NetworkMsgManager.PrintMsgLogClient(msgInfo);
         NTTimeManager.CurrentSpeedMode = ((NTMS_SetSpeedMode)msg).NTS_SetSpeedMode.SpeedMode;
+    }
+
+    public void OnNTMS_WeatherChange(NTMS_WeatherChange ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedControllerReceive.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_WeatherChangeAction);
+    }
+
+    private void OnNTMS_WeatherChangeAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        MainManager.WeatherManager.NTSetWeatherClient(((NTMS_WeatherChange)msg).NTS_WeatherChange);
     }
 }

@@ -6,7 +6,8 @@ using UnityEngine;
 /// the coming weathers with WeatherChangeController (from the world seed) and keeps the active
 /// one: its prefab is shown under this object, and its Weather values drive the wind
 /// (WindManager) and the sunlight (SunManager). The background music plays under it as well.
-/// NTSetWeatherServer (the weather command) sets one at once.
+/// NTSetWeatherServer (the weather command) sets one at once, and the clients set it too
+/// (NetworkSettingsManager, NTSetWeatherClient).
 /// </summary>
 public class WeatherManager : MonoBehaviour
 {
@@ -99,7 +100,19 @@ public class WeatherManager : MonoBehaviour
             return false;
         }
         SetWeather(weatherID, true);
+        NetworkSettingsManager.SendWeatherChangeServer(new NTS_WeatherChange { WeatherID = weatherID, TimeStampStart = NTTimeManager.NTTimeGame });
         return true;
+    }
+
+    /// <summary>
+    /// Client: the server set the weather at once; it is set here the same way.
+    /// </summary>
+    public void NTSetWeatherClient(NTS_WeatherChange nts)
+    {
+        if (WeatherChangeController.SetWeatherFromCommand(nts.WeatherID))
+        {
+            SetWeather(nts.WeatherID, true);
+        }
     }
 
     /// <summary>

@@ -17,11 +17,12 @@ public class MultiplayerTests : IDisposable
     // accepts in the Steam overlay, joins as the host's client and sees the panel; both ready, the
     // host readies the new game and both create the world, the same on both; an item spawn on the host and
     // one ordered from the client's console are seen on both; the control panel lists both players on
-    // both; the client leaves to the main menu and the host is told.
+    // both; the weather set and a wall built on the host are the client's too; the client leaves to
+    // the main menu and the host is told.
     [Fact]
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
-        string output = Start(3000,
+        string output = Start(7600,
             "call UIMainPanelScript.ButtonActionNewGame",
             "call UINetworkSteamPanelScript.ButtonActionCreateLobby",
             Wait(300),
@@ -56,6 +57,24 @@ public class MultiplayerTests : IDisposable
             "show UIMPControlPanelScript",
             "@2 call UIMPControlPanelScript.ReInit",
             "@2 show UIMPControlPanelScript",
+            "weather direct 1",
+            Wait(5),
+            "@2 call Weather.get_name",
+            "weather direct 0",
+            Wait(5),
+            "@2 call Weather.get_name",
+            string.Join("\n", Enumerable.Range(0, 12).Select(i => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i / 4} {6 + i % 4} WORK")),
+            "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu",
+            "call UIBuildMenuPanelScript.ButtonActionBuildComponentsConstruction",
+            "call UIItemSelectionSlotPanelScript.ButtonActionItem",
+            "mouse 760 400",
+            "press 0",
+            "mouse 1160 400",
+            "release 0",
+            "",
+            "call UIBuildMenuPanelScript.ButtonActionClose",
+            "item 100 40 96 40 96",
+            Wait(4500),
             "@2 call UITopSettingsPanelScript.ButtonActionExitToMainMenu",
             Wait(100),
             "show UINetworkConnectInfoPanelScript");
@@ -77,6 +96,13 @@ public class MultiplayerTests : IDisposable
         Assert.Contains("0 script exceptions", Said(output, "player 2", "ran")[0]);
         Assert.Equal(new[] { "\"Player 1\"", "\"Player 2\"", "\"-\"", "\"-\"" }, Said(output, "player", "  UIMPPlayerSlot.TextPlayerName:"));
         Assert.Equal(Said(output, "player", "  UIMPPlayerSlot.TextPlayerName:"), Said(output, "player 2", "  UIMPPlayerSlot.TextPlayerName:"));
+        // the weather set on the host (rain, then sun) is the client's; the wall's blueprints placed
+        // on the host lie on the client too, and a wall the host's colonists built stands on both
+        Assert.Equal(new[] { "weather_rain(Clone)", "weather_sunny(Clone)" }, Said(output, "player 2", "Weather.get_name returned"));
+        var placed = Regex.Matches(output, @"Blueprint build_wall placed at (.*)").GroupBy(m => m.Groups[1].Value);
+        Assert.NotEmpty(placed);
+        Assert.All(placed, p => Assert.Equal(2, p.Count()));
+        Assert.Contains(Regex.Matches(output, @"Built build_wall at (.*)").GroupBy(m => m.Groups[1].Value), b => b.Count() == 2);
         Assert.Contains("[player]   UINetworkConnectInfoPanelScript.textMsg: \"ui_network_connectinfo_msg_disconnect_ingame\"", output);
     }
 
