@@ -287,10 +287,12 @@ public static class StatusManager
 			IsInBed = CreatureJobOffState.IsInBed(creature)
 		};
 		MainManager.NpcManager.SetCreatureMainStatusUpdate(creature, nts);
+		NTS_ItemContainersSpawn ntsItemContainersSpawn = default(NTS_ItemContainersSpawn);
 		if (newState == StatusController.STATE.DEAD)
 		{
-			MainManager.ItemContainerManager.CreateItemContainersDeadCreature(creature, Creature.TryGetMoveControllerOfCreature(creature).GetCurrentTerrainBlock(), creature.NTIdentity.OwnerID, true);
+			ntsItemContainersSpawn = MainManager.ItemContainerManager.CreateItemContainersDeadCreature(creature, Creature.TryGetMoveControllerOfCreature(creature).GetCurrentTerrainBlock(), creature.NTIdentity.OwnerID, true);
 		}
+		MainManager.NetworkMainManager.NetworkStatusManager.SendCreatureMainStatusUpdateServer(new NTS_CreatureMainStatusUpdate { NTIdentityIDCreature = creature.NTIdentity.ID, NTS_CreatureStatusState = nts, NTS_ItemContainersSpawn = ntsItemContainersSpawn });
 	}
 
 	#endregion
