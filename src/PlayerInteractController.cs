@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// What a click of the player does in the world: the normal selection, or placing a multiplayer
-/// ping banner (MPCONTROL) of a type (default, attack, defend) for the other players. It also
+/// ping banner (MPCONTROL) of a type (default, attack, defend) for the other players: a left click
+/// on the ground pings there, once the cooldown is over (NetworkPlayerManager). It also
 /// remembers the rock whose menu is open, so the menu can close when the rock goes.
 /// Each frame the mouse ray of the main camera gives the block under the mouse, and the blocks
 /// under it when a button went down and up (what the tools' drags are made of). With no tool
@@ -122,6 +123,13 @@ public class PlayerInteractController : MonoBehaviour
         if (Input.GetMouseButtonUp(0) || Input.GetMouseButtonUp(1))
         {
             TerrainBlockUp = TerrainBlockOver;
+        }
+        AIPlayerStateManager.SyncTimerCDNextMPControl.UpdateAsync();
+        if (Mode == MODE.MPCONTROL && Input.GetMouseButtonDown(0) && TerrainBlockOver != null && AIPlayerStateManager.SyncTimerCDNextMPControl.Check())
+        {
+            AIPlayerStateManager.SyncTimerCDNextMPControl.SetMin();
+            MainManager.NetworkMainManager.NetworkPlayerManager.SendAIMPControlPingClient(hit.point, MPControlType);
+            SetMode(MODE.NORMAL);
         }
         if (Mode != MODE.NORMAL || MainManager.ModeChangeManager.Mode != ModeChangeManager.MODE.NULL)
         {

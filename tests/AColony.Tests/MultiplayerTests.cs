@@ -17,12 +17,12 @@ public class MultiplayerTests : IDisposable
     // accepts in the Steam overlay, joins as the host's client and sees the panel; both ready, the
     // host readies the new game and both create the world, the same on both; an item spawn on the host and
     // one ordered from the client's console are seen on both; the control panel lists both players on
-    // both; the weather set and a wall built on the host are the client's too; the client leaves to
-    // the main menu and the host is told.
+    // both, and a ping of either is shown to both; the weather set and a wall built on the host are the
+    // client's too; the client leaves to the main menu and the host is told.
     [Fact]
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
-        string output = Start(7600,
+        string output = Start(7700,
             "call UIMainPanelScript.ButtonActionNewGame",
             "call UINetworkSteamPanelScript.ButtonActionCreateLobby",
             Wait(300),
@@ -57,6 +57,13 @@ public class MultiplayerTests : IDisposable
             "show UIMPControlPanelScript",
             "@2 call UIMPControlPanelScript.ReInit",
             "@2 show UIMPControlPanelScript",
+            "call UIMPControlPanelScript.ButtonActionPing 1",
+            "mouse 960 400",
+            "click 0",
+            "@2 call UIMPControlPanelScript.ButtonActionPing 2",
+            "@2 mouse 960 400",
+            "@2 click 0",
+            Wait(5),
             "weather direct 1",
             Wait(5),
             "@2 call Weather.get_name",
@@ -96,6 +103,9 @@ public class MultiplayerTests : IDisposable
         Assert.Contains("0 script exceptions", Said(output, "player 2", "ran")[0]);
         Assert.Equal(new[] { "\"Player 1\"", "\"Player 2\"", "\"-\"", "\"-\"" }, Said(output, "player", "  UIMPPlayerSlot.TextPlayerName:"));
         Assert.Equal(Said(output, "player", "  UIMPPlayerSlot.TextPlayerName:"), Said(output, "player 2", "  UIMPPlayerSlot.TextPlayerName:"));
+        // an attack ping of the host and a defend ping of the client are shown to both
+        Assert.Equal(2, Regex.Matches(output, @"Ping ATTACK of Player 1 at \(").Count);
+        Assert.Equal(2, Regex.Matches(output, @"Ping DEFEND of Player 2 at \(").Count);
         // the weather set on the host (rain, then sun) is the client's; the wall's blueprints placed
         // on the host lie on the client too, and a wall the host's colonists built stands on both
         Assert.Equal(new[] { "weather_rain(Clone)", "weather_sunny(Clone)" }, Said(output, "player 2", "Weather.get_name returned"));
