@@ -475,26 +475,41 @@ public class BuildingManager : MonoBehaviour
     public BuildComponentPre TryAddBuildComponentPreServer(ItemBuildComponent itemBuildComponent, TerrainBlock terrainBlock, BuildComponentBase.ROATATION_TYPE rotationType, int ownerID)
     {
         int ntIdentityID = -1;
-        BuildComponentPre buildComponentPre = TryAddBuildComponentPre(itemBuildComponent, terrainBlock, rotationType, ownerID, ref ntIdentityID);
+        return SendBuildComponentPreServer(TryAddBuildComponentPre(itemBuildComponent, terrainBlock, rotationType, ownerID, ref ntIdentityID));
+    }
+
+    /// <summary>
+    /// Server: a blueprint placed here goes to the clients (a power cable's as well).
+    /// </summary>
+    private static BuildComponentPre SendBuildComponentPreServer(BuildComponentPre buildComponentPre)
+    {
         if (buildComponentPre != null)
         {
-            Vector3Int index = terrainBlock.TerrainBlockIndex;
-            NTS_BuildFurnitureInfoSingle ntsSingle = new NTS_BuildFurnitureInfoSingle { NTIdentidyID = ntIdentityID, TerrainBlockIndex = new NTS_TerrainBlock { X = (short)index.x, Y = (short)index.y, Z = (short)index.z } };
-            MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildFurnitureInfoTotalServer(new NTS_BuildFurnitureInfoTotal { TimeStamp = NTTimeManager.NTTimeGame, ItemID = itemBuildComponent.PSIItem.ID, OwnerID = ownerID, RotationType = rotationType, NTS_BuildFurnitureInfosSingle = new NTS_BuildFurnitureInfoSingle[] { ntsSingle } });
+            Vector3Int index = buildComponentPre.TerrainBlock.TerrainBlockIndex;
+            NTS_BuildFurnitureInfoSingle ntsSingle = new NTS_BuildFurnitureInfoSingle { NTIdentidyID = buildComponentPre.NTIdentity.ID, TerrainBlockIndex = new NTS_TerrainBlock { X = (short)index.x, Y = (short)index.y, Z = (short)index.z } };
+            MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildFurnitureInfoTotalServer(new NTS_BuildFurnitureInfoTotal { TimeStamp = NTTimeManager.NTTimeGame, ItemID = buildComponentPre.ItemBuildComponent.PSIItem.ID, OwnerID = buildComponentPre.NTIdentity.OwnerID, RotationType = buildComponentPre.RotationType, NTS_BuildFurnitureInfosSingle = new NTS_BuildFurnitureInfoSingle[] { ntsSingle } });
         }
         return buildComponentPre;
     }
 
     /// <summary>
-    /// Client: the blueprints the server placed, under the server's ids.
+    /// Client: the blueprints the server placed (power cables' too), under the server's ids.
     /// </summary>
     public void TryAddBuildComponentPreClient(NTS_BuildFurnitureInfoTotal nts)
     {
+        ItemBuildComponent itemBuildComponent = ItemDataBase.GetItemByID<ItemBuildComponent>(nts.ItemID);
         foreach (NTS_BuildFurnitureInfoSingle ntsSingle in nts.NTS_BuildFurnitureInfosSingle)
         {
             int ntIdentityID = ntsSingle.NTIdentidyID;
             TerrainBlock terrainBlock = TF.GetTerrainBlockAtIndex(new Vector3Int(ntsSingle.TerrainBlockIndex.X, ntsSingle.TerrainBlockIndex.Y, ntsSingle.TerrainBlockIndex.Z));
-            TryAddBuildComponentPre(ItemDataBase.GetItemByID<ItemBuildComponent>(nts.ItemID), terrainBlock, nts.RotationType, nts.OwnerID, ref ntIdentityID);
+            if (itemBuildComponent.PSIBuildGeneral.BuildTypeArea == BUILD_TYPE_TYPE.POWER_CABLE)
+            {
+                TryAddBuildComponentPrePowerCable(itemBuildComponent, terrainBlock, nts.OwnerID, ref ntIdentityID);
+            }
+            else
+            {
+                TryAddBuildComponentPre(itemBuildComponent, terrainBlock, nts.RotationType, nts.OwnerID, ref ntIdentityID);
+            }
         }
     }
 
@@ -546,9 +561,17 @@ public class BuildingManager : MonoBehaviour
     /// <summary>
     /// Server: a power cable's blueprint, owned by the player, lying in the block over walkable
     /// ground where no cable or cable blueprint lies yet. A cable blocks nothing, so components
-    /// stand on it. Refused, null is returned.
+    /// stand on it; the clients place it too. Refused, null is returned.
     /// </summary>
     public BuildComponentPrePowerCable TryAddBuildComponentPrePowerCableServer(ItemBuildComponent itemBuildComponent, TerrainBlock terrainBlock, int ownerID)
+    {
+        int ntIdentityID = -1;
+        BuildComponentPrePowerCable buildComponentPre = TryAddBuildComponentPrePowerCable(itemBuildComponent, terrainBlock, ownerID, ref ntIdentityID);
+        SendBuildComponentPreServer(buildComponentPre);
+        return buildComponentPre;
+    }
+
+    private BuildComponentPrePowerCable TryAddBuildComponentPrePowerCable(ItemBuildComponent itemBuildComponent, TerrainBlock terrainBlock, int ownerID, ref int ntIdentityID)
     {
         TerrainBlock ground = TF.TerrainBlockBottomBlock(terrainBlock);
         if (ground == null || !ground.IsWalkable || BuildPowerManager.GetTerrainBlockPowerCableDataOfEntry(terrainBlock, DIRECTION_TYPE.TOP) != null
@@ -561,7 +584,7 @@ public class BuildingManager : MonoBehaviour
         BuildComponentPrePowerCable buildComponentPre = gameObject.GetComponent<BuildComponentPrePowerCable>();
         buildComponentPre.ItemBuildComponent = itemBuildComponent;
         buildComponentPre.TerrainBlock = terrainBlock;
-        buildComponentPre.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(buildComponentPre, ownerID);
+        NTIdentityManager.CreateNTId_SC(ref buildComponentPre.NTIdentity, buildComponentPre, ownerID, ref ntIdentityID);
         buildComponentPre.BuildPowerCableInfoSingle = new BuildPowerCableInfoSingle { TerrainBlock = terrainBlock, OwnerID = ownerID, OffSet = itemBuildComponent.PSIBuildGeneral.OffSet };
         buildComponentPre.Init();
         BuildPreManager.AddBuildComponentPre(buildComponentPre);

@@ -79,6 +79,11 @@ public class MultiplayerTests : IDisposable
             "mouse 1160 400",
             "release 0",
             "",
+            "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower",
+            "call UIItemSelectionSlotPanelScript#3.ButtonActionItem",
+            "mouse 960 300",
+            "click 0",
+            "",
             "call UIBuildMenuPanelScript.ButtonActionClose",
             "item 100 40 96 40 96",
             Wait(4500),
@@ -107,10 +112,11 @@ public class MultiplayerTests : IDisposable
         Assert.Equal(2, Regex.Matches(output, @"Ping ATTACK of Player 1 at \(").Count);
         Assert.Equal(2, Regex.Matches(output, @"Ping DEFEND of Player 2 at \(").Count);
         // the weather set on the host (rain, then sun) is the client's; the wall's blueprints placed
-        // on the host lie on the client too, and a wall the host's colonists built stands on both
+        // and a power cable's on the host lie on the client too, and a wall the host's colonists built
+        // stands on both
         Assert.Equal(new[] { "weather_rain(Clone)", "weather_sunny(Clone)" }, Said(output, "player 2", "Weather.get_name returned"));
-        var placed = Regex.Matches(output, @"Blueprint build_wall placed at (.*)").GroupBy(m => m.Groups[1].Value);
-        Assert.NotEmpty(placed);
+        var placed = Regex.Matches(output, @"Blueprint (build_wall|build_power_cable) placed at .*").GroupBy(m => m.Value);
+        Assert.Equal(new[] { "build_power_cable", "build_wall" }, placed.Select(p => p.First().Groups[1].Value).Distinct().OrderBy(k => k));
         Assert.All(placed, p => Assert.Equal(2, p.Count()));
         Assert.Contains(Regex.Matches(output, @"Built build_wall at (.*)").GroupBy(m => m.Groups[1].Value), b => b.Count() == 2);
         Assert.Contains("[player]   UINetworkConnectInfoPanelScript.textMsg: \"ui_network_connectinfo_msg_disconnect_ingame\"", output);
