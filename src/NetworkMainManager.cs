@@ -263,6 +263,7 @@ public class NetworkMainManager : MonoBehaviour
         NetworkNpcJobManager.ResetToNull();
         NetworkNpcManager.ResetToNull();
         NetworkBuildComponentManager.ResetToNull();
+        NetworkBuildingManager.ResetToNull();
         NetworkTerrainZoneManager.ResetToNull();
         NetworkStatusManager.ResetToNull();
         NetworkCombatManager.ResetToNull();

@@ -22,7 +22,7 @@ public class MultiplayerTests : IDisposable
     [Fact]
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
-        string output = Start(7700,
+        string output = Start(7800,
             "call UIMainPanelScript.ButtonActionNewGame",
             "call UINetworkSteamPanelScript.ButtonActionCreateLobby",
             Wait(300),
@@ -84,7 +84,16 @@ public class MultiplayerTests : IDisposable
             "mouse 960 300",
             "click 0",
             "",
+            "call UIBuildMenuPanelScript.ButtonActionDestroyBuildComponent",
+            "call UIBuildMenuPanelScript.ButtonActionDestroyModeBlocks",
+            "mouse 740 400",
+            "press 0",
+            "mouse 800 400",
+            "release 0",
+            "",
             "call UIBuildMenuPanelScript.ButtonActionClose",
+            Wait(5),
+            string.Join("\n", Enumerable.Range(0, 30).Select(i => (i < 15 ? "" : "@2 ") + $"call BuildComponentPreWall#{i % 15}.get_name")),
             "item 100 40 96 40 96",
             Wait(4500),
             "@2 call UITopSettingsPanelScript.ButtonActionExitToMainMenu",
@@ -112,12 +121,16 @@ public class MultiplayerTests : IDisposable
         Assert.Equal(2, Regex.Matches(output, @"Ping ATTACK of Player 1 at \(").Count);
         Assert.Equal(2, Regex.Matches(output, @"Ping DEFEND of Player 2 at \(").Count);
         // the weather set on the host (rain, then sun) is the client's; the wall's blueprints placed
-        // and a power cable's on the host lie on the client too, and a wall the host's colonists built
-        // stands on both
+        // and a power cable's on the host lie on the client too, those torn down there go on both, and
+        // a wall the host's colonists built stands on both
         Assert.Equal(new[] { "weather_rain(Clone)", "weather_sunny(Clone)" }, Said(output, "player 2", "Weather.get_name returned"));
         var placed = Regex.Matches(output, @"Blueprint (build_wall|build_power_cable) placed at .*").GroupBy(m => m.Value);
         Assert.Equal(new[] { "build_power_cable", "build_wall" }, placed.Select(p => p.First().Groups[1].Value).Distinct().OrderBy(k => k));
         Assert.All(placed, p => Assert.Equal(2, p.Count()));
+        // the wall's blueprints dragged over in the tear-down mode are gone on both
+        string[] left = Said(output, "player", "BuildComponentPreWall.get_name returned");
+        Assert.InRange(left.Length, 0, placed.Count() - 2);
+        Assert.Equal(left, Said(output, "player 2", "BuildComponentPreWall.get_name returned"));
         Assert.Contains(Regex.Matches(output, @"Built build_wall at (.*)").GroupBy(m => m.Groups[1].Value), b => b.Count() == 2);
         Assert.Contains("[player]   UINetworkConnectInfoPanelScript.textMsg: \"ui_network_connectinfo_msg_disconnect_ingame\"", output);
     }
