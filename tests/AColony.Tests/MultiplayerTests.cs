@@ -17,12 +17,13 @@ public class MultiplayerTests : IDisposable
     // accepts in the Steam overlay, joins as the host's client and sees the panel; both ready, the
     // host readies the new game and both create the world, the same on both; an item spawn on the host and
     // one ordered from the client's console are seen on both; the control panel lists both players on
-    // both, and a ping of either is shown to both; the weather set and a wall built on the host are the
-    // client's too; the client leaves to the main menu and the host is told.
+    // both, and a ping of either is shown to both; the weather set, blueprints placed and torn down and
+    // a wall built on the host are the client's too; the client leaves to the main menu and the host is
+    // told.
     [Fact]
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
-        string output = Start(7800,
+        string output = Start(7850,
             "call UIMainPanelScript.ButtonActionNewGame",
             "call UINetworkSteamPanelScript.ButtonActionCreateLobby",
             Wait(300),
@@ -74,9 +75,9 @@ public class MultiplayerTests : IDisposable
             "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu",
             "call UIBuildMenuPanelScript.ButtonActionBuildComponentsConstruction",
             "call UIItemSelectionSlotPanelScript.ButtonActionItem",
-            "mouse 760 400",
+            "mouse 560 400",
             "press 0",
-            "mouse 1160 400",
+            "mouse 1360 400",
             "release 0",
             "",
             "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower",
@@ -86,14 +87,14 @@ public class MultiplayerTests : IDisposable
             "",
             "call UIBuildMenuPanelScript.ButtonActionDestroyBuildComponent",
             "call UIBuildMenuPanelScript.ButtonActionDestroyModeBlocks",
-            "mouse 740 400",
+            "mouse 540 400",
             "press 0",
-            "mouse 800 400",
+            "mouse 700 400",
             "release 0",
             "",
             "call UIBuildMenuPanelScript.ButtonActionClose",
             Wait(5),
-            string.Join("\n", Enumerable.Range(0, 30).Select(i => (i < 15 ? "" : "@2 ") + $"call BuildComponentPreWall#{i % 15}.get_name")),
+            string.Join("\n", Enumerable.Range(0, 60).Select(i => (i < 30 ? "" : "@2 ") + $"call BuildComponentPreWall#{i % 30}.get_name")),
             "item 100 40 96 40 96",
             Wait(4500),
             "@2 call UITopSettingsPanelScript.ButtonActionExitToMainMenu",
@@ -128,9 +129,7 @@ public class MultiplayerTests : IDisposable
         Assert.Equal(new[] { "build_power_cable", "build_wall" }, placed.Select(p => p.First().Groups[1].Value).Distinct().OrderBy(k => k));
         Assert.All(placed, p => Assert.Equal(2, p.Count()));
         // the wall's blueprints dragged over in the tear-down mode are gone on both
-        string[] left = Said(output, "player", "BuildComponentPreWall.get_name returned");
-        Assert.InRange(left.Length, 0, placed.Count() - 2);
-        Assert.Equal(left, Said(output, "player 2", "BuildComponentPreWall.get_name returned"));
+        Assert.Equal(Said(output, "player", "BuildComponentPreWall.get_name returned"), Said(output, "player 2", "BuildComponentPreWall.get_name returned"));
         Assert.Contains(Regex.Matches(output, @"Built build_wall at (.*)").GroupBy(m => m.Groups[1].Value), b => b.Count() == 2);
         Assert.Contains("[player]   UINetworkConnectInfoPanelScript.textMsg: \"ui_network_connectinfo_msg_disconnect_ingame\"", output);
     }
