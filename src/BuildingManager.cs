@@ -469,10 +469,51 @@ public class BuildingManager : MonoBehaviour
     /// <summary>
     /// Server: the item's blueprint, owned by the player, on the block (the block a colonist stands
     /// in, over the ground), when every block of its footprint exists, stands on walkable ground
-    /// and holds nothing. Refused,
+    /// and holds nothing; the clients place it too (NetworkBuildComponentManager). Refused,
     /// nothing is placed and null is returned.
     /// </summary>
     public BuildComponentPre TryAddBuildComponentPreServer(ItemBuildComponent itemBuildComponent, TerrainBlock terrainBlock, BuildComponentBase.ROATATION_TYPE rotationType, int ownerID)
+    {
+        int ntIdentityID = -1;
+        return SendBuildComponentPreServer(TryAddBuildComponentPre(itemBuildComponent, terrainBlock, rotationType, ownerID, ref ntIdentityID));
+    }
+
+    /// <summary>
+    /// Server: a blueprint placed here goes to the clients (a power cable's as well).
+    /// </summary>
+    private static BuildComponentPre SendBuildComponentPreServer(BuildComponentPre buildComponentPre)
+    {
+        if (buildComponentPre != null)
+        {
+            Vector3Int index = buildComponentPre.TerrainBlock.TerrainBlockIndex;
+            NTS_BuildFurnitureInfoSingle ntsSingle = new NTS_BuildFurnitureInfoSingle { NTIdentidyID = buildComponentPre.NTIdentity.ID, TerrainBlockIndex = new NTS_TerrainBlock { X = (short)index.x, Y = (short)index.y, Z = (short)index.z } };
+            MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildFurnitureInfoTotalServer(new NTS_BuildFurnitureInfoTotal { TimeStamp = NTTimeManager.NTTimeGame, ItemID = buildComponentPre.ItemBuildComponent.PSIItem.ID, OwnerID = buildComponentPre.NTIdentity.OwnerID, RotationType = buildComponentPre.RotationType, NTS_BuildFurnitureInfosSingle = new NTS_BuildFurnitureInfoSingle[] { ntsSingle } });
+        }
+        return buildComponentPre;
+    }
+
+    /// <summary>
+    /// Client: the blueprints the server placed (power cables' too), under the server's ids.
+    /// </summary>
+    public void TryAddBuildComponentPreClient(NTS_BuildFurnitureInfoTotal nts)
+    {
+        ItemBuildComponent itemBuildComponent = ItemDataBase.GetItemByID<ItemBuildComponent>(nts.ItemID);
+        foreach (NTS_BuildFurnitureInfoSingle ntsSingle in nts.NTS_BuildFurnitureInfosSingle)
+        {
+            int ntIdentityID = ntsSingle.NTIdentidyID;
+            TerrainBlock terrainBlock = TF.GetTerrainBlockAtIndex(new Vector3Int(ntsSingle.TerrainBlockIndex.X, ntsSingle.TerrainBlockIndex.Y, ntsSingle.TerrainBlockIndex.Z));
+            if (itemBuildComponent.PSIBuildGeneral.BuildTypeArea == BUILD_TYPE_TYPE.POWER_CABLE)
+            {
+                TryAddBuildComponentPrePowerCable(itemBuildComponent, terrainBlock, nts.OwnerID, ref ntIdentityID);
+            }
+            else
+            {
+                TryAddBuildComponentPre(itemBuildComponent, terrainBlock, nts.RotationType, nts.OwnerID, ref ntIdentityID);
+            }
+        }
+    }
+
+    private BuildComponentPre TryAddBuildComponentPre(ItemBuildComponent itemBuildComponent, TerrainBlock terrainBlock, BuildComponentBase.ROATATION_TYPE rotationType, int ownerID, ref int ntIdentityID)
     {
         if (itemBuildComponent == null || terrainBlock == null || itemBuildComponent.PSIBuildGeneral.PrefabBuildComponentPre == null)
         {
@@ -501,7 +542,7 @@ public class BuildingManager : MonoBehaviour
         buildComponentPre.ItemBuildComponent = itemBuildComponent;
         buildComponentPre.TerrainBlock = terrainBlock;
         buildComponentPre.RotationType = rotationType;
-        buildComponentPre.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(buildComponentPre, ownerID);
+        NTIdentityManager.CreateNTId_SC(ref buildComponentPre.NTIdentity, buildComponentPre, ownerID, ref ntIdentityID);
         buildComponentPre.Init();
         if (buildComponentPre is BuildComponentPreWall)
         {
@@ -520,9 +561,17 @@ public class BuildingManager : MonoBehaviour
     /// <summary>
     /// Server: a power cable's blueprint, owned by the player, lying in the block over walkable
     /// ground where no cable or cable blueprint lies yet. A cable blocks nothing, so components
-    /// stand on it. Refused, null is returned.
+    /// stand on it; the clients place it too. Refused, null is returned.
     /// </summary>
     public BuildComponentPrePowerCable TryAddBuildComponentPrePowerCableServer(ItemBuildComponent itemBuildComponent, TerrainBlock terrainBlock, int ownerID)
+    {
+        int ntIdentityID = -1;
+        BuildComponentPrePowerCable buildComponentPre = TryAddBuildComponentPrePowerCable(itemBuildComponent, terrainBlock, ownerID, ref ntIdentityID);
+        SendBuildComponentPreServer(buildComponentPre);
+        return buildComponentPre;
+    }
+
+    private BuildComponentPrePowerCable TryAddBuildComponentPrePowerCable(ItemBuildComponent itemBuildComponent, TerrainBlock terrainBlock, int ownerID, ref int ntIdentityID)
     {
         TerrainBlock ground = TF.TerrainBlockBottomBlock(terrainBlock);
         if (ground == null || !ground.IsWalkable || BuildPowerManager.GetTerrainBlockPowerCableDataOfEntry(terrainBlock, DIRECTION_TYPE.TOP) != null
@@ -535,7 +584,7 @@ public class BuildingManager : MonoBehaviour
         BuildComponentPrePowerCable buildComponentPre = gameObject.GetComponent<BuildComponentPrePowerCable>();
         buildComponentPre.ItemBuildComponent = itemBuildComponent;
         buildComponentPre.TerrainBlock = terrainBlock;
-        buildComponentPre.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(buildComponentPre, ownerID);
+        NTIdentityManager.CreateNTId_SC(ref buildComponentPre.NTIdentity, buildComponentPre, ownerID, ref ntIdentityID);
         buildComponentPre.BuildPowerCableInfoSingle = new BuildPowerCableInfoSingle { TerrainBlock = terrainBlock, OwnerID = ownerID, OffSet = itemBuildComponent.PSIBuildGeneral.OffSet };
         buildComponentPre.Init();
         BuildPreManager.AddBuildComponentPre(buildComponentPre);
@@ -549,9 +598,35 @@ public class BuildingManager : MonoBehaviour
     /// Server: a blueprint whose build progress is complete becomes its component on the same
     /// block and rotation, for the same owner; the blueprint is removed. The component blocks its
     /// footprint and runs its kind's own init. A move's blueprint takes the place of the component
-    /// moved, which goes, and keeps its settings.
+    /// moved, which goes, and keeps its settings. The clients build it too, under the same id.
     /// </summary>
     public BuildComponent BuildBuildComponentServer(BuildComponentPre buildComponentPre)
+    {
+        int ntIdentityIDPre = buildComponentPre.NTIdentity.ID;
+        int ntIdentityID = -1;
+        BuildComponent buildComponent = BuildBuildComponent(buildComponentPre, ref ntIdentityID);
+        NTS_NTIdentity ntsNTIdentity = new NTS_NTIdentity { ID = ntIdentityID, OwnerID = buildComponent.NTIdentity.OwnerID };
+        MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildBuildComponentServer(new NTS_BuildBuildComponent { TimeStamp = NTTimeManager.NTTimeGame, NTIdentidyIDsPre = new int[] { ntIdentityIDPre }, NTS_NTIdentities = new NTS_NTIdentity[] { ntsNTIdentity } });
+        return buildComponent;
+    }
+
+    /// <summary>
+    /// Client: the blueprints the server built become their components under the server's ids.
+    /// </summary>
+    public void BuildBuildComponentClient(NTS_BuildBuildComponent nts)
+    {
+        for (int i = 0; i < nts.NTIdentidyIDsPre.Length; i++)
+        {
+            BuildComponentPre buildComponentPre = NTIdentityManager.GetObjectAs<BuildComponentPre>(nts.NTIdentidyIDsPre[i]);
+            int ntIdentityID = nts.NTS_NTIdentities[i].ID;
+            if (buildComponentPre != null)
+            {
+                BuildBuildComponent(buildComponentPre, ref ntIdentityID);
+            }
+        }
+    }
+
+    private BuildComponent BuildBuildComponent(BuildComponentPre buildComponentPre, ref int ntIdentityID)
     {
         long timeStamp = NTTimeManager.NTTimeGame;
         ItemBuildComponent itemBuildComponent = buildComponentPre.ItemBuildComponent;
@@ -580,7 +655,7 @@ public class BuildingManager : MonoBehaviour
         buildComponent.ItemBuildComponent = itemBuildComponent;
         buildComponent.TerrainBlock = terrainBlock;
         buildComponent.RotationType = rotationType;
-        buildComponent.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(buildComponent, ownerID);
+        NTIdentityManager.CreateNTId_SC(ref buildComponent.NTIdentity, buildComponent, ownerID, ref ntIdentityID);
         buildComponent.InitBuildComponent(timeStamp);
         BuildComponentPrePowerCable buildComponentPrePowerCable = buildComponentPre as BuildComponentPrePowerCable;
         if (buildComponentPrePowerCable != null)

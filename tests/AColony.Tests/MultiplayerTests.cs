@@ -17,11 +17,13 @@ public class MultiplayerTests : IDisposable
     // accepts in the Steam overlay, joins as the host's client and sees the panel; both ready, the
     // host readies the new game and both create the world, the same on both; an item spawn on the host and
     // one ordered from the client's console are seen on both; the control panel lists both players on
-    // both; the client leaves to the main menu and the host is told.
+    // both, and a ping of either is shown to both; the weather set, blueprints placed and torn down and
+    // a wall built on the host are the client's too; the client leaves to the main menu and the host is
+    // told.
     [Fact]
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
-        string output = Start(3000,
+        string output = Start(7850,
             "call UIMainPanelScript.ButtonActionNewGame",
             "call UINetworkSteamPanelScript.ButtonActionCreateLobby",
             Wait(300),
@@ -56,6 +58,45 @@ public class MultiplayerTests : IDisposable
             "show UIMPControlPanelScript",
             "@2 call UIMPControlPanelScript.ReInit",
             "@2 show UIMPControlPanelScript",
+            "call UIMPControlPanelScript.ButtonActionPing 1",
+            "mouse 960 400",
+            "click 0",
+            "@2 call UIMPControlPanelScript.ButtonActionPing 2",
+            "@2 mouse 960 400",
+            "@2 click 0",
+            Wait(5),
+            "weather direct 1",
+            Wait(5),
+            "@2 call Weather.get_name",
+            "weather direct 0",
+            Wait(5),
+            "@2 call Weather.get_name",
+            string.Join("\n", Enumerable.Range(0, 12).Select(i => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i / 4} {6 + i % 4} WORK")),
+            "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu",
+            "call UIBuildMenuPanelScript.ButtonActionBuildComponentsConstruction",
+            "call UIItemSelectionSlotPanelScript.ButtonActionItem",
+            "mouse 560 400",
+            "press 0",
+            "mouse 1360 400",
+            "release 0",
+            "",
+            "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower",
+            "call UIItemSelectionSlotPanelScript#3.ButtonActionItem",
+            "mouse 960 300",
+            "click 0",
+            "",
+            "call UIBuildMenuPanelScript.ButtonActionDestroyBuildComponent",
+            "call UIBuildMenuPanelScript.ButtonActionDestroyModeBlocks",
+            "mouse 540 400",
+            "press 0",
+            "mouse 700 400",
+            "release 0",
+            "",
+            "call UIBuildMenuPanelScript.ButtonActionClose",
+            Wait(5),
+            string.Join("\n", Enumerable.Range(0, 60).Select(i => (i < 30 ? "" : "@2 ") + $"call BuildComponentPreWall#{i % 30}.get_name")),
+            "item 100 40 96 40 96",
+            Wait(4500),
             "@2 call UITopSettingsPanelScript.ButtonActionExitToMainMenu",
             Wait(100),
             "show UINetworkConnectInfoPanelScript");
@@ -77,6 +118,19 @@ public class MultiplayerTests : IDisposable
         Assert.Contains("0 script exceptions", Said(output, "player 2", "ran")[0]);
         Assert.Equal(new[] { "\"Player 1\"", "\"Player 2\"", "\"-\"", "\"-\"" }, Said(output, "player", "  UIMPPlayerSlot.TextPlayerName:"));
         Assert.Equal(Said(output, "player", "  UIMPPlayerSlot.TextPlayerName:"), Said(output, "player 2", "  UIMPPlayerSlot.TextPlayerName:"));
+        // an attack ping of the host and a defend ping of the client are shown to both
+        Assert.Equal(2, Regex.Matches(output, @"Ping ATTACK of Player 1 at \(").Count);
+        Assert.Equal(2, Regex.Matches(output, @"Ping DEFEND of Player 2 at \(").Count);
+        // the weather set on the host (rain, then sun) is the client's; the wall's blueprints placed
+        // and a power cable's on the host lie on the client too, those torn down there go on both, and
+        // a wall the host's colonists built stands on both
+        Assert.Equal(new[] { "weather_rain(Clone)", "weather_sunny(Clone)" }, Said(output, "player 2", "Weather.get_name returned"));
+        var placed = Regex.Matches(output, @"Blueprint (build_wall|build_power_cable) placed at .*").GroupBy(m => m.Value);
+        Assert.Equal(new[] { "build_power_cable", "build_wall" }, placed.Select(p => p.First().Groups[1].Value).Distinct().OrderBy(k => k));
+        Assert.All(placed, p => Assert.Equal(2, p.Count()));
+        // the wall's blueprints dragged over in the tear-down mode are gone on both
+        Assert.Equal(Said(output, "player", "BuildComponentPreWall.get_name returned"), Said(output, "player 2", "BuildComponentPreWall.get_name returned"));
+        Assert.Contains(Regex.Matches(output, @"Built build_wall at (.*)").GroupBy(m => m.Groups[1].Value), b => b.Count() == 2);
         Assert.Contains("[player]   UINetworkConnectInfoPanelScript.textMsg: \"ui_network_connectinfo_msg_disconnect_ingame\"", output);
     }
 
