@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -18,31 +17,13 @@ public class CombatTests
     [Fact]
     public void ColonistOrderedToAttackAnAnimalFightsItToADeath()
     {
-        var (npc, animal, index, home) = OrderToHunt(game);
-        StatusController npcStatus = npc.NpcStatusController;
-        // (whether the herd fights back is a chance draw of AIControllerAnimalHerd: not asserted)
-        for (int i = 0; i < 150 && animal.AnimalStatusController.IsAlive() && !npcStatus.IsDead(); i++)
-        {
-            game.Play(20);
-        }
-        Creature dead = animal.AnimalStatusController.IsDead() ? animal : npc;
-        Assert.True(Creature.TryGetStatusControllerOfCreature(dead).IsDead());
-        Assert.Contains(MainManager.ItemContainerManager.itemContainers.Values, c => c.ItemSlot.ItemUnit.ReferencedObject == dead);
-        game.Play(3, $"npc t {index} {home.x} {home.y} {home.z}", "cam load"); // back as the other tests find it
-    }
-
-    // The view saved (`cam load` gives it back); a colonist moved beside the nearest calm herd
-    // animal, the animal marked with the hunt tool, the colonist selected and ordered to hunt it.
-    internal static (Npc npc, Animal animal, int index, Vector3Int home) OrderToHunt(StartedGame game)
-    {
-        // a living colonist that is not hungry (a hungry one keeps to its meal before an order),
-        // after a meal if need be
-        List<Npc> alive = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID);
-        for (int i = 0; i < 40 && alive.All(n => n.NpcStatusController.StatusFoodController.IsHungry() || n.NpcJobController.CurrentJob is CreatureJobConsume); i++)
+        // a colonist that is not hungry (a hungry one keeps to its meal before an order), after
+        // a meal if need be
+        for (int i = 0; i < 40 && NpcManager.NpcsMainPlayer.All(n => n.NpcStatusController.StatusFoodController.IsHungry() || n.NpcJobController.CurrentJob is CreatureJobConsume); i++)
         {
             game.Play(100);
         }
-        Npc npc = alive.First(n => !n.NpcStatusController.StatusFoodController.IsHungry() && !(n.NpcJobController.CurrentJob is CreatureJobConsume));
+        Npc npc = NpcManager.NpcsMainPlayer.First(n => !n.NpcStatusController.StatusFoodController.IsHungry() && !(n.NpcJobController.CurrentJob is CreatureJobConsume));
         int index = NpcManager.NpcsMainPlayer.IndexOf(npc);
         Vector3 from = At(npc);
         Vector3Int home = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
@@ -64,8 +45,17 @@ public class CombatTests
         Assert.Same(npc, MainManager.MainPlayer.PlayerNpcController.CurrentCreature);
         int hunt = text.Split('\n').Where(l => l.Contains("textsJobs[]")).ToList().FindIndex(l => l.Contains("\"Hunt\""));
         Assert.True(hunt >= 0, text);
+        StatusController npcStatus = npc.NpcStatusController;
         game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + hunt);
         Assert.IsType<CreatureJobCombatMelee>(npc.NpcJobController.CurrentJob);
-        return (npc, animal, index, home);
+        // (whether the herd fights back is a chance draw of AIControllerAnimalHerd: not asserted)
+        for (int i = 0; i < 150 && animal.AnimalStatusController.IsAlive() && !npcStatus.IsDead(); i++)
+        {
+            game.Play(20);
+        }
+        Creature dead = animal.AnimalStatusController.IsDead() ? animal : npc;
+        Assert.True(Creature.TryGetStatusControllerOfCreature(dead).IsDead());
+        Assert.Contains(MainManager.ItemContainerManager.itemContainers.Values, c => c.ItemSlot.ItemUnit.ReferencedObject == dead);
+        game.Play(3, $"npc t {index} {home.x} {home.y} {home.z}", "cam load"); // back as the other tests find it
     }
 }
