@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 // Two players on this machine: the player (stubs/Player) as a child process with --players 2, each game
@@ -15,15 +16,16 @@ public class MultiplayerTests : IDisposable
     // The host opens a new game's network panel and creates a lobby; alone there it waits (it does not
     // ready itself and leave the panel); it invites the second user from the panel's friends, who
     // accepts in the Steam overlay, joins as the host's client and sees the panel; both ready, the
-    // host readies the new game and both create the world, the same on both; an item spawn on the host and
-    // one ordered from the client's console are seen on both; the control panel lists both players on
-    // both, and a ping of either is shown to both; the weather set, blueprints placed and torn down and
-    // a wall built on the host are the client's too; the client leaves to the main menu and the host is
-    // told.
+    // host readies the new game and both create the world, the same on both; the client clicks its own
+    // colonists where they stand and orders them by a right click to the ground beside, where they go on
+    // both; an item spawn on the host and one ordered from the client's console are seen on both; the
+    // control panel lists both players on both, and a ping of either is shown to both; the weather set,
+    // blueprints placed and torn down and a wall built on the host are the client's too; the client
+    // leaves to the main menu and the host is told.
     [Fact]
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
-        string output = Start(7850,
+        string output = Start(7865,
             "call UIMainPanelScript.ButtonActionNewGame",
             "call UINetworkSteamPanelScript.ButtonActionCreateLobby",
             Wait(300),
@@ -39,7 +41,17 @@ public class MultiplayerTests : IDisposable
             "call UINewGameScenarioPanelScript.SelectColonists 0",
             "call UINewGamePanelScript.ButtonActionReady",
             "@2 call UINewGamePanelScript.ButtonActionReady",
-            Wait(1200),
+            Wait(300),
+            // the client's colonists stand by its start, at the left of the middle of its view, until they wander off
+            string.Join("\n", new[] { 0, 30, 60, -30 }.SelectMany(y => new[] { -40, -80, -120 }.Select(x =>
+                $"@2 mouse {960 + x} {540 + y}\n@2 click 0\n@2 mouse 1300 540\n@2 click 1\n@2 call UINpcActionJobSelectPanelScript.ButtonActionJob 0"))),
+            Wait(500),
+            "@2 mouse 1300 540",
+            "@2 click 0",
+            "",
+            "@2 show UICreatureGEOverviewPanelScript",
+            string.Join("\n", Enumerable.Range(3, 3).Select(i => $"call NpcMoveController#{i}.GetCurrentPosition\n@2 call NpcMoveController#{i}.GetCurrentPosition")),
+            Wait(340),
             "call NTIdentityManager.GetNTIdentityID_SERVER",
             "@2 call NTIdentityManager.GetNTIdentityID_SERVER",
             "call NTTimeManager.get_TimeAndDateString",
@@ -116,6 +128,14 @@ public class MultiplayerTests : IDisposable
         Assert.Equal(new[] { 3, 2 }, new[] { int.Parse(ids[1]) - int.Parse(ids[0]), int.Parse(ids[2]) - int.Parse(ids[1]) });
         Assert.Equal(Said(output, "player", "NTTimeManager.get_TimeAndDateString returned"), Said(output, "player 2", "NTTimeManager.get_TimeAndDateString returned"));
         Assert.Contains("0 script exceptions", Said(output, "player 2", "ran")[0]);
+        // the client's own colonists, clicked where they stand, are sent by its right click to the ground
+        // beside: one stands there on the client, and the host has them where the client has them
+        Assert.Contains("[player 2] UICreatureGEOverviewPanelScript #0 (GameObject UICreatureGEOverviewPanelScript) shows", output);
+        // (within half a block: one may still step about when they are asked)
+        var stands = Said(output, "player 2", "NpcMoveController.GetCurrentPosition returned").Select(Position).ToArray();
+        var hostStands = Said(output, "player", "NpcMoveController.GetCurrentPosition returned").Select(Position).ToArray();
+        Assert.Equal(3, stands.Length);
+        Assert.All(stands.Zip(hostStands), s => Assert.True(Vector3.Distance(s.First, s.Second) < 0.5f, s.ToString()));
         Assert.Equal(new[] { "\"Player 1\"", "\"Player 2\"", "\"-\"", "\"-\"" }, Said(output, "player", "  UIMPPlayerSlot.TextPlayerName:"));
         Assert.Equal(Said(output, "player", "  UIMPPlayerSlot.TextPlayerName:"), Said(output, "player 2", "  UIMPPlayerSlot.TextPlayerName:"));
         // an attack ping of the host and a defend ping of the client are shown to both
@@ -132,6 +152,12 @@ public class MultiplayerTests : IDisposable
         Assert.Equal(Said(output, "player", "BuildComponentPreWall.get_name returned"), Said(output, "player 2", "BuildComponentPreWall.get_name returned"));
         Assert.Contains(Regex.Matches(output, @"Built build_wall at (.*)").GroupBy(m => m.Groups[1].Value), b => b.Count() == 2);
         Assert.Contains("[player]   UINetworkConnectInfoPanelScript.textMsg: \"ui_network_connectinfo_msg_disconnect_ingame\"", output);
+    }
+
+    static Vector3 Position(string said)
+    {
+        float[] p = said.Trim('(', ')').Split(", ").Select(f => float.Parse(f, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        return new Vector3(p[0], p[1], p[2]);
     }
 
     static string Wait(int frames) => new string('\n', frames - 1);
