@@ -522,7 +522,7 @@ public static class MainCommandManager
 				// The cast throws when the id is not an expiring mood item, so such ids fail
 				// before anything is added.
 				ItemSMExpire itemSM = (ItemSMExpire)ItemDataBase.GetItemSMByID(smID);
-				MoodManager.TryADDSMSelf(npc.NpcStatusController, smID, NTTimeManager.NTTimeGame, SMBase.CAUSEOBJECTTYPE.NULL, -1, int.MinValue);
+				MoodManager.NTSendADDSMServer(npc.NpcStatusController, smID, NTTimeManager.NTTimeGame, SMBase.CAUSEOBJECTTYPE.NULL, -1, int.MinValue);
 			}
 			return true;
 		}

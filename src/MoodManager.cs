@@ -134,6 +134,20 @@ public static class MoodManager
 	}
 
 	/// <summary>
+	/// Server: adds a mood that only the server decides (what a colonist ate, the console) and sends
+	/// it to the clients, which add it with TryADDSMSelf.
+	/// </summary>
+	public static bool NTSendADDSMServer(StatusController statusController, int smID, long timeStamp, SMBase.CAUSEOBJECTTYPE causeObjectType, int causeID, int value)
+	{
+		bool isAdded = TryADDSMSelf(statusController, smID, timeStamp, causeObjectType, causeID, value);
+		if (isAdded)
+		{
+			MainManager.NetworkMainManager.NetworkStatusManager.SendSMTemporaryServer(new NTS_SMTemporary { NTIdentityIDObject = NTIdentityManager.GetIDOfObject(statusController.ReferencedObject), SMIDServer = smID, SMIDClient = -1, ItemID = smID, MoodValue = value, NTCauseType = (byte)causeObjectType, NTCauseObjectID = causeID });
+		}
+		return isAdded;
+	}
+
+	/// <summary>
 	/// Removes every entry of the mood from the creature; true when one was there.
 	/// </summary>
 	public static bool TryRemoveSM(StatusController statusController, int smID)

@@ -130,28 +130,39 @@ public static class StatusManager
 		{
 			return;
 		}
-		long timeStamp = NTTimeManager.NTTimeGame;
 		SEState state = GetSEState(statusController);
-		state.Injuries.Add(new SEInjury
-		{
-			ItemSEInjury = itemSEInjury,
-			BodyPartID = bodyPartID,
-			BleedingDamagePerMinute = bleedingDamagePerMinute,
-			TimeStampBleedingEnd = timeStamp + (long)(bleedingTime * MS_PER_MINUTE),
-			TimeStampRecovered = timeStamp + (long)(recoverTime * MS_PER_MINUTE),
-			MedicateValue = medicateValue
-		});
 		state.LastDamageDealer = damageDealer;
 		state.LastKillType = killType;
 		state.LastSEID = itemSEInjury == null ? -1 : itemSEInjury.ID;
 
-		NpcAttributeManager.NTAddSkillToNpcCheckServerToClient(ntsSkill);
+		AICF.AICF_StatusControllerDamageActionServer(statusController.ReferencedObject, damageDealer, damage + directBleedDamage);
+		NTS_SEInjuryAdd nts = new NTS_SEInjuryAdd { TimeStamp = NTTimeManager.NTTimeGame, NTIdentityIDObject = NTIdentityManager.GetIDOfObject(statusController.ReferencedObject), SEID = state.LastSEID, BodyPartID = (byte)bodyPartID, Damage = damage, BleedingDamageDirect = directBleedDamage, BleedingDamagePerMinute = bleedingDamagePerMinute, BleedingTime = bleedingTime, RecoverTime = recoverTime, NTS_NpcSkillSyncInfo = ntsSkill };
+		NTAddSEInjury(statusController, nts, itemSEInjury, medicateValue);
+		MainManager.NetworkMainManager.NetworkStatusManager.SendSEInjuryAddServer(nts);
+		CheckHealth(statusController, killType, bailout);
+	}
 
-		float total = damage + directBleedDamage;
-		AICF.AICF_StatusControllerDamageActionServer(statusController.ReferencedObject, damageDealer, total);
+	/// <summary>
+	/// Server and clients: the injury's entry (its bleeding and recovery from its time stamp), the
+	/// attacker's skill gain and the direct damage off the creature's health.
+	/// </summary>
+	public static void NTAddSEInjury(CreatureStatusController statusController, NTS_SEInjuryAdd nts, ItemSEInjury itemSEInjury, float medicateValue)
+	{
+		GetSEState(statusController).Injuries.Add(new SEInjury
+		{
+			ItemSEInjury = itemSEInjury,
+			BodyPartID = nts.BodyPartID,
+			BleedingDamagePerMinute = nts.BleedingDamagePerMinute,
+			TimeStampBleedingEnd = nts.TimeStamp + (long)(nts.BleedingTime * MS_PER_MINUTE),
+			TimeStampRecovered = nts.TimeStamp + (long)(nts.RecoverTime * MS_PER_MINUTE),
+			MedicateValue = medicateValue
+		});
+
+		NpcAttributeManager.NTAddSkillToNpcCheckServerToClient(nts.NTS_NpcSkillSyncInfo);
+
+		float total = nts.Damage + nts.BleedingDamageDirect;
 		statusController.CurrentHealth -= total;
 		statusController.DamageByInjury += total;
-		CheckHealth(statusController, killType, bailout);
 	}
 
 	/// <summary>
@@ -324,14 +335,23 @@ public static class StatusManager
 			}
 			foreach (int smID in itemConsumable.PSIConsume.CausingSMs)
 			{
-				MoodManager.TryADDSMSelf(statusController, smID, NTTimeManager.NTTimeGame, SMBase.CAUSEOBJECTTYPE.NULL, -1, int.MinValue);
+				MoodManager.NTSendADDSMServer(statusController, smID, NTTimeManager.NTTimeGame, SMBase.CAUSEOBJECTTYPE.NULL, -1, int.MinValue);
 			}
 			TryAddDietMood(statusController.ReferencedObject as Npc, item as ItemFood);
 		}
 		if (isFood || isDrink || isGround || itemConsumable != null)
 		{
 			statusController.StatusFoodController.AddFood(minutes * MS_PER_MINUTE * StatusFoodController.DECREASE_PER_MS);
+			SendFoodServer(statusController, item, isFood, isDrink, false);
 		}
+	}
+
+	/// <summary>
+	/// Server: the creature's food value after it ate goes to the clients.
+	/// </summary>
+	private static void SendFoodServer(CreatureStatusController statusController, Item item, bool isFood, bool isDrink, bool isAnimal)
+	{
+		MainManager.NetworkMainManager.NetworkStatusManager.SendSEConsumeControllerUpdateServer(new NTS_SEConsumeControllerUpdate { TimeStamp = NTTimeManager.NTTimeGame, NTIdentityIDObject = NTIdentityManager.GetIDOfObject(statusController.ReferencedObject), NewValue = statusController.StatusFoodController.AchievedValue, ItemConsumableID = item == null ? -1 : item.PSIItem.ID, IsFood = isFood, IsDrink = isDrink, IsAnimal = isAnimal });
 	}
 
 	/// <summary>
@@ -365,7 +385,7 @@ public static class StatusManager
 		{
 			return;
 		}
-		MoodManager.TryADDSMSelf(npc.NpcStatusController, smID, NTTimeManager.NTTimeGame, SMBase.CAUSEOBJECTTYPE.NULL, -1, int.MinValue);
+		MoodManager.NTSendADDSMServer(npc.NpcStatusController, smID, NTTimeManager.NTTimeGame, SMBase.CAUSEOBJECTTYPE.NULL, -1, int.MinValue);
 		MoodIndicationManager.TryAddMoodIndicatorToNpc(npc, isMeat ? MoodIndicationManager.MI_TYPE.EATEN_MEAT : MoodIndicationManager.MI_TYPE.EATEN_VEGETABLES);
 	}
 
@@ -377,6 +397,7 @@ public static class StatusManager
 		if (statusController != null)
 		{
 			statusController.StatusFoodController.AddFood(minutes * MS_PER_MINUTE * StatusFoodController.DECREASE_PER_MS);
+			SendFoodServer(statusController, null, true, false, true);
 		}
 	}
 
@@ -390,6 +411,15 @@ public static class StatusManager
 		{
 			return;
 		}
+		NTSERestControllerUpdate(statusController, type, comfort, healingFactor);
+		MainManager.NetworkMainManager.NetworkStatusManager.SendSERestControllerUpdateServer(new NTS_SERestControllerUpdate { TimeStamp = NTTimeManager.NTTimeGame, NTIdentityIDObject = NTIdentityManager.GetIDOfObject(statusController.ReferencedObject), Type = (byte)type, Type2 = (byte)comfort, HealingFactor = healingFactor });
+	}
+
+	/// <summary>
+	/// Server and clients: the stay type, comfort (Type2 on the network) and healing factor.
+	/// </summary>
+	public static void NTSERestControllerUpdate(CreatureStatusController statusController, SE_STAY_CONTROLLER_UPDATE_TYPE type, float comfort, float healingFactor)
+	{
 		SEState state = GetSEState(statusController);
 		state.StayType = type;
 		state.Comfort = comfort;
@@ -407,6 +437,15 @@ public static class StatusManager
 		{
 			return;
 		}
+		NTMedicate(patient, medicineValue, radiationRemoveValue, seIDRadiation);
+		MainManager.NetworkMainManager.NetworkStatusManager.SendSEMedicateServer(new NTS_SEMedicate { TimeStamp = NTTimeManager.NTTimeGame, NTIdentityIDObject = NTIdentityManager.GetIDOfObject(patient.ReferencedObject), MedicateValue = medicineValue, MedicatePoisoningValue = radiationRemoveValue, SEID = seIDRadiation, NTS_NpcSkillSyncInfo = NTS_NpcSkillSyncInfo.Null() });
+	}
+
+	/// <summary>
+	/// Server and clients: the treatment's healing, stopped bleedings and lowered radiation.
+	/// </summary>
+	public static void NTMedicate(CreatureStatusController patient, float medicineValue, float radiationRemoveValue, int seIDRadiation)
+	{
 		long timeStamp = NTTimeManager.NTTimeGame;
 		SEState state = GetSEState(patient);
 
