@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -25,7 +26,13 @@ public sealed class ChildPlayer : IDisposable
     /// Runs the player for the frames (and further arguments), fed the input (one line a frame, an
     /// empty one a frame of waiting); gives its output and its log.
     /// </summary>
-    public string Run(int frames, string input, params string[] arguments)
+    public string Run(int frames, string input, params string[] arguments) => Run(frames, input, null, arguments);
+
+    /// <summary>
+    /// As Run, the further input (when answer gives one for a line the player said) fed after it:
+    /// the player waits for it.
+    /// </summary>
+    public string Run(int frames, string input, Func<string, string> answer, params string[] arguments)
     {
         var info = new ProcessStartInfo("dotnet")
         {
@@ -40,13 +47,26 @@ public sealed class ChildPlayer : IDisposable
         foreach (string a in arguments) info.ArgumentList.Add(a);
         using (Process p = Process.Start(info))
         {
-            Task<string> output = p.StandardOutput.ReadToEndAsync(), log = p.StandardError.ReadToEndAsync();
+            var output = new StringBuilder();
+            p.OutputDataReceived += (_, e) =>
+            {
+                if (e.Data == null) return;
+                string more = answer?.Invoke(e.Data);
+                lock (output) output.AppendLine(e.Data);
+                if (more == null) return;
+                answer = null;
+                p.StandardInput.Write(more);
+                p.StandardInput.Close();
+            };
+            Task<string> log = p.StandardError.ReadToEndAsync();
             p.StandardInput.Write(input);
-            p.StandardInput.Close();
+            p.StandardInput.Flush();
+            if (answer == null) p.StandardInput.Close();
+            p.BeginOutputReadLine();
             if (!p.WaitForExit(300000)) p.Kill(true);
             p.WaitForExit();
             Assert.Equal(0, p.ExitCode);
-            return output.Result + log.Result;
+            lock (output) return output + log.Result;
         }
     }
 

@@ -26,22 +26,7 @@ public class MultiplayerTests : IDisposable
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
         string output = Start(7865,
-            "call UIMainPanelScript.ButtonActionNewGame",
-            "call UINetworkSteamPanelScript.ButtonActionCreateLobby",
-            Wait(300),
-            "show UINetworkPanelScript",
-            "uiclick UIButton 3",
-            Wait(20),
-            "@2 steam accept 0",
-            Wait(100),
-            "@2 show UINetworkPanelScript",
-            "call UINetworkReadyPanelScript.ButtonActionReady",
-            "@2 call UINetworkReadyPanelScript.ButtonActionReady",
-            Wait(300),
-            "call UINewGameScenarioPanelScript.SelectColonists 0",
-            "call UINewGamePanelScript.ButtonActionReady",
-            "@2 call UINewGamePanelScript.ButtonActionReady",
-            Wait(300),
+            string.Join("\n", NewWorld),
             // the client's colonists stand by its start, at the left of the middle of its view, until they wander off
             string.Join("\n", new[] { 0, 30, 60, -30 }.SelectMany(y => new[] { -40, -80, -120 }.Select(x =>
                 $"@2 mouse {960 + x} {540 + y}\n@2 click 0\n@2 mouse 1300 540\n@2 click 1\n@2 call UINpcActionJobSelectPanelScript.ButtonActionJob 0"))),
@@ -155,6 +140,49 @@ public class MultiplayerTests : IDisposable
         Assert.True(built.Count == 0 || built.Any(b => b.Count() == 2), string.Join(", ", built.Select(b => b.Key + " x" + b.Count())));
         Assert.Contains("[player]   UINetworkConnectInfoPanelScript.textMsg: \"ui_network_connectinfo_msg_disconnect_ingame\"", output);
     }
+
+    // The host creates a lobby, invites the second user, who accepts; both ready and create the world.
+    static readonly string[] NewWorld =
+    {
+        "call UIMainPanelScript.ButtonActionNewGame",
+        "call UINetworkSteamPanelScript.ButtonActionCreateLobby",
+        Wait(300),
+        "show UINetworkPanelScript",
+        "uiclick UIButton 3",
+        Wait(20),
+        "@2 steam accept 0",
+        Wait(100),
+        "@2 show UINetworkPanelScript",
+        "call UINetworkReadyPanelScript.ButtonActionReady",
+        "@2 call UINetworkReadyPanelScript.ButtonActionReady",
+        Wait(300),
+        "call UINewGameScenarioPanelScript.SelectColonists 0",
+        "call UINewGamePanelScript.ButtonActionReady",
+        "@2 call UINewGamePanelScript.ButtonActionReady",
+        Wait(300)
+    };
+
+    // A mood the host's console adds (sm add) to every colonist, the world's last six objects at its
+    // start, is theirs on the client too: the mood in a colonist's panel on the client rises by it.
+    [Fact]
+    public void MoodAddedOnTheHostIsTheClientsToo()
+    {
+        string panels = string.Join("\n", Enumerable.Range(0, 5).Select(i => $"@2 mouse {880 + 40 * i} 540\n@2 click 0\n\n@2 show UICreatureGEOverviewPanelScript")) + "\n";
+        string output = player.Run(1500, new string('\n', 200) + string.Join("\n", NewWorld) + "\nuc1234\ncall NTIdentityManager.GetNTIdentityID_SERVER\n" + panels,
+            line => !line.StartsWith("[player] NTIdentityManager.GetNTIdentityID_SERVER returned ") ? null
+                : string.Join("\n", Enumerable.Range(1, 6).Select(k => $"sm add {int.Parse(line.Split(' ').Last()) - k} 300")) + Wait(10) + "\n" + panels,
+            "--players", "2");
+        int at = output.IndexOf("[player] input: sm add");
+        Assert.True(at > 0, "no sm add");
+        Assert.Equal(6, Regex.Matches(output, "Playercommand executed").Count);
+        var before = Moods(output.Substring(0, at));
+        Assert.Contains(Moods(output.Substring(at)), m => before.Any(b => b.Age == m.Age && m.Mood > b.Mood));
+    }
+
+    // The client's colonist panels: the age and mood of each shown.
+    static (string Age, int Mood)[] Moods(string output) =>
+        Regex.Matches(output, @"^\[player 2\]   UICreatureGEOverviewPanelScript\.textDebug: "".*?Mood: (-?\d+)\|(?:.*\n)*?\[player 2\]   UICreatureGEOverviewPanelScript\.textAge: ""(.*?)""", RegexOptions.Multiline)
+            .Select(m => (m.Groups[2].Value, int.Parse(m.Groups[1].Value))).ToArray();
 
     static Vector3 Position(string said)
     {
