@@ -33,6 +33,7 @@ public class NetworkMainManager : MonoBehaviour
     public NetworkTerrainVegetationManager NetworkTerrainVegetationManager;
     public NetworkAISpawnManager NetworkAISpawnManager;
     public NetworkAIEventManager NetworkAIEventManager;
+    public NetworkTerrainJobManager NetworkTerrainJobManager;
 
     private bool isInit;
 
@@ -62,6 +63,7 @@ public class NetworkMainManager : MonoBehaviour
         NetworkTerrainVegetationManager = GetOrAddManager(NetworkTerrainVegetationManager);
         NetworkAISpawnManager = GetOrAddManager(NetworkAISpawnManager);
         NetworkAIEventManager = GetOrAddManager(NetworkAIEventManager);
+        NetworkTerrainJobManager = GetOrAddManager(NetworkTerrainJobManager);
 
         NetworkMsgManager.Init(NetworkMainServer, NetworkMainClient);
         NetworkMainServer.Init(NetworkMsgManager, NetworkClientManager);
@@ -81,6 +83,7 @@ public class NetworkMainManager : MonoBehaviour
         NetworkTerrainVegetationManager.Init(NetworkMsgManager);
         NetworkAISpawnManager.Init(NetworkMsgManager);
         NetworkAIEventManager.Init(NetworkMsgManager);
+        NetworkTerrainJobManager.Init(NetworkMsgManager);
 
         NetworkMsgManager.RegisterHandlerOwner(NetworkMainServer);
         NetworkMsgManager.RegisterHandlerOwner(NetworkMainClient);
@@ -100,6 +103,7 @@ public class NetworkMainManager : MonoBehaviour
         NetworkMsgManager.RegisterHandlerOwner(NetworkTerrainVegetationManager);
         NetworkMsgManager.RegisterHandlerOwner(NetworkAISpawnManager);
         NetworkMsgManager.RegisterHandlerOwner(NetworkAIEventManager);
+        NetworkMsgManager.RegisterHandlerOwner(NetworkTerrainJobManager);
 
         isInit = true;
         StartHost(NTSettings.NETWORK_MODE.SINGLEPLAYER, 0);
@@ -272,6 +276,7 @@ public class NetworkMainManager : MonoBehaviour
         NetworkTerrainVegetationManager.ResetToNull();
         NetworkAISpawnManager.ResetToNull();
         NetworkAIEventManager.ResetToNull();
+        NetworkTerrainJobManager.ResetToNull();
         NTSettings.NetworkMode = NTSettings.NETWORK_MODE.NULL;
     }
 

@@ -11,6 +11,11 @@ using UnityEngine;
 /// </summary>
 public static class TerrainJobManager
 {
+    /// <summary>
+    /// The kinds of marks the terrain job tools set (NetworkTerrainJobManager's messages).
+    /// </summary>
+    public const int KIND_CUT_TREE = 0, KIND_MINE_BLOCKS = 1, KIND_CUT_PLANT = 2, KIND_HUNT_ANIMAL = 3;
+
     private static Dictionary<Animal, TerrainJobHuntAnimal> terrainJobsHuntAnimal = new Dictionary<Animal, TerrainJobHuntAnimal>();
     private static Dictionary<BuildComponentBase, TerrainJobDestroyBuildComponent> terrainJobsDestroyBuildComponent = new Dictionary<BuildComponentBase, TerrainJobDestroyBuildComponent>();
 
@@ -100,19 +105,7 @@ public static class TerrainJobManager
     /// </summary>
     public static void NTSendTerrainJobHuntAnimalClient(List<TerrainJobHuntAnimalInfoSingle> infos, bool isRemove)
     {
-        int ownerID = NTSettings.MAIN_OWNER_ID;
-        foreach (TerrainJobHuntAnimalInfoSingle info in infos)
-        {
-            TerrainJobHuntAnimal job = CheckIfTerrainJobsHuntAnimalAlreadyExists(info.Animal);
-            if (!isRemove)
-            {
-                TryCreateTerrainJobHuntAnimal(info.Animal, ownerID);
-            }
-            else if (job != null && job.NTIdentity.OwnerID == ownerID)
-            {
-                RemoveTerrainJob(job);
-            }
-        }
+        NTSendTerrainJobsClient(KIND_HUNT_ANIMAL, infos.ConvertAll(info => NTIdentityManager.GetIDOfObject(info.Animal)), isRemove);
     }
     #endregion HuntAnimal
 
@@ -130,8 +123,7 @@ public static class TerrainJobManager
     /// </summary>
     public static void NTSendTerrainJobCutTreeClient(List<TerrainJobCutTreeInfoSingle> infos, bool isRemove)
     {
-        NTSendTerrainJobsClient(infos.ConvertAll(info => info.TerrainBlock), isRemove, NpcJobBuildComponentAction.TerrainJobsCutTree,
-            MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainTree>, NpcJobBuildComponentAction.GetTerrainJobCutTree);
+        NTSendTerrainJobsClient(KIND_CUT_TREE, infos.ConvertAll(info => NTIdentityManager.GetIDOfObject(MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainTree>(info.TerrainBlock))), isRemove);
     }
 
     /// <summary>
@@ -140,8 +132,7 @@ public static class TerrainJobManager
     /// </summary>
     public static void NTSendTerrainJobMineBlocksClient(List<TerrainJobMineBlockInfoSingle> infos, bool isRemove)
     {
-        NTSendTerrainJobsClient(infos.ConvertAll(info => info.TerrainBlock), isRemove, NpcJobBuildComponentAction.TerrainJobsMineBlock,
-            MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainRock>, NpcJobBuildComponentAction.GetTerrainJobMineBlock);
+        NTSendTerrainJobsClient(KIND_MINE_BLOCKS, infos.ConvertAll(info => NTIdentityManager.GetTerrainBlockNTID(info.TerrainBlock)), isRemove);
     }
 
     /// <summary>
@@ -150,9 +141,7 @@ public static class TerrainJobManager
     /// </summary>
     public static void NTSendTerrainJobCutPlantClient(List<TerrainJobCutPlantInfoSingle> infos, bool isRemove)
     {
-        NTSendTerrainJobsClient(infos.ConvertAll(info => info.TerrainBlock), isRemove, TerrainJobsCutPlant,
-            terrainBlock => terrainBlock.TerrainChunk3Y == null ? null : terrainBlock.TerrainChunk3Y.GetTerrainPlantAtTerrainBlock(terrainBlock),
-            GetTerrainJobCutPlant);
+        NTSendTerrainJobsClient(KIND_CUT_PLANT, infos.ConvertAll(info => NTIdentityManager.GetTerrainBlockNTID(info.TerrainBlock)), isRemove);
     }
 
     /// <summary>
@@ -170,16 +159,73 @@ public static class TerrainJobManager
     }
 
     /// <summary>
-    /// A target on a block without a job gets one (getJob registers it) of the main player; with
-    /// removal the main player's job of a marked target is dropped.
+    /// The main player's marks of the targets with the ids (trees and animals by their own id,
+    /// rocks and plants by their block's): the server applies them at once, a client sends them to
+    /// the server as its order.
     /// </summary>
-    private static void NTSendTerrainJobsClient<TTarget, TJob>(List<TerrainBlock> terrainBlocks, bool isRemove, Dictionary<TTarget, TJob> jobs,
-        System.Func<TerrainBlock, TTarget> getTarget, System.Func<TTarget, TJob> getJob) where TTarget : Object where TJob : TerrainJobBase
+    private static void NTSendTerrainJobsClient(int kind, List<int> ids, bool isRemove)
     {
-        int ownerID = NTSettings.MAIN_OWNER_ID;
-        foreach (TerrainBlock terrainBlock in terrainBlocks)
+        ids.RemoveAll(id => id < 0);
+        if (NTSettings.IsServer())
         {
-            TTarget target = getTarget(terrainBlock);
+            NTTerrainJobsServer(kind, NTSettings.MAIN_OWNER_ID, ids.ToArray(), isRemove);
+            return;
+        }
+        MainManager.NetworkMainManager.NetworkTerrainJobManager.SendTerrainJobsClient(kind, ids.ToArray(), isRemove);
+    }
+
+    /// <summary>
+    /// Server: applies ownerID's marks and sends those made or taken back to the clients.
+    /// </summary>
+    public static void NTTerrainJobsServer(int kind, int ownerID, int[] ids, bool isRemove)
+    {
+        List<int> jobIDs = new List<int>();
+        int[] idsDone = NTTerrainJobs(kind, ownerID, ids, null, isRemove, jobIDs);
+        if (idsDone.Length > 0)
+        {
+            MainManager.NetworkMainManager.NetworkTerrainJobManager.SendTerrainJobsServer(kind, ownerID, idsDone, jobIDs.ToArray(), isRemove);
+        }
+    }
+
+    /// <summary>
+    /// ownerID's marks of the kind on the targets with the ids: a target without a job gets one
+    /// (getJob registers it) of ownerID, on a client under the server's id of jobIDs; with removal
+    /// ownerID's job of a marked target is dropped. Gives the ids of the targets changed, the new
+    /// jobs' ids in jobIDsDone.
+    /// </summary>
+    public static int[] NTTerrainJobs(int kind, int ownerID, int[] ids, int[] jobIDs, bool isRemove, List<int> jobIDsDone)
+    {
+        switch (kind)
+        {
+            case KIND_CUT_TREE:
+                return NTTerrainJobs(ownerID, ids, jobIDs, isRemove, jobIDsDone, NpcJobBuildComponentAction.TerrainJobsCutTree,
+                    NTIdentityManager.GetObjectAs<TerrainTree>, NpcJobBuildComponentAction.GetTerrainJobCutTree);
+            case KIND_MINE_BLOCKS:
+                return NTTerrainJobs(ownerID, ids, jobIDs, isRemove, jobIDsDone, NpcJobBuildComponentAction.TerrainJobsMineBlock,
+                    id => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<TerrainRock>(NTIdentityManager.GetObjectAs<TerrainBlock>(id)), NpcJobBuildComponentAction.GetTerrainJobMineBlock);
+            case KIND_CUT_PLANT:
+                return NTTerrainJobs(ownerID, ids, jobIDs, isRemove, jobIDsDone, TerrainJobsCutPlant, id =>
+                {
+                    TerrainBlock terrainBlock = NTIdentityManager.GetObjectAs<TerrainBlock>(id);
+                    return terrainBlock.TerrainChunk3Y == null ? null : terrainBlock.TerrainChunk3Y.GetTerrainPlantAtTerrainBlock(terrainBlock);
+                }, GetTerrainJobCutPlant);
+            default:
+                return NTTerrainJobs(ownerID, ids, jobIDs, isRemove, jobIDsDone, terrainJobsHuntAnimal, NTIdentityManager.GetObjectAs<Animal>, animal =>
+                {
+                    TerrainJobHuntAnimal terrainJob = new TerrainJobHuntAnimal { Animal = animal };
+                    terrainJobsHuntAnimal.Add(animal, terrainJob);
+                    return terrainJob;
+                });
+        }
+    }
+
+    private static int[] NTTerrainJobs<TTarget, TJob>(int ownerID, int[] ids, int[] jobIDs, bool isRemove, List<int> jobIDsDone, Dictionary<TTarget, TJob> jobs,
+        System.Func<int, TTarget> getTarget, System.Func<TTarget, TJob> getJob) where TTarget : Object where TJob : TerrainJobBase
+    {
+        List<int> idsDone = new List<int>();
+        for (int i = 0; i < ids.Length; i++)
+        {
+            TTarget target = getTarget(ids[i]);
             if (target == null)
             {
                 continue;
@@ -189,14 +235,26 @@ public static class TerrainJobManager
             if (!isRemove && !isMarked)
             {
                 job = getJob(target);
-                job.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(job, ownerID);
+                int jobID = jobIDs == null ? -1 : jobIDs[i];
+                NTIdentityManager.CreateNTId_SC(ref job.NTIdentity, job, ownerID, ref jobID);
+                Log.Writeln(Log.INFO, typeof(TJob).Name + " " + jobID + " of owner " + ownerID + " marks " + ids[i]);
+                if (jobIDsDone != null)
+                {
+                    jobIDsDone.Add(jobID);
+                }
             }
             else if (isRemove && isMarked && job.NTIdentity.OwnerID == ownerID)
             {
                 jobs.Remove(target);
                 RemoveTerrainJob(job);
             }
+            else
+            {
+                continue;
+            }
+            idsDone.Add(ids[i]);
         }
+        return idsDone.ToArray();
     }
     #endregion CutTree, MineBlocks, CutPlant
 

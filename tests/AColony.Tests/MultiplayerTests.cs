@@ -20,12 +20,13 @@ public class MultiplayerTests : IDisposable
     // colonists where they stand and orders them by a right click to the ground beside, where they go on
     // both; an item spawn on the host and one ordered from the client's console are seen on both; the
     // control panel lists both players on both, and a ping of either is shown to both; the weather set,
-    // blueprints placed and torn down and a wall built on the host are the client's too; the client
+    // blueprints placed and torn down and a wall built on the host are the client's too; trees marked
+    // to be cut on the host and by the client's order are marked on both; the client
     // leaves to the main menu and the host is told.
     [Fact]
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
-        string output = Start(7865,
+        string output = Start(8065,
             "call UIMainPanelScript.ButtonActionNewGame",
             "call UINetworkSteamPanelScript.ButtonActionCreateLobby",
             Wait(300),
@@ -109,6 +110,11 @@ public class MultiplayerTests : IDisposable
             string.Join("\n", Enumerable.Range(0, 60).Select(i => (i < 30 ? "" : "@2 ") + $"call BuildComponentPreWall#{i % 30}.get_name")),
             "item 100 40 96 40 96",
             Wait(4500),
+            MarkTrees("", false),
+            MarkTrees("", true),
+            MarkTrees("@2 ", false),
+            MarkTrees("@2 ", true),
+            MarkTrees("@2 ", false),
             "@2 call UITopSettingsPanelScript.ButtonActionExitToMainMenu",
             Wait(100),
             "show UINetworkConnectInfoPanelScript");
@@ -153,8 +159,20 @@ public class MultiplayerTests : IDisposable
         // (in some random worlds the host's colonists build none in the time)
         var built = Regex.Matches(output, @"Built build_wall at (.*)").GroupBy(m => m.Groups[1].Value).ToList();
         Assert.True(built.Count == 0 || built.Any(b => b.Count() == 2), string.Join(", ", built.Select(b => b.Key + " x" + b.Count())));
+        // the trees marked with the cut-tree tool on the host, and by the client's order to the host,
+        // are marked on both under the same job; the client's marks taken back (X) go on both, so
+        // its next drag marks its trees again with new jobs
+        var marks = Regex.Matches(output, @"TerrainJobCutTree (\d+) of owner (\d) marks (\d+)").GroupBy(m => m.Value).ToList();
+        Assert.All(marks, m => Assert.Equal(2, m.Count()));
+        Assert.Contains(marks, m => m.First().Groups[2].Value == "0");
+        Assert.All(marks.Where(m => m.First().Groups[2].Value == "1").GroupBy(m => m.First().Groups[3].Value), t => Assert.Equal(2, t.Count()));
         Assert.Contains("[player]   UINetworkConnectInfoPanelScript.textMsg: \"ui_network_connectinfo_msg_disconnect_ingame\"", output);
     }
+
+    // A drag of the cut-tree tool over the view of the player (who: "" the host, "@2 " the client), X held at its end with unmark.
+    static string MarkTrees(string who, bool unmark) => string.Join("\n", new[] { "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu",
+        "call UITerrainJobMenuPanelScript.ButtonActionMode 1", "mouse 100 100", "press 0", "mouse 1800 1000", unmark ? "press X" : null, "release 0", "",
+        unmark ? "release X" : null, "call ModeChangeManager.SetModeNull" }.Where(l => l != null).Select(l => l == "" ? l : who + l)) + Wait(20);
 
     static Vector3 Position(string said)
     {
