@@ -21,12 +21,13 @@ public class MultiplayerTests : IDisposable
     // both; an item spawn on the host and one ordered from the client's console are seen on both; the
     // control panel lists both players on both, and a ping of either is shown to both; the weather set,
     // blueprints placed and torn down and a wall built on the host are the client's too; trees marked
-    // to be cut on the host and by the client's order are marked on both; the client
+    // to be cut on the host and by the client's order are marked on both, as two colonists made
+    // partners on the host (the console's sr love); the client
     // leaves to the main menu and the host is told.
     [Fact]
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
-        string output = Start(8065,
+        string output = Start(8080,
             "call UIMainPanelScript.ButtonActionNewGame",
             "call UINetworkSteamPanelScript.ButtonActionCreateLobby",
             Wait(300),
@@ -115,6 +116,11 @@ public class MultiplayerTests : IDisposable
             MarkTrees("@2 ", false),
             MarkTrees("@2 ", true),
             MarkTrees("@2 ", false),
+            "sr love",
+            Wait(5),
+            "@2 sr breakup",
+            "sr breakup",
+            Wait(5),
             "@2 call UITopSettingsPanelScript.ButtonActionExitToMainMenu",
             Wait(100),
             "show UINetworkConnectInfoPanelScript");
@@ -166,6 +172,10 @@ public class MultiplayerTests : IDisposable
         Assert.All(marks, m => Assert.Equal(2, m.Count()));
         Assert.Contains(marks, m => m.First().Groups[2].Value == "0");
         Assert.All(marks.Where(m => m.First().Groups[2].Value == "1").GroupBy(m => m.First().Groups[3].Value), t => Assert.Equal(2, t.Count()));
+        // the host's first two colonists made partners there are partners on the client: the
+        // client's own console breaks them up (logged, as the host's break-up after it)
+        Assert.Single(Regex.Matches(output, @"RelationShip PARTNER: "));
+        Assert.Equal(2, Regex.Matches(output, @"RelationShip BREAKUP: ").Count);
         Assert.Contains("[player]   UINetworkConnectInfoPanelScript.textMsg: \"ui_network_connectinfo_msg_disconnect_ingame\"", output);
     }
 
