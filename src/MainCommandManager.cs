@@ -723,7 +723,7 @@ public static class MainCommandManager
 			else
 			{
 				int weatherID = int.Parse(cmds[1]);
-				if (WeatherManager.WeatherChangeController.SetWeatherFromCommand(weatherID))
+				if (MainManager.WeatherManager.NTSetWeatherPlanServer(weatherID))
 				{
 					Log.Writeln(Log.PLCMD, "Weather settet to: ID: " + weatherID + " | " + WeatherManager.ItemsWeather[weatherID].Title);
 					return true;

@@ -64,6 +64,14 @@ public class NetworkSettingsManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Server: a weather was put in front of the plan (the weather command); the plan goes along.
+    /// </summary>
+    public static void SendWeatherUpdateWeatherChangeEntriesServer(NTS_WeatherUpdateWeatherChangeEntries nts)
+    {
+        SendToClients(new NTMS_WeatherUpdateWeatherChangeEntries { SequenzID = NTSequenzedControllerSend.CreateSequenzID(), NTS_WeatherUpdateWeatherChangeEntries = nts });
+    }
+
+    /// <summary>
     /// The server applied the change already: every other player gets it.
     /// </summary>
     private static void SendToClients(NTMessageBase msg)
@@ -117,5 +125,16 @@ public class NetworkSettingsManager : MonoBehaviour
     {
         NetworkMsgManager.PrintMsgLogClient(msgInfo);
         MainManager.WeatherManager.NTSetWeatherClient(((NTMS_WeatherChange)msg).NTS_WeatherChange);
+    }
+
+    public void OnNTMS_WeatherUpdateWeatherChangeEntries(NTMS_WeatherUpdateWeatherChangeEntries ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedControllerReceive.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_WeatherUpdateWeatherChangeEntriesAction);
+    }
+
+    private void OnNTMS_WeatherUpdateWeatherChangeEntriesAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        MainManager.WeatherManager.NTSetWeatherPlanClient(((NTMS_WeatherUpdateWeatherChangeEntries)msg).NTS_WeatherUpdateWeatherChangeEntries);
     }
 }

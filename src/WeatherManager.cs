@@ -105,6 +105,30 @@ public class WeatherManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Puts the weather in front of the plan (the weather command without "direct"), so the next
+    /// updates change to it slowly; the plan goes to the clients. False when no weather has this id.
+    /// </summary>
+    public bool NTSetWeatherPlanServer(int weatherID)
+    {
+        if (!WeatherChangeController.SetWeatherFromCommand(weatherID))
+        {
+            return false;
+        }
+        NetworkSettingsManager.SendWeatherUpdateWeatherChangeEntriesServer(new NTS_WeatherUpdateWeatherChangeEntries { NTS_WeatherChangeEntries = WeatherChangeController.WeatherChangeEntries.ToArray() });
+        return true;
+    }
+
+    /// <summary>
+    /// Client: the server put a weather in front of its plan; it is put here the same way (so the
+    /// plans draw alike after it) and the plan is the server's.
+    /// </summary>
+    public void NTSetWeatherPlanClient(NTS_WeatherUpdateWeatherChangeEntries nts)
+    {
+        WeatherChangeController.SetWeatherFromCommand(nts.NTS_WeatherChangeEntries[0].WeatherItemID);
+        WeatherChangeController.WeatherChangeEntries = new List<NTS_WeatherChangeEntry>(nts.NTS_WeatherChangeEntries);
+    }
+
+    /// <summary>
     /// Client: the server set the weather at once; it is set here the same way.
     /// </summary>
     public void NTSetWeatherClient(NTS_WeatherChange nts)

@@ -19,15 +19,15 @@ public class MultiplayerTests : IDisposable
     // host readies the new game and both create the world, the same on both; the client clicks its own
     // colonists where they stand and orders them by a right click to the ground beside, where they go on
     // both; an item spawn on the host and one ordered from the client's console are seen on both; the
-    // control panel lists both players on both, and a ping of either is shown to both; the weather set,
-    // blueprints placed and torn down and a wall built on the host are the client's too; trees marked
-    // to be cut on the host and by the client's order are marked on both, as two colonists made
-    // partners on the host (the console's sr love); the client
-    // leaves to the main menu and the host is told.
+    // control panel lists both players on both, and a ping of either is shown to both; the weather set
+    // (at once or in front of the plan), blueprints placed and torn down and a wall built on the host
+    // are the client's too; trees marked to be cut on the host and by the client's order are marked on
+    // both, as two colonists made partners on the host (the console's sr love); the client leaves to
+    // the main menu and the host is told.
     [Fact]
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
-        string output = Start(8080,
+        string output = Start(8100,
             "call UIMainPanelScript.ButtonActionNewGame",
             "call UINetworkSteamPanelScript.ButtonActionCreateLobby",
             Wait(300),
@@ -83,6 +83,12 @@ public class MultiplayerTests : IDisposable
             Wait(5),
             "@2 call Weather.get_name",
             "weather direct 0",
+            Wait(5),
+            "@2 call Weather.get_name",
+            "weather 1",
+            Wait(5),
+            "@2 call Weather.get_name",
+            "weather 0",
             Wait(5),
             "@2 call Weather.get_name",
             string.Join("\n", Enumerable.Range(0, 12).Select(i => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i / 4} {6 + i % 4} WORK")),
@@ -153,10 +159,10 @@ public class MultiplayerTests : IDisposable
         // an attack ping of the host and a defend ping of the client are shown to both
         Assert.Equal(2, Regex.Matches(output, @"Ping ATTACK of Player 1 at \(").Count);
         Assert.Equal(2, Regex.Matches(output, @"Ping DEFEND of Player 2 at \(").Count);
-        // the weather set on the host (rain, then sun) is the client's; the wall's blueprints placed
-        // and a power cable's on the host lie on the client too, those torn down there go on both, and
-        // a wall the host's colonists built stands on both
-        Assert.Equal(new[] { "weather_rain(Clone)", "weather_sunny(Clone)" }, Said(output, "player 2", "Weather.get_name returned"));
+        // the weather set on the host (rain, then sun), at once and then put in front of the plan, is
+        // the client's; the wall's blueprints placed and a power cable's on the host lie on the client
+        // too, those torn down there go on both, and a wall the host's colonists built stands on both
+        Assert.Equal(new[] { "weather_rain(Clone)", "weather_sunny(Clone)", "weather_rain(Clone)", "weather_sunny(Clone)" }, Said(output, "player 2", "Weather.get_name returned"));
         var placed = Regex.Matches(output, @"Blueprint (build_wall|build_power_cable) placed at .*").GroupBy(m => m.Value);
         Assert.Equal(new[] { "build_power_cable", "build_wall" }, placed.Select(p => p.First().Groups[1].Value).Distinct().OrderBy(k => k));
         Assert.All(placed, p => Assert.Equal(2, p.Count()));
