@@ -555,10 +555,43 @@ public static class AIAnimalManager
 			roll -= Mathf.Max(0f, container.SpawnValue);
 			if (roll <= 0f)
 			{
-				TrySpawnAnimalHerdStartServer(container);
+				NTSendAnimalHerdSpawnServer(container);
 				return;
 			}
 		}
+	}
+
+	/// <summary>
+	/// --- SERVER ---
+	/// Spawns the herd from a new network seed and sends the spawn to the clients, which make the
+	/// same herd with the server's ids.
+	/// </summary>
+	static void NTSendAnimalHerdSpawnServer(AIHerdSpawnInfoContainerDefault container)
+	{
+		NTS_AIAnimalHerdSpawn nts = new NTS_AIAnimalHerdSpawn
+		{
+			TimeStamp = NTTimeManager.NTTimeGame,
+			Seed = TRandom.GetRandomSeedNetwork(),
+			NTIdentiyIDInitCLIENT = NTIdentityManager.GetNTIdentityID_SERVER(),
+			AIInfoKey = container.KeyThis
+		};
+		NTAIAnimalHerdSpawn(nts);
+		NetworkAISpawnManager.SendAIAnimalHerdSpawnServer(nts);
+	}
+
+	public static void NTAIAnimalHerdSpawnClient(NTS_AIAnimalHerdSpawn nts)
+	{
+		// The identity counter is set before spawning so the animals get the server's ids.
+		NTIdentityManager.SetNTIdentityID_CLIENT(nts.NTIdentiyIDInitCLIENT);
+		NTAIAnimalHerdSpawn(nts);
+	}
+
+	private static void NTAIAnimalHerdSpawn(NTS_AIAnimalHerdSpawn nts)
+	{
+		// The seed is set before the spawn so the herd's kind entry, size and blocks come out
+		// identical on server and client.
+		TRandom.SetRandomSeedNetwork(nts.Seed);
+		TrySpawnAnimalHerdStartServer(aiHerdSpawnInfoContainers[nts.AIInfoKey] as AIHerdSpawnInfoContainerDefault);
 	}
 
 	/// <summary>

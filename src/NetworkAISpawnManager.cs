@@ -242,6 +242,30 @@ public class NetworkAISpawnManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Server: an animal herd was spawned in play (applied here already).
+    /// </summary>
+    public static void SendAIAnimalHerdSpawnServer(NTS_AIAnimalHerdSpawn nts)
+    {
+        NetworkMsgManager networkMsgManager = GetNetworkMsgManager();
+        if (networkMsgManager == null)
+        {
+            return;
+        }
+        networkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_AIAnimalHerdSpawn { SequenzID = NTSequenzedControllerSend.CreateSequenzID(), NTS_AIAnimalHerdSpawn = nts });
+    }
+
+    public void OnNTMS_AIAnimalHerdSpawn(NTMS_AIAnimalHerdSpawn ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedControllerReceive.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_AIAnimalHerdSpawnAction);
+    }
+
+    private void OnNTMS_AIAnimalHerdSpawnAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        AIAnimalManager.NTAIAnimalHerdSpawnClient(((NTMS_AIAnimalHerdSpawn)msg).NTS_AIAnimalHerdSpawn);
+    }
+
+    /// <summary>
     /// Server: an AI group turned hostile (applied here already).
     /// </summary>
     public static void SendAINpcGroupTurnHostileServer(NTS_AINpcGroupTurnHostile nts)
