@@ -19,13 +19,15 @@ public class MultiplayerTests : IDisposable
     // host readies the new game and both create the world, the same on both; the client clicks its own
     // colonists where they stand and orders them by a right click to the ground beside, where they go on
     // both; an item spawn on the host and one ordered from the client's console are seen on both; the
-    // control panel lists both players on both, and a ping of either is shown to both; the weather set,
-    // blueprints placed and torn down and a wall built on the host are the client's too; the client
-    // leaves to the main menu and the host is told.
+    // control panel lists both players on both, and a ping of either is shown to both; the weather set
+    // (at once or in front of the plan), blueprints placed and torn down and a wall built on the host
+    // are the client's too; trees marked to be cut on the host and by the client's order are marked on
+    // both, as two colonists made partners on the host (the console's sr love); the client leaves to
+    // the main menu and the host is told.
     [Fact]
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
-        string output = Start(7865,
+        string output = Start(8100,
             string.Join("\n", NewWorld),
             // the client's colonists stand by its start, at the left of the middle of its view, until they wander off
             string.Join("\n", new[] { 0, 30, 60, -30 }.SelectMany(y => new[] { -40, -80, -120 }.Select(x =>
@@ -68,6 +70,12 @@ public class MultiplayerTests : IDisposable
             "weather direct 0",
             Wait(5),
             "@2 call Weather.get_name",
+            "weather 1",
+            Wait(5),
+            "@2 call Weather.get_name",
+            "weather 0",
+            Wait(5),
+            "@2 call Weather.get_name",
             string.Join("\n", Enumerable.Range(0, 12).Select(i => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i / 4} {6 + i % 4} WORK")),
             "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu",
             "call UIBuildMenuPanelScript.ButtonActionBuildComponentsConstruction",
@@ -94,6 +102,16 @@ public class MultiplayerTests : IDisposable
             string.Join("\n", Enumerable.Range(0, 60).Select(i => (i < 30 ? "" : "@2 ") + $"call BuildComponentPreWall#{i % 30}.get_name")),
             "item 100 40 96 40 96",
             Wait(4500),
+            MarkTrees("", false),
+            MarkTrees("", true),
+            MarkTrees("@2 ", false),
+            MarkTrees("@2 ", true),
+            MarkTrees("@2 ", false),
+            "sr love",
+            Wait(5),
+            "@2 sr breakup",
+            "sr breakup",
+            Wait(5),
             "@2 call UITopSettingsPanelScript.ButtonActionExitToMainMenu",
             Wait(100),
             "show UINetworkConnectInfoPanelScript");
@@ -126,10 +144,10 @@ public class MultiplayerTests : IDisposable
         // an attack ping of the host and a defend ping of the client are shown to both
         Assert.Equal(2, Regex.Matches(output, @"Ping ATTACK of Player 1 at \(").Count);
         Assert.Equal(2, Regex.Matches(output, @"Ping DEFEND of Player 2 at \(").Count);
-        // the weather set on the host (rain, then sun) is the client's; the wall's blueprints placed
-        // and a power cable's on the host lie on the client too, those torn down there go on both, and
-        // a wall the host's colonists built stands on both
-        Assert.Equal(new[] { "weather_rain(Clone)", "weather_sunny(Clone)" }, Said(output, "player 2", "Weather.get_name returned"));
+        // the weather set on the host (rain, then sun), at once and then put in front of the plan, is
+        // the client's; the wall's blueprints placed and a power cable's on the host lie on the client
+        // too, those torn down there go on both, and a wall the host's colonists built stands on both
+        Assert.Equal(new[] { "weather_rain(Clone)", "weather_sunny(Clone)", "weather_rain(Clone)", "weather_sunny(Clone)" }, Said(output, "player 2", "Weather.get_name returned"));
         var placed = Regex.Matches(output, @"Blueprint (build_wall|build_power_cable) placed at .*").GroupBy(m => m.Value);
         Assert.Equal(new[] { "build_power_cable", "build_wall" }, placed.Select(p => p.First().Groups[1].Value).Distinct().OrderBy(k => k));
         Assert.All(placed, p => Assert.Equal(2, p.Count()));
@@ -138,6 +156,17 @@ public class MultiplayerTests : IDisposable
         // (in some random worlds the host's colonists build none in the time)
         var built = Regex.Matches(output, @"Built build_wall at (.*)").GroupBy(m => m.Groups[1].Value).ToList();
         Assert.True(built.Count == 0 || built.Any(b => b.Count() == 2), string.Join(", ", built.Select(b => b.Key + " x" + b.Count())));
+        // the trees marked with the cut-tree tool on the host, and by the client's order to the host,
+        // are marked on both under the same job; the client's marks taken back (X) go on both, so
+        // its next drag marks its trees again with new jobs
+        var marks = Regex.Matches(output, @"TerrainJobCutTree (\d+) of owner (\d) marks (\d+)").GroupBy(m => m.Value).ToList();
+        Assert.All(marks, m => Assert.Equal(2, m.Count()));
+        Assert.Contains(marks, m => m.First().Groups[2].Value == "0");
+        Assert.All(marks.Where(m => m.First().Groups[2].Value == "1").GroupBy(m => m.First().Groups[3].Value), t => Assert.Equal(2, t.Count()));
+        // the host's first two colonists made partners there are partners on the client: the
+        // client's own console breaks them up (logged, as the host's break-up after it)
+        Assert.Single(Regex.Matches(output, @"RelationShip PARTNER: "));
+        Assert.Equal(2, Regex.Matches(output, @"RelationShip BREAKUP: ").Count);
         Assert.Contains("[player]   UINetworkConnectInfoPanelScript.textMsg: \"ui_network_connectinfo_msg_disconnect_ingame\"", output);
     }
 
@@ -183,6 +212,11 @@ public class MultiplayerTests : IDisposable
     static (string Age, int Mood)[] Moods(string output) =>
         Regex.Matches(output, @"^\[player 2\]   UICreatureGEOverviewPanelScript\.textDebug: "".*?Mood: (-?\d+)\|(?:.*\n)*?\[player 2\]   UICreatureGEOverviewPanelScript\.textAge: ""(.*?)""", RegexOptions.Multiline)
             .Select(m => (m.Groups[2].Value, int.Parse(m.Groups[1].Value))).ToArray();
+
+    // A drag of the cut-tree tool over the view of the player (who: "" the host, "@2 " the client), X held at its end with unmark.
+    static string MarkTrees(string who, bool unmark) => string.Join("\n", new[] { "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu",
+        "call UITerrainJobMenuPanelScript.ButtonActionMode 1", "mouse 100 100", "press 0", "mouse 1800 1000", unmark ? "press X" : null, "release 0", "",
+        unmark ? "release X" : null, "call ModeChangeManager.SetModeNull" }.Where(l => l != null).Select(l => l == "" ? l : who + l)) + Wait(20);
 
     static Vector3 Position(string said)
     {
