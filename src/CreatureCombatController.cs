@@ -59,6 +59,7 @@ public class CreatureCombatController : CombatController
 	{
 		this.Creature = creature;
 		base.Init(global::Creature.TryGetStatusControllerOfCreature(creature), this.Creature.ItemCreature.PSICreatureCombatInfo.PSICombatInfoDefence, this.Creature.ItemCreature.PSICreatureCombatInfo.PSICombatInfoMelee, this.Creature.ItemCreature.PSICreatureCombatInfo.PSICombatInfoRange);
+		this.SetViewRange(this.Creature.ItemCreature.PSICreatureCombatInfo.ViewRangeDefault);
 	}
 
 	public void Load(SaveNpcCombatController save)

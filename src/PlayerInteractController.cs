@@ -159,6 +159,7 @@ public class PlayerInteractController : MonoBehaviour
             player.PlayerNpcController.CurrentCreature = creature;
             MainManager.UIManager.UICreatureGEOverviewPanelScript.gameObject.SetActive(true);
             MainManager.UIManager.UICreatureGEOverviewPanelScript.ReInit(creature);
+            MainManager.UIManager.UICreatureCSActionsPanelScript.ReInit(creature);
             MainManager.UIManager.UITopMainPanelScript.UITopWorkPanelScript.SetNpcSelected(creature as Npc);
         }
         else if (itemContainer != null)

@@ -62,6 +62,7 @@ public class UIManager : MonoBehaviour
     [SerializeField] public UICreatureFoodSleepPanelScript UICreatureFoodSleepPanelScript;
     [SerializeField] public UICreatureSESettingsPanelScript UICreatureSESettingsPanelScript;
     [SerializeField] public UIMPControlPanelScript UIMPControlPanelScript;
+    [SerializeField] public UICreatureCSActionsPanelScript UICreatureCSActionsPanelScript;
     #endregion
 
     [SerializeField] private GameObject goMainUI = null;
@@ -106,6 +107,7 @@ public class UIManager : MonoBehaviour
         UIMainSavePatternPanelScript.Init();
         UICreatureSESettingsPanelScript.Init();
         UIMPControlPanelScript.Init();
+        UICreatureCSActionsPanelScript.Init();
 
         RGS(false);
         BlockUI(false);

@@ -4,6 +4,7 @@
 //   call TYPE.METHOD [args...]  a public method of the scene's component of that type (what a UI
 //                               button does); arguments are converted from text to the parameter
 //                               types (int, float, bool, string, enums, ...); "quoted words" are one
+//                               argument; null for an object (a button a handler is handed)
 //   call TYPE#N.METHOD [args...] the same on the Nth (0-based) active component of the type
 //   key KEYCODE                 presses the key (UnityEngine.KeyCode) for one frame through Input
 //   mouse X Y                   moves the mouse to screen point (X,Y) (pixels, origin bottom-left)
@@ -348,6 +349,7 @@ namespace PlayerStandIn
                 try
                 {
                     if (t == typeof(string)) values[i] = args[i];
+                    else if (args[i] == "null" && !t.IsValueType) values[i] = null;
                     else if (t.IsEnum) values[i] = Enum.Parse(t, args[i], true);
                     else values[i] = System.Convert.ChangeType(args[i], t, CultureInfo.InvariantCulture);
                 }

@@ -120,6 +120,7 @@ namespace PlayerStandIn
             ["UINewGamePanelScript.UINewGameReadyPanelScript"] = new[] { "ReadyType", "READY_CREATE" },
             ["UISaveLoadPanelScript.UISaveLoadReadyPanelScript"] = new[] { "ReadyType", "READY_LOAD" },
             ["UITextContainer.uiTextTitle"] = new string[0],
+            ["UICreatureCSActionsPanelScript.uiItemTransportTypePanelScript"] = new string[0],
         };
         // Game components that each field holds one of its own (a panel's own slide-in and -out).
         static readonly string[] s_OwnTypes = { "UIShiftHider" };
@@ -136,6 +137,23 @@ namespace PlayerStandIn
             ["BCI.BCItemSlots"] = 3,
             ["BuildComponentBed.BedSlots"] = 1,
             ["UIMPControlPanelScript.UIMPPlayerSlots"] = 4,
+            ["AnimalLookController.colliders"] = 1,
+            ["NpcLookController.colliders"] = 1,
+        };
+        // and the kind of engine component a field's part holds (a creature's body: a box standing
+        // on its feet), and the parts a prefab holds on its root (a creature's status controller,
+        // which a hit on its body finds in the body's parents)
+        static readonly Dictionary<string, Type> s_PartKinds = new Dictionary<string, Type>
+        {
+            ["AnimalLookController.colliders[]"] = typeof(BoxCollider),
+            ["NpcLookController.colliders[]"] = typeof(BoxCollider),
+        };
+        static readonly string[] s_RootParts = { "Animal.AnimalStatusController", "Npc.NpcStatusController" };
+        // and where a part sits in its prefab (a creature's hands, which hold its weapon, at the
+        // height it aims from)
+        static readonly Dictionary<string, Vector3> s_PartPositions = new Dictionary<string, Vector3>
+        {
+            ["ItemHolder.Transform"] = new Vector3(0f, 0.5f, 0f),
         };
         // and the serializable objects the code makes itself that a prefab fills (a craft table's
         // item slots, a bed's renderers)
@@ -165,6 +183,8 @@ namespace PlayerStandIn
             ["build_power_cable_pre"] = "BuildComponentPrePowerCable",
             ["build_power_switch_timer"] = "BuildComponentPowerSwitch",
             ["build_power_lamp"] = "BuildComponentConsumer",
+            ["item_bow_equipment"] = "WeaponControllerBow",
+            ["projectile_arrow"] = "PoolObjectProjectile",
         };
         // and the values set on it
         static readonly Dictionary<string, string[]> s_PrefabValues = new Dictionary<string, string[]>
@@ -174,6 +194,8 @@ namespace PlayerStandIn
         // The world's objects are made at run time: a scene holds none of them, so fields of these
         // types stay empty.
         static readonly string[] s_RunTimeTypes = { "Creature", "ItemContainer", "BuildComponentBase" };
+        // and fields that hold what a creature meets at run time (its combat target)
+        static readonly string[] s_RunTimeFields = { "CreatureCombatController.StatusControllerTarget" };
         // and the tags it gives the objects of fields
         static readonly Dictionary<string, string> s_Tags = new Dictionary<string, string>
         {
@@ -281,12 +303,25 @@ namespace PlayerStandIn
                     ? Activator.CreateInstance(type) : null;
             if (type.Assembly == m_Game && s_OwnComponents.TryGetValue(name, out string[] values)) return MakeOwn(type, name, values);
             if (type.Assembly == m_Game && Array.IndexOf(s_OwnTypes, type.Name) >= 0) return MakeOwn(type, name, new string[0]);
-            if (Array.Exists(s_RunTimeTypes, t => m_Game.GetType(t)?.IsAssignableFrom(type) == true)) return null;
+            if (Array.Exists(s_RunTimeTypes, t => m_Game.GetType(t)?.IsAssignableFrom(type) == true) || Array.IndexOf(s_RunTimeFields, name) >= 0) return null;
+            if (m_PrefabRoot != null && Array.IndexOf(s_RootParts, name) >= 0 && !m_Made.ContainsKey(type))
+            {
+                Component part = m_Made[type] = m_Owner.AddComponent(type);
+                ComponentCount++;
+                Fill(part);
+                return part;
+            }
             if (type.Assembly == m_Game)
                 return type.IsAbstract || type.ContainsGenericParameters ? null : Make(type, type.Name);
-            if (type.IsAssignableFrom(typeof(Transform))) return NewPart(name).transform;
+            if (type.IsAssignableFrom(typeof(Transform)))
+            {
+                Transform part = NewPart(name).transform;
+                if (s_PartPositions.TryGetValue(name, out Vector3 at)) part.localPosition = at;
+                return part;
+            }
             if (type.IsAbstract) return null;
-            Component c = NewPart(name).AddComponent(type);
+            Component c = NewPart(name).AddComponent(s_PartKinds.TryGetValue(name, out Type kind) ? kind : type);
+            if (c is BoxCollider body) body.center = new Vector3(0f, 0.5f, 0f);
             if (c != null) ComponentCount++;
             if (c != null && s_Tags.TryGetValue(name, out string tag)) c.gameObject.tag = tag;
             if (c is Renderer r) r.sharedMaterial = new Material((Material)null); // the art's material: a blank one
