@@ -15,34 +15,16 @@ public class CombatTests
     // hunt it by a right click on it, walks to it and hits it until one of them dies; the dead
     // one leaves its corpse as an item.
     [Fact]
-    public void ColonistOrderedToAttackAnAnimalFightsItToADeath()
+    public void ColonistOrderedToAttackAnAnimalFightsItToADeath() => InFreeTime(() =>
     {
-        // a colonist that is not hungry (a hungry one keeps to its meal before an order), after
-        // a meal if need be
-        for (int i = 0; i < 40 && NpcManager.NpcsMainPlayer.All(n => n.NpcStatusController.StatusFoodController.IsHungry() || n.NpcJobController.CurrentJob is CreatureJobConsume); i++)
-        {
-            game.Play(100);
-        }
-        Npc npc = NpcManager.NpcsMainPlayer.First(n => !n.NpcStatusController.StatusFoodController.IsHungry() && !(n.NpcJobController.CurrentJob is CreatureJobConsume));
+        Npc npc = Colonist();
         int index = NpcManager.NpcsMainPlayer.IndexOf(npc);
-        Vector3 from = At(npc);
         Vector3Int home = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
-        Animal animal = NpcManager.Animals.Where(a => a.AnimalStatusController.IsAlive() && a.AIController is AIControllerAnimalHerd h && h.State == AIControllerAnimalHerd.STATE.DEFAULT)
-            .OrderBy(a => Vector3.Distance(At(a), from)).First();
-        Vector3Int a0 = Creature.TryGetMoveControllerOfCreature(animal).GetCurrentTerrainBlock().TerrainBlockIndex;
-        // (on ground that the view sees, so a click there finds it)
-        Vector3Int near = Enumerable.Range(4, 8).Select(dx => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[a0.x + dx, 40, a0.z])).First(BuildTests.IsSeen).TerrainBlockIndex;
-        game.Play(4, "uc1234", "cam save", $"npc t {index} {near.x} {near.y} {near.z}", $"goto {a0.x} {a0.y} {a0.z}");
-
-        // the tool dragged over the ground around it (again where it walked out of the square)
-        for (int i = 0; i < 3 && TerrainJobManager.CheckIfTerrainJobsHuntAnimalAlreadyExists(animal) == null; i++)
-        {
-            a0 = Creature.TryGetMoveControllerOfCreature(animal).GetCurrentTerrainBlock().TerrainBlockIndex;
-            game.Play(10, "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu", "call UITerrainJobMenuPanelScript.ButtonActionMode 3",
-                Aim(Top(a0.x - 1, a0.z - 1)), "press 0", null, Aim(Top(a0.x + 1, a0.z + 1)), "release 0", null, "call ModeChangeManager.SetModeNull");
-        }
-        string text = game.Play(8, Aim(At(npc)), "click 0", null, Aim(At(animal)), "click 1", null, "show UINpcActionJobSelectPanelScript");
-        Assert.Same(npc, MainManager.MainPlayer.PlayerNpcController.CurrentCreature);
+        Animal animal = Prey(npc);
+        TerrainBlock near = Near(animal, 4);
+        game.Play(3, "uc1234", "cam save", Goto(animal));
+        Mark(animal, false);
+        string text = Order(npc, near, At(animal));
         int hunt = Order(text, "Hunt");
         Assert.True(hunt >= 0, text);
         StatusController npcStatus = npc.NpcStatusController;
@@ -57,29 +39,29 @@ public class CombatTests
         Assert.True(Creature.TryGetStatusControllerOfCreature(dead).IsDead());
         Assert.Contains(MainManager.ItemContainerManager.itemContainers.Values, c => c.ItemSlot.ItemUnit.ReferencedObject == dead);
         game.Play(3, $"npc t {index} {home.x} {home.y} {home.z}", "cam load"); // back as the other tests find it
-    }
+    });
 
     // A colonist with a bow (spawned by the console's item command and equipped by its order)
     // ordered to hunt a marked animal shoots it from range: an arrow flies and hurts it from afar.
     [Fact]
-    public void ColonistWithABowShootsAnAnimalFromRange()
+    public void ColonistWithABowShootsAnAnimalFromRange() => InFreeTime(() =>
     {
-        Npc npc = NpcManager.NpcsMainPlayer[1];
+        Npc npc = Colonist();
+        int index = NpcManager.NpcsMainPlayer.IndexOf(npc);
         Vector3Int home = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
-        game.Play(4, "uc1234", "cam save", $"item 131 1 {home.x + 2} {home.y} {home.z}", $"goto {home.x} {home.y} {home.z}");
-        ItemContainer bow = MainManager.ItemContainerManager.itemContainers.Values.First(c => c.ItemSlot.ItemUnit.Item.PSIItem.ID == 131);
-        string text = game.Play(8, Aim(At(npc)), "click 0", null, Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(bow.TerrainBlock)), "click 1", null, "show UINpcActionJobSelectPanelScript");
+        TerrainBlock stand = BuildTests.FreeGround(-6, 2), spot = BuildTests.Ground(stand.TerrainBlockIndex.x + 1, stand.TerrainBlockIndex.z);
+        Vector3Int b = spot.TerrainBlockIndex;
+        game.Play(4, "uc1234", "cam save", $"goto {b.x} {b.y} {b.z}", $"item 131 1 {b.x} {b.y} {b.z}");
+        string text = Order(npc, stand, TF.GetTerrainBlockGlobalTopMiddlePosition(spot));
         game.Play(600, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + Order(text, "Equip"));
-        Animal animal = NpcManager.Animals.Where(a => a.AnimalStatusController.IsAlive() && a.AIController is AIControllerAnimalHerd h && h.State == AIControllerAnimalHerd.STATE.DEFAULT)
-            .OrderBy(a => Vector3.Distance(At(a), At(npc))).First();
-        Vector3Int a0 = Creature.TryGetMoveControllerOfCreature(animal).GetCurrentTerrainBlock().TerrainBlockIndex;
-        Vector3Int near = TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[a0.x + 8, 40, a0.z]).TerrainBlockIndex;
-        game.Play(3, $"npc t 1 {near.x} {near.y} {near.z}", $"goto {a0.x} {a0.y} {a0.z}");
-        game.Play(10, "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu", "call UITerrainJobMenuPanelScript.ButtonActionMode 3",
-            Aim(Top(a0.x - 1, a0.z - 1)), "press 0", null, Aim(Top(a0.x + 1, a0.z + 1)), "release 0", null, "call ModeChangeManager.SetModeNull");
-        text = game.Play(8, Aim(At(npc)), "click 0", null, Aim(At(animal)), "click 1", null, "show UINpcActionJobSelectPanelScript");
+        Assert.True(npc.NpcItemUseController.ItemUnitWeapon.Item?.PSIItem.ID == 131, text);
+        Animal animal = Prey(npc);
+        TerrainBlock near = Near(animal, 8);
+        game.Play(2, Goto(animal));
+        Mark(animal, false);
+        text = Order(npc, near, At(animal));
         game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + Order(text, "Hunt"));
-        Assert.IsType<NpcJobCombatRange>(npc.NpcJobController.CurrentJob);
+        Assert.True(npc.NpcJobController.CurrentJob is NpcJobCombatRange, text);
         float health = animal.AnimalStatusController.CurrentHealth;
         bool flying = false;
         for (int i = 0; i < 300 && animal.AnimalStatusController.CurrentHealth == health; i++)
@@ -90,9 +72,81 @@ public class CombatTests
         Assert.True(flying);
         Assert.True(animal.AnimalStatusController.CurrentHealth < health);
         Assert.True(Vector3.Distance(At(npc), At(animal)) > CombatManager.MELEE_ATTACK_RANGE);
-        game.Play(3, $"npc t 1 {home.x} {home.y} {home.z}", "cam load");
+        // (the mark taken off again; the colonist keeps its bow: no button drops a weapon)
+        Mark(animal, true);
+        game.Play(3, $"npc t {index} {home.x} {home.y} {home.z}", "cam load");
+    });
+
+    // The test played in the colonists' free time (a colonist at work takes up a marked animal's
+    // hunt before the order can), then the hours set back.
+    void InFreeTime(System.Action test)
+    {
+        var (free, back) = WorkHours(6, StatusScheduleController.HOUR_TYPE.FREETIME);
+        game.Play(free.Length + 1, free);
+        try
+        {
+            test();
+        }
+        finally
+        {
+            game.Play(back.Length + 1, back);
+        }
+    }
+
+    // A colonist that holds no weapon and is not hungry (a hungry one keeps to its meal before an
+    // order), after a meal if need be.
+    Npc Colonist()
+    {
+        System.Func<Npc, bool> free = n => n.NpcItemUseController.ItemUnitWeapon.IsNull() && !n.NpcStatusController.StatusFoodController.IsHungry() && !(n.NpcJobController.CurrentJob is CreatureJobConsume);
+        for (int i = 0; i < 40 && !NpcManager.NpcsMainPlayer.Any(free); i++)
+        {
+            game.Play(100);
+        }
+        return NpcManager.NpcsMainPlayer.First(free);
+    }
+
+    // The herd animal nearest to a colonist, grazing where the view sees it on level ground (the
+    // hunt tool's drag marks the level of its corners); seen ground dx blocks or more east of it.
+    static Animal Prey(Npc npc) => NpcManager.Animals.Where(a => a.AnimalStatusController.IsAlive() && a.AIController is AIControllerAnimalHerd h && h.State == AIControllerAnimalHerd.STATE.DEFAULT
+        && BuildTests.IsSeen(Creature.TryGetMoveControllerOfCreature(a).GetCurrentTerrainBlock()) && IsLevel(Creature.TryGetMoveControllerOfCreature(a).GetCurrentTerrainBlock().TerrainBlockIndex))
+        .OrderBy(a => Vector3.Distance(At(a), At(npc))).First();
+
+    static bool IsLevel(Vector3Int a0) => Enumerable.Range(0, 25).All(n => BuildTests.Ground(a0.x + n % 5 - 2, a0.z + n / 5 - 2)?.TerrainBlockIndex.y == a0.y);
+
+    static TerrainBlock Near(Animal animal, int dx)
+    {
+        Vector3Int a0 = Creature.TryGetMoveControllerOfCreature(animal).GetCurrentTerrainBlock().TerrainBlockIndex;
+        return Enumerable.Range(dx, 8).Select(x => BuildTests.Ground(a0.x + x, a0.z)).First(g => BuildTests.IsSeen(g) && BuildTests.IsSeen(BuildTests.Ground(g.TerrainBlockIndex.x + 1, a0.z)));
+    }
+
+    static string Goto(Animal animal)
+    {
+        Vector3Int a0 = Creature.TryGetMoveControllerOfCreature(animal).GetCurrentTerrainBlock().TerrainBlockIndex;
+        return $"goto {a0.x} {a0.y} {a0.z}";
+    }
+
+    // The terrain-job menu's hunt tool dragged over the ground around the animal (corners off its
+    // body, again where it walked out of the square), with X held to take the mark off.
+    void Mark(Animal animal, bool remove)
+    {
+        for (int i = 0; i < 3 && (TerrainJobManager.CheckIfTerrainJobsHuntAnimalAlreadyExists(animal) == null) != remove; i++)
+        {
+            Vector3Int a0 = Creature.TryGetMoveControllerOfCreature(animal).GetCurrentTerrainBlock().TerrainBlockIndex;
+            game.Play(11, "call UIMainActionMenusPanelScript.ButtonActionSetTerrainJobMenu", "call UITerrainJobMenuPanelScript.ButtonActionMode 3", remove ? "press X" : null,
+                Aim(Top(a0.x - 2, a0.z - 2)), "press 0", null, Aim(Top(a0.x + 2, a0.z + 2)), "release 0", null, remove ? "release X" : null, "call ModeChangeManager.SetModeNull");
+        }
+    }
+
+    // The colonist put on a ground block and selected by a click on it there, a right click on a
+    // point: the orders the click lists.
+    string Order(Npc npc, TerrainBlock at, Vector3 target)
+    {
+        Vector3Int i = at.TerrainBlockIndex;
+        string text = game.Play(8, $"npc t {NpcManager.NpcsMainPlayer.IndexOf(npc)} {i.x} {i.y} {i.z}", Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(at) + Vector3.up * 0.5f), "click 0", Aim(target), "click 1", null, "show UINpcActionJobSelectPanelScript");
+        Assert.True(npc == MainManager.MainPlayer.PlayerNpcController.CurrentCreature, text);
+        return text;
     }
 
     // the index of an order in the orders a right click lists
-    static int Order(string text, string title) => text.Split('\n').Where(l => l.Contains("textsJobs[]")).ToList().FindIndex(l => l.Contains("\"" + title + "\""));
+    internal static int Order(string text, string title) => text.Split('\n').Where(l => l.Contains("textsJobs[]")).ToList().FindIndex(l => l.Contains("\"" + title + "\""));
 }

@@ -94,7 +94,8 @@ public class TradeTests
         game.Play(6, "uc1234", "cam save", $"goto {on.x} {on.y} {on.z}", null, Aim(npc.NpcMoveController.GetCurrentPosition()), "click 0");
         string text = game.Play(7, $"goto {at.x} {at.y} {at.z}", null, AimAt(Ground(at.x, at.z)), "click 1", null, "show UINpcActionJobSelectPanelScript", "cam load");
         Assert.Contains("textsJobs[]: \"Talk to " + market.NpcTrader.CreatureControlInfo.FirstName + "\"", text);
-        game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob 1");
+        // (the click may hit the trader standing at the table: then his orders alone are listed)
+        game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + CombatTests.Order(text, "Talk to " + market.NpcTrader.CreatureControlInfo.FirstName));
         for (int i = 0; i < 30 && (panel.AIEvent == null || panel.AIEvent.IsDestroyed); i++) game.Play(50);
         Assert.True(panel.uiShiftHider.IS_ACTIVE);
         Assert.Same(npc, panel.AIEvent.NpcInteractor);
