@@ -106,12 +106,14 @@ public class CombatTests
     }
 
     // The herd animal nearest to a colonist, grazing where the view sees it on level ground (the
-    // hunt tool's drag marks the level of its corners); seen ground dx blocks or more east of it.
+    // hunt tool's drag marks the level of its corners, which a click must reach: nothing stands on
+    // them); seen ground dx blocks or more east of it.
     static Animal Prey(Npc npc) => NpcManager.Animals.Where(a => a.AnimalStatusController.IsAlive() && a.AIController is AIControllerAnimalHerd h && h.State == AIControllerAnimalHerd.STATE.DEFAULT
         && BuildTests.IsSeen(Creature.TryGetMoveControllerOfCreature(a).GetCurrentTerrainBlock()) && IsLevel(Creature.TryGetMoveControllerOfCreature(a).GetCurrentTerrainBlock().TerrainBlockIndex))
         .OrderBy(a => Vector3.Distance(At(a), At(npc))).First();
 
-    static bool IsLevel(Vector3Int a0) => Enumerable.Range(0, 25).All(n => BuildTests.Ground(a0.x + n % 5 - 2, a0.z + n / 5 - 2)?.TerrainBlockIndex.y == a0.y);
+    static bool IsLevel(Vector3Int a0) => Enumerable.Range(0, 25).All(n => BuildTests.Ground(a0.x + n % 5 - 2, a0.z + n / 5 - 2)?.TerrainBlockIndex.y == a0.y)
+        && BuildTests.IsFree(BuildTests.Ground(a0.x - 2, a0.z - 2)) && BuildTests.IsFree(BuildTests.Ground(a0.x + 2, a0.z + 2));
 
     static TerrainBlock Near(Animal animal, int dx)
     {
