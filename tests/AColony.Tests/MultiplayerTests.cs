@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 // Two players on this machine: the player (stubs/Player) as a child process with --players 2, each game
@@ -15,13 +16,16 @@ public class MultiplayerTests : IDisposable
     // The host opens a new game's network panel and creates a lobby; alone there it waits (it does not
     // ready itself and leave the panel); it invites the second user from the panel's friends, who
     // accepts in the Steam overlay, joins as the host's client and sees the panel; both ready, the
-    // host readies the new game and both create the world, the same on both; an item spawn on the host and
-    // one ordered from the client's console are seen on both; the control panel lists both players on
-    // both; the client leaves to the main menu and the host is told.
+    // host readies the new game and both create the world, the same on both; the client clicks its own
+    // colonists where they stand and orders them by a right click to the ground beside, where they go on
+    // both; an item spawn on the host and one ordered from the client's console are seen on both; the
+    // control panel lists both players on both, and a ping of either is shown to both; the weather set,
+    // blueprints placed and torn down and a wall built on the host are the client's too; the client
+    // leaves to the main menu and the host is told.
     [Fact]
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
-        string output = Start(3000,
+        string output = Start(7865,
             "call UIMainPanelScript.ButtonActionNewGame",
             "call UINetworkSteamPanelScript.ButtonActionCreateLobby",
             Wait(300),
@@ -37,7 +41,17 @@ public class MultiplayerTests : IDisposable
             "call UINewGameScenarioPanelScript.SelectColonists 0",
             "call UINewGamePanelScript.ButtonActionReady",
             "@2 call UINewGamePanelScript.ButtonActionReady",
-            Wait(1200),
+            Wait(300),
+            // the client's colonists stand by its start, at the left of the middle of its view, until they wander off
+            string.Join("\n", new[] { 0, 30, 60, -30 }.SelectMany(y => new[] { -40, -80, -120 }.Select(x =>
+                $"@2 mouse {960 + x} {540 + y}\n@2 click 0\n@2 mouse 1300 540\n@2 click 1\n@2 call UINpcActionJobSelectPanelScript.ButtonActionJob 0"))),
+            Wait(500),
+            "@2 mouse 1300 540",
+            "@2 click 0",
+            "",
+            "@2 show UICreatureGEOverviewPanelScript",
+            string.Join("\n", Enumerable.Range(3, 3).Select(i => $"call NpcMoveController#{i}.GetCurrentPosition\n@2 call NpcMoveController#{i}.GetCurrentPosition")),
+            Wait(340),
             "call NTIdentityManager.GetNTIdentityID_SERVER",
             "@2 call NTIdentityManager.GetNTIdentityID_SERVER",
             "call NTTimeManager.get_TimeAndDateString",
@@ -56,6 +70,45 @@ public class MultiplayerTests : IDisposable
             "show UIMPControlPanelScript",
             "@2 call UIMPControlPanelScript.ReInit",
             "@2 show UIMPControlPanelScript",
+            "call UIMPControlPanelScript.ButtonActionPing 1",
+            "mouse 960 400",
+            "click 0",
+            "@2 call UIMPControlPanelScript.ButtonActionPing 2",
+            "@2 mouse 960 400",
+            "@2 click 0",
+            Wait(5),
+            "weather direct 1",
+            Wait(5),
+            "@2 call Weather.get_name",
+            "weather direct 0",
+            Wait(5),
+            "@2 call Weather.get_name",
+            string.Join("\n", Enumerable.Range(0, 12).Select(i => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i / 4} {6 + i % 4} WORK")),
+            "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu",
+            "call UIBuildMenuPanelScript.ButtonActionBuildComponentsConstruction",
+            "call UIItemSelectionSlotPanelScript.ButtonActionItem",
+            "mouse 560 400",
+            "press 0",
+            "mouse 1360 400",
+            "release 0",
+            "",
+            "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower",
+            "call UIItemSelectionSlotPanelScript#3.ButtonActionItem",
+            "mouse 960 300",
+            "click 0",
+            "",
+            "call UIBuildMenuPanelScript.ButtonActionDestroyBuildComponent",
+            "call UIBuildMenuPanelScript.ButtonActionDestroyModeBlocks",
+            "mouse 540 400",
+            "press 0",
+            "mouse 700 400",
+            "release 0",
+            "",
+            "call UIBuildMenuPanelScript.ButtonActionClose",
+            Wait(5),
+            string.Join("\n", Enumerable.Range(0, 60).Select(i => (i < 30 ? "" : "@2 ") + $"call BuildComponentPreWall#{i % 30}.get_name")),
+            "item 100 40 96 40 96",
+            Wait(4500),
             "@2 call UITopSettingsPanelScript.ButtonActionExitToMainMenu",
             Wait(100),
             "show UINetworkConnectInfoPanelScript");
@@ -75,9 +128,38 @@ public class MultiplayerTests : IDisposable
         Assert.Equal(new[] { 3, 2 }, new[] { int.Parse(ids[1]) - int.Parse(ids[0]), int.Parse(ids[2]) - int.Parse(ids[1]) });
         Assert.Equal(Said(output, "player", "NTTimeManager.get_TimeAndDateString returned"), Said(output, "player 2", "NTTimeManager.get_TimeAndDateString returned"));
         Assert.Contains("0 script exceptions", Said(output, "player 2", "ran")[0]);
+        // the client's own colonists, clicked where they stand, are sent by its right click to the ground
+        // beside: one stands there on the client, and the host has them where the client has them
+        Assert.Contains("[player 2] UICreatureGEOverviewPanelScript #0 (GameObject UICreatureGEOverviewPanelScript) shows", output);
+        // (within half a block: one may still step about when they are asked)
+        var stands = Said(output, "player 2", "NpcMoveController.GetCurrentPosition returned").Select(Position).ToArray();
+        var hostStands = Said(output, "player", "NpcMoveController.GetCurrentPosition returned").Select(Position).ToArray();
+        Assert.Equal(3, stands.Length);
+        Assert.All(stands.Zip(hostStands), s => Assert.True(Vector3.Distance(s.First, s.Second) < 0.5f, s.ToString()));
         Assert.Equal(new[] { "\"Player 1\"", "\"Player 2\"", "\"-\"", "\"-\"" }, Said(output, "player", "  UIMPPlayerSlot.TextPlayerName:"));
         Assert.Equal(Said(output, "player", "  UIMPPlayerSlot.TextPlayerName:"), Said(output, "player 2", "  UIMPPlayerSlot.TextPlayerName:"));
+        // an attack ping of the host and a defend ping of the client are shown to both
+        Assert.Equal(2, Regex.Matches(output, @"Ping ATTACK of Player 1 at \(").Count);
+        Assert.Equal(2, Regex.Matches(output, @"Ping DEFEND of Player 2 at \(").Count);
+        // the weather set on the host (rain, then sun) is the client's; the wall's blueprints placed
+        // and a power cable's on the host lie on the client too, those torn down there go on both, and
+        // a wall the host's colonists built stands on both
+        Assert.Equal(new[] { "weather_rain(Clone)", "weather_sunny(Clone)" }, Said(output, "player 2", "Weather.get_name returned"));
+        var placed = Regex.Matches(output, @"Blueprint (build_wall|build_power_cable) placed at .*").GroupBy(m => m.Value);
+        Assert.Equal(new[] { "build_power_cable", "build_wall" }, placed.Select(p => p.First().Groups[1].Value).Distinct().OrderBy(k => k));
+        Assert.All(placed, p => Assert.Equal(2, p.Count()));
+        // the wall's blueprints dragged over in the tear-down mode are gone on both
+        Assert.Equal(Said(output, "player", "BuildComponentPreWall.get_name returned"), Said(output, "player 2", "BuildComponentPreWall.get_name returned"));
+        // (in some random worlds the host's colonists build none in the time)
+        var built = Regex.Matches(output, @"Built build_wall at (.*)").GroupBy(m => m.Groups[1].Value).ToList();
+        Assert.True(built.Count == 0 || built.Any(b => b.Count() == 2), string.Join(", ", built.Select(b => b.Key + " x" + b.Count())));
         Assert.Contains("[player]   UINetworkConnectInfoPanelScript.textMsg: \"ui_network_connectinfo_msg_disconnect_ingame\"", output);
+    }
+
+    static Vector3 Position(string said)
+    {
+        float[] p = said.Trim('(', ')').Split(", ").Select(f => float.Parse(f, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        return new Vector3(p[0], p[1], p[2]);
     }
 
     static string Wait(int frames) => new string('\n', frames - 1);
