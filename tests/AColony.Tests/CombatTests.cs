@@ -15,21 +15,10 @@ public class CombatTests
     // hunt it by a right click on it, walks to it and hits it until one of them dies; the dead
     // one leaves its corpse as an item.
     [Fact]
-    public void ColonistOrderedToAttackAnAnimalFightsItToADeath() => InFreeTime(() =>
+    public void ColonistOrderedToAttackAnAnimalFightsItToADeath() => InFreeTime(game, () =>
     {
-        Npc npc = Colonist();
-        int index = NpcManager.NpcsMainPlayer.IndexOf(npc);
-        Vector3Int home = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
-        Animal animal = Prey(npc);
-        TerrainBlock near = Near(animal, 4);
-        game.Play(3, "uc1234", "cam save", Goto(animal));
-        Mark(animal, false);
-        string text = Order(npc, near, At(animal));
-        int hunt = Order(text, "Hunt");
-        Assert.True(hunt >= 0, text);
+        var (npc, animal, index, home) = OrderToHunt(game);
         StatusController npcStatus = npc.NpcStatusController;
-        game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + hunt);
-        Assert.IsType<CreatureJobCombatMelee>(npc.NpcJobController.CurrentJob);
         // (whether the herd fights back is a chance draw of AIControllerAnimalHerd: not asserted)
         for (int i = 0; i < 150 && animal.AnimalStatusController.IsAlive() && !npcStatus.IsDead(); i++)
         {
@@ -41,25 +30,45 @@ public class CombatTests
         game.Play(3, $"npc t {index} {home.x} {home.y} {home.z}", "cam load"); // back as the other tests find it
     });
 
+    // The view saved (`cam load` gives it back); a free colonist put beside the nearest calm herd
+    // animal the view sees, the animal marked with the hunt tool, the colonist selected and ordered
+    // to hunt it (its colonists' free time: see InFreeTime).
+    internal static (Npc npc, Animal animal, int index, Vector3Int home) OrderToHunt(StartedGame game)
+    {
+        Npc npc = Colonist(game);
+        int index = NpcManager.NpcsMainPlayer.IndexOf(npc);
+        Vector3Int home = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+        Animal animal = Prey(npc);
+        TerrainBlock near = Near(animal, 4);
+        game.Play(3, "uc1234", "cam save", Goto(animal));
+        Mark(game, animal, false);
+        string text = Order(game, npc, near, animal);
+        int hunt = Order(text, "Hunt");
+        Assert.True(hunt >= 0, text);
+        game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + hunt);
+        Assert.IsType<CreatureJobCombatMelee>(npc.NpcJobController.CurrentJob);
+        return (npc, animal, index, home);
+    }
+
     // A colonist with a bow (spawned by the console's item command and equipped by its order)
     // ordered to hunt a marked animal shoots it from range: an arrow flies and hurts it from afar.
     [Fact]
-    public void ColonistWithABowShootsAnAnimalFromRange() => InFreeTime(() =>
+    public void ColonistWithABowShootsAnAnimalFromRange() => InFreeTime(game, () =>
     {
-        Npc npc = Colonist();
+        Npc npc = Colonist(game);
         int index = NpcManager.NpcsMainPlayer.IndexOf(npc);
         Vector3Int home = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
         TerrainBlock stand = BuildTests.FreeGround(-6, 2), spot = BuildTests.Ground(stand.TerrainBlockIndex.x + 1, stand.TerrainBlockIndex.z);
         Vector3Int b = spot.TerrainBlockIndex;
         game.Play(4, "uc1234", "cam save", $"goto {b.x} {b.y} {b.z}", $"item 131 1 {b.x} {b.y} {b.z}");
-        string text = Order(npc, stand, TF.GetTerrainBlockGlobalTopMiddlePosition(spot));
+        string text = Order(game, npc, stand, null, TF.GetTerrainBlockGlobalTopMiddlePosition(spot));
         game.Play(600, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + Order(text, "Equip"));
         Assert.True(npc.NpcItemUseController.ItemUnitWeapon.Item?.PSIItem.ID == 131, text);
         Animal animal = Prey(npc);
         TerrainBlock near = Near(animal, 8);
         game.Play(2, Goto(animal));
-        Mark(animal, false);
-        text = Order(npc, near, At(animal));
+        Mark(game, animal, false);
+        text = Order(game, npc, near, animal);
         game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + Order(text, "Hunt"));
         Assert.True(npc.NpcJobController.CurrentJob is NpcJobCombatRange, text);
         float health = animal.AnimalStatusController.CurrentHealth;
@@ -73,13 +82,13 @@ public class CombatTests
         Assert.True(animal.AnimalStatusController.CurrentHealth < health);
         Assert.True(Vector3.Distance(At(npc), At(animal)) > CombatManager.MELEE_ATTACK_RANGE);
         // (the mark taken off again; the colonist keeps its bow: no button drops a weapon)
-        Mark(animal, true);
+        Mark(game, animal, true);
         game.Play(3, $"npc t {index} {home.x} {home.y} {home.z}", "cam load");
     });
 
     // The test played in the colonists' free time (a colonist at work takes up a marked animal's
     // hunt before the order can), then the hours set back.
-    void InFreeTime(System.Action test)
+    internal static void InFreeTime(StartedGame game, System.Action test)
     {
         var (free, back) = WorkHours(6, StatusScheduleController.HOUR_TYPE.FREETIME);
         game.Play(free.Length + 1, free);
@@ -95,7 +104,7 @@ public class CombatTests
 
     // A colonist that holds no weapon and is not hungry (a hungry one keeps to its meal before an
     // order), after a meal if need be.
-    Npc Colonist()
+    static Npc Colonist(StartedGame game)
     {
         System.Func<Npc, bool> free = n => n.NpcItemUseController.ItemUnitWeapon.IsNull() && !n.NpcStatusController.StatusFoodController.IsHungry() && !(n.NpcJobController.CurrentJob is CreatureJobConsume);
         for (int i = 0; i < 40 && !NpcManager.NpcsMainPlayer.Any(free); i++)
@@ -129,7 +138,7 @@ public class CombatTests
 
     // The terrain-job menu's hunt tool dragged over the ground around the animal (corners off its
     // body, again where it walked out of the square), with X held to take the mark off.
-    void Mark(Animal animal, bool remove)
+    static void Mark(StartedGame game, Animal animal, bool remove)
     {
         for (int i = 0; i < 3 && (TerrainJobManager.CheckIfTerrainJobsHuntAnimalAlreadyExists(animal) == null) != remove; i++)
         {
@@ -139,12 +148,19 @@ public class CombatTests
         }
     }
 
-    // The colonist put on a ground block and selected by a click on it there, a right click on a
-    // point: the orders the click lists.
-    string Order(Npc npc, TerrainBlock at, Vector3 target)
+    // The colonist put on a ground block and selected by a click on it there, a right click on the
+    // animal (the orders' panel then stands over it) or on a point: the orders the click lists. A
+    // player clicks again when something walked in front (another creature, the animal's herd).
+    static string Order(StartedGame game, Npc npc, TerrainBlock at, Animal animal, Vector3 point = default)
     {
         Vector3Int i = at.TerrainBlockIndex;
-        string text = game.Play(8, $"npc t {NpcManager.NpcsMainPlayer.IndexOf(npc)} {i.x} {i.y} {i.z}", Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(at) + Vector3.up * 0.5f), "click 0", Aim(target), "click 1", null, "show UINpcActionJobSelectPanelScript");
+        string text = "";
+        for (int n = 0; n < 5 && (n == 0 || npc != MainManager.MainPlayer.PlayerNpcController.CurrentCreature
+            || animal != null && MainManager.NpcJobManager.NpcJobsSelectInfo.StatusController != animal.AnimalStatusController); n++)
+        {
+            text = game.Play(8, $"npc t {NpcManager.NpcsMainPlayer.IndexOf(npc)} {i.x} {i.y} {i.z}", Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(at) + Vector3.up * 0.5f), "click 0",
+                Aim(animal == null ? point : animal.AnimalStatusController.GetAimMiddlePosition()), "click 1", null, "show UINpcActionJobSelectPanelScript");
+        }
         Assert.True(npc == MainManager.MainPlayer.PlayerNpcController.CurrentCreature, text);
         return text;
     }
