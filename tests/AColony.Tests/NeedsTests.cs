@@ -22,7 +22,7 @@ public class NeedsTests
         float food = npc.NpcStatusController.StatusFoodController.AchievedValue;
         game.Play(2, "uc1234", $"item 110 20 {at.x} {at.y} {at.z}");
         Assert.True(npc.NpcStatusController.StatusFoodController.AchievedValue < food);
-        int berries = Berries();
+        int berries = Items(110);
         for (int i = 0; i < 60; i++)
         {
             var lowest = new Dictionary<Npc, float>();
@@ -37,7 +37,7 @@ public class NeedsTests
                 {
                     // It was hungry (under 30 %) within the last 2,000 frames.
                     Assert.True(lowest[colonist] < 33f);
-                    Assert.True(Berries() < berries);
+                    Assert.True(Items(110) < berries);
                     Assert.True(MoodManager.HasSM(colonist.NpcStatusController, 303));
                     return;
                 }
@@ -142,15 +142,52 @@ public class NeedsTests
         }
     }
 
+    // A colonist ordered to hunt a herd animal (as the combat test orders it, after a meal of the
+    // berries put beside one) is hurt by the herd fighting back; with medicine (item 120) put
+    // beside it and the next hours work hours, it treats itself once the fight lets it: the
+    // medicine gets fewer and its injury damage goes down. Afterwards it is knocked down (`immo`,
+    // so the herd's attack ends) and brought back (`alive`) where it stood.
+    [Fact]
+    public void InjuredColonistIsMedicatedWithMedicineOnTheGround()
+    {
+        Vector3Int food = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0].NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+        game.Play(2, "uc1234", $"item 110 20 {food.x} {food.y} {food.z}");
+        (Npc npc, Animal animal, int index, Vector3Int home) hunt = default;
+        CombatTests.InFreeTime(game, () => hunt = CombatTests.OrderToHunt(game));
+        CreatureStatusController status = hunt.npc.NpcStatusController;
+        Vector3Int at = hunt.npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+        int medicine = Items(120) + 20;
+        var (hours, back) = StartedGame.WorkHours(3);
+        game.Play(hours.Length + 2, hours.Append($"item 120 20 {at.x} {at.y} {at.z}").ToArray());
+        try
+        {
+            // (a fall of a point or more: the damage kinds' float sum is trimmed to the health
+            // missing by a hair now and then)
+            float hurt = 0f;
+            for (int i = 0; i < 150 && status.DamageByInjury > hurt - 1f; i++)
+            {
+                hurt = status.DamageByInjury;
+                game.Play(20);
+            }
+            Assert.True(status.DamageByInjury <= hurt - 1f);
+            Assert.True(Items(120) < medicine);
+        }
+        finally
+        {
+            game.Play(32, "uc1234", "immo " + hunt.npc.NTIdentity.ID);
+            game.Play(back.Length + 4, back.Concat(new[] { "alive " + hunt.npc.NTIdentity.ID, $"npc t {hunt.index} {hunt.home.x} {hunt.home.y} {hunt.home.z}", "cam load" }).ToArray());
+        }
+    }
+
     static bool SleepsIn(Npc npc, BuildComponentBed bed) => npc.NpcJobController.CurrentJob is CreatureJobOffState job && job.IsSleep()
         && npc.NpcStatusController.BedNpcSlotCurrent?.BuildComponent == bed;
 
-    static int Berries()
+    static int Items(int id)
     {
         int count = 0;
         foreach (ItemContainer container in MainManager.ItemContainerManager.itemContainers.Values)
         {
-            if (container.ItemSlot.ItemUnit.Item.PSIItem.ID == 110)
+            if (container.ItemSlot.ItemUnit.Item.PSIItem.ID == id)
             {
                 count += container.ItemSlot.ItemUnit.Count;
             }
