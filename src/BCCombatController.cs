@@ -5,11 +5,11 @@ public class BCCombatController : CombatController
     public StatusController StatusControllerTarget;
 
     /// <summary>
-    /// Turrets do not search for other turrets as targets.
+    /// Turrets do not search for other turrets as targets; a turret's range values are its gun's.
     /// </summary>
     public void Init(BuildComponent buildComponent)
     {
-        Init(buildComponent.BuildComponentStatusController, null, null, null);
+        Init(buildComponent.BuildComponentStatusController, null, null, ((ItemBuildComponentTurret)buildComponent.ItemBuildComponent).PSICombatInfoRange);
         CombatViewController.IsSearchTurrets = false;
     }
 

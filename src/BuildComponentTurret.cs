@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -13,6 +14,23 @@ public class BuildComponentTurret : BuildComponent
     public BuildComponentPowerSwitch.WantBool WantBoolShootNpcsHostile = new BuildComponentPowerSwitch.WantBool { CurrentValue = true, WantValue = true };
     public BuildComponentPowerSwitch.WantBool WantBoolShootAnimalsMain = new BuildComponentPowerSwitch.WantBool { CurrentValue = false, WantValue = false };
     public BuildComponentPowerSwitch.WantBool WantBoolShootAnimalsHostile = new BuildComponentPowerSwitch.WantBool { CurrentValue = true, WantValue = true };
+
+    /// <summary>
+    /// Times the turret's gun shots at its target, as a colonist's gun does.
+    /// </summary>
+    public WeaponControllerPistol.GunShootController GunShootController = new WeaponControllerPistol.GunShootController();
+
+    public ItemBuildComponentTurret ItemBuildComponentTurret => (ItemBuildComponentTurret)ItemBuildComponent;
+
+    /// <summary>
+    /// A built turret looks out as far as its gun shoots.
+    /// </summary>
+    public void InitBuildComponentTurret()
+    {
+        this.BCCombatController.Init(this);
+        this.BCCombatController.CombatViewController.ViewRange = this.ItemBuildComponentTurret.PSICombatInfoRange.RangeMax;
+        this.GunShootController.Init(this.ItemBuildComponentTurret.PSIWeaponGunInfo);
+    }
 
     /// <summary>
     /// After a move the new turret takes the search settings of the old one, stored as 1 or 0 in
@@ -65,7 +83,59 @@ public class BuildComponentTurret : BuildComponent
         {
             this.BCCombatController.StatusControllerTarget = statusControllerTarget;
         }
+        this.GunShootController.ReInit(statusControllerTarget != null, timeStamp, seed);
         BuildMoveManager.OnTurretSetTarget(this, statusControllerTarget);
+    }
+
+    /// <summary>
+    /// On the server the view searches its targets and the turret aims at the nearest; its gun
+    /// fires at it when a shot is due.
+    /// </summary>
+    private void Update()
+    {
+        if (!NTSettings.IsServer())
+        {
+            return;
+        }
+        this.BCCombatController.UpdateBCCombatController();
+        List<StatusController> targets = this.BCCombatController.CombatViewController.StatusControllerTargets;
+        StatusController target = targets.Count > 0 ? targets[0] : null;
+        if (target != this.BCCombatController.StatusControllerTarget)
+        {
+            this.NTSetTargetBoth(target, NTTimeManager.NTTimeGame, TRandom.RandomMaxInt());
+        }
+        if (target == null)
+        {
+            return;
+        }
+        this.GunShootController.Update();
+        if (this.GunShootController.ShotInfos.Count > 0)
+        {
+            long timeStamp = this.GunShootController.ShotInfos[0].TimeStamp;
+            this.GunShootController.ShotInfos.RemoveAt(0);
+            this.Fire(target, timeStamp);
+        }
+    }
+
+    /// <summary>
+    /// A volley of the gun's bullets from the turret's aim point at the target's, each a flying
+    /// projectile with the turret's range values.
+    /// </summary>
+    private void Fire(StatusController target, long timeStamp)
+    {
+        PSIWeaponGunInfo psi = this.ItemBuildComponentTurret.PSIWeaponGunInfo;
+        Vector3 output = this.BuildComponentStatusController.GetAimMiddlePosition();
+        for (int i = 0; i < psi.BulletsPerShot; i++)
+        {
+            TRandom.SaveStateAndInitNew(ref this.GunShootController.CurrentSeed);
+            CombatInfoRange combatInfoRange = this.BCCombatController.CombatInfoRangeFinal.GetCopy();
+            PoolObjectProjectile projectile = (PoolObjectProjectile)ProjectileManager.GetPoolObjectArrow(psi.ProjectileType, EffectProjectileArrow.TYPE.PROJECTILE);
+            Vector3 direction = CombatManager.CreateGunAccuracyDirection(target.GetAimMiddlePosition() - output, psi.ShootAccuracy);
+            projectile.ReInit(this, this.ItemBuildComponent, output, direction, TRandom.RandomMaxInt(), combatInfoRange.RangeMax + 10f, timeStamp, psi.ProjectileType, ProjectileAimHitInfo.Create(this.BuildComponentStatusController, target));
+            projectile.CombatInfo = combatInfoRange;
+            projectile.ActivateObject();
+            TRandom.RestoreState();
+        }
     }
 
     public override void DestroyBuildComponent(long timeStamp)

@@ -686,6 +686,7 @@ public class BuildingManager : MonoBehaviour
         {
             ((BuildComponentBed)buildComponent).InitBuildComponentBed();
         }
+        (buildComponent as BuildComponentTurret)?.InitBuildComponentTurret();
         BuildMoveManager.TryUpdateNTS_MoveBuildComponentInfo(buildComponent, ntsMove, timeStamp);
         ResetWalkablesFromList(buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected, false);
         Log.Writeln(Log.INFO, "Built " + itemBuildComponent.PSIItem.Title + " at " + terrainBlock.TerrainBlockIndex);

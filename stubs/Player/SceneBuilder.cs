@@ -185,6 +185,8 @@ namespace PlayerStandIn
             ["build_power_lamp"] = "BuildComponentConsumer",
             ["item_bow_equipment"] = "WeaponControllerBow",
             ["projectile_arrow"] = "PoolObjectProjectile",
+            ["build_turret"] = "BuildComponentTurret",
+            ["projectile_bullet"] = "PoolObjectProjectile",
         };
         // and the values set on it
         static readonly Dictionary<string, string[]> s_PrefabValues = new Dictionary<string, string[]>
@@ -195,7 +197,7 @@ namespace PlayerStandIn
         // types stay empty.
         static readonly string[] s_RunTimeTypes = { "Creature", "ItemContainer", "BuildComponentBase" };
         // and fields that hold what a creature meets at run time (its combat target)
-        static readonly string[] s_RunTimeFields = { "CreatureCombatController.StatusControllerTarget" };
+        static readonly string[] s_RunTimeFields = { "CreatureCombatController.StatusControllerTarget", "BCCombatController.StatusControllerTarget" };
         // and the tags it gives the objects of fields
         static readonly Dictionary<string, string> s_Tags = new Dictionary<string, string>
         {

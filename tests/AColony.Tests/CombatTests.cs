@@ -77,6 +77,33 @@ public class CombatTests
         game.Play(3, $"npc t {index} {home.x} {home.y} {home.z}", "cam load");
     });
 
+    // A turret placed from the build menu's defence tab and built by the colonists holds fire at a
+    // colonist beside it, in its range and sight: a friend.
+    [Fact]
+    public void ATurretHoldsFireAtAFriend()
+    {
+        TerrainBlock at = BuildTests.FreeGround(6);
+        Vector3Int i = at.TerrainBlockIndex;
+        game.Play(10, "uc1234", "cam save", $"goto {i.x} {i.y} {i.z}", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsDefense",
+            "call UIItemSelectionSlotPanelScript#0.ButtonActionItem", BuildTests.AimAt(at), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose");
+        BuildComponentTurret turret = null;
+        BuildTests.PlayWorkHours(game, 1, BuildTests.FreeGround(8), () => (turret = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentTurret>(TF.TerrainBlockTopBlock(at))) != null);
+        Assert.NotNull(turret);
+        Npc npc = NpcManager.NpcsMainPlayer[0];
+        Vector3Int home = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+        bool atFriend = false, seen = false;
+        game.Play(2, $"npc t 0 {i.x + 2} {i.y} {i.z}");
+        for (int n = 0; n < 100; n++)
+        {
+            game.Play(2);
+            seen |= CombatManager.IsStatusControllerInRangeAndVisible(turret.BuildComponentStatusController, npc.NpcStatusController, turret.BCCombatController.CombatViewController.ViewRange);
+            atFriend |= turret.BCCombatController.StatusControllerTarget != null || ProjectileManager.EffectsProjectileArrow["bullet"].ObjectPoolProjectile?.ActiveObjects.Count > 0;
+        }
+        Assert.True(seen);
+        Assert.False(atFriend);
+        game.Play(3, $"npc t 0 {home.x} {home.y} {home.z}", "cam load");
+    }
+
     // The test played in the colonists' free time (a colonist at work takes up a marked animal's
     // hunt before the order can), then the hours set back.
     void InFreeTime(System.Action test)
