@@ -275,6 +275,7 @@ public class AIControllerAnimalHerd : AIControllerBase
         {
             creature.AICVars.IsAfterEventOver = true;
             CombatManager.SetCreatureInCombatState(creature, false);
+            NpcManager.ReAssignAnimalOwner(creature, -1);
         }
         SearchNewJobsAllServer();
     }
@@ -300,6 +301,7 @@ public class AIControllerAnimalHerd : AIControllerBase
         foreach (Creature creature in Creatures)
         {
             CombatManager.SetCreatureInCombatState(creature, true);
+            NpcManager.ReAssignAnimalOwner(creature, AIEventManager.AIPLAYERID_HOSTILE);
         }
     }
 
