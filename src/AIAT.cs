@@ -67,7 +67,7 @@ public static class AIAT
 
 	private static bool TrySendRange(JobSelectInfo jobSelectInfo)
 	{
-		if (jobSelectInfo == null || jobSelectInfo.IsInvalid() || jobSelectInfo.NTS == null)
+		if (jobSelectInfo == null || jobSelectInfo.IsInvalid() || (object)jobSelectInfo.NTS == null)
 		{
 			return false;
 		}
