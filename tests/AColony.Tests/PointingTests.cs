@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static StartedGame;
@@ -72,5 +73,16 @@ public class PointingTests
         game.Play(4, Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(empty)), "click 0", null);
         Assert.Null(MainManager.MainPlayer.PlayerNpcController.CurrentItemContainer);
         Assert.Null(MainManager.MainPlayer.PlayerNpcController.CurrentCreature);
+    }
+
+    // A click on an animal walking about selects it, and its panel tells what it is doing.
+    [Fact]
+    public void ClickOnAWalkingAnimalShowsWhatItDoes()
+    {
+        Animal animal = NpcManager.Animals.First(a => a.AnimalStatusController.IsAlive() && Creature.TryGetCreatureJobController(a).CurrentJob is CreatureJobGoToTerrainBlock);
+        Vector3Int at = Creature.TryGetMoveControllerOfCreature(animal).GetCurrentTerrainBlock().TerrainBlockIndex;
+        string text = game.Play(8, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", Aim(animal.AnimalStatusController.GetAimMiddlePosition()), "click 0", null, "show UICreatureGEOverviewPanelScript", "cam load");
+        Assert.Same(animal, MainManager.MainPlayer.PlayerNpcController.CurrentCreature);
+        Assert.Contains("textJobDiscription: \"Doing nothing", text);
     }
 }
