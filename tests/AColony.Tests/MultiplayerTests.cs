@@ -80,11 +80,8 @@ public class MultiplayerTests : IDisposable
             "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu",
             "call UIBuildMenuPanelScript.ButtonActionBuildComponentsConstruction",
             "call UIItemSelectionSlotPanelScript.ButtonActionItem",
-            "mouse 560 400",
-            "press 0",
-            "mouse 1360 400",
-            "release 0",
-            "",
+            // (a row of the random world may be refused: two more rows below and above)
+            string.Join("\n", new[] { 400, 460, 340 }.Select(y => $"mouse 560 {y}\npress 0\nmouse 1360 {y}\nrelease 0\n")),
             "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower",
             "call UIItemSelectionSlotPanelScript#3.ButtonActionItem",
             "mouse 960 300",
