@@ -26,19 +26,17 @@ public static class TerrainJobManager
 
     #region HuntAnimal
     /// <summary>
-    /// Marks the animal to be hunted by ownerID's colonists; an animal already marked keeps its
-    /// job, which is returned.
+    /// The animal's hunt job, made and registered when it has none (its owner's identity is given
+    /// by the caller, NTTerrainJobs).
     /// </summary>
-    public static TerrainJobHuntAnimal TryCreateTerrainJobHuntAnimal(Animal animal, int ownerID)
+    public static TerrainJobHuntAnimal GetTerrainJobHuntAnimal(Animal animal)
     {
         TerrainJobHuntAnimal terrainJobHuntAnimal = CheckIfTerrainJobsHuntAnimalAlreadyExists(animal);
-        if (animal == null || terrainJobHuntAnimal != null)
+        if (terrainJobHuntAnimal == null)
         {
-            return terrainJobHuntAnimal;
+            terrainJobHuntAnimal = new TerrainJobHuntAnimal { Animal = animal };
+            terrainJobsHuntAnimal.Add(animal, terrainJobHuntAnimal);
         }
-        terrainJobHuntAnimal = new TerrainJobHuntAnimal { Animal = animal };
-        terrainJobHuntAnimal.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(terrainJobHuntAnimal, ownerID);
-        terrainJobsHuntAnimal.Add(animal, terrainJobHuntAnimal);
         return terrainJobHuntAnimal;
     }
 
@@ -210,12 +208,7 @@ public static class TerrainJobManager
                     return terrainBlock.TerrainChunk3Y == null ? null : terrainBlock.TerrainChunk3Y.GetTerrainPlantAtTerrainBlock(terrainBlock);
                 }, GetTerrainJobCutPlant);
             default:
-                return NTTerrainJobs(ownerID, ids, jobIDs, isRemove, jobIDsDone, terrainJobsHuntAnimal, NTIdentityManager.GetObjectAs<Animal>, animal =>
-                {
-                    TerrainJobHuntAnimal terrainJob = new TerrainJobHuntAnimal { Animal = animal };
-                    terrainJobsHuntAnimal.Add(animal, terrainJob);
-                    return terrainJob;
-                });
+                return NTTerrainJobs(ownerID, ids, jobIDs, isRemove, jobIDsDone, terrainJobsHuntAnimal, NTIdentityManager.GetObjectAs<Animal>, GetTerrainJobHuntAnimal);
         }
     }
 
