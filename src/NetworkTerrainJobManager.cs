@@ -132,89 +132,61 @@ public class NetworkTerrainJobManager : MonoBehaviour
 
     public void OnNTMS_TerrainJobCutTreeCreate(NTMS_TerrainJobCutTreeCreate ntMsg, NTMsgInfo msgInfo)
     {
-        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_TerrainJobAction);
+        NTS_TerrainJobCutTreeCreate nts = ntMsg.NTS_TerrainJobCutTreeCreate;
+        Replay(ntMsg.SequenzID, ntMsg, msgInfo, TerrainJobManager.KIND_CUT_TREE, nts.OwnerID, nts.NTIdentityIDsTrees, nts.NTIdentityIDsJobs, false);
     }
 
     public void OnNTMS_TerrainJobCutTreeRemove(NTMS_TerrainJobCutTreeRemove ntMsg, NTMsgInfo msgInfo)
     {
-        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_TerrainJobAction);
+        NTS_TerrainJobCutTreeRemove nts = ntMsg.NTS_TerrainJobCutTreeRemove;
+        Replay(ntMsg.SequenzID, ntMsg, msgInfo, TerrainJobManager.KIND_CUT_TREE, nts.OwnerID, nts.NTIdentityIDs, null, true);
     }
 
     public void OnNTMS_TerrainJobMineBlocksCreate(NTMS_TerrainJobMineBlocksCreate ntMsg, NTMsgInfo msgInfo)
     {
-        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_TerrainJobAction);
+        NTS_TerrainJobMineBlocksCreate nts = ntMsg.NTS_TerrainJobMineBlocksCreate;
+        Replay(ntMsg.SequenzID, ntMsg, msgInfo, TerrainJobManager.KIND_MINE_BLOCKS, nts.OwnerID, nts.NTIdentityIDsBlocks, nts.NTIdentityIDsJobs, false);
     }
 
     public void OnNTMS_TerrainJobMineBlocksRemove(NTMS_TerrainJobMineBlocksRemove ntMsg, NTMsgInfo msgInfo)
     {
-        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_TerrainJobAction);
+        NTS_TerrainJobMineBlocksRemove nts = ntMsg.NTS_TerrainJobMineBlocksRemove;
+        Replay(ntMsg.SequenzID, ntMsg, msgInfo, TerrainJobManager.KIND_MINE_BLOCKS, nts.OwnerID, nts.NTIdentityIDs, null, true);
     }
 
     public void OnNTMS_TerrainJobCutPlantCreate(NTMS_TerrainJobCutPlantCreate ntMsg, NTMsgInfo msgInfo)
     {
-        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_TerrainJobAction);
+        NTS_TerrainJobCutPlantCreate nts = ntMsg.NTS_TerrainJobCutPlantCreate;
+        Replay(ntMsg.SequenzID, ntMsg, msgInfo, TerrainJobManager.KIND_CUT_PLANT, nts.OwnerID, nts.NTIdentityIDsPlants, nts.NTIdentityIDsJobs, false);
     }
 
     public void OnNTMS_TerrainJobCutPlantRemove(NTMS_TerrainJobCutPlantRemove ntMsg, NTMsgInfo msgInfo)
     {
-        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_TerrainJobAction);
+        NTS_TerrainJobCutPlantRemove nts = ntMsg.NTS_TerrainJobCutPlantRemove;
+        Replay(ntMsg.SequenzID, ntMsg, msgInfo, TerrainJobManager.KIND_CUT_PLANT, nts.OwnerID, nts.NTIdentityIDs, null, true);
     }
 
     public void OnNTMS_TerrainJobHuntAnimalCreate(NTMS_TerrainJobHuntAnimalCreate ntMsg, NTMsgInfo msgInfo)
     {
-        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_TerrainJobAction);
+        NTS_TerrainJobHuntAnimalCreate nts = ntMsg.NTS_TerrainJobHuntAnimalCreate;
+        Replay(ntMsg.SequenzID, ntMsg, msgInfo, TerrainJobManager.KIND_HUNT_ANIMAL, nts.OwnerID, nts.NTIdentityIDsAnimals, nts.NTIdentityIDsJobs, false);
     }
 
     public void OnNTMS_TerrainJobHuntAnimalRemove(NTMS_TerrainJobHuntAnimalRemove ntMsg, NTMsgInfo msgInfo)
     {
-        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_TerrainJobAction);
+        NTS_TerrainJobHuntAnimalRemove nts = ntMsg.NTS_TerrainJobHuntAnimalRemove;
+        Replay(ntMsg.SequenzID, ntMsg, msgInfo, TerrainJobManager.KIND_HUNT_ANIMAL, nts.OwnerID, nts.NTIdentityIDs, null, true);
     }
 
     /// <summary>
-    /// The client replays the server's marks, its jobs under the server's ids.
+    /// The client replays the server's marks in order, its jobs under the server's ids.
     /// </summary>
-    private void OnNTMS_TerrainJobAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    private void Replay(int sequenzID, NTMessageBase ntMsg, NTMsgInfo msgInfo, int kind, int ownerID, int[] ids, int[] jobIDs, bool isRemove)
     {
-        NetworkMsgManager.PrintMsgLogClient(msgInfo);
-        if (msg is NTMS_TerrainJobCutTreeCreate)
+        NTSequenzedController.Execute(sequenzID, ntMsg, msgInfo, (msg, info) =>
         {
-            NTS_TerrainJobCutTreeCreate nts = ((NTMS_TerrainJobCutTreeCreate)msg).NTS_TerrainJobCutTreeCreate;
-            TerrainJobManager.NTTerrainJobs(TerrainJobManager.KIND_CUT_TREE, nts.OwnerID, nts.NTIdentityIDsTrees, nts.NTIdentityIDsJobs, false, null);
-        }
-        else if (msg is NTMS_TerrainJobCutTreeRemove)
-        {
-            NTS_TerrainJobCutTreeRemove nts = ((NTMS_TerrainJobCutTreeRemove)msg).NTS_TerrainJobCutTreeRemove;
-            TerrainJobManager.NTTerrainJobs(TerrainJobManager.KIND_CUT_TREE, nts.OwnerID, nts.NTIdentityIDs, null, true, null);
-        }
-        else if (msg is NTMS_TerrainJobMineBlocksCreate)
-        {
-            NTS_TerrainJobMineBlocksCreate nts = ((NTMS_TerrainJobMineBlocksCreate)msg).NTS_TerrainJobMineBlocksCreate;
-            TerrainJobManager.NTTerrainJobs(TerrainJobManager.KIND_MINE_BLOCKS, nts.OwnerID, nts.NTIdentityIDsBlocks, nts.NTIdentityIDsJobs, false, null);
-        }
-        else if (msg is NTMS_TerrainJobMineBlocksRemove)
-        {
-            NTS_TerrainJobMineBlocksRemove nts = ((NTMS_TerrainJobMineBlocksRemove)msg).NTS_TerrainJobMineBlocksRemove;
-            TerrainJobManager.NTTerrainJobs(TerrainJobManager.KIND_MINE_BLOCKS, nts.OwnerID, nts.NTIdentityIDs, null, true, null);
-        }
-        else if (msg is NTMS_TerrainJobCutPlantCreate)
-        {
-            NTS_TerrainJobCutPlantCreate nts = ((NTMS_TerrainJobCutPlantCreate)msg).NTS_TerrainJobCutPlantCreate;
-            TerrainJobManager.NTTerrainJobs(TerrainJobManager.KIND_CUT_PLANT, nts.OwnerID, nts.NTIdentityIDsPlants, nts.NTIdentityIDsJobs, false, null);
-        }
-        else if (msg is NTMS_TerrainJobCutPlantRemove)
-        {
-            NTS_TerrainJobCutPlantRemove nts = ((NTMS_TerrainJobCutPlantRemove)msg).NTS_TerrainJobCutPlantRemove;
-            TerrainJobManager.NTTerrainJobs(TerrainJobManager.KIND_CUT_PLANT, nts.OwnerID, nts.NTIdentityIDs, null, true, null);
-        }
-        else if (msg is NTMS_TerrainJobHuntAnimalCreate)
-        {
-            NTS_TerrainJobHuntAnimalCreate nts = ((NTMS_TerrainJobHuntAnimalCreate)msg).NTS_TerrainJobHuntAnimalCreate;
-            TerrainJobManager.NTTerrainJobs(TerrainJobManager.KIND_HUNT_ANIMAL, nts.OwnerID, nts.NTIdentityIDsAnimals, nts.NTIdentityIDsJobs, false, null);
-        }
-        else
-        {
-            NTS_TerrainJobHuntAnimalRemove nts = ((NTMS_TerrainJobHuntAnimalRemove)msg).NTS_TerrainJobHuntAnimalRemove;
-            TerrainJobManager.NTTerrainJobs(TerrainJobManager.KIND_HUNT_ANIMAL, nts.OwnerID, nts.NTIdentityIDs, null, true, null);
-        }
+            NetworkMsgManager.PrintMsgLogClient(info);
+            TerrainJobManager.NTTerrainJobs(kind, ownerID, ids, jobIDs, isRemove, null);
+        });
     }
 }
