@@ -70,7 +70,7 @@ public class BCM
         this.BCMPowerGeneratorController = null;
         this.BCMPowerConsumerController = null;
         this.BCMPowerBatteryController = null;
-        if (modules.PSIMBuildPowerGeneratorInfo != null)
+        if (modules.PSIMBuildPowerGeneratorInfo != null && modules.PSIMBuildPowerGeneratorInfo.ProducingUnits != 0.0f)
         {
             this.BCMPowerGeneratorController = new BCMPowerGeneratorController();
             this.BCMPowerGeneratorController.Init(modules.PSIMBuildPowerGeneratorInfo);
@@ -80,7 +80,7 @@ public class BCM
             this.BCMPowerConsumerController = new BCMPowerConsumerController();
             this.BCMPowerConsumerController.Init(modules.PSIMBuildPowerConsumerInfo);
         }
-        if (modules.PSIMBuildPowerBatteryInfo != null)
+        if (modules.PSIMBuildPowerBatteryInfo != null && modules.PSIMBuildPowerBatteryInfo.MaxUnits != 0.0f)
         {
             this.BCMPowerBatteryController = new BCMPowerBatteryController();
             this.BCMPowerBatteryController.Init(modules.PSIMBuildPowerBatteryInfo);

@@ -96,7 +96,8 @@ public class PowerTests
     }
 
     // The switch's OFF button (its menu opened by a click on it), carried out by a colonist, cuts
-    // the line at the switch: the lamp loses its power, the battery side keeps charging.
+    // the line at the switch: the lamp loses its power (the lamp's side has no supply, so it is
+    // not overpowered), the battery side keeps charging.
     [Fact]
     public void SwitchingTheSwitchOffSplitsTheLine()
     {
@@ -114,6 +115,8 @@ public class PowerTests
         BuildPowerManager.PowerSystem lampSide = MainManager.BuildingManager.BuildPowerManager.PowerSystems.Single(s => s.BuildComponents.Contains(lamp));
         Assert.DoesNotContain(battery, lampSide.BuildComponents);
         Assert.False(lamp.BCM.BCMPowerConsumerController.IsPowered);
+        Assert.False(lampSide.IsOverPowered);
+        Assert.False(lamp.BCM.IsOverPowered());
         float charge = battery.BCM.BCMPowerBatteryController.CurrentUnits;
         game.Play(20);
         Assert.True(battery.BCM.BCMPowerBatteryController.CurrentUnits > charge);
