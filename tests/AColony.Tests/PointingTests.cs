@@ -75,6 +75,17 @@ public class PointingTests
         Assert.Null(MainManager.MainPlayer.PlayerNpcController.CurrentCreature);
     }
 
+    // A click on a pile of medicine opens the item panel, which shows how its stages decay.
+    [Fact]
+    public void ClickOnAMedicinePileShowsIt()
+    {
+        TerrainBlock b = BuildTests.FreeGround(-5);
+        Vector3Int at = b.TerrainBlockIndex;
+        string text = game.Play(7, "uc1234", $"item 120 1 {at.x} {at.y} {at.z}", null, BuildTests.AimAt(b), "click 0", null, "show UIItemInfoMenuPanelScript");
+        Assert.Contains("textTitle: \"item_medicine\"", text);
+        game.Play(3, "call UIItemInfoMenuPanelScript.ButtonActionClose", null);
+    }
+
     // A click on an animal walking about selects it, and its panel tells what it is doing.
     [Fact]
     public void ClickOnAWalkingAnimalShowsWhatItDoes()
