@@ -165,6 +165,17 @@ public class UICreatureGEOverviewPanelScript : MonoBehaviour
 		UnityEngine.UI.LayoutRebuilder.ForceRebuildLayoutImmediate(parentExpectationSlots);
 	}
 
+	/// <summary>
+	/// While the panel is open it follows what the creature does.
+	/// </summary>
+	private void Update()
+	{
+		if (creature != null)
+		{
+			UpdateActionGEPanel();
+		}
+	}
+
 	public void UpdateActionGEPanel()
 	{
 		CreatureJobController creatureJobController = Creature.TryGetCreatureJobController(creature);
