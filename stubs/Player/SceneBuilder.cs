@@ -155,6 +155,8 @@ namespace PlayerStandIn
         {
             ["ItemHolder.Transform"] = new Vector3(0f, 0.5f, 0f),
         };
+        // and the parts that lie outside the component in the scene (the parents a panel is moved under)
+        static readonly string[] s_OuterParts = { "UITopSettingsPanelScript.parentIngame", "UITopSettingsPanelScript.parentMainMenu" };
         // and the serializable objects the code makes itself that a prefab fills (a craft table's
         // item slots, a bed's renderers)
         static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController" };
@@ -317,7 +319,7 @@ namespace PlayerStandIn
                 return type.IsAbstract || type.ContainsGenericParameters ? null : Make(type, type.Name);
             if (type.IsAssignableFrom(typeof(Transform)))
             {
-                Transform part = NewPart(name).transform;
+                Transform part = (Array.IndexOf(s_OuterParts, name) >= 0 ? NewObject(name) : NewPart(name)).transform;
                 if (s_PartPositions.TryGetValue(name, out Vector3 at)) part.localPosition = at;
                 return part;
             }
