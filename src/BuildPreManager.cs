@@ -90,6 +90,10 @@ public class BuildPreManager : MonoBehaviour
 
     public void DestroyAll()
     {
+        foreach (BuildComponentPre buildComponentPre in BuildComponentsPre)
+        {
+            DestroyImmediate(buildComponentPre.gameObject);
+        }
         BuildComponentsPre.Clear();
         BuildComponentsPrePowerCable.Clear();
         buildComponentsPreForNpcJob.Clear();

@@ -278,10 +278,15 @@ public class BuildingManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Ends a game: every list is emptied, spread over frames like the other managers.
+    /// Ends a game: every component's object goes and every list is emptied, spread over frames
+    /// like the other managers.
     /// </summary>
     public IEnumerator DestroyAll()
     {
+        foreach (BuildComponent buildComponent in BuildComponentsAll)
+        {
+            DestroyImmediate(buildComponent.gameObject);
+        }
         ClearAllLists();
         yield return null;
         if (BuildConstructionManager != null)

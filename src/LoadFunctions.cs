@@ -34,19 +34,15 @@ public static class LoadFunctions
     /// <summary>
     /// The build components of the file: each is placed as its blueprint on its block and built, as
     /// a colonist finishes a blueprint (BuildingManager.BuildBuildComponentServer), then takes its
-    /// saved identity and the state of its kind. This step then waits one frame so the loading
-    /// screen keeps updating.
+    /// saved identity and the state of its kind. Each saved blueprint is placed the same way and
+    /// takes its identity, items and progress (BuildComponentPre.Load). This step then waits one
+    /// frame so the loading screen keeps updating.
     /// </summary>
     public static IEnumerator LoadBuildComponents(SaveData saveData)
     {
         foreach (SaveBuildComponent save in saveData.SaveBuildComponents.SaveBuildComponentsAll)
         {
-            ItemBuildComponent itemBuildComponent = ItemDataBase.GetItemByID<ItemBuildComponent>(save.ItemID);
-            TerrainBlock terrainBlock = TF.GetTerrainBlockAtIndex(save.TerrainBlockIndex);
-            int ownerID = NTSettings.GetLoadMappedOwnerID(save.SaveNTIdentity.OwnerID);
-            BuildComponentPre buildComponentPre = itemBuildComponent.PSIBuildGeneral.BuildTypeArea == BuildingManager.BUILD_TYPE_TYPE.POWER_CABLE
-                ? MainManager.BuildingManager.TryAddBuildComponentPrePowerCableServer(itemBuildComponent, terrainBlock, ownerID)
-                : MainManager.BuildingManager.TryAddBuildComponentPreServer(itemBuildComponent, terrainBlock, save.RotationType, ownerID);
+            BuildComponentPre buildComponentPre = TryAddBuildComponentPre(save.ItemID, save.TerrainBlockIndex, save.RotationType, save.SaveNTIdentity);
             if (buildComponentPre == null)
             {
                 continue;
@@ -57,8 +53,27 @@ public static class LoadFunctions
             (buildComponent as BuildComponentBed)?.Load(save.SaveBuildComponentBed);
             (buildComponent as BuildComponentPowerSwitch)?.Load(save.SaveBuildComponentPowerSwitch);
         }
-        Log.Writeln(Log.LOAD, "Load build components: " + saveData.SaveBuildComponents.SaveBuildComponentsAll.Count + ", reactor components " + saveData.SaveBuildComponents.SaveBuildComponentsReactorComponent.Count);
+        foreach (SaveBuildComponentPre save in saveData.SaveBuildComponents.SaveBuildComponentsPre)
+        {
+            BuildComponentPre buildComponentPre = TryAddBuildComponentPre(save.ItemID, save.TerrainBlockIndex, save.RotationType, save.SaveNTIdentity);
+            buildComponentPre?.Load(save, buildComponentPre.ItemBuildComponent);
+        }
+        Log.Writeln(Log.LOAD, "Load build components: " + saveData.SaveBuildComponents.SaveBuildComponentsAll.Count + ", blueprints " + saveData.SaveBuildComponents.SaveBuildComponentsPre.Count + ", reactor components " + saveData.SaveBuildComponents.SaveBuildComponentsReactorComponent.Count);
         yield return null;
+    }
+
+    /// <summary>
+    /// The saved item's blueprint placed on its block for its owner, as the build menu places it
+    /// (a power cable's as a cable); null where it is refused.
+    /// </summary>
+    private static BuildComponentPre TryAddBuildComponentPre(int itemID, UnityEngine.Vector3Int terrainBlockIndex, BuildComponentBase.ROATATION_TYPE rotationType, SaveNTIdentity saveNTIdentity)
+    {
+        ItemBuildComponent itemBuildComponent = ItemDataBase.GetItemByID<ItemBuildComponent>(itemID);
+        TerrainBlock terrainBlock = TF.GetTerrainBlockAtIndex(terrainBlockIndex);
+        int ownerID = NTSettings.GetLoadMappedOwnerID(saveNTIdentity.OwnerID);
+        return itemBuildComponent.PSIBuildGeneral.BuildTypeArea == BuildingManager.BUILD_TYPE_TYPE.POWER_CABLE
+            ? MainManager.BuildingManager.TryAddBuildComponentPrePowerCableServer(itemBuildComponent, terrainBlock, ownerID)
+            : MainManager.BuildingManager.TryAddBuildComponentPreServer(itemBuildComponent, terrainBlock, rotationType, ownerID);
     }
 
     /// <summary>

@@ -128,7 +128,7 @@ public static class SaveFunctions
 
     /// <summary>
     /// Every finished build component with its block, rotation and item, and the state of its kind
-    /// (crafting jobs, bed type, power switch).
+    /// (crafting jobs, bed type, power switch); every blueprint by its own Save (items and progress).
     /// </summary>
     private static SaveBuildComponents CreateSaveBuildComponents()
     {
@@ -146,6 +146,12 @@ public static class SaveFunctions
             };
             (buildComponent as BuildComponentCraft)?.Save(ref save.SaveBuildComponentCraft);
             saveBuildComponents.SaveBuildComponentsAll.Add(save);
+        }
+        foreach (BuildComponentPre buildComponentPre in MainManager.BuildingManager.BuildPreManager.BuildComponentsPre)
+        {
+            SaveBuildComponentPre save = new SaveBuildComponentPre();
+            buildComponentPre.Save(save);
+            saveBuildComponents.SaveBuildComponentsPre.Add(save);
         }
         return saveBuildComponents;
     }

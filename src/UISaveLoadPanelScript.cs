@@ -421,6 +421,7 @@ public class UISaveLoadPanelScript : MonoBehaviour
                 ReInit(SaveAndLoadManager.CurrentSaveFileInfo);
 
                 textTitla.SetKey("ui_load_menu_save_title");
+                textInvalidFileName.text = LanguageManager.GetEntry("ui_load_menu_info_invalid_filename_msg");
                 UISaveLoadSavingPanelScript.gameObject.SetActive(true);
                 UISaveLoadLoadingPanelScript.gameObject.SetActive(false);
 
