@@ -172,6 +172,8 @@ namespace PlayerStandIn
         static readonly Dictionary<string, string> s_PrefabComponents = new Dictionary<string, string>
         {
             ["build_craft_workbench"] = "BuildComponentCraft",
+            ["build_craft_stove"] = "BuildComponentCraft",
+            ["build_craft_butchertable"] = "BuildComponentCraft",
             ["build_bed"] = "BuildComponentBed",
             ["build_wall"] = "BuildComponentWall",
             ["build_wall_pre"] = "BuildComponentPreWall",
@@ -192,6 +194,8 @@ namespace PlayerStandIn
         static readonly Dictionary<string, string[]> s_PrefabValues = new Dictionary<string, string[]>
         {
             ["build_power_switch_timer"] = new[] { "Type", "TIMER" },
+            ["build_craft_stove"] = new[] { "ComponentType", "KITCHEN" },
+            ["build_craft_butchertable"] = new[] { "ComponentType", "BUTCHER" },
         };
         // The world's objects are made at run time: a scene holds none of them, so fields of these
         // types stay empty.

@@ -57,14 +57,15 @@ public class CraftingTests
         }
     }
 
-    // A workbench placed from the build menu and built by the colonists from wood spawned beside it
-    // (what menu is open is closed first: the build menu's button closes an open one).
-    BuildComponentCraft BuildTable(TerrainBlock target)
+    // A workbench (or the craft tab's Nth table) placed from the build menu and built by the
+    // colonists from wood spawned beside it (what menu is open is closed first: the build menu's
+    // button closes an open one).
+    BuildComponentCraft BuildTable(TerrainBlock target, int n = 0)
     {
         TerrainBlock top = TF.TerrainBlockTopBlock(target);
         string text = PlayWorking(100, () => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(top) != null,
             "call UIBuildMenuPanelScript.ButtonActionClose", "uc1234", GoTo(target), null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
-            "call UIItemSelectionSlotPanelScript.ButtonActionItem", BuildTests.AimAt(target), "click 0", null,
+            "call UIItemSelectionSlotPanelScript#" + n + ".ButtonActionItem", BuildTests.AimAt(target), "click 0", null,
             "call UIBuildMenuPanelScript.ButtonActionClose", Item(100, 5, FreeGround(2)));
         BuildComponentCraft table = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentCraft>(top);
         BuildComponentPre pre = MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(top);
@@ -81,18 +82,24 @@ public class CraftingTests
         return "call TMP_InputField#" + n + ".set_text " + count;
     }
 
-    // The table selected (once no colonist stands at it, whom the click would select), its recipe
-    // chosen, the count typed in and the job ordered.
-    string Order(TerrainBlock target, int count)
+    // The line that shows a text of a panel (the text field's object, as TypeCount finds a field).
+    static string ShowText(string field) => "show TextMeshProUGUI " + Array.FindIndex(UnityEngine.Object.FindObjectsOfType(typeof(TextMeshProUGUI)), f => f.name == field);
+
+    // The table selected (once no colonist stands at it, whom the click would select), its craft
+    // (or other) part and recipe chosen, the job panel set (its lines), the count typed in and the
+    // job ordered.
+    string Order(TerrainBlock target, int count, string part = "Craft", params string[] set)
     {
         Vector3 at = TF.GetTerrainBlockGlobalTopMiddlePosition(target);
         for (int i = 0; i < 20 && NpcManager.NpcsMainPlayer.Any(n => Vector3.Distance(n.NpcMoveController.GetCurrentPosition(), at) < 2f); i++)
         {
             game.Play(50);
         }
-        return game.Play(11, GoTo(target), null, BuildTests.AimAt(target), "click 0", null, "call UIBuildComponentCraftJobTypeSelectPanelScript.ButtonActionCraft",
-            "call UIBuildComponentCraftItemSlotPanelScript.ButtonActionItem", TypeCount(count), "call UIBuildComponentCraftJobSetPanelScript.InputFieldActionCount",
-            "call UIBuildComponentCraftJobSetPanelScript.ButtonActionCraft", "show UIBuildComponentCraftPanelScript");
+        var lines = new List<string> { GoTo(target), null, BuildTests.AimAt(target), "click 0", null, "call UIBuildComponentCraftJobTypeSelectPanelScript.ButtonAction" + part,
+            "call UIBuildComponentCraftItemSlotPanelScript.ButtonActionItem" };
+        lines.AddRange(set);
+        lines.AddRange(new[] { TypeCount(count), "call UIBuildComponentCraftJobSetPanelScript.InputFieldActionCount", "call UIBuildComponentCraftJobSetPanelScript.ButtonActionCraft", "show UIBuildComponentCraftPanelScript" });
+        return game.Play(lines.Count + 1, lines.ToArray());
     }
 
     [Fact]
@@ -141,5 +148,27 @@ public class CraftingTests
         Assert.Empty(table.CraftInfo.CraftJobs);
         Assert.Null(table.CraftInfo.CurrentCraftJob);
         Assert.DoesNotContain("textCount", shown);
+    }
+
+    // A stove (the craft tab's kitchen) cooks a meal: its job panel shows the food type the meal is
+    // cooked from and that type's raw food (a click takes the berries out of the job and another
+    // puts them back), and a cook carries the berries in and cooks.
+    [Fact]
+    public void AMealOrderedAtAStoveIsCookedFromRawFood()
+    {
+        TerrainBlock target = FreeGround(0);
+        BuildComponentCraft stove = BuildTable(target, 1);
+        Assert.Equal(BuildComponentCraft.COMPONENT_TYPE.KITCHEN, stove.ComponentType);
+        string shown = Order(target, 1, "Craft", "call UIBuildComponentCraftJobSetPanelScript.ButtonActionChangeFoodType 1", "call UIBuildComponentCraftJobSetCookSlotPanelScript.ButtonActionSelect",
+            "call UIBuildComponentCraftJobSetCookSlotPanelScript.ButtonActionSelect", "show UIBuildComponentCraftJobSetCookSlotPanelScript");
+        shown += game.Play(2, ShowText("UIBuildComponentCraftJobSetPanelScript.textFoodType"));
+        Assert.True(shown.Contains("textFoodType: \"ui_ingame_food_type_fruit\"") && shown.Contains("textCount: \"2\""), shown);
+        CraftInfo.CraftJob job = Assert.Single(stove.CraftInfo.CraftJobs);
+        Assert.Equal(BuildComponentCraft.CRAFT_TYPE.COOK, job.CraftItem.CraftType);
+        Assert.Empty(job.ItemInfos);
+
+        PlayWorking(100, () => stove.CraftInfo.CraftJobs.Count == 0, "uc1234", Item(110, 2, FreeGround(-2)), "call UIBuildMenuPanelScript.ButtonActionClose");
+        Assert.Empty(stove.CraftInfo.CraftJobs);
+        Assert.Same(ItemDataBase.GetItemByID(111), stove.BCI.BCItemSlots[0].ItemUnit.Item);
     }
 }
