@@ -607,6 +607,13 @@ public class BuildingManager : MonoBehaviour
         BuildComponent buildComponent = BuildBuildComponent(buildComponentPre, ref ntIdentityID);
         NTS_NTIdentity ntsNTIdentity = new NTS_NTIdentity { ID = ntIdentityID, OwnerID = buildComponent.NTIdentity.OwnerID };
         MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildBuildComponentServer(new NTS_BuildBuildComponent { TimeStamp = NTTimeManager.NTTimeGame, NTIdentidyIDsPre = new int[] { ntIdentityIDPre }, NTS_NTIdentities = new NTS_NTIdentity[] { ntsNTIdentity } });
+        if (buildComponent is BuildComponentReactorComponent)
+        {
+            foreach (BuildComponent reactor in new List<BuildComponent>(BuildReactorManager.GetReactorsToConnectList((BuildComponentReactorComponent)buildComponent)))
+            {
+                BuildReactorManager.NTSendBuildComponentReactorComponentConnectClient(buildComponent, reactor);
+            }
+        }
         return buildComponent;
     }
 

@@ -146,6 +146,10 @@ public static class SaveFunctions
             };
             (buildComponent as BuildComponentCraft)?.Save(ref save.SaveBuildComponentCraft);
             saveBuildComponents.SaveBuildComponentsAll.Add(save);
+            if (buildComponent is BuildComponentReactorComponent)
+            {
+                saveBuildComponents.SaveBuildComponentsReactorComponent.Add(new SaveBuildComponentReactorComponent { SaveNTIdentity = save.SaveNTIdentity });
+            }
         }
         return saveBuildComponents;
     }

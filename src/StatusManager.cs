@@ -510,6 +510,20 @@ public static class StatusManager
 		}
 		float minutes = delta / MS_PER_MINUTE;
 
+		// Radiation where a creature stands (RadiationManager's sources) adds to its radiation
+		// poisoning, less its resistance.
+		List<Creature> creatures = new List<Creature>(NpcManager.Npcs);
+		creatures.AddRange(NpcManager.Animals);
+		foreach (Creature creature in creatures)
+		{
+			MoveController moveController = Creature.TryGetMoveControllerOfCreature(creature);
+			if (moveController != null)
+			{
+				float radiation = RadiationManager.GetRadiationAt(moveController.GetCurrentPosition()) * (1f - creature.ItemCreature.PSICreatureStatusInfo.RadiationResistance);
+				NTSendAddSEPoisoningsServer(Creature.TryGetStatusControllerOfCreature(creature), CreatureStatusController.SE_ID_RADIATION, radiation * minutes);
+			}
+		}
+
 		List<CreatureStatusController> gone = null;
 		foreach (KeyValuePair<CreatureStatusController, SEState> pair in new List<KeyValuePair<CreatureStatusController, SEState>>(states))
 		{

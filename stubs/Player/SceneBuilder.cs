@@ -156,8 +156,8 @@ namespace PlayerStandIn
             ["ItemHolder.Transform"] = new Vector3(0f, 0.5f, 0f),
         };
         // and the serializable objects the code makes itself that a prefab fills (a craft table's
-        // item slots, a bed's renderers)
-        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController" };
+        // or a reactor's item slots, a bed's renderers)
+        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentReactorComponent.BCI" };
         // and the entries a prefab's list holds (a blueprint's footprint: its own block over the
         // ground, built and used from the ground in front of it)
         static readonly Dictionary<string, object[]> s_ListValues = new Dictionary<string, object[]>
@@ -187,6 +187,9 @@ namespace PlayerStandIn
             ["projectile_arrow"] = "PoolObjectProjectile",
             ["build_turret"] = "BuildComponentTurret",
             ["projectile_bullet"] = "PoolObjectProjectile",
+            ["build_reactor"] = "BuildComponentReactorComponent",
+            ["build_reactor_cooling"] = "BuildComponentReactorComponent",
+            ["build_reactor_console"] = "BuildComponentReactorComponent",
         };
         // and the values set on it
         static readonly Dictionary<string, string[]> s_PrefabValues = new Dictionary<string, string[]>

@@ -1,0 +1,89 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static StartedGame;
+
+// Reactor parts and radiation in the shared new game.
+[Collection("Changed game")]
+public class ReactorTests
+{
+    readonly StartedGame game;
+
+    public ReactorTests(ChangedGame changed) => game = changed.Game;
+
+    // A radioactive pile (item 103) put by a colonist gives it radiation poisoning (status effect
+    // 204); with medicine (item 120) beside it and the next hours work hours, a colonist treats the
+    // radiation (NpcJobMedicate of the radiation kind). The pile goes afterwards.
+    [Fact]
+    public void ColonistByARadioactivePileIsPoisonedAndTreated()
+    {
+        Npc npc = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];
+        Vector3Int at = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+        var (hours, back) = WorkHours(3);
+        try
+        {
+            game.Play(2, "uc1234", $"item 103 20 {at.x} {at.y} {at.z}");
+            for (int i = 0; i < 20 && Poisoned() == null; i++)
+            {
+                game.Play(30);
+            }
+            Npc poisoned = Poisoned();
+            Assert.NotNull(poisoned);
+            Vector3Int near = poisoned.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+            game.Play(hours.Length + 2, hours.Append($"item 120 20 {near.x} {near.y} {near.z}").ToArray());
+            bool treated = false;
+            for (int i = 0; i < 150 && !treated; i++)
+            {
+                game.Play(10);
+                treated = NpcManager.NpcsMainPlayer.Any(n => n.NpcJobController.CurrentJob is NpcJobMedicate job && job.MedicateType == NpcJobMedicate.MEDICATE_TYPE.RADIATION);
+            }
+            Assert.True(treated, "no colonist treated the radiation");
+        }
+        finally
+        {
+            ItemCreator.DestroyItemContainerServer(MainManager.ItemContainerManager.itemContainers.Values.Where(c => c.ItemSlot.ItemUnit.Item?.PSIItem.ID == 103).ToList(), ItemCreator.DESTROY_TYPE.REMOVED);
+            game.Play(back.Length + 1, back);
+        }
+    }
+
+    // From the build menu's power tab a reactor is placed and built, then a cooling unit and a
+    // console on either side of it: once built, each asks to be linked with the reactor beside it
+    // and the three know each other.
+    [Fact]
+    public void CoolingAndConsoleBuiltBesideAReactorAreLinkedToIt()
+    {
+        TerrainBlock first = BuildTests.FreeGround(5, 3);
+        Vector3Int at = first.TerrainBlockIndex;
+        TerrainBlock console = first, reactorAt = BuildTests.Ground(at.x + 1, at.z), cooling = BuildTests.Ground(at.x + 2, at.z);
+        Place(("build_reactor", reactorAt));
+        BuildTests.PlayWorkHours(game, 3, BuildTests.FreeGround(8), () => At(reactorAt) != null);
+        BuildComponentReactorComponent reactor = At(reactorAt);
+        Assert.NotNull(reactor);
+        Place(("build_reactor_cooling", cooling), ("build_reactor_console", console));
+        BuildTests.PlayWorkHours(game, 3, BuildTests.FreeGround(8), () => At(cooling) != null && At(console) != null);
+        game.Play(3);
+        Assert.Same(reactor, At(cooling).GetReactor());
+        Assert.Same(reactor, At(console).GetReactor());
+        Assert.Same(At(cooling), reactor.GetCooling());
+        Assert.Same(At(console), reactor.GetConsole());
+    }
+
+    static BuildComponentReactorComponent At(TerrainBlock ground) => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentReactorComponent>(TF.TerrainBlockTopBlock(ground));
+
+    // The power tab's item of that title placed on each block.
+    void Place(params (string title, TerrainBlock at)[] parts)
+    {
+        Vector3Int at = parts[0].at.TerrainBlockIndex;
+        game.Play(6, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower");
+        foreach (var (title, block) in parts)
+        {
+            int slot = System.Array.FindIndex(Object.FindObjectsOfType(typeof(UIItemSelectionSlotPanelScript)),
+                s => ((Component)s).GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == title));
+            string placed = game.Play(6, "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", BuildTests.AimAt(block), "click 0", null, null);
+            Assert.True(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(block)) != null, placed);
+        }
+        game.Play(3, "call UIBuildMenuPanelScript.ButtonActionClose", "cam load");
+    }
+
+    static Npc Poisoned() => NpcManager.NpcsMainPlayer.FirstOrDefault(n => n.NpcStatusController.GetMedicatePoisoningValue(CreatureStatusController.SE_ID_RADIATION) > 0f);
+}
