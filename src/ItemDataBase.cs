@@ -346,6 +346,24 @@ public class ItemDataBase : MonoBehaviour
         return item;
     }
 
+    public static ItemSP GetItemSPByID(int id)
+    {
+        ItemSP item = dataBaseSP[id];
+        if (item == null)
+        {
+            Log.Writeln(Log.ERROR, "SP ID not in database: " + id);
+        }
+        return item;
+    }
+
+    /// <summary>
+    /// The science panels (technology tree pages) in load order.
+    /// </summary>
+    public static List<ItemSPA> GetItemSPAList()
+    {
+        return new List<ItemSPA>(dataBaseSPA.Values);
+    }
+
     /// <summary>
     /// The first colonist kind loaded (the colonist as a butcher candidate).
     /// </summary>

@@ -99,4 +99,71 @@ public class NetworkPlayerManager : MonoBehaviour
         AIPlayer aiPlayer = GetNTPlayer(nts.AIPlayerIDThis);
         Log.Writeln(Log.NTWORK, "Ping " + (PlayerInteractController.MPCONTROL_TYPE)nts.Type + " of " + (aiPlayer == null ? "-" : aiPlayer.Title) + " at " + nts.Position);
     }
+
+    #region Science
+    /// <summary>
+    /// The main player chooses the field to research: the host applies it, a client asks the host.
+    /// </summary>
+    public void SendScienceSetProgressInfo(int scienceFieldID)
+    {
+        NTS_ScienceSetProgressInfo nts = new NTS_ScienceSetProgressInfo { TimeStamp = NTTimeManager.NTTimeGame, OwnerID = NTSettings.MAIN_OWNER_ID, ID = scienceFieldID };
+        if (NTSettings.IsServer())
+        {
+            StartScienceSetProgressInfoServer(nts, null);
+            return;
+        }
+        MainManager.NetworkMainManager.NetworkMsgManager.SendMsgToHost(new NTMC_ScienceSetProgressInfo { NTS_ScienceSetProgressInfo = nts });
+    }
+
+    public void OnNTMC_ScienceSetProgressInfo(NTMC_ScienceSetProgressInfo ntMsg, NTMsgInfo msgInfo)
+    {
+        MainManager.NetworkMainManager.NetworkMsgManager.PrintMsgLogServer(msgInfo);
+        NTS_ScienceSetProgressInfo nts = ntMsg.NTS_ScienceSetProgressInfo;
+        nts.OwnerID = msgInfo.ID;
+        StartScienceSetProgressInfoServer(nts, msgInfo.NetworkConnection);
+    }
+
+    /// <summary>
+    /// Server: a choice the owner may make goes to every client; a refused one is told to the
+    /// player who made it.
+    /// </summary>
+    private void StartScienceSetProgressInfoServer(NTS_ScienceSetProgressInfo nts, UnityEngine.Networking.NetworkConnection networkConnectionRequest)
+    {
+        if (!MainManager.ScienceManager.NTSetProgressInfo(nts))
+        {
+            NTS_ScienceActionInvalid invalid = new NTS_ScienceActionInvalid { OwnerID = nts.OwnerID, Reason = 0 };
+            if (networkConnectionRequest == null)
+            {
+                MainManager.ScienceManager.NTActionInvalid(invalid);
+                return;
+            }
+            MainManager.NetworkMainManager.NetworkMsgManager.SendMsgToClient(networkConnectionRequest, new NTMS_ScienceActionInvalid { NTS_ScienceActionInvalid = invalid });
+            return;
+        }
+        MainManager.NetworkMainManager.NetworkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_ScienceSetProgressInfo { NTS_ScienceSetProgressInfo = nts });
+    }
+
+    public void OnNTMS_ScienceSetProgressInfo(NTMS_ScienceSetProgressInfo ntMsg, NTMsgInfo msgInfo)
+    {
+        MainManager.NetworkMainManager.NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        MainManager.ScienceManager.NTSetProgressInfo(ntMsg.NTS_ScienceSetProgressInfo);
+    }
+
+    public void OnNTMS_ScienceActionInvalid(NTMS_ScienceActionInvalid ntMsg, NTMsgInfo msgInfo)
+    {
+        MainManager.NetworkMainManager.NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        MainManager.ScienceManager.NTActionInvalid(ntMsg.NTS_ScienceActionInvalid);
+    }
+
+    public void SendScienceAddSciencePointServer(NTS_ScienceAddSciencePoint nts)
+    {
+        MainManager.NetworkMainManager.NetworkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_ScienceAddSciencePoint { NTS_ScienceAddSciencePoint = nts });
+    }
+
+    public void OnNTMS_ScienceAddSciencePoint(NTMS_ScienceAddSciencePoint ntMsg, NTMsgInfo msgInfo)
+    {
+        MainManager.NetworkMainManager.NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        MainManager.ScienceManager.NTAddSciencePoint(ntMsg.NTS_ScienceAddSciencePoint);
+    }
+    #endregion Science
 }

@@ -287,6 +287,10 @@ public class NpcAttributeManager : MonoBehaviour {
         return AddSkillValueServer(npc, SKILL_TYPE.CRAFTING, value);
     }
 
+    public static NTS_NpcSkillSyncInfo ASV_ScienceServer(Npc npc, int value) {
+        return AddSkillValueServer(npc, SKILL_TYPE.SCIENCE, value);
+    }
+
     public static NTS_NpcSkillSyncInfo ASV_Charism(Npc npc, int value) {
         return AddSkillValueServer(npc, SKILL_TYPE.CHARISM, value);
     }

@@ -5,8 +5,10 @@ using UnityEngine;
 /// A colonist researches at a science station: it walks to the station's work block, takes the
 /// station for itself and works there (the station is marked in use by a colonist, which drives
 /// the station's research effect and consumption) until the station loses power or fuel, is
-/// destroyed, or the job is replaced. A job at the station the colonist already works at is a
-/// continuation (IsContinueJob), which the job search uses to leave a running research alone.
+/// destroyed, or the job is replaced. While it works, the host counts its research: each ItemSP.Value
+/// seconds of game time add a point of the station's science type (ScienceManager). A job at the
+/// station the colonist already works at is a continuation (IsContinueJob), which the job search
+/// uses to leave a running research alone.
 /// </summary>
 public class NpcJobMakeScience : CreatureJob
 {
@@ -26,6 +28,11 @@ public class NpcJobMakeScience : CreatureJob
     public PROGESSSTATE ProgressState;
 
     public BuildComponent BuildComponent;
+
+    /// <summary>
+    /// Host: the work done towards the next science point.
+    /// </summary>
+    public float AchievedValueProject;
 
     protected void ReInit(Npc npc, NTS_NpcJobMakeScienceInit nts)
     {
@@ -65,10 +72,15 @@ public class NpcJobMakeScience : CreatureJob
 
     /// <summary>
     /// Walks to the station; once there the colonist works at it: the station is set in use and its
-    /// tool effect plays until the job ends.
+    /// tool effect plays until the job ends, and on the host the research goes on.
     /// </summary>
     private void UpdateJob(long timeStamp)
     {
+        if (ProgressState == PROGESSSTATE.WORK && NTSettings.IsServer())
+        {
+            UpdateResearchServer();
+            return;
+        }
         if (ProgressState != PROGESSSTATE.GO_TO_BUILDCOMPONENT)
         {
             return;
@@ -82,6 +94,26 @@ public class NpcJobMakeScience : CreatureJob
         CurrentNpc.NpcEffectController.Play(BuildComponent);
     }
 
+    private void UpdateResearchServer()
+    {
+        int scienceType = ((ItemBuildComponentScience)BuildComponent.ItemBuildComponent).PSIBuildScienceInfo.ScienceTypeID;
+        ItemSP itemSP = ItemDataBase.GetItemSPByID(scienceType);
+        if (itemSP == null)
+        {
+            return;
+        }
+        AchievedValueProject += NTTimeManager.DELTA;
+        if (AchievedValueProject < itemSP.Value)
+        {
+            return;
+        }
+        AchievedValueProject -= itemSP.Value;
+        MainManager.ScienceManager.AddSciencePointServer(CurrentNpc, scienceType);
+        // After each point the colonist looks for work again: a running research is kept unless
+        // a job of a higher priority is found.
+        NpcJobManager.FinishJobsScienceContinueServer(new System.Collections.Generic.List<Creature> { CurrentNpc }, JOB_FINISHREASON_FINISHED);
+    }
+
     private STATUS_PROGRESSSTATE UpdateNpcJobBuildComponentNpcJobServerOrClient()
     {
         if (NTSettings.IsServer())
@@ -92,8 +124,8 @@ public class NpcJobMakeScience : CreatureJob
     }
 
     /// <summary>
-    /// The research stops when the station is gone, switched off by its owner, or without power or
-    /// fuel.
+    /// The research stops when the station is gone, switched off by its owner, without power or
+    /// fuel, or when the owner has nothing left to research.
     /// </summary>
     public override JobFinishReason CheckIfJobAlreadyValidServer()
     {
@@ -117,6 +149,10 @@ public class NpcJobMakeScience : CreatureJob
         if (!BuildComponent.BCM.IsFuelValid())
         {
             return JOB_FINISHREASON_NO_FUEL;
+        }
+        if (MainManager.ScienceManager.GetCurrentScienceField(CurrentNpc.NTIdentity.OwnerID) == null)
+        {
+            return JOB_FINISHREASON_FINISHED;
         }
         return null;
     }
@@ -187,7 +223,8 @@ public class NpcJobMakeScience : CreatureJob
     }
 
     /// <summary>
-    /// Research at a station: null for anything but a science station of the colonist's owner;
+    /// Research at a station: null for anything but a science station of the colonist's owner, or
+    /// while the owner has nothing left to research;
     /// invalid when it is switched off, lacks power or fuel, is used by another colonist or cannot
     /// be reached.
     /// </summary>
@@ -196,7 +233,7 @@ public class NpcJobMakeScience : CreatureJob
         JobSelectInfo jobSelectInfo = new JobSelectInfo(NpcJobInfo);
 
         BuildComponentScience buildComponentScience = buildComponent as BuildComponentScience;
-        if (buildComponentScience == null || buildComponent.NTIdentity.OwnerID != npc.NTIdentity.OwnerID)
+        if (buildComponentScience == null || buildComponent.NTIdentity.OwnerID != npc.NTIdentity.OwnerID || MainManager.ScienceManager.GetCurrentScienceField(npc.NTIdentity.OwnerID) == null)
         {
             return jobSelectInfo.RetNull();
         }

@@ -8,6 +8,10 @@ using UnityEngine;
 /// except the start fields of the scenario (UnlockScienceFieldStart). When the main player's research
 /// changes, the build menu is rebuilt once at the end of the frame (LateUpdateScienceManager) and
 /// the tutorial sections of a new field are triggered.
+/// A colonist at a science table adds points of the table's type to the field researched now
+/// (the host decides, the clients take its NTS_ScienceAddSciencePoint); the field is researched once
+/// the points of every type it needs are reached. A field the owner has not researched keeps the
+/// items of its lock infos out of the build menu.
 /// SP_VALUE_MODIFIER scales the science points every field needs (tech speed setting).
 /// </summary>
 public class ScienceManager : MonoBehaviour
@@ -18,6 +22,10 @@ public class ScienceManager : MonoBehaviour
     {
         public int CurrentScienceFieldID = -1;
         public HashSet<int> ResearchedScienceFieldIDs = new HashSet<int>();
+        /// <summary>
+        /// Points reached per field, by science point type.
+        /// </summary>
+        public Dictionary<int, Dictionary<int, float>> SciencePoints = new Dictionary<int, Dictionary<int, float>>();
     }
 
     /// <summary>
@@ -141,17 +149,114 @@ public class ScienceManager : MonoBehaviour
             info.CurrentScienceFieldID = -1;
         }
         ownersUIToReInit.Add(ownerID);
+        AIPlayerManager.OnScienceResearched(ownerID, itemSF.ID);
 
         if (!isStart && ownerID == NTSettings.MAIN_OWNER_ID)
         {
             Log.Writeln(Log.INFO, "SCIENCE RESEARCHED: " + itemSF.Key);
+            AudioKeys.Play(AudioKeys.AUKEY_INGAME_TECHNOLOGY_RESEARCHED);
             TutorialManager.CheckTutorialSectionTriggeredByScienceField(itemSF.ID);
         }
+    }
+
+    /// <summary>
+    /// The owner's choice of the field to research (host and clients alike); false, and nothing
+    /// changes, for a field that is unknown, researched or whose required fields are not.
+    /// </summary>
+    public bool NTSetProgressInfo(NTS_ScienceSetProgressInfo nts)
+    {
+        ItemSF itemSF = GetScienceField(nts.ID);
+        if (itemSF == null || !IsScienceFieldAvailable(nts.OwnerID, itemSF))
+        {
+            return false;
+        }
+        GetOrCreateOwnerInfo(nts.OwnerID).CurrentScienceFieldID = itemSF.ID;
+        ownersUIToReInit.Add(nts.OwnerID);
+        if (nts.OwnerID == NTSettings.MAIN_OWNER_ID)
+        {
+            Log.Writeln(Log.INFO, "SCIENCE CHOSEN: " + itemSF.Key);
+            AudioKeys.Play(AudioKeys.AUKEY_INGAME_SELECT_TECHNOLOGY);
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// The host refused the owner's choice.
+    /// </summary>
+    public void NTActionInvalid(NTS_ScienceActionInvalid nts)
+    {
+        if (nts.OwnerID == NTSettings.MAIN_OWNER_ID)
+        {
+            Log.Writeln(Log.INFO, "SCIENCE ACTION INVALID: " + nts.Reason);
+        }
+    }
+
+    /// <summary>
+    /// Host: a colonist finished a point of the science type at a table; it counts for the field
+    /// the colonist's owner researches now if the field needs that type, and the colonist gains
+    /// science skill. Nothing happens while every field is researched.
+    /// </summary>
+    public void AddSciencePointServer(Npc npc, int scienceType)
+    {
+        int ownerID = npc.NTIdentity.OwnerID;
+        ItemSF itemSF = GetCurrentScienceField(ownerID);
+        ItemSP itemSP = ItemDataBase.GetItemSPByID(scienceType);
+        if (itemSF == null || itemSP == null)
+        {
+            return;
+        }
+        NTS_ScienceAddSciencePoint nts = new NTS_ScienceAddSciencePoint()
+        {
+            TimeStamp = NTTimeManager.NTTimeGame,
+            OwnerID = ownerID,
+            ScienceFieldID = itemSF.ID,
+            ScienceType = scienceType,
+            IsValid = itemSF.ItemSciencePointInfos.Exists(t => t.ScienceType == scienceType),
+            COF = 1f,
+            NTS_NpcSkillSyncInfos = new NTS_NpcSkillSyncInfo[] { NpcAttributeManager.ASV_ScienceServer(npc, Mathf.RoundToInt(itemSP.SkillValue)) }
+        };
+        NTAddSciencePoint(nts);
+        MainManager.NetworkMainManager.NetworkPlayerManager.SendScienceAddSciencePointServer(nts);
+    }
+
+    /// <summary>
+    /// Host and clients: the point is added to the field, which is researched once the points of
+    /// every type it needs are reached.
+    /// </summary>
+    public void NTAddSciencePoint(NTS_ScienceAddSciencePoint nts)
+    {
+        foreach (NTS_NpcSkillSyncInfo skill in nts.NTS_NpcSkillSyncInfos)
+        {
+            NpcAttributeManager.NTAddSkillToNpcCheckServerToClient(skill);
+        }
+        ItemSF itemSF = GetScienceField(nts.ScienceFieldID);
+        if (!nts.IsValid || itemSF == null || IsScienceFieldResearched(nts.OwnerID, itemSF.ID))
+        {
+            return;
+        }
+        ScienceOwnerInfo info = GetOrCreateOwnerInfo(nts.OwnerID);
+        Dictionary<int, float> points;
+        if (!info.SciencePoints.TryGetValue(itemSF.ID, out points))
+        {
+            points = new Dictionary<int, float>();
+            info.SciencePoints.Add(itemSF.ID, points);
+        }
+        points[nts.ScienceType] = GetSciencePoints(nts.OwnerID, itemSF.ID, nts.ScienceType) + nts.COF;
+        ownersUIToReInit.Add(nts.OwnerID);
+
+        foreach (ItemSF.ItemSciencePointInfo pointInfo in itemSF.ItemSciencePointInfos)
+        {
+            if (GetSciencePoints(nts.OwnerID, itemSF.ID, pointInfo.ScienceType) < GetMaxRequiredPoints(pointInfo))
+            {
+                return;
+            }
+        }
+        SetResearched(nts.OwnerID, itemSF, false, new HashSet<int>());
     }
     #endregion
 
     #region Getters
-    private bool IsScienceFieldResearched(int ownerID, int scienceFieldID)
+    public bool IsScienceFieldResearched(int ownerID, int scienceFieldID)
     {
         ScienceOwnerInfo info;
         return scienceOwnerInfos.TryGetValue(ownerID, out info) && info.ResearchedScienceFieldIDs.Contains(scienceFieldID);
@@ -166,7 +271,7 @@ public class ScienceManager : MonoBehaviour
     /// <summary>
     /// A field not researched yet whose required fields all are.
     /// </summary>
-    private bool IsScienceFieldAvailable(int ownerID, ItemSF itemSF)
+    public bool IsScienceFieldAvailable(int ownerID, ItemSF itemSF)
     {
         if (IsScienceFieldResearched(ownerID, itemSF.ID))
         {
@@ -186,7 +291,7 @@ public class ScienceManager : MonoBehaviour
     /// The field the owner researches now: the chosen one while it is still open, else the first
     /// available field by ID; null when everything is researched.
     /// </summary>
-    private ItemSF GetCurrentScienceField(int ownerID)
+    public ItemSF GetCurrentScienceField(int ownerID)
     {
         ScienceOwnerInfo info;
         if (scienceOwnerInfos.TryGetValue(ownerID, out info) && info.CurrentScienceFieldID >= 0)
@@ -212,6 +317,56 @@ public class ScienceManager : MonoBehaviour
         return scienceFields.Find(t => t.ID == scienceFieldID);
     }
 
+    /// <summary>
+    /// The fields taking part in this game, by ID order.
+    /// </summary>
+    public List<ItemSF> GetScienceFields()
+    {
+        return scienceFields;
+    }
+
+    public float GetSciencePoints(int ownerID, int scienceFieldID, int scienceType)
+    {
+        ScienceOwnerInfo info;
+        Dictionary<int, float> points;
+        float value;
+        if (scienceOwnerInfos.TryGetValue(ownerID, out info) && info.SciencePoints.TryGetValue(scienceFieldID, out points) && points.TryGetValue(scienceType, out value))
+        {
+            return value;
+        }
+        return 0f;
+    }
+
+    /// <summary>
+    /// The points of a type a field needs, scaled by the tech speed (SP_VALUE_MODIFIER).
+    /// </summary>
+    public static float GetMaxRequiredPoints(ItemSF.ItemSciencePointInfo pointInfo)
+    {
+        return pointInfo.MaxRequiredPoints * SP_VALUE_MODIFIER;
+    }
+
+    /// <summary>
+    /// True while a field the owner has not researched lists the item in its lock infos.
+    /// </summary>
+    public bool IsItemLockedByScience(Item item, int ownerID)
+    {
+        foreach (ItemSF itemSF in scienceFields)
+        {
+            if (IsScienceFieldResearched(ownerID, itemSF.ID))
+            {
+                continue;
+            }
+            foreach (ItemSF.ItemScienceItemLockInfo lockInfo in itemSF.ItemScienceItemLockInfos)
+            {
+                if (lockInfo.ItemID == item.PSIItem.ID || (lockInfo.ItemIDs != null && lockInfo.ItemIDs.Contains(item.PSIItem.ID)))
+                {
+                    return true;
+                }
+            }
+        }
+        return false;
+    }
+
     private ScienceOwnerInfo GetOrCreateOwnerInfo(int ownerID)
     {
         ScienceOwnerInfo info;
@@ -235,6 +390,7 @@ public class ScienceManager : MonoBehaviour
             return;
         }
         MainManager.UIManager.UIMainActionMenusPanelScript.UIBuildMenuPanelScript.ReInitFromScienceManager();
+        MainManager.UIManager.UITopMainPanelScript.UITopSciencePanelScript.ReInit();
     }
 
     /// <summary>

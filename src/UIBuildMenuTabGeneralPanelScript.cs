@@ -27,8 +27,8 @@ public class UIBuildMenuTabGeneralPanelScript : MonoBehaviour
     }
 
     /// <summary>
-    /// One slot per build component item of the section, in load order; slots left over from a
-    /// longer list are hidden and reused later.
+    /// One slot per build component item of the section that no science field keeps locked, in load
+    /// order; slots left over from a longer list are hidden and reused later.
     /// </summary>
     public void ReInitFields()
     {
@@ -36,7 +36,7 @@ public class UIBuildMenuTabGeneralPanelScript : MonoBehaviour
         foreach (Item item in ItemDataBase.GetSpecificItemListSL(typeof(ItemBuildComponent)))
         {
             ItemBuildComponent itemBuildComponent = (ItemBuildComponent)item;
-            if (itemBuildComponent.PSIBuildGeneral.BuildTypeSection != CurrentBuildTypeSection)
+            if (itemBuildComponent.PSIBuildGeneral.BuildTypeSection != CurrentBuildTypeSection || MainManager.ScienceManager.IsItemLockedByScience(item, NTSettings.MAIN_OWNER_ID))
             {
                 continue;
             }

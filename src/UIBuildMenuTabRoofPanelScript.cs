@@ -18,8 +18,8 @@ public class UIBuildMenuTabRoofPanelScript : MonoBehaviour
     }
 
     /// <summary>
-    /// One slot per build component item of the section, in load order; slots left over from a
-    /// longer list are hidden and reused later.
+    /// One slot per build component item of the section that no science field keeps locked, in load
+    /// order; slots left over from a longer list are hidden and reused later.
     /// </summary>
     private void CreateSlots()
     {
@@ -27,7 +27,7 @@ public class UIBuildMenuTabRoofPanelScript : MonoBehaviour
         foreach (Item item in ItemDataBase.GetSpecificItemListSL(typeof(ItemBuildComponent)))
         {
             ItemBuildComponent itemBuildComponent = (ItemBuildComponent)item;
-            if (itemBuildComponent.PSIBuildGeneral.BuildTypeSection != BuildingManager.BUILD_TYPE_SECTION.ROOFS)
+            if (itemBuildComponent.PSIBuildGeneral.BuildTypeSection != BuildingManager.BUILD_TYPE_SECTION.ROOFS || MainManager.ScienceManager.IsItemLockedByScience(item, NTSettings.MAIN_OWNER_ID))
             {
                 continue;
             }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The in-game top bar and the panels it opens: the actions bar, the colonists' work overview,
-/// the info shown after a world was loaded, the tutorial, diplomacy, world statistics and settings. Only one
+/// the info shown after a world was loaded, the tutorial, diplomacy, research, world statistics and settings. Only one
 /// of the opened panels is up at a time; ButtonActionCloseAll closes them all.
 /// </summary>
 public class UITopMainPanelScript : MonoBehaviour
@@ -13,6 +13,7 @@ public class UITopMainPanelScript : MonoBehaviour
     [SerializeField] public UITopAfterLoadInfoPanelScript UITopAfterLoadInfoPanelScript;
     [SerializeField] public UITopTutorialPanelScript UITopTutorialPanelScript;
     [SerializeField] public UITopDiplomacyPanelScript UITopDiplomacyPanelScript;
+    [SerializeField] public UITopSciencePanelScript UITopSciencePanelScript;
     [SerializeField] public UITopStatisticsWorldPanelScript UITopStatisticsWorldPanelScript;
     [SerializeField] public UITopSettingsPanelScript UITopSettingsPanelScript;
 
@@ -101,6 +102,22 @@ public class UITopMainPanelScript : MonoBehaviour
     }
 
     /// <summary>
+    /// The top bar's research button: the fields of the technology panels open (the other panels
+    /// close), or close when they are open.
+    /// </summary>
+    public void ButtonActionScience()
+    {
+        bool isOpen = UITopSciencePanelScript.uiShiftHider.IS_ACTIVE;
+        ButtonActionCloseAll();
+        if (!isOpen)
+        {
+            UITopSciencePanelScript.SetActive(true);
+            UITopSciencePanelScript.ReInit();
+        }
+        AudioKeys.Play("aui_ui_click00");
+    }
+
+    /// <summary>
     /// While the world statistics are open they follow the game.
     /// </summary>
     private void Update()
@@ -118,6 +135,7 @@ public class UITopMainPanelScript : MonoBehaviour
     {
         UITopTutorialPanelScript.SetActive(false);
         UITopDiplomacyPanelScript.SetActive(false);
+        UITopSciencePanelScript.SetActive(false);
         UITopStatisticsWorldPanelScript.gameObject.SetActive(false);
         UITopSettingsPanelScript.SetActive(false);
         UITopWorkPanelScript.SetModeNull();
