@@ -75,6 +75,6 @@ public class ScienceTests
         TerrainBlock advanced = BuildTests.FreeGround(7);
         Place(advanced, 2);
         BuildTests.PlayWorkHours(game, 5, BuildTests.FreeGround(2), () => Table(advanced) != null);
-        Assert.Same(ItemDataBase.GetItemByID(1601), Table(advanced)?.ItemBuildComponent);
+        Assert.Same(ItemDataBase.GetItemByID(1651), Table(advanced)?.ItemBuildComponent);
     }
 }
