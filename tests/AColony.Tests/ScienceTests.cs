@@ -12,13 +12,15 @@ public class ScienceTests
 
     public ScienceTests(ChangedGame changed) => game = changed.Game;
 
-    // The craft tab's Nth item placed on the block (the view moved there, the menu closed after).
-    string Place(TerrainBlock target, int slot)
+    // The craft tab's item of that title placed on the block (the view moved there, the menu closed
+    // after).
+    string Place(TerrainBlock target, string title)
     {
         Vector3Int at = target.TerrainBlockIndex;
-        return game.Play(11, "call UIBuildMenuPanelScript.ButtonActionClose", "uc1234", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu",
-            "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables", "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", BuildTests.AimAt(target), "click 0", null,
-            "call UIBuildMenuPanelScript.ButtonActionClose");
+        game.Play(6, "call UIBuildMenuPanelScript.ButtonActionClose", "uc1234", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu",
+            "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables");
+        int slot = System.Array.FindIndex(Object.FindObjectsOfType(typeof(UIItemSelectionSlotPanelScript)), s => ((Component)s).GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == title));
+        return game.Play(5, "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", BuildTests.AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose");
     }
 
     static BuildComponentScience Table(TerrainBlock target) => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentScience>(TF.TerrainBlockTopBlock(target));
@@ -47,7 +49,7 @@ public class ScienceTests
         try
         {
             TerrainBlock target = BuildTests.FreeGround(5);
-            Place(target, 1);
+            Place(target, "build_science_table");
             BuildTests.PlayWorkHours(game, 5, BuildTests.FreeGround(2), () => Table(target) != null);
             Assert.NotNull(Table(target));
 
@@ -73,7 +75,7 @@ public class ScienceTests
             "show UIBuildMenuTabGeneralPanelScript", "call UIBuildMenuPanelScript.ButtonActionClose");
         Assert.Contains("\"build_science_table_advanced\"", menu);
         TerrainBlock advanced = BuildTests.FreeGround(7);
-        Place(advanced, 2);
+        Place(advanced, "build_science_table_advanced");
         BuildTests.PlayWorkHours(game, 5, BuildTests.FreeGround(2), () => Table(advanced) != null);
         Assert.Same(ItemDataBase.GetItemByID(1651), Table(advanced)?.ItemBuildComponent);
     }
