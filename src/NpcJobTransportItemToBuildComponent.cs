@@ -6,7 +6,8 @@ using UnityEngine;
 /// collector, walks to the component and puts them in, by type: repair material into the repair
 /// slot (BCR), a downed colonist into a bed (laid in it immobilized), everything else (craft
 /// ingredients, fuel, bodies for a grave, waste, space program parts, shells) into the component's
-/// item slot (BCI; items that carry an object, like bodies, as special items).
+/// item slot (BCI; items that carry an object, like bodies, as special items, but a body for a
+/// butcher table as it is, which the table butchers).
 /// </summary>
 public class NpcJobTransportItemToBuildComponent : CreatureJob
 {
@@ -176,7 +177,7 @@ public class NpcJobTransportItemToBuildComponent : CreatureJob
 			}
 			return;
 		}
-		else if (itemUnit.ReferencedObject != null)
+		else if (itemUnit.ReferencedObject != null && !(this.BuildComponent is BuildComponentCraft))
 		{
 			this.BuildComponent.BCI.NTAddItemSpecialServer(this.SlotIndex, ref itemUnit);
 		}
@@ -320,7 +321,7 @@ public class NpcJobTransportItemToBuildComponent : CreatureJob
 	/// a slot of the component: invalid when the component is switched off, the slot is taken, no
 	/// work block is reachable or no items are found.
 	/// </summary>
-	private static JobSelectInfo CreateJobSelectInfo(Npc npc, TYPE type, BuildComponent buildComponent, int slotIndex, ItemResource item, int count, ItemContainer itemContainer)
+	private static JobSelectInfo CreateJobSelectInfo(Npc npc, TYPE type, BuildComponent buildComponent, int slotIndex, ItemResource item, int count, ItemContainer itemContainer, ItemContainerCollector itemContainerCollector = null)
 	{
 		JobSelectInfo jobSelectInfo = new JobSelectInfo(GetJobInfo(type));
 		if (buildComponent == null || item == null || count <= 0)
@@ -342,7 +343,6 @@ public class NpcJobTransportItemToBuildComponent : CreatureJob
 		{
 			return jobSelectInfo.RetInvalidWithMsg(msg + JobSelectInfo.MSG_NOPATH, JVF.INVALID.UNKNOWN);
 		}
-		ItemContainerCollector itemContainerCollector;
 		if (itemContainer != null)
 		{
 			if (itemContainer.IsLocked())
@@ -359,7 +359,7 @@ public class NpcJobTransportItemToBuildComponent : CreatureJob
 			}
 			itemContainerCollector = new ItemContainerCollector(itemContainer, Mathf.Min(count, itemContainer.ItemSlot.ItemUnit.Count), type == TYPE.BUILDCOMPONENT_BED || type == TYPE.GRAVE);
 		}
-		else
+		else if (itemContainerCollector == null)
 		{
 			itemContainerCollector = MainManager.ItemContainerManager.TryCreateItemContainerCollectorForItem(
 				npc.NpcMoveController.GetCurrentTerrainBlock(), npc.NpcMoveController.TPNL, item, npc.NTIdentity.OwnerID, false, ItemContainerManager.ICValidFunctionAll, count);
@@ -407,6 +407,24 @@ public class NpcJobTransportItemToBuildComponent : CreatureJob
 		List<JobSelectInfo> result = new List<JobSelectInfo>();
 		if (buildComponentCraft == null || !buildComponentCraft.NPCIsTransportToValid())
 		{
+			return result;
+		}
+		// A kitchen finds a food of each of the meal's food types, a butcher table a body the job
+		// allows, by its own search (what the job panel took out is left).
+		if (buildComponentCraft.ComponentType != BuildComponentCraft.COMPONENT_TYPE.CRAFT)
+		{
+			CraftInfo.CraftJob craftJob = buildComponentCraft.CraftInfo.CurrentCraftJob;
+			bool isKitchen = buildComponentCraft.ComponentType == BuildComponentCraft.COMPONENT_TYPE.KITCHEN;
+			int count = isKitchen ? ((ItemFood)craftJob.CraftItem.ItemUnit.Item).PSIFood.PSIFoodCookInfos.Count : craftJob.ItemInfos.Count;
+			for (int i = 0; i < count; i++)
+			{
+				ItemContainerCollector iCC = null;
+				int slotIndex = -1;
+				if (buildComponentCraft.GetICC_FromDirectJob(npc, craftJob, i, isKitchen ? (byte)0 : craftJob.ItemInfos[i].Type, ref iCC, ref slotIndex) == BuildComponentCraft.ITEMCONTAINER_RETURN_TYPE.VALID)
+				{
+					result.Add(CreateJobSelectInfo(npc, TYPE.CRAFT, buildComponentCraft, slotIndex, iCC.Item, iCC.RemoveCount, null, iCC));
+				}
+			}
 			return result;
 		}
 		foreach (ItemUnitResource required in buildComponentCraft.CraftInfo.CurrentCraftJob.CraftItem.ItemUnitsCraft)

@@ -301,7 +301,9 @@ public static class StatusManager
 		NTS_ItemContainersSpawn ntsItemContainersSpawn = default(NTS_ItemContainersSpawn);
 		if (newState == StatusController.STATE.DEAD)
 		{
-			ntsItemContainersSpawn = MainManager.ItemContainerManager.CreateItemContainersDeadCreature(creature, Creature.TryGetMoveControllerOfCreature(creature).GetCurrentTerrainBlock(), creature.NTIdentity.OwnerID, true);
+			// A hunted animal's corpse belongs to its hunter's colony, whose colonists butcher it.
+			int ownerID = creature is Animal && state.LastDamageDealer is Creature hunter ? hunter.NTIdentity.OwnerID : creature.NTIdentity.OwnerID;
+			ntsItemContainersSpawn = MainManager.ItemContainerManager.CreateItemContainersDeadCreature(creature, Creature.TryGetMoveControllerOfCreature(creature).GetCurrentTerrainBlock(), ownerID, true);
 		}
 		MainManager.NetworkMainManager.NetworkStatusManager.SendCreatureMainStatusUpdateServer(new NTS_CreatureMainStatusUpdate { NTIdentityIDCreature = creature.NTIdentity.ID, NTS_CreatureStatusState = nts, NTS_ItemContainersSpawn = ntsItemContainersSpawn });
 	}

@@ -171,4 +171,38 @@ public class CraftingTests
         Assert.Empty(stove.CraftInfo.CraftJobs);
         Assert.Same(ItemDataBase.GetItemByID(111), stove.BCI.BCItemSlots[0].ItemUnit.Item);
     }
+
+    // A butcher table butchers a hunted fly's corpse: the butcher job (the table's dismantle part)
+    // allows the fly, a colonist carries its corpse in and butchers it into its meat, and the
+    // colony's statistics count the fly butchered.
+    [Fact]
+    public void AHuntedAnimalsCorpseIsButcheredIntoMeat()
+    {
+        TerrainBlock target = FreeGround(0);
+        BuildComponentCraft table = BuildTable(target, 2);
+        Assert.Equal(BuildComponentCraft.COMPONENT_TYPE.BUTCHER, table.ComponentType);
+        Animal animal = null;
+        CombatTests.InFreeTime(game, () =>
+        {
+            var (npc, prey, index, home) = CombatTests.OrderToHunt(game);
+            animal = prey;
+            for (int i = 0; i < 150 && animal.AnimalStatusController.IsAlive() && !npc.NpcStatusController.IsDead(); i++)
+            {
+                game.Play(20);
+            }
+            game.Play(3, $"npc t {index} {home.x} {home.y} {home.z}", "cam load");
+        });
+        Assert.True(animal.AnimalStatusController.IsDead());
+        AIPlayerStatistic statistic = AIStatisticsManager.GetAIPlayerStatistic(NTSettings.MAIN_OWNER_ID);
+        int butchered = statistic.CreatureStatistics.TryGetValue(animal.ItemCreature.PSIItem.ID, out var before) ? before.ButcheredCount : 0;
+
+        string shown = Order(target, 1, "Dismantle", "show UIBuildComponentCraftJobSetCookSlotPanelScript");
+        CraftInfo.CraftJob job = Assert.Single(table.CraftInfo.CraftJobs);
+        Assert.True(job.CraftItem.CraftType == BuildComponentCraft.CRAFT_TYPE.BUTCHER, shown);
+        PlayWorking(100, () => table.CraftInfo.CraftJobs.Count == 0, "call UIBuildMenuPanelScript.ButtonActionClose");
+        Assert.Empty(table.CraftInfo.CraftJobs);
+        Assert.Same(ItemDataBase.GetItemByID(113), table.BCI.BCItemSlots[0].ItemUnit.Item);
+        Assert.Equal(2, table.BCI.BCItemSlots[0].ItemUnit.Count);
+        Assert.Equal(butchered + 1, statistic.CreatureStatistics[animal.ItemCreature.PSIItem.ID].ButcheredCount);
+    }
 }
