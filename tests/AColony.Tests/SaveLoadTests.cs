@@ -23,12 +23,24 @@ public class SaveLoadTests
             "call UISaveLoadPanelScript.ButtonActionInputFieldSaveName", "call UISaveLoadPanelScript.ButtonActionSave");
     }
 
-    // Back to the main menu, Load Game, the slot (newest first: 0 is the save made on exit), ready.
-    string ExitAndLoad(int slot)
+    // Back to the main menu.
+    void Exit()
     {
         var lines = new List<string> { "call UITopSettingsPanelScript.ButtonActionExitToMainMenu" };
         lines.AddRange(new string[200]);
-        lines.Add("call UIMainPanelScript.ButtonActionLoadGame");
+        game.Play(lines.Count, lines.ToArray());
+    }
+
+    // Back to the main menu, Load Game, the slot (newest first: 0 is the save made on exit), ready.
+    string ExitAndLoad(int slot)
+    {
+        Exit();
+        return Load(slot);
+    }
+
+    string Load(int slot)
+    {
+        var lines = new List<string> { "call UIMainPanelScript.ButtonActionLoadGame" };
         lines.AddRange(new string[250]);
         lines.Add("call UISaveLoadSlotPanelScript#" + slot + ".ButtonActionSelect");
         lines.Add(null);
@@ -152,6 +164,67 @@ public class SaveLoadTests
             Assert.InRange(npc.NpcStatusController.StatusSleepController.AchievedValue, npcs[NpcKey(npc)].Item4 - since * StatusSleepController.DECREASE_PER_MS - 0.5f,
                 npcs[NpcKey(npc)].Item4 + since * StatusSleepController.INCREASE_PER_MS + 0.5f);
         }
+    }
+
+    // The blueprints: block, item, delivered items and build progress.
+    static Dictionary<string, (int[] items, float progress)> Blueprints() => MainManager.BuildingManager.BuildPreManager.BuildComponentsPre
+        .ToDictionary(p => p.TerrainBlock.TerrainBlockIndex + " " + p.ItemBuildComponent.PSIItem.ID, p => (p.BCIB.BCIBSlots.Select(b => b.ItemUnitResource.Count).ToArray(), p.NTProgressController.AchievedUnits));
+
+    // Two wall blueprints dragged with the construction tab, one given wood by colonists at work,
+    // are saved; the game left to the main menu leaves none of its objects; loaded, the blueprints
+    // stand as saved and colonists build them, each wall once.
+    [Fact]
+    public void BlueprintsComeBackAndALeftGameLeavesNoObjects()
+    {
+        TerrainBlock first = BuildTests.FreeGround(-12, 2);
+        Vector3Int at = first.TerrainBlockIndex;
+        TerrainBlock[] line = { TF.TerrainBlockTopBlock(first), TF.TerrainBlockTopBlock(BuildTests.Ground(at.x + 1, at.z)) };
+        game.Play(15, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu",
+            "call UIBuildMenuPanelScript.ButtonActionBuildComponentsConstruction", "call UIItemSelectionSlotPanelScript.ButtonActionItem",
+            BuildTests.AimAt(first), "press 0", BuildTests.AimAt(TF.TerrainBlockBottomBlock(line[1])), "release 0", null, "call UIBuildMenuPanelScript.ButtonActionClose", "cam load");
+        BuildComponentPre[] pres = line.Select(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre).ToArray();
+        Assert.All(pres, Assert.NotNull);
+        // A wood beside them and work hours until a colonist has brought it (the hours set back after;
+        // colonists of a game loaded just before spend their first hour idle).
+        Vector3Int woodAt = BuildTests.FreeGround(2).TerrainBlockIndex;
+        var (hours, back) = StartedGame.WorkHours(4);
+        try
+        {
+            game.Play(hours.Length + 2, new[] { "uc1234", $"item 100 1 {woodAt.x} {woodAt.y} {woodAt.z}" }.Concat(hours).ToArray());
+            for (int i = 0; i < 500 && !pres.Any(p => p.BCIB.BCIBSlots.Sum(b => b.ItemUnitResource.Count) > 0); i++)
+            {
+                game.Play(10);
+            }
+        }
+        finally
+        {
+            game.Play(back.Length + 1, back);
+        }
+        SaveFromMenu("Blueprints " + DateTime.Now.Ticks);
+        var saved = Blueprints();
+        Assert.Contains(saved.Values, b => b.items.Sum() > 0);
+        int walls = MainManager.BuildingManager.BuildComponentsWall.Count;
+
+        Exit();
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType(typeof(BuildComponentBase)));
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType(typeof(Creature)));
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType(typeof(ItemContainer)));
+
+        Load(1);
+        var loaded = Blueprints();
+        Assert.Equal(saved.Keys.OrderBy(k => k), loaded.Keys.OrderBy(k => k));
+        foreach (var b in saved)
+        {
+            // as saved; colonists may have gone on for the few frames since the load
+            Assert.True(b.Value.items.Zip(loaded[b.Key].items, (s, l) => s <= l).All(x => x) && b.Value.progress <= loaded[b.Key].progress,
+                b.Key + " saved " + string.Join(",", b.Value.items) + " " + b.Value.progress + ", loaded " + string.Join(",", loaded[b.Key].items) + " " + loaded[b.Key].progress);
+        }
+        Assert.Equal(walls, UnityEngine.Object.FindObjectsOfType(typeof(BuildComponentWall)).Length);
+        // The loaded world's blocks; colonists at work finish the blueprints (after their idle hour).
+        line = line.Select(b => TF.GetTerrainBlockAtIndex(b.TerrainBlockIndex)).ToArray();
+        BuildTests.PlayWorkHours(game, 4, BuildTests.FreeGround(2), () => line.All(b => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentWall>(b) != null));
+        Assert.All(line, b => Assert.NotNull(MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentWall>(b)));
+        Assert.Equal(MainManager.BuildingManager.BuildComponentsWall.Count, UnityEngine.Object.FindObjectsOfType(typeof(BuildComponentWall)).Length);
     }
 
     [Fact]
