@@ -255,6 +255,12 @@ public class NetworkBuildComponentManager : MonoBehaviour
     {
         NetworkMsgManager.PrintMsgLogServer(msgInfo);
         NTS_BuildComponentLinkNpc nts = ntMsg.NTS_BuildComponentLinkNpc;
+        BuildComponentGrave grave = NTIdentityManager.GetObjectAs<BuildComponentGrave>(nts.NTIdentityIDBuildComponent);
+        if (grave != null)
+        {
+            grave.LinkNpcServer(nts);
+            return;
+        }
         BuildComponentBed bed = GetBuildComponent<BuildComponentBed>(nts.NTIdentityIDBuildComponent);
         if (bed == null)
         {
@@ -284,6 +290,12 @@ public class NetworkBuildComponentManager : MonoBehaviour
     {
         NetworkMsgManager.PrintMsgLogClient(msgInfo);
         NTS_BuildComponentLinkNpc nts = ((NTMS_BuildComponentLinkNpc)msg).NTS_BuildComponentLinkNpc;
+        BuildComponentGrave grave = NTIdentityManager.GetObjectAs<BuildComponentGrave>(nts.NTIdentityIDBuildComponent);
+        if (grave != null)
+        {
+            grave.LinkNpcClient(nts);
+            return;
+        }
         BuildComponentBed bed = GetBuildComponent<BuildComponentBed>(nts.NTIdentityIDBuildComponent);
         if (bed != null)
         {
@@ -318,6 +330,34 @@ public class NetworkBuildComponentManager : MonoBehaviour
     }
 
     #endregion Bed
+
+    #region Grave
+
+    /// <summary>
+    /// Server: a body was buried in a grave (BuryCreatureServer applied it).
+    /// </summary>
+    public void SendBuildComponentGraveBuryCreatureServer(NTS_BuildComponentGraveBuryCreature nts)
+    {
+        NetworkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_BuildComponentGraveBuryCreature { SequenzID = NTSequenzedController.CreateSequenzID(), NTS_BuildComponentGraveBuryCreature = nts });
+    }
+
+    public void OnNTMS_BuildComponentGraveBuryCreature(NTMS_BuildComponentGraveBuryCreature ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_BuildComponentGraveBuryCreatureAction);
+    }
+
+    private void OnNTMS_BuildComponentGraveBuryCreatureAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        NTS_BuildComponentGraveBuryCreature nts = ((NTMS_BuildComponentGraveBuryCreature)msg).NTS_BuildComponentGraveBuryCreature;
+        BuildComponentGrave grave = GetBuildComponent<BuildComponentGrave>(nts.NTIdentityIDBuildComponent);
+        if (grave != null)
+        {
+            grave.BuryCreature(nts);
+        }
+    }
+
+    #endregion Grave
 
     #region Craft
 

@@ -914,7 +914,7 @@ public class NpcJobBuildComponentAction : CreatureJob
 	}
 
 	/// <summary>
-	/// Server: a grave holding remains is worked (the remains are burned).
+	/// Server: a grave holding remains (not its buried colonist) is worked (the remains are burned).
 	/// </summary>
 	public static JobSelectInfo SearchNpcJobGrave(Npc npc)
 	{
@@ -931,7 +931,7 @@ public class NpcJobBuildComponentAction : CreatureJob
 
 	private static JobSelectInfo CreateJobSelectInfoGrave(Npc npc, BuildComponentGrave buildComponentGrave)
 	{
-		if (buildComponentGrave == null || buildComponentGrave.NTIdentity.OwnerID != npc.NTIdentity.OwnerID || buildComponentGrave.BCI.BCItemSlots.Count == 0 || buildComponentGrave.BCI.BCItemSlots[0].ItemUnit.IsNullOrZero())
+		if (buildComponentGrave == null || buildComponentGrave.NTIdentity.OwnerID != npc.NTIdentity.OwnerID || buildComponentGrave.BCI.BCItemSlots.Count == 0 || buildComponentGrave.BCI.BCItemSlots[0].ItemUnit.IsNullOrZero() || buildComponentGrave.BCI.BCItemSlots[0].ItemUnit.ReferencedObject == buildComponentGrave.LinkedNpc)
 		{
 			return JobSelectInfo.Null();
 		}

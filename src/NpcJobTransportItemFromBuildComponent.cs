@@ -285,7 +285,8 @@ public class NpcJobTransportItemFromBuildComponent : CreatureJob
 
     /// <summary>
     /// Whether the slot's items are to be taken out: the gun's leftovers (not its ammo), fully
-    /// decayed remains of a disposal, and any yield of a drilling or grave.
+    /// decayed remains of a disposal, any yield of a drilling, and what lies in a grave but its buried
+    /// colonist.
     /// </summary>
     private static bool IsSlotToTakeOut(BuildComponent buildComponent, TYPE type, int slotIndex)
     {
@@ -307,6 +308,8 @@ public class NpcJobTransportItemFromBuildComponent : CreatureJob
                 return true;
             case TYPE.DISPOSAL:
                 return ((BuildComponentDisposal)buildComponent).GetItemUnitDisposalAt(slotIndex, NTTimeManager.NTTimeGame).Status.StatusDecay <= 0f;
+            case TYPE.GRAVE:
+                return itemUnit.ReferencedObject != ((BuildComponentGrave)buildComponent).LinkedNpc;
             default:
                 return true;
         }

@@ -176,6 +176,12 @@ public class NpcJobTransportItemToBuildComponent : CreatureJob
 			}
 			return;
 		}
+		else if (this.Type == TYPE.GRAVE)
+		{
+			this.CurrentNpc.NpcItemUseController.Clear();
+			((BuildComponentGrave)this.BuildComponent).BuryCreatureServer(NTTimeManager.NTTimeGame);
+			return;
+		}
 		else if (itemUnit.ReferencedObject != null)
 		{
 			this.BuildComponent.BCI.NTAddItemSpecialServer(this.SlotIndex, ref itemUnit);

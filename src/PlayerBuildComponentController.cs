@@ -129,6 +129,8 @@ public class PlayerBuildComponentController : MonoBehaviour
             }
         }
         uiBuildComponent.UIBuildComponentPowerSwitchPanelScript.gameObject.SetActive(CurrentBuildComponent is BuildComponentPowerSwitch);
+        uiBuildComponent.UIBuildComponentBedPanelScript.ReInit(CurrentBuildComponent as BuildComponentBed);
+        uiBuildComponent.UIBuildComponentGravePanelScript.ReInit(CurrentBuildComponent as BuildComponentGrave);
         if (CurrentBuildComponentCraft != null)
         {
             TryReInitBuildComponentCraft(CurrentBuildComponentCraft);

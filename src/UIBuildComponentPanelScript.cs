@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Menu of a selected build component (opened and closed through its shift hider); holds the
-/// craft part for crafting stations and the switch part for power switches.
+/// craft part for crafting stations, the switch part for power switches and the bed's and the
+/// grave's parts.
 /// </summary>
 public class UIBuildComponentPanelScript : MonoBehaviour
 {
@@ -12,6 +13,10 @@ public class UIBuildComponentPanelScript : MonoBehaviour
 	public UIBuildComponentCraftPanelScript UIBuildComponentCraftPanelScript;
 	[SerializeField]
 	public UIBuildComponentPowerSwitchPanelScript UIBuildComponentPowerSwitchPanelScript;
+	[SerializeField]
+	public UIBuildComponentBedPanelScript UIBuildComponentBedPanelScript;
+	[SerializeField]
+	public UIBuildComponentGravePanelScript UIBuildComponentGravePanelScript;
 
 	/// <summary>
 	/// The craft part is activated before its Init, as UIMainActionMenusPanelScript does with its

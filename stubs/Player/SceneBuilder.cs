@@ -156,8 +156,8 @@ namespace PlayerStandIn
             ["ItemHolder.Transform"] = new Vector3(0f, 0.5f, 0f),
         };
         // and the serializable objects the code makes itself that a prefab fills (a craft table's
-        // item slots, a bed's renderers)
-        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController" };
+        // item slots, a bed's renderers, a grave's slot)
+        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentGrave.BCI" };
         // and the entries a prefab's list holds (a blueprint's footprint: its own block over the
         // ground, built and used from the ground in front of it)
         static readonly Dictionary<string, object[]> s_ListValues = new Dictionary<string, object[]>
@@ -173,6 +173,7 @@ namespace PlayerStandIn
         {
             ["build_craft_workbench"] = "BuildComponentCraft",
             ["build_bed"] = "BuildComponentBed",
+            ["build_grave"] = "BuildComponentGrave",
             ["build_wall"] = "BuildComponentWall",
             ["build_wall_pre"] = "BuildComponentPreWall",
             ["build_interaction_markettable"] = "BuildComponentInteraction",

@@ -115,16 +115,7 @@ public class NeedsTests
     [Fact]
     public void ColonistSleepsInABedInItsSleepHours()
     {
-        TerrainBlock target = BuildTests.FreeGround(-3);
-        Vector3Int at = target.TerrainBlockIndex;
-        game.Play(8, "call UIBuildMenuPanelScript.ButtonActionClose", "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture");
-        int slot = System.Array.FindIndex(Object.FindObjectsOfType(typeof(UIItemSelectionSlotPanelScript)),
-            s => ((Component)s).GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "build_bed"));
-        game.Play(6, "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", BuildTests.AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose", "cam load");
-        Assert.NotNull(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(target)));
-        BuildComponentBed bed = null;
-        BuildTests.PlayWorkHours(game, 5, BuildTests.FreeGround(3), () => (bed = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentBed>(TF.TerrainBlockTopBlock(target))) != null);
-        Assert.NotNull(bed);
+        BuildComponentBed bed = BuildBed(BuildTests.FreeGround(-3));
 
         var (hours, back) = StartedGame.WorkHours(2);
         game.Play(hours.Length + 1, hours.Select(l => l.Replace(" WORK", " SLEEP")).ToArray());
@@ -140,6 +131,62 @@ public class NeedsTests
         {
             game.Play(back.Length + 1, back);
         }
+    }
+
+    // A bed built as above: its type is changed in its menu (guest) and back. It is given to one
+    // colonist in its menu: the slot's button opens the pick-a-colonist pop-up, a click on the
+    // colonist's row links it (the menu names it). In the sleep hours that colonist sleeps in the
+    // bed and no other colonist does.
+    [Fact]
+    public void ABedGivenToAColonistInItsMenuIsSleptInByItAlone()
+    {
+        TerrainBlock target = BuildTests.FreeGround(-5);
+        BuildComponentBed bed = BuildBed(target);
+        Npc owner = NpcManager.NpcsMainPlayer[1];
+        Vector3Int at = target.TerrainBlockIndex;
+        string[] overBed = { "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, BuildTests.AimAt(target), "click 0", null };
+        string text = game.Play(12, overBed.Concat(new[] { "call UIBuildComponentBedPanelScript.ButtonActionType 1", null, "show UIBuildComponentBedPanelScript", "cam load" }).ToArray());
+        Assert.Equal(BuildComponentBed.BED_TYPE.GUEST, bed.Type);
+        Assert.Contains("UIBuildComponentBedPanelScript.textType: \"GUEST\"", text);
+        game.Play(12, overBed.Concat(new[] { "call UIBuildComponentBedPanelScript.ButtonActionType 0", null, "cam load" }).ToArray());
+        Assert.Equal(BuildComponentBed.BED_TYPE.NORMAL, bed.Type);
+
+        game.Play(10, overBed.Append("call UIBuildComponentBedPanelScript.ButtonActionSlot 0").ToArray());
+        int row = System.Array.FindIndex(Object.FindObjectsOfType(typeof(UINpcSelectionSlotPanelScript)), s => ((UINpcSelectionSlotPanelScript)s).npc == owner);
+        text = game.Play(4, "uiclick UINpcSelectionSlotPanelScript " + row, null, "show UIBuildComponentBedPanelScript", "cam load");
+        Assert.Same(owner, bed.BedSlots[0].ReferencedNpc);
+        Assert.Contains("UIBuildComponentBedPanelScript.textSlots: \"" + owner.CreatureControlInfo.FirstName, text);
+
+        var (hours, back) = StartedGame.WorkHours(2);
+        game.Play(hours.Length + 1, hours.Select(l => l.Replace(" WORK", " SLEEP")).ToArray());
+        try
+        {
+            for (int i = 0; i < 40 && !SleepsIn(owner, bed); i++)
+            {
+                game.Play(100);
+                Assert.DoesNotContain(NpcManager.NpcsMainPlayer, n => n != owner && SleepsIn(n, bed));
+            }
+            Assert.True(SleepsIn(owner, bed));
+        }
+        finally
+        {
+            game.Play(back.Length + 1, back);
+        }
+    }
+
+    // A bed placed from the build menu (furniture) on the block, built by the colonists.
+    BuildComponentBed BuildBed(TerrainBlock target)
+    {
+        Vector3Int at = target.TerrainBlockIndex;
+        game.Play(8, "call UIBuildMenuPanelScript.ButtonActionClose", "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture");
+        int slot = System.Array.FindIndex(Object.FindObjectsOfType(typeof(UIItemSelectionSlotPanelScript)),
+            s => ((Component)s).GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == "build_bed"));
+        game.Play(6, "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", BuildTests.AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose", "cam load");
+        Assert.NotNull(MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(target)));
+        BuildComponentBed bed = null;
+        BuildTests.PlayWorkHours(game, 5, BuildTests.FreeGround(3), () => (bed = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentBed>(TF.TerrainBlockTopBlock(target))) != null);
+        Assert.NotNull(bed);
+        return bed;
     }
 
     // A colonist ordered to hunt a herd animal (as the combat test orders it, after a meal of the
