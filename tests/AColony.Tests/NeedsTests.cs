@@ -144,14 +144,20 @@ public class NeedsTests
         BuildComponentBed bed = BuildBed(target);
         Npc owner = NpcManager.NpcsMainPlayer[1];
         Vector3Int at = target.TerrainBlockIndex;
-        string[] overBed = { "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, BuildTests.AimAt(target), "click 0", null };
-        string text = game.Play(12, overBed.Concat(new[] { "call UIBuildComponentBedPanelScript.ButtonActionType 1", null, "show UIBuildComponentBedPanelScript", "cam load" }).ToArray());
+        game.Play(3, "uc1234", "cam save");
+        // (clicked again while a colonist stands by it: the click takes the colonist)
+        for (int i = 0; i < 10 && MainManager.MainPlayer.PlayerBuildComponentController.CurrentBuildComponent != bed; i++)
+        {
+            game.Play(60, $"goto {at.x} {at.y} {at.z}", null, BuildTests.AimAt(target), "click 0");
+        }
+        Assert.Same(bed, MainManager.MainPlayer.PlayerBuildComponentController.CurrentBuildComponent);
+        string text = game.Play(4, "call UIBuildComponentBedPanelScript.ButtonActionType 1", null, "show UIBuildComponentBedPanelScript");
         Assert.Equal(BuildComponentBed.BED_TYPE.GUEST, bed.Type);
         Assert.Contains("UIBuildComponentBedPanelScript.textType: \"GUEST\"", text);
-        game.Play(12, overBed.Concat(new[] { "call UIBuildComponentBedPanelScript.ButtonActionType 0", null, "cam load" }).ToArray());
+        game.Play(3, "call UIBuildComponentBedPanelScript.ButtonActionType 0", null);
         Assert.Equal(BuildComponentBed.BED_TYPE.NORMAL, bed.Type);
 
-        game.Play(10, overBed.Append("call UIBuildComponentBedPanelScript.ButtonActionSlot 0").ToArray());
+        game.Play(3, "call UIBuildComponentBedPanelScript.ButtonActionSlot 0", null);
         int row = System.Array.FindIndex(Object.FindObjectsOfType(typeof(UINpcSelectionSlotPanelScript)), s => ((UINpcSelectionSlotPanelScript)s).npc == owner);
         text = game.Play(4, "uiclick UINpcSelectionSlotPanelScript " + row, null, "show UIBuildComponentBedPanelScript", "cam load");
         Assert.Same(owner, bed.BedSlots[0].ReferencedNpc);
