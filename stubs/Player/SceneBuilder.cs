@@ -158,8 +158,8 @@ namespace PlayerStandIn
         // and the parts that lie outside the component in the scene (the parents a panel is moved under)
         static readonly string[] s_OuterParts = { "UITopSettingsPanelScript.parentIngame", "UITopSettingsPanelScript.parentMainMenu" };
         // and the serializable objects the code makes itself that a prefab fills (a craft table's
-        // or a reactor's item slots, a bed's renderers)
-        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentReactorComponent.BCI" };
+        // or a reactor's item slots, a bed's renderers, a grave's slot)
+        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentReactorComponent.BCI", "BuildComponentGrave.BCI" };
         // and the entries a prefab's list holds (a blueprint's footprint: its own block over the
         // ground, built and used from the ground in front of it)
         static readonly Dictionary<string, object[]> s_ListValues = new Dictionary<string, object[]>
@@ -177,6 +177,7 @@ namespace PlayerStandIn
             ["build_craft_stove"] = "BuildComponentCraft",
             ["build_craft_butchertable"] = "BuildComponentCraft",
             ["build_bed"] = "BuildComponentBed",
+            ["build_grave"] = "BuildComponentGrave",
             ["build_wall"] = "BuildComponentWall",
             ["build_wall_pre"] = "BuildComponentPreWall",
             ["build_interaction_markettable"] = "BuildComponentInteraction",
