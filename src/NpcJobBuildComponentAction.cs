@@ -30,7 +30,8 @@ public class NpcJobBuildComponentAction : CreatureJob
 		BUTCHER,
 		BUTCHER_STATIC,
 		EQUIP,
-		LOOT
+		LOOT,
+		MAKE_RADIOCALL
 	}
 
 	/// <summary>
@@ -134,6 +135,7 @@ public class NpcJobBuildComponentAction : CreatureJob
 			case TYPE.BUTCHER_STATIC: return NpcJobManager.NPCJOB_ICONTYPE.BUTCHER_STATIC;
 			case TYPE.EQUIP: return NpcJobManager.NPCJOB_ICONTYPE.EQUIP;
 			case TYPE.LOOT: return NpcJobManager.NPCJOB_ICONTYPE.LOOT;
+			case TYPE.MAKE_RADIOCALL: return NpcJobManager.NPCJOB_ICONTYPE.MAKE_RADIOCALL;
 			default: return NpcJobManager.NPCJOB_ICONTYPE.NULL;
 		}
 	}
@@ -469,6 +471,10 @@ public class NpcJobBuildComponentAction : CreatureJob
 			case TYPE.BUTCHER:
 			case TYPE.BUTCHER_STATIC: seconds = WORK_TIME_BUTCHER; break;
 			case TYPE.DESTROY_BUILDCOMPONENT: seconds = this.BuildComponent.ItemBuildComponent.PSIBuildInfo.BuildTime * 0.5f; break;
+			case TYPE.MAKE_RADIOCALL:
+				AIRadioMessageManager.AIPlayerRadioMessageInfo radioCall = GetRadioCall(this.CurrentCreature.NTIdentity.OwnerID);
+				seconds = radioCall != null ? radioCall.AIRadioMessageInfo.TimeCall : 0f;
+				break;
 			case TYPE.SPACEPROGRAM_BUILD:
 				BuildComponentSpaceProgram.SPBuildModuleInfo module = GetSpaceProgramModuleToBuild(this.BuildComponent as BuildComponentSpaceProgram, this.CurrentCreature.NTIdentity.OwnerID, false);
 				seconds = module != null ? module.PSI.BuildTimePerStep : 0f;
@@ -582,6 +588,17 @@ public class NpcJobBuildComponentAction : CreatureJob
 				module.AddBuildSteps(1);
 				this.TimeStampWorkEnd = timeStamp + (long)(module.PSI.BuildTimePerStep * 1000f);
 				return module.IsBuilt();
+			case TYPE.MAKE_RADIOCALL:
+				if (!isTimeOver)
+				{
+					return false;
+				}
+				AIRadioMessageManager.AIPlayerRadioMessageInfo radioCall = GetRadioCall(this.CurrentCreature.NTIdentity.OwnerID);
+				if (radioCall != null)
+				{
+					AIRadioMessageManager.NT_SendAIPlayerRadioMessageCalledServer(this.CurrentCreature.NTIdentity.OwnerID, radioCall.ID);
+				}
+				return true;
 			case TYPE.EQUIP:
 				MainManager.ItemContainerManager.EquipItemContainerWeaponServer(this.CurrentNpc, this.BuildComponent, this.SlotIndex, (byte)NpcJobEquip.TYPE.EQUIP_WEAPON, 1);
 				return true;
@@ -905,6 +922,43 @@ public class NpcJobBuildComponentAction : CreatureJob
 				continue;
 			}
 			JobSelectInfo jobSelectInfo = CreateJobSelectInfoTarget(npc, TYPE.CHANGE_STATE, buildComponent, CHECK_TYPE.NORMAL, -1, GetTitle(buildComponent));
+			if (jobSelectInfo.IsValid)
+			{
+				return jobSelectInfo;
+			}
+		}
+		return JobSelectInfo.Null();
+	}
+
+	/// <summary>
+	/// The owner's first pending radio call that the colony can pay (GetMakeRadioCallFirstID), or null.
+	/// </summary>
+	private static AIRadioMessageManager.AIPlayerRadioMessageInfo GetRadioCall(int ownerID)
+	{
+		int id = -1;
+		if (AIRadioMessageManager.GetMakeRadioCallFirstID(ownerID, ref id) != AIRadioMessageManager.MAKE_CALL_RETURN_TYPE.VALID)
+		{
+			return null;
+		}
+		return AIRadioMessageManager.AIPlayerRadioMessageControllers[ownerID].GetAIPlayerRadioMessageInfoByID(id);
+	}
+
+	/// <summary>
+	/// Server: the call of the owner's first pending radio call is made at a radio of the owner.
+	/// </summary>
+	public static JobSelectInfo SearchNpcJobMakeRadioCall(Npc npc)
+	{
+		if (GetRadioCall(npc.NTIdentity.OwnerID) == null)
+		{
+			return JobSelectInfo.Null();
+		}
+		foreach (BuildComponentRadioComponent buildComponent in MainManager.BuildingManager.BuildComponentsRadioComponent)
+		{
+			if (buildComponent.NTIdentity.OwnerID != npc.NTIdentity.OwnerID)
+			{
+				continue;
+			}
+			JobSelectInfo jobSelectInfo = CreateJobSelectInfoTarget(npc, TYPE.MAKE_RADIOCALL, buildComponent, CHECK_TYPE.NORMAL, -1, GetTitle(buildComponent));
 			if (jobSelectInfo.IsValid)
 			{
 				return jobSelectInfo;

@@ -865,6 +865,18 @@ public partial class NpcJobManager : MonoBehaviour {
                 }
 
                 //
+                // make radio call
+                //
+                jobSelectInfo = NpcJobBuildComponentAction.SearchNpcJobMakeRadioCall(npc);
+                if (jobSelectInfo.IsValid) {
+                    if (npc.IS_DEBUG_JOBSECTIONS) {
+                        Log.Writeln("Machine operator found | make radio call");
+                    }
+                    MainManager.NetworkMainManager.NetworkNpcJobManager.SendNpcJobBuildComponentAction((NTS_NpcJobBuildComponentActionInit)jobSelectInfo.NTS);
+                    return true;
+                }
+
+                //
                 // reload
                 //
                 jobSelectInfo = NpcJobUseArtillery.SearchJobSelectInfoReload(npc);

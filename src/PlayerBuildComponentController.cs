@@ -129,6 +129,11 @@ public class PlayerBuildComponentController : MonoBehaviour
             }
         }
         uiBuildComponent.UIBuildComponentPowerSwitchPanelScript.gameObject.SetActive(CurrentBuildComponent is BuildComponentPowerSwitch);
+        uiBuildComponent.UIBuildComponentRadioPanelScript.gameObject.SetActive(CurrentBuildComponent is BuildComponentRadioComponent);
+        if (CurrentBuildComponent is BuildComponentRadioComponent)
+        {
+            uiBuildComponent.UIBuildComponentRadioPanelScript.ReInit();
+        }
         if (CurrentBuildComponentCraft != null)
         {
             TryReInitBuildComponentCraft(CurrentBuildComponentCraft);

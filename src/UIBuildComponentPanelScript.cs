@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Menu of a selected build component (opened and closed through its shift hider); holds the
-/// craft part for crafting stations and the switch part for power switches.
+/// craft part for crafting stations, the switch part for power switches and the radio part for radios.
 /// </summary>
 public class UIBuildComponentPanelScript : MonoBehaviour
 {
@@ -12,6 +12,8 @@ public class UIBuildComponentPanelScript : MonoBehaviour
 	public UIBuildComponentCraftPanelScript UIBuildComponentCraftPanelScript;
 	[SerializeField]
 	public UIBuildComponentPowerSwitchPanelScript UIBuildComponentPowerSwitchPanelScript;
+	[SerializeField]
+	public UIBuildComponentRadioPanelScript UIBuildComponentRadioPanelScript;
 
 	/// <summary>
 	/// The craft part is activated before its Init, as UIMainActionMenusPanelScript does with its

@@ -183,6 +183,7 @@ namespace PlayerStandIn
             ["build_power_cable_pre"] = "BuildComponentPrePowerCable",
             ["build_power_switch_timer"] = "BuildComponentPowerSwitch",
             ["build_power_lamp"] = "BuildComponentConsumer",
+            ["build_radio"] = "BuildComponentRadioComponent",
             ["item_bow_equipment"] = "WeaponControllerBow",
             ["projectile_arrow"] = "PoolObjectProjectile",
             ["build_turret"] = "BuildComponentTurret",
