@@ -131,6 +131,11 @@ public class PlayerBuildComponentController : MonoBehaviour
         uiBuildComponent.UIBuildComponentPowerSwitchPanelScript.gameObject.SetActive(CurrentBuildComponent is BuildComponentPowerSwitch);
         uiBuildComponent.UIBuildComponentBedPanelScript.ReInit(CurrentBuildComponent as BuildComponentBed);
         uiBuildComponent.UIBuildComponentGravePanelScript.ReInit(CurrentBuildComponent as BuildComponentGrave);
+        uiBuildComponent.UIBuildComponentRadioPanelScript.gameObject.SetActive(CurrentBuildComponent is BuildComponentRadioComponent);
+        if (CurrentBuildComponent is BuildComponentRadioComponent)
+        {
+            uiBuildComponent.UIBuildComponentRadioPanelScript.ReInit();
+        }
         if (CurrentBuildComponentCraft != null)
         {
             TryReInitBuildComponentCraft(CurrentBuildComponentCraft);

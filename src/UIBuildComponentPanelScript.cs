@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Menu of a selected build component (opened and closed through its shift hider); holds the
-/// craft part for crafting stations, the switch part for power switches and the bed's and the
-/// grave's parts.
+/// craft part for crafting stations, the switch part for power switches, the bed's and the
+/// grave's parts and the radio part for radios.
 /// </summary>
 public class UIBuildComponentPanelScript : MonoBehaviour
 {
@@ -17,6 +17,8 @@ public class UIBuildComponentPanelScript : MonoBehaviour
 	public UIBuildComponentBedPanelScript UIBuildComponentBedPanelScript;
 	[SerializeField]
 	public UIBuildComponentGravePanelScript UIBuildComponentGravePanelScript;
+	[SerializeField]
+	public UIBuildComponentRadioPanelScript UIBuildComponentRadioPanelScript;
 
 	/// <summary>
 	/// The craft part is activated before its Init, as UIMainActionMenusPanelScript does with its
