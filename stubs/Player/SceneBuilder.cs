@@ -192,6 +192,10 @@ namespace PlayerStandIn
         static readonly Dictionary<string, string[]> s_PrefabValues = new Dictionary<string, string[]>
         {
             ["build_power_switch_timer"] = new[] { "Type", "TIMER" },
+            // a shot's flight speed (units a second): past its longest range (a bow's 15 and 10 more)
+            // in under 5 s, the time it lives, and faster than a creature walks away from it
+            ["projectile_arrow"] = new[] { "speed", "20" },
+            ["projectile_bullet"] = new[] { "speed", "20" },
         };
         // The world's objects are made at run time: a scene holds none of them, so fields of these
         // types stay empty.

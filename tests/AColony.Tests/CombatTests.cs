@@ -55,20 +55,12 @@ public class CombatTests
     [Fact]
     public void ColonistWithABowShootsAnAnimalFromRange() => InFreeTime(game, () =>
     {
-        Npc npc = Colonist(game);
-        int index = NpcManager.NpcsMainPlayer.IndexOf(npc);
-        Vector3Int home = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
-        TerrainBlock stand = BuildTests.FreeGround(-6, 2), spot = BuildTests.Ground(stand.TerrainBlockIndex.x + 1, stand.TerrainBlockIndex.z);
-        Vector3Int b = spot.TerrainBlockIndex;
-        game.Play(4, "uc1234", "cam save", $"goto {b.x} {b.y} {b.z}", $"item 131 1 {b.x} {b.y} {b.z}");
-        string text = Order(game, npc, stand, null, TF.GetTerrainBlockGlobalTopMiddlePosition(spot));
-        game.Play(600, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + Order(text, "Equip"));
-        Assert.True(npc.NpcItemUseController.ItemUnitWeapon.Item?.PSIItem.ID == 131, text);
+        var (npc, index, home, spot) = ColonistWithABow(game);
         Animal animal = Prey(npc);
         TerrainBlock near = Near(animal, 8);
         game.Play(2, Goto(animal));
         Mark(game, animal, false);
-        text = Order(game, npc, near, animal);
+        string text = Order(game, npc, near, animal);
         game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + Order(text, "Hunt"));
         Assert.True(npc.NpcJobController.CurrentJob is NpcJobCombatRange, text);
         float health = animal.AnimalStatusController.CurrentHealth;
@@ -86,18 +78,49 @@ public class CombatTests
         game.Play(3, $"npc t {index} {home.x} {home.y} {home.z}", "cam load");
     });
 
+    // An unarmed colonist with a bow spawned beside free ground by the console's item command and
+    // equipped by its order; where the colonist stood and where the bow lay.
+    static (Npc npc, int index, Vector3Int home, TerrainBlock spot) ColonistWithABow(StartedGame game)
+    {
+        Npc npc = Colonist(game);
+        int index = NpcManager.NpcsMainPlayer.IndexOf(npc);
+        Vector3Int home = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
+        TerrainBlock stand = BuildTests.FreeGround(-6, 2), spot = BuildTests.Ground(stand.TerrainBlockIndex.x + 1, stand.TerrainBlockIndex.z);
+        Vector3Int b = spot.TerrainBlockIndex;
+        game.Play(4, "uc1234", "cam save", $"goto {b.x} {b.y} {b.z}", $"item 131 1 {b.x} {b.y} {b.z}");
+        string text = Order(game, npc, stand, null, TF.GetTerrainBlockGlobalTopMiddlePosition(spot));
+        game.Play(600, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + Order(text, "Equip"));
+        Assert.True(npc.NpcItemUseController.ItemUnitWeapon.Item?.PSIItem.ID == 131, text);
+        return (npc, index, home, spot);
+    }
+
+    // A colonist with a bow, set to watch by its panel's buttons (watch, shoot animals), beside a
+    // herd animal: it shoots an animal in its view, and its arrow reaches it and hurts it.
+    [Fact]
+    public void ColonistWithABowOnWatchHurtsAnAnimal() => InFreeTime(game, () =>
+    {
+        var (npc, index, home, spot) = ColonistWithABow(game);
+        Animal animal = Prey(npc);
+        game.Play(2, Goto(animal));
+        Order(game, npc, Near(animal, 6), null, TF.GetTerrainBlockGlobalTopMiddlePosition(spot));
+        game.Play(4, "call UICreatureCSActionsPanelScript.ButtonActionSetWatchState null", "call UICreatureCSActionsPanelScript.ButtonActionShootAnimals null");
+        Assert.True(npc.CreatureCombatController.IsInCombatState);
+        var health = NpcManager.Animals.ToDictionary(a => a, a => a.AnimalStatusController.CurrentHealth);
+        System.Func<bool> hurt = () => health.Any(a => a.Key.AnimalStatusController.CurrentHealth < a.Value);
+        for (int i = 0; i < 100 && !hurt(); i++)
+        {
+            game.Play(20);
+        }
+        Assert.True(hurt());
+        game.Play(4, "call UICreatureCSActionsPanelScript.ButtonActionSetWatchState null", "call UICreatureCSActionsPanelScript.ButtonActionShootAnimals null", $"npc t {index} {home.x} {home.y} {home.z}", "cam load");
+    });
+
     // A turret placed from the build menu's defence tab and built by the colonists holds fire at a
     // colonist beside it, in its range and sight: a friend.
     [Fact]
     public void ATurretHoldsFireAtAFriend()
     {
-        TerrainBlock at = BuildTests.FreeGround(6);
-        Vector3Int i = at.TerrainBlockIndex;
-        game.Play(10, "uc1234", "cam save", $"goto {i.x} {i.y} {i.z}", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsDefense",
-            "call UIItemSelectionSlotPanelScript#0.ButtonActionItem", BuildTests.AimAt(at), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose");
-        BuildComponentTurret turret = null;
-        BuildTests.PlayWorkHours(game, 1, BuildTests.FreeGround(8), () => (turret = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentTurret>(TF.TerrainBlockTopBlock(at))) != null);
-        Assert.NotNull(turret);
+        var (turret, i) = Turret(game);
         Npc npc = NpcManager.NpcsMainPlayer[0];
         Vector3Int home = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
         bool atFriend = false, seen = false;
@@ -111,6 +134,44 @@ public class CombatTests
         Assert.True(seen);
         Assert.False(atFriend);
         game.Play(3, $"npc t 0 {home.x} {home.y} {home.z}", "cam load");
+    }
+
+    // A turret of the colony built from the build menu's defence tab (a first one placed and
+    // built by the colonists) and its block.
+    static (BuildComponentTurret, Vector3Int) Turret(StartedGame game)
+    {
+        TerrainBlock at = BuildTests.FreeGround(6);
+        Vector3Int i = at.TerrainBlockIndex;
+        game.Play(10, "uc1234", "cam save", $"goto {i.x} {i.y} {i.z}", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsDefense",
+            "call UIItemSelectionSlotPanelScript#0.ButtonActionItem", BuildTests.AimAt(at), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose");
+        BuildComponentTurret turret = null;
+        BuildTests.PlayWorkHours(game, 1, BuildTests.FreeGround(8), () => (turret = MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentTurret>(TF.TerrainBlockTopBlock(at))) != null);
+        Assert.NotNull(turret);
+        return (turret, i);
+    }
+
+    // A raider of `aievent 27` put 5 blocks from a built turret, in its range: the turret's
+    // bullets reach it and hurt it.
+    [Fact]
+    public void ATurretHurtsARaiderInItsRange()
+    {
+        var (turret, i) = Turret(game);
+        game.Play(3, "uc1234", $"aievent 27 {NTSettings.MAIN_OWNER_ID} 0 103");
+        AIControllerNpcAttack raid = AINpcManager.aiControllersAttack.Last();
+        Npc raider = raid.Npcs[0];
+        try
+        {
+            raider.NpcMoveController.SetTerrainBlockCurrent(BuildTests.Ground(i.x + 5, i.z));
+            for (int n = 0; n < 30 && raider.NpcStatusController.CurrentHealth == raider.NpcStatusController.MaxHealth; n++)
+            {
+                game.Play(10);
+            }
+            Assert.True(raider.NpcStatusController.CurrentHealth < raider.NpcStatusController.MaxHealth);
+        }
+        finally
+        {
+            game.Play(raid.Npcs.Count + 2, new[] { "uc1234" }.Concat(raid.Npcs.Select(n => "kill " + n.NTIdentity.ID)).Append("cam load").ToArray());
+        }
     }
 
     // The test played in the colonists' free time (a colonist at work takes up a marked animal's
