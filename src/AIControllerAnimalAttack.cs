@@ -93,6 +93,7 @@ public class AIControllerAnimalAttack : AIControllerBase
         }
         Creatures.Add(creature);
         CountMembersStart++;
+        CombatManager.SetCreatureInCombatState(creature, true);
         AICCreatureStateController.AddEntry(creature, IsOver ? JOB_STATE.LEAVEMAP : JOB_STATE.START);
         AICCreatureStateController.SetTerrainBlockTarget(creature, TerrainBlockTarget);
     }

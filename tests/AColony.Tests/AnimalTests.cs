@@ -95,4 +95,31 @@ public class AnimalTests
             game.Play(2);
         }
     }
+
+    // An animal attack event's pack fights the colonists: a colonist put beside it is hurt by it
+    // and fights back (the pack killed and the colonist put back afterwards).
+    [Fact]
+    public void AnimalAttackPackFightsTheColonists()
+    {
+        game.Play(3, "uc1234", "aievent 56 0 0");
+        AIControllerAnimalAttack attack = (AIControllerAnimalAttack)AIAnimalManager.aiControllersAnimalAttack.Last();
+        Npc colonist = NpcManager.NpcsMainPlayer[0];
+        Vector3Int home = BlockOf(colonist), at = BuildTests.Ground(BlockOf(attack.Creatures[0]).x + 2, BlockOf(attack.Creatures[0]).z).TerrainBlockIndex;
+        float health = colonist.NpcStatusController.CurrentHealth;
+        try
+        {
+            game.Play(3, $"npc t 0 {at.x} {at.y} {at.z}");
+            for (int i = 0; i < 60 && !(colonist.NpcStatusController.CurrentHealth < health && attack.Creatures.Any(c => Creature.TryGetStatusControllerOfCreature(c).CurrentHealth < Creature.TryGetStatusControllerOfCreature(c).MaxHealth)); i++)
+            {
+                game.Play(20);
+            }
+            Assert.True(colonist.NpcStatusController.CurrentHealth < health);
+            Assert.Contains(attack.Creatures, c => Creature.TryGetStatusControllerOfCreature(c).CurrentHealth < Creature.TryGetStatusControllerOfCreature(c).MaxHealth);
+        }
+        finally
+        {
+            attack.Creatures.ToList().ForEach(c => StatusManager.NTSendAddSEInjuryServer(Creature.TryGetStatusControllerOfCreature(c), null, 10000f, 0f, 0f, 0f, 0f, 0f, 0, StatusManager.KILLTYPE.TEST, default, null, false));
+            game.Play(3, $"npc t 0 {home.x} {home.y} {home.z}");
+        }
+    }
 }
