@@ -485,11 +485,58 @@ public class BuildingManager : MonoBehaviour
     {
         if (buildComponentPre != null)
         {
-            Vector3Int index = buildComponentPre.TerrainBlock.TerrainBlockIndex;
-            NTS_BuildFurnitureInfoSingle ntsSingle = new NTS_BuildFurnitureInfoSingle { NTIdentidyID = buildComponentPre.NTIdentity.ID, TerrainBlockIndex = new NTS_TerrainBlock { X = (short)index.x, Y = (short)index.y, Z = (short)index.z } };
+            NTS_BuildFurnitureInfoSingle ntsSingle = GetNTSBuildFurnitureInfoSingle(buildComponentPre.NTIdentity.ID, buildComponentPre.TerrainBlock);
             MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildFurnitureInfoTotalServer(new NTS_BuildFurnitureInfoTotal { TimeStamp = NTTimeManager.NTTimeGame, ItemID = buildComponentPre.ItemBuildComponent.PSIItem.ID, OwnerID = buildComponentPre.NTIdentity.OwnerID, RotationType = buildComponentPre.RotationType, NTS_BuildFurnitureInfosSingle = new NTS_BuildFurnitureInfoSingle[] { ntsSingle } });
         }
         return buildComponentPre;
+    }
+
+    private static NTS_BuildFurnitureInfoSingle GetNTSBuildFurnitureInfoSingle(int ntIdentityID, TerrainBlock terrainBlock)
+    {
+        Vector3Int index = terrainBlock.TerrainBlockIndex;
+        return new NTS_BuildFurnitureInfoSingle { NTIdentidyID = ntIdentityID, TerrainBlockIndex = new NTS_TerrainBlock { X = (short)index.x, Y = (short)index.y, Z = (short)index.z } };
+    }
+
+    /// <summary>
+    /// The main player's placement of the item on the blocks (its blueprint on the block above each,
+    /// where a colonist stands), with it the move of buildComponentMove when not null: the server
+    /// places it at once, a client sends it to the server as its order. Gives whether it was placed
+    /// or sent.
+    /// </summary>
+    public bool NTSendBuildFurnitureInfoTotalClient(ItemBuildComponent itemBuildComponent, List<TerrainBlock> terrainBlocks, BuildComponent buildComponentMove)
+    {
+        NTS_BuildFurnitureInfoTotal nts = new NTS_BuildFurnitureInfoTotal { TimeStamp = NTTimeManager.NTTimeGame, ItemID = itemBuildComponent.PSIItem.ID, OwnerID = NTSettings.MAIN_OWNER_ID, RotationType = BuildComponentBase.ROATATION_TYPE.DEG_0,
+            IsMoveFurniture = buildComponentMove != null, BuildComponentMoveID = NTIdentityManager.GetIDOfObject(buildComponentMove),
+            NTS_BuildFurnitureInfosSingle = terrainBlocks.ConvertAll(TF.TerrainBlockTopBlock).FindAll(terrainBlock => terrainBlock != null).ConvertAll(terrainBlock => GetNTSBuildFurnitureInfoSingle(-1, terrainBlock)).ToArray() };
+        if (NTSettings.IsServer())
+        {
+            return TryAddBuildComponentPreServer(nts);
+        }
+        MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildFurnitureInfoTotalClient(nts);
+        return true;
+    }
+
+    /// <summary>
+    /// Server: a player's placement, the host's own or a client's order (NTMC_BuildFurnitureInfoTotal),
+    /// under the owner id it carries: each block's blueprint is placed (a blocked one is refused) and
+    /// goes to the clients as TryAddBuildComponentPreServer's does; a moved component (IsMoveFurniture)
+    /// goes to the blueprint placed. Gives whether one was placed.
+    /// </summary>
+    public bool TryAddBuildComponentPreServer(NTS_BuildFurnitureInfoTotal nts)
+    {
+        BuildComponent buildComponentMove = nts.IsMoveFurniture ? NTIdentityManager.GetObjectAs<BuildComponent>(nts.BuildComponentMoveID) : null;
+        List<BuildComponentPre> buildComponentsPre = TryAddBuildComponentsPre(nts);
+        foreach (BuildComponentPre buildComponentPre in buildComponentsPre)
+        {
+            SendBuildComponentPreServer(buildComponentPre);
+            if (buildComponentMove != null)
+            {
+                List<BuildComponentPre> buildComponentsPreToDestroy = new List<BuildComponentPre>();
+                BuildMoveManager.TryAddMoveInfoFromBuild(buildComponentMove, buildComponentPre, buildComponentsPreToDestroy);
+                buildComponentsPreToDestroy.ForEach(BuildStructureManager.DestroyBuildComponentPreServer);
+            }
+        }
+        return buildComponentsPre.Count > 0;
     }
 
     /// <summary>
@@ -497,20 +544,36 @@ public class BuildingManager : MonoBehaviour
     /// </summary>
     public void TryAddBuildComponentPreClient(NTS_BuildFurnitureInfoTotal nts)
     {
+        TryAddBuildComponentsPre(nts);
+    }
+
+    /// <summary>
+    /// The blueprints of nts (power cables' too) under its ids (-1, a player's order to the server:
+    /// new ids); gives those placed.
+    /// </summary>
+    private List<BuildComponentPre> TryAddBuildComponentsPre(NTS_BuildFurnitureInfoTotal nts)
+    {
+        List<BuildComponentPre> buildComponentsPre = new List<BuildComponentPre>();
         ItemBuildComponent itemBuildComponent = ItemDataBase.GetItemByID<ItemBuildComponent>(nts.ItemID);
         foreach (NTS_BuildFurnitureInfoSingle ntsSingle in nts.NTS_BuildFurnitureInfosSingle)
         {
             int ntIdentityID = ntsSingle.NTIdentidyID;
             TerrainBlock terrainBlock = TF.GetTerrainBlockAtIndex(new Vector3Int(ntsSingle.TerrainBlockIndex.X, ntsSingle.TerrainBlockIndex.Y, ntsSingle.TerrainBlockIndex.Z));
+            BuildComponentPre buildComponentPre;
             if (itemBuildComponent.PSIBuildGeneral.BuildTypeArea == BUILD_TYPE_TYPE.POWER_CABLE)
             {
-                TryAddBuildComponentPrePowerCable(itemBuildComponent, terrainBlock, nts.OwnerID, ref ntIdentityID);
+                buildComponentPre = TryAddBuildComponentPrePowerCable(itemBuildComponent, terrainBlock, nts.OwnerID, ref ntIdentityID);
             }
             else
             {
-                TryAddBuildComponentPre(itemBuildComponent, terrainBlock, nts.RotationType, nts.OwnerID, ref ntIdentityID);
+                buildComponentPre = TryAddBuildComponentPre(itemBuildComponent, terrainBlock, nts.RotationType, nts.OwnerID, ref ntIdentityID);
+            }
+            if (buildComponentPre != null)
+            {
+                buildComponentsPre.Add(buildComponentPre);
             }
         }
+        return buildComponentsPre;
     }
 
     private BuildComponentPre TryAddBuildComponentPre(ItemBuildComponent itemBuildComponent, TerrainBlock terrainBlock, BuildComponentBase.ROATATION_TYPE rotationType, int ownerID, ref int ntIdentityID)
@@ -554,7 +617,7 @@ public class BuildingManager : MonoBehaviour
             MainManager.TerrainBlockInfoDataBase.AddEntry(footprintBlock, buildComponentPre);
         }
         BuildPreManager.AddBuildComponentPre(buildComponentPre);
-        Log.Writeln(Log.INFO, "Blueprint " + itemBuildComponent.PSIItem.Title + " placed at " + terrainBlock.TerrainBlockIndex);
+        Log.Writeln(Log.INFO, "Blueprint " + itemBuildComponent.PSIItem.Title + " placed at " + terrainBlock.TerrainBlockIndex + " of owner " + ownerID);
         return buildComponentPre;
     }
 
@@ -590,7 +653,7 @@ public class BuildingManager : MonoBehaviour
         BuildPreManager.AddBuildComponentPre(buildComponentPre);
         BuildPreManager.BuildComponentsPrePowerCable[BMF.GetPCKey(terrainBlock, DIRECTION_TYPE.TOP)] = buildComponentPre;
         buildComponentPre.ReCreateMeshAndRebuild();
-        Log.Writeln(Log.INFO, "Blueprint " + itemBuildComponent.PSIItem.Title + " placed at " + terrainBlock.TerrainBlockIndex);
+        Log.Writeln(Log.INFO, "Blueprint " + itemBuildComponent.PSIItem.Title + " placed at " + terrainBlock.TerrainBlockIndex + " of owner " + ownerID);
         return buildComponentPre;
     }
 

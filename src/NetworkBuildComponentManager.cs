@@ -32,6 +32,20 @@ public class NetworkBuildComponentManager : MonoBehaviour
     #region Build
 
     /// <summary>
+    /// Client: asks to place blueprints (BuildingManager.NTSendBuildFurnitureInfoTotalClient).
+    /// </summary>
+    public void SendBuildFurnitureInfoTotalClient(NTS_BuildFurnitureInfoTotal nts)
+    {
+        NetworkMsgManager.SendMsgToHost(new NTMC_BuildFurnitureInfoTotal { NTS_BuildFurnitureInfoTotal = nts });
+    }
+
+    public void OnNTMC_BuildFurnitureInfoTotal(NTMC_BuildFurnitureInfoTotal ntMsg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogServer(msgInfo);
+        MainManager.BuildingManager.TryAddBuildComponentPreServer(ntMsg.NTS_BuildFurnitureInfoTotal);
+    }
+
+    /// <summary>
     /// Server: blueprints were placed (BuildingManager.TryAddBuildComponentPreServer).
     /// </summary>
     public void SendBuildFurnitureInfoTotalServer(NTS_BuildFurnitureInfoTotal nts)

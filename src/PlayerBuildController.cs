@@ -88,9 +88,10 @@ public class PlayerBuildController : MonoBehaviour
 
     /// <summary>
     /// Placing: a release of the left button over the ground places the chosen furniture's
-    /// (or power cable's) blueprint on the block above the one clicked (where a colonist stands), as the server does;
+    /// (or power cable's) blueprint on the block above the one clicked (where a colonist stands);
     /// a wall's blueprints go on every block of the line dragged from the press to the release. A
-    /// component to move goes to the blueprint placed.
+    /// component to move goes to the blueprint placed. The server places them, a client's placement
+    /// is its order to the server (BuildingManager.NTSendBuildFurnitureInfoTotalClient).
     /// After every Update, so the block at the release is this frame's.
     /// </summary>
     private void LateUpdate()
@@ -106,28 +107,16 @@ public class PlayerBuildController : MonoBehaviour
             return;
         }
         TerrainBlock terrainBlock = MainManager.MainPlayer.PlayerInteractController.TerrainBlockUp;
-        if (terrainBlock != null && NTSettings.IsServer() && CurrentItemBuildComponent.PSIBuildGeneral.BuildTypeArea == BuildingManager.BUILD_TYPE_TYPE.POWER_CABLE)
+        BuildingManager.BUILD_TYPE_TYPE buildTypeArea = CurrentItemBuildComponent.PSIBuildGeneral.BuildTypeArea;
+        if (terrainBlock == null || buildTypeArea != BuildingManager.BUILD_TYPE_TYPE.POWER_CABLE && buildTypeArea != BuildingManager.BUILD_TYPE_TYPE.FURNITURE && buildTypeArea != BuildingManager.BUILD_TYPE_TYPE.CONSTRUCTION)
         {
-            MainManager.BuildingManager.TryAddBuildComponentPrePowerCableServer(CurrentItemBuildComponent, TF.TerrainBlockTopBlock(terrainBlock), NTSettings.MAIN_OWNER_ID);
+            return;
         }
-        else if (terrainBlock != null && NTSettings.IsServer() && CurrentItemBuildComponent.PSIBuildGeneral.BuildTypeArea == BuildingManager.BUILD_TYPE_TYPE.FURNITURE)
+        // a wall on the line from the press, a cable or a piece of furniture on the block alone
+        TF.RecalculateTerrainBlocksZoneLine(terrainBlocksLine, buildTypeArea == BuildingManager.BUILD_TYPE_TYPE.CONSTRUCTION ? MainManager.MainPlayer.PlayerInteractController.TerrainBlockDown : terrainBlock, terrainBlock, 25, 25, BuildingManager.DIRECTION_TYPE.TOP);
+        if (MainManager.BuildingManager.NTSendBuildFurnitureInfoTotalClient(CurrentItemBuildComponent, terrainBlocksLine, BuildComponentMove))
         {
-            BuildComponentPre buildComponentPre = MainManager.BuildingManager.TryAddBuildComponentPreServer(CurrentItemBuildComponent, TF.TerrainBlockTopBlock(terrainBlock), BuildComponentBase.ROATATION_TYPE.DEG_0, NTSettings.MAIN_OWNER_ID);
-            if (buildComponentPre != null && BuildComponentMove != null)
-            {
-                List<BuildComponentPre> buildComponentsPreToDestroy = new List<BuildComponentPre>();
-                BuildMoveManager.TryAddMoveInfoFromBuild(BuildComponentMove, buildComponentPre, buildComponentsPreToDestroy);
-                buildComponentsPreToDestroy.ForEach(BuildStructureManager.DestroyBuildComponentPreServer);
-                BuildComponentMove = null;
-            }
-        }
-        else if (terrainBlock != null && NTSettings.IsServer() && CurrentItemBuildComponent.PSIBuildGeneral.BuildTypeArea == BuildingManager.BUILD_TYPE_TYPE.CONSTRUCTION)
-        {
-            TF.RecalculateTerrainBlocksZoneLine(terrainBlocksLine, MainManager.MainPlayer.PlayerInteractController.TerrainBlockDown, terrainBlock, 25, 25, BuildingManager.DIRECTION_TYPE.TOP);
-            foreach (TerrainBlock terrainBlockLine in terrainBlocksLine)
-            {
-                MainManager.BuildingManager.TryAddBuildComponentPreServer(CurrentItemBuildComponent, TF.TerrainBlockTopBlock(terrainBlockLine), BuildComponentBase.ROATATION_TYPE.DEG_0, NTSettings.MAIN_OWNER_ID);
-            }
+            BuildComponentMove = null;
         }
     }
 

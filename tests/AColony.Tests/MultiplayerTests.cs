@@ -167,6 +167,27 @@ public class MultiplayerTests : IDisposable
         Assert.Contains("[player]   UINetworkConnectInfoPanelScript.textMsg: \"ui_network_connectinfo_msg_disconnect_ingame\"", output);
     }
 
+    // The client chooses the workbench in its build menu and clicks the ground: its order goes to the
+    // host, which places the blueprint under the client's owner id and sends it to both games; a second
+    // click on the block it holds is refused on the host, as the host's own would be.
+    [Fact]
+    public void ClientsBlueprintIsPlacedOnBothGames()
+    {
+        string output = Start(1300,
+            "call Random.InitState 424242",
+            string.Join("\n", NewWorld),
+            "@2 call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu",
+            "@2 call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
+            "@2 call UIItemSelectionSlotPanelScript.ButtonActionItem",
+            "@2 aim 86.5 25 93.5",
+            "@2 click 0",
+            Wait(5),
+            "@2 click 0",
+            Wait(5));
+        Assert.Equal(2, Regex.Matches(output, @"Blueprint build_craft_workbench placed at \(86, 25, 93\) of owner 1").Count);
+        Assert.Single(Regex.Matches(output, @"Build refused: build_craft_workbench at \(86, 25, 93\) is blocked"));
+    }
+
     // The host creates a lobby, invites the second user, who accepts; both ready and create the world.
     static readonly string[] NewWorld =
     {
