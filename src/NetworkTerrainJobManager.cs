@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -6,6 +7,9 @@ using UnityEngine;
 /// server, which applies them for the player's owner id and sends the marks made or taken back on
 /// to every other player, with the new jobs' ids, numbered so the changes are replayed in order.
 /// The targets are named by id: trees and animals by their own, rocks and plants by their block's.
+/// A client's marks of build components to be taken down go to the server likewise, which marks them
+/// for the client's owner id; the components taken down reach the clients as the server's destroys
+/// (NetworkBuildingManager).
 /// </summary>
 public class NetworkTerrainJobManager : MonoBehaviour
 {
@@ -100,6 +104,39 @@ public class NetworkTerrainJobManager : MonoBehaviour
     {
         NetworkMsgManager.PrintMsgLogServer(msgInfo);
         TerrainJobManager.NTTerrainJobsServer(TerrainJobManager.KIND_HUNT_ANIMAL, ntMsg.NTS_TerrainJobHuntAnimalRemove.OwnerID, ntMsg.NTS_TerrainJobHuntAnimalRemove.NTIdentityIDs, true);
+    }
+
+    /// <summary>
+    /// Client: asks to mark the build components to be taken down for the local player, or to take
+    /// its marks back (TerrainJobManager.NTSendTerrainJobDestroyBuildComponent*Client).
+    /// </summary>
+    public void SendTerrainJobDestroyBuildComponentClient(List<BuildComponentBase> buildComponents, bool isRemove)
+    {
+        int ownerID = NTSettings.MAIN_OWNER_ID;
+        int[] ids = buildComponents.ConvertAll(NTIdentityManager.GetIDOfObject).ToArray();
+        byte[] types = new byte[ids.Length];
+        NetworkMsgManager.SendMsgToHost(isRemove ? (NTMessageBase)new NTMC_TerrainJobDestroyBuildComponentRemove { NTS_TerrainJobDestroyBuildComponentRemove = new NTS_TerrainJobDestroyBuildComponentRemove { OwnerID = ownerID, NTIdentityIDs = ids, Typed = types } }
+            : new NTMC_TerrainJobDestroyBuildComponentCreate { NTS_TerrainJobDestroyBuildComponentCreate = new NTS_TerrainJobDestroyBuildComponentCreate { OwnerID = ownerID, NTIdentityIDsBuildComponents = ids, NTIdentityIDsJobs = new int[0], Types = types } });
+    }
+
+    public void OnNTMC_TerrainJobDestroyBuildComponentCreate(NTMC_TerrainJobDestroyBuildComponentCreate ntMsg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogServer(msgInfo);
+        TerrainJobManager.NTTerrainJobDestroyBuildComponentCreateServer(GetBuildComponents(ntMsg.NTS_TerrainJobDestroyBuildComponentCreate.NTIdentityIDsBuildComponents), ntMsg.NTS_TerrainJobDestroyBuildComponentCreate.OwnerID);
+    }
+
+    public void OnNTMC_TerrainJobDestroyBuildComponentRemove(NTMC_TerrainJobDestroyBuildComponentRemove ntMsg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogServer(msgInfo);
+        TerrainJobManager.NTTerrainJobDestroyBuildComponentRemoveServer(GetBuildComponents(ntMsg.NTS_TerrainJobDestroyBuildComponentRemove.NTIdentityIDs), ntMsg.NTS_TerrainJobDestroyBuildComponentRemove.OwnerID);
+    }
+
+    /// <summary>
+    /// The build components (blueprints too) with the ids; null for an id this machine has not.
+    /// </summary>
+    private static List<BuildComponentBase> GetBuildComponents(int[] ids)
+    {
+        return new List<int>(ids).ConvertAll(NTIdentityManager.GetObjectAs<BuildComponentBase>);
     }
 
     /// <summary>

@@ -288,13 +288,26 @@ public static class TerrainJobManager
     }
 
     /// <summary>
-    /// The main player marks the components to be taken down. Components that already have a
-    /// job, that the player may not destroy, or that are too hot, forbidden or in use are skipped.
-    /// A blueprint goes at once (the items delivered to it are given back).
+    /// The main player marks the components to be taken down: the server marks them at once, a
+    /// client sends them to the server as its order.
     /// </summary>
     public static void NTSendTerrainJobDestroyBuildComponentCreateClient(List<BuildComponentBase> buildComponents)
     {
-        int ownerID = NTSettings.MAIN_OWNER_ID;
+        if (NTSettings.IsServer())
+        {
+            NTTerrainJobDestroyBuildComponentCreateServer(buildComponents, NTSettings.MAIN_OWNER_ID);
+            return;
+        }
+        MainManager.NetworkMainManager.NetworkTerrainJobManager.SendTerrainJobDestroyBuildComponentClient(buildComponents, false);
+    }
+
+    /// <summary>
+    /// Server: ownerID marks the components to be taken down. Components that already have a
+    /// job, that the player may not destroy, or that are too hot, forbidden or in use are skipped.
+    /// A blueprint goes at once (the items delivered to it are given back).
+    /// </summary>
+    public static void NTTerrainJobDestroyBuildComponentCreateServer(List<BuildComponentBase> buildComponents, int ownerID)
+    {
         foreach (BuildComponentBase buildComponentBase in buildComponents)
         {
             if (buildComponentBase == null || CheckIfTerrainJobDestroyBuildComponentAlreadyExists(buildComponentBase) != null)
@@ -318,16 +331,30 @@ public static class TerrainJobManager
             TerrainJobDestroyBuildComponent job = new TerrainJobDestroyBuildComponent { BuildComponent = buildComponentBase };
             job.NTIdentity = NTIdentityManager.CreateNEWNTIdentity(job, ownerID);
             terrainJobsDestroyBuildComponent.Add(buildComponentBase, job);
+            Log.Writeln(Log.INFO, "TerrainJobDestroyBuildComponent " + job.NTIdentity.ID + " of owner " + ownerID + " marks " + buildComponentBase.NTIdentity.ID);
         }
     }
 
     /// <summary>
-    /// The main player takes back its destroy marks on the components; colonists working on them
-    /// stop.
+    /// The main player takes back its destroy marks on the components: the server at once, a client
+    /// by its order to the server.
     /// </summary>
     public static void NTSendTerrainJobDestroyBuildComponentRemoveClient(List<BuildComponentBase> buildComponents)
     {
-        int ownerID = NTSettings.MAIN_OWNER_ID;
+        if (NTSettings.IsServer())
+        {
+            NTTerrainJobDestroyBuildComponentRemoveServer(buildComponents, NTSettings.MAIN_OWNER_ID);
+            return;
+        }
+        MainManager.NetworkMainManager.NetworkTerrainJobManager.SendTerrainJobDestroyBuildComponentClient(buildComponents, true);
+    }
+
+    /// <summary>
+    /// Server: ownerID takes back its destroy marks on the components; colonists working on them
+    /// stop.
+    /// </summary>
+    public static void NTTerrainJobDestroyBuildComponentRemoveServer(List<BuildComponentBase> buildComponents, int ownerID)
+    {
         foreach (BuildComponentBase buildComponentBase in buildComponents)
         {
             TerrainJobDestroyBuildComponent job = CheckIfTerrainJobDestroyBuildComponentAlreadyExists(buildComponentBase);
