@@ -72,8 +72,12 @@ public class AIGroupTests
 
             game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + talk);
             UIEventInfoPanelScript panel = MainManager.UIManager.UIEventInfoPanelScript;
-            // (another event the game brought, such as a colonist's request, may be shown until the talk's)
-            for (int i = 0; i < 30 && !(panel.AIEvent is AIEventInteraction talking && talking.NpcTarget == visitor); i++) game.Play(50);
+            // (another event the game brought, such as a colonist's request, is answered by its first
+            // option, so the talk's is shown)
+            for (int i = 0; i < 30 && !(panel.AIEvent is AIEventInteraction talking && talking.NpcTarget == visitor); i++)
+            {
+                game.Play(50, panel.AIEvent is AIEventColonistRequest ? "call UIEventInfoOptionSlotPanelScript#0.ButtonActionSelect" : null);
+            }
             text = game.Play(2, "show UIEventInfoPanelScript");
             Assert.Contains("UIEventInfoPanelScript.textTitle: \"Talk - " + visitor.CreatureControlInfo.GetFullName() + "\"", text);
             Assert.Contains("UIEventInfoOptionSlotPanelScript.textTitle: \"Join our colony!\"", text);
