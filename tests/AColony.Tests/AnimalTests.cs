@@ -97,7 +97,7 @@ public class AnimalTests
     }
 
     // An animal attack event's pack fights the colonists: a colonist put beside it is hurt by it
-    // and fights back (the pack killed and the colonist put back afterwards).
+    // and fights back (the pack killed, the colonist knocked down, brought back and put back afterwards).
     [Fact]
     public void AnimalAttackPackFightsTheColonists()
     {
@@ -119,7 +119,10 @@ public class AnimalTests
         finally
         {
             attack.Creatures.ToList().ForEach(c => StatusManager.NTSendAddSEInjuryServer(Creature.TryGetStatusControllerOfCreature(c), null, 10000f, 0f, 0f, 0f, 0f, 0f, 0, StatusManager.KILLTYPE.TEST, default, null, false));
-            game.Play(3, $"npc t 0 {home.x} {home.y} {home.z}");
+            // (knocked down and brought back, as the medication test ends its fight, so the colonist
+            // leaves the fight's state)
+            game.Play(32, "uc1234", "immo " + colonist.NTIdentity.ID);
+            game.Play(4, "alive " + colonist.NTIdentity.ID, $"npc t 0 {home.x} {home.y} {home.z}");
         }
     }
 }
