@@ -45,7 +45,7 @@ public class AIGroupTests
     // click on it, its talk order), opens the visitor's dialog in the event panel; its recruit
     // answer makes the visitor a colonist of the player. The colonist and the recruit are put
     // back at the colonist's place and the view where it was.
-    [Fact(Skip = "In the shared game's full order of this landing the talk's panel does not come within its wait (the visit event stays shown); it passes alone. Open on issue 39's AI groups part.")]
+    [Fact]
     public void TalkingToAVisitorRecruitsItAsAColonist()
     {
         int owner = NTSettings.MAIN_OWNER_ID;
