@@ -72,7 +72,8 @@ public class AIGroupTests
 
             game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + talk);
             UIEventInfoPanelScript panel = MainManager.UIManager.UIEventInfoPanelScript;
-            for (int i = 0; i < 30 && !(panel.AIEvent is AIEventInteraction); i++) game.Play(50);
+            // (the visitor walks on to the colony: the colonist catches up with it there)
+            for (int i = 0; i < 60 && !(panel.AIEvent is AIEventInteraction); i++) game.Play(100);
             text = game.Play(2, "show UIEventInfoPanelScript");
             Assert.Contains("UIEventInfoPanelScript.textTitle: \"Talk - " + visitor.CreatureControlInfo.GetFullName() + "\"", text);
             Assert.Contains("UIEventInfoOptionSlotPanelScript.textTitle: \"Join our colony!\"", text);

@@ -90,10 +90,19 @@ public class AnimalTests
         }
         finally
         {
-            // The pack killed afterwards so the colony stays for the other tests.
+            // The pack killed afterwards so the colony stays for the other tests, and the colonists it
+            // hurt brought back.
             attack.Creatures.ToList().ForEach(c => StatusManager.NTSendAddSEInjuryServer(Creature.TryGetStatusControllerOfCreature(c), null, 10000f, 0f, 0f, 0f, 0f, 0f, 0, StatusManager.KILLTYPE.TEST, default, null, false));
-            game.Play(2);
+            BringBack(game, NpcManager.NpcsMainPlayer.Where(n => n.NpcStatusController.CurrentHealth < n.NpcStatusController.MaxHealth).ToArray());
         }
+    }
+
+    // Colonists out of a fight: knocked down and brought back (as the medication test ends its
+    // fight), so they leave the fight's state whole.
+    internal static void BringBack(StartedGame game, params Npc[] colonists)
+    {
+        game.Play(32, new[] { "uc1234" }.Concat(colonists.Select(n => "immo " + n.NTIdentity.ID)).ToArray());
+        game.Play(colonists.Length + 2, colonists.Select(n => "alive " + n.NTIdentity.ID).ToArray());
     }
 
     // An animal attack event's pack fights the colonists: a colonist put beside it is hurt by it
@@ -119,10 +128,8 @@ public class AnimalTests
         finally
         {
             attack.Creatures.ToList().ForEach(c => StatusManager.NTSendAddSEInjuryServer(Creature.TryGetStatusControllerOfCreature(c), null, 10000f, 0f, 0f, 0f, 0f, 0f, 0, StatusManager.KILLTYPE.TEST, default, null, false));
-            // (knocked down and brought back, as the medication test ends its fight, so the colonist
-            // leaves the fight's state)
-            game.Play(32, "uc1234", "immo " + colonist.NTIdentity.ID);
-            game.Play(4, "alive " + colonist.NTIdentity.ID, $"npc t 0 {home.x} {home.y} {home.z}");
+            BringBack(game, colonist);
+            game.Play(3, "uc1234", $"npc t 0 {home.x} {home.y} {home.z}");
         }
     }
 }

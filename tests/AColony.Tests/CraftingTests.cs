@@ -190,6 +190,7 @@ public class CraftingTests
             {
                 game.Play(20);
             }
+            AnimalTests.BringBack(game, npc);
             game.Play(3, $"npc t {index} {home.x} {home.y} {home.z}", "cam load");
         });
         Assert.True(animal.AnimalStatusController.IsDead());

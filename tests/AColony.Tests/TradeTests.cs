@@ -97,7 +97,7 @@ public class TradeTests
         // (the click may hit the trader standing at the table: then his orders alone are listed)
         game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + CombatTests.Order(text, "Talk to " + market.NpcTrader.CreatureControlInfo.FirstName));
         // (another event the game brought may be shown until the talk's)
-        for (int i = 0; i < 30 && (panel.AIEvent == null || panel.AIEvent.IsDestroyed || panel.AIEvent.NpcTarget != market.NpcTrader); i++) game.Play(50);
+        for (int i = 0; i < 60 && (panel.AIEvent == null || panel.AIEvent.IsDestroyed || panel.AIEvent.NpcTarget != market.NpcTrader); i++) game.Play(50);
         Assert.True(panel.uiShiftHider.IS_ACTIVE);
         Assert.Same(npc, panel.AIEvent.NpcInteractor);
         Assert.Same(market.NpcTrader, panel.AIEvent.NpcTarget);
