@@ -1199,6 +1199,12 @@ public static class AIEventManager
                 AIEventInteraction aiEventInteraction = (AIEventInteraction)aiEvent;
                 AINpcManager.NT_AIReAssignNpcsOwnerServer(aiEventInteraction.NpcInteractor, new List<Npc> { aiEventInteraction.NpcTarget }, aiPlayerID, AINpcManager.ASSIGN_TYPE.NEW_MEMBER);
             }
+            // A quest the visitor offers is taken by the player: the quest's event starts for it.
+            NpcQuestController npcQuestController = ((AIEventInteraction)aiEvent).NpcTarget.NpcQuestController;
+            if (nts.ActionType == (byte)AIDialogManager.ACTION_TYPE.QUEST && npcQuestController.IsHaveQuest())
+            {
+                AddAIEventQuestServer(AIEventQuest.TYPE.QUEST, ITEMID_QUEST, CreateOwnerList(aiPlayerID), npcQuestController.NpcQuestOptions[0].AIQuestControllerID, -1);
+            }
             aiEvent.MakeOwnerTypeActionServer(aiPlayerID, nts.Type);
         }
         NetworkAIEventManager.SendAIEventInteractionActionFromServer(nts);
@@ -1590,6 +1596,11 @@ public static class AIEventManager
     // ---------------------------------------------------------------- quests
 
     /// <summary>
+    /// Event kind of a quest taken from a visitor.
+    /// </summary>
+    public const int ITEMID_QUEST = 60;
+
+    /// <summary>
     /// Server: an event of the quest aiQuestControllerID for its players; aiControllerID names the
     /// animals of a quest nest attack (-1 none). It lasts the event kind's shortest time.
     /// </summary>
@@ -1629,8 +1640,16 @@ public static class AIEventManager
             return;
         }
 
+        // A taken quest is accepted by the event's players, and its event lasts the quest's time.
+        AIQuestController aiQuestController = AIQuestManager.GetAIQuestController(nts.AIQuestControllerID);
+        float time = itemAIEvent.MinTime;
+        if ((AIEventQuest.TYPE)nts.Type == AIEventQuest.TYPE.QUEST && aiQuestController != null)
+        {
+            AIQuestManager.AcceptQuest(aiQuestController, new List<int>(nts.OwnerIDs), nts.TimeStamp);
+            time = aiQuestController.GetTime();
+        }
         AIEventQuest aiEvent = AddAIEvent(new AIEventQuest(), nts.EventID, itemAIEvent, new List<int>(nts.OwnerIDs), nts.TimeStamp);
-        aiEvent.AfterInit((AIEventQuest.TYPE)nts.Type, nts.AIQuestControllerID, nts.AIControllerID, itemAIEvent.MinTime, nts.TimeStamp);
+        aiEvent.AfterInit((AIEventQuest.TYPE)nts.Type, nts.AIQuestControllerID, nts.AIControllerID, time, nts.TimeStamp);
     }
 
     /// <summary>

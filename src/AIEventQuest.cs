@@ -26,6 +26,8 @@ public class AIEventQuest : AIEvent
 
     public AIControllerAnimalQuest AIController;
 
+    public AIQuestController AIQuestController;
+
     private Creature creatureLastFound;
 
     public AIEventQuest()
@@ -41,6 +43,7 @@ public class AIEventQuest : AIEvent
         this.Type = type;
         this.AIQuestControllerID = aiQuestControllerID;
         this.AIController = aiControllerID < 0 ? null : AIAnimalManager.GetAIControllerAs<AIControllerAnimalQuest>(aiControllerID);
+        this.AIQuestController = AIQuestManager.GetAIQuestController(aiQuestControllerID);
         NTTimerMinTime.ReInit(timeStamp, (long)(time * 1000f));
     }
 
@@ -66,6 +69,20 @@ public class AIEventQuest : AIEvent
             return REMOVE_REASON.NULL;
         }
 
+        // A taken quest's event ends with the quest: completed, timed out or failed.
+        if (Type == TYPE.QUEST && AIQuestController != null)
+        {
+            if (AIQuestController.State == AIQuestController.STATE.COMPLETED)
+            {
+                return REMOVE_REASON.SUCCESSES_WA;
+            }
+            if (AIQuestController.State == AIQuestController.STATE.FAILED)
+            {
+                return AIQuestController.FailReason == AIQuestManager.QUEST_FAIL_REASON.TIMEOUT ? REMOVE_REASON.TIMEOUT_WA : REMOVE_REASON.FAILED_WA;
+            }
+            return REMOVE_REASON.NULL;
+        }
+
         return base.UpdateAIEventAndCheckDestroy();
     }
 
@@ -73,6 +90,19 @@ public class AIEventQuest : AIEvent
     {
         Creature creature = null;
         return AIEventManager.FindRightCreatureAttack<Creature>(creatures, ref creature) != null;
+    }
+
+    /// <summary>
+    /// A taken quest's event is named after the quest.
+    /// </summary>
+    public override string GetName()
+    {
+        if (AIQuestController == null)
+        {
+            return base.GetName();
+        }
+
+        return base.GetName() + " - " + LanguageManager.GetEntry(AIQuestController.AIQuestInfo.TitleKey);
     }
 
     public override bool IsUISlotRemovedStart()

@@ -209,10 +209,16 @@ public class AIQuestController
     }
 
     /// <summary>
-    /// A taken quest fails when its time is over.
+    /// A taken item quest is completed once its items are in the taker's stockpiles; a taken quest
+    /// fails when its time is over.
     /// </summary>
     public void UpdateServer()
     {
+        if (State == STATE.ACCEPTED && AIQuestInfo.QuestType == AIQuestManager.QUEST_TYPE.ITEM && AIQuestManager.TryCompleteItemQuestServer(this))
+        {
+            Complete();
+        }
+
         if (State == STATE.ACCEPTED && NTTimerQuest.IsFinished())
         {
             Fail(AIQuestManager.QUEST_FAIL_REASON.TIMEOUT);

@@ -118,6 +118,61 @@ public static class AIQuestManager
     }
 
     /// <summary>
+    /// The players took the quest (its event started): the offer leaves its giver, and the giver's
+    /// group stays at least as long as the quest.
+    /// </summary>
+    public static void AcceptQuest(AIQuestController aiQuestController, List<int> ownerIDs, long timeStamp)
+    {
+        foreach (int ownerID in ownerIDs)
+        {
+            aiQuestController.Accept(ownerID, timeStamp);
+        }
+        aiQuestController.NpcGiver.NpcQuestController.RemoveNpcQuestOption(aiQuestController.ID);
+        AICF.AICF_TryChangeAIControllerTimeFromQuestAccept(aiQuestController.NpcGiver, timeStamp, (long)(aiQuestController.GetTime() * 1000f));
+    }
+
+    /// <summary>
+    /// Server: once the main taker's stockpiles hold what an item quest asks for, it leaves them and
+    /// the reward (currency and/or items) comes to the taker's stockpiles nearest the giver (what
+    /// finds no room there lies at the giver's feet), as a trade pays.
+    /// </summary>
+    public static bool TryCompleteItemQuestServer(AIQuestController aiQuestController)
+    {
+        int ownerID = aiQuestController.GetMainQuestTaker();
+        List<ItemContainerDestroyStruct> itemContainerDestroyStructs = new List<ItemContainerDestroyStruct>();
+        foreach (KeyValuePair<int, int> taskItem in aiQuestController.TaskItems)
+        {
+            ItemContainerDestroyStruct icDestroy = new ItemContainerDestroyStruct { RemoveCount = taskItem.Value };
+            if (!ItemContainerManager.GetItemContainersZoneRemove(icDestroy.ItemContainers, ItemDataBase.GetItemByID<ItemResource>(taskItem.Key), taskItem.Value, ownerID))
+            {
+                return false;
+            }
+            itemContainerDestroyStructs.Add(icDestroy);
+        }
+
+        AIQuestInfo aiQuestInfo = aiQuestController.AIQuestInfo;
+        List<ItemUnitResource> itemUnitsToSpawn = new List<ItemUnitResource>();
+        if (aiQuestInfo.RewardType == REWARD_TYPE.CURRENCY || aiQuestInfo.RewardType == REWARD_TYPE.CURRENCY_AND_ITEMS)
+        {
+            itemUnitsToSpawn.Add(ItemUnitResource.NewItemUnitResource(ItemDataBase.GetItemCurrency(), aiQuestController.RewardCurrency));
+        }
+        if (aiQuestInfo.RewardType == REWARD_TYPE.ITEMS || aiQuestInfo.RewardType == REWARD_TYPE.CURRENCY_AND_ITEMS)
+        {
+            foreach (KeyValuePair<int, int> rewardItem in aiQuestController.RewardItems)
+            {
+                itemUnitsToSpawn.Add(ItemUnitResource.NewItemUnitResource(ItemDataBase.GetItemByID<ItemResource>(rewardItem.Key), rewardItem.Value));
+            }
+        }
+
+        List<ItemContainerSpawnStruct> itemContainerSpawnStructs = new List<ItemContainerSpawnStruct>();
+        ItemCreator.TrySpawnItemContainersTradeZones(itemContainerSpawnStructs, itemUnitsToSpawn, aiQuestController.NpcGiver.transform.position, float.MaxValue, ownerID);
+        if (itemContainerDestroyStructs.Count != 0) { ItemCreator.RemoveItemContainerServer(itemContainerDestroyStructs); }
+        if (itemContainerSpawnStructs.Count != 0) { ItemCreator.TrySpawnItemUnitServerList(itemContainerSpawnStructs, ownerID); }
+        if (itemUnitsToSpawn.Count != 0) { ItemCreator.TrySpawnItemUnitServer(itemUnitsToSpawn, aiQuestController.NpcGiver.NpcMoveController.GetCurrentTerrainBlock(), ownerID); }
+        return true;
+    }
+
+    /// <summary>
     /// Null when no quest has the ID.
     /// </summary>
     public static AIQuestController GetAIQuestController(int id)

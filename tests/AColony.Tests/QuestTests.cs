@@ -1,0 +1,72 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// Quests, in worlds of their own (the player as a child process, ChildPlayer): a visitor offers a
+// quest in the talk's event panel, and the taken quest ends with it.
+public class QuestTests
+{
+    // In a new game of a fixed world, wanderers come (the console's event 32); their first one
+    // offers a quest (the player says which npc and where it stands). A colonist put beside it is
+    // sent to talk to it (a click on the colonist, a right click on the visitor, its talk order):
+    // the talk's event panel offers the task, whose answer takes the quest, and the quest's event
+    // opens. Met (10 wood on a stockpile dragged with the zone menu), the wood leaves the stockpile
+    // and the reward, 50 coins, comes onto it; in a second world the quest is not met and times
+    // out when its two hours are over.
+    [Fact]
+    public void AVisitorsQuestIsTakenAndMetForItsRewardOrTimesOut()
+    {
+        string met = Play(1900, "goto 101 24 96", Wait(3), "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu",
+            "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems", "aim 100.5 24 96.5", "press 0", "", "aim 102.5 24 96.5", "release 0", "",
+            "call UIZoneMenuItemsPanelScript.ButtonActionClose", "item 100 10 100 24 96", Wait(30),
+            "call TerrainZoneItems.GetCountOfItemValuesTotal 100 0", "call TerrainZoneItems.GetCountOfItemValuesTotal 256 0");
+        Assert.Contains("UIEventInfoOptionSlotPanelScript.textTitle: \"Do you have a task for us?\"", met);
+        Assert.Contains("AIEvent started: Quest - Wood for the wanderers (60)", met);
+        Assert.Contains("UIEventInfoPanelScript.textTitle: \"Quest - Wood for the wanderers\"", met);
+        Assert.Contains("LogInfo: Quest - Wood for the wanderers: completed", met);
+        Assert.Equal(new[] { "0", "50" }, Regex.Matches(met, @"GetCountOfItemValuesTotal returned (\d+)").Select(m => m.Groups[1].Value));
+
+        string unmet = Play(9300, Wait(7400), "call AIQuestManager.GetActiveAIQuestControllers");
+        Assert.Contains("AIEvent started: Quest - Wood for the wanderers (60)", unmet);
+        Assert.Contains("LogInfo: Quest - Wood for the wanderers: timed out", unmet);
+        Assert.DoesNotContain("Wood for the wanderers: completed", unmet);
+        Assert.Contains("AIQuestManager.GetActiveAIQuestControllers returned 0", unmet);
+    }
+
+    // The start, the wanderers and the talk in which the quest is taken, then the lines after.
+    static string Play(int frames, params string[] after)
+    {
+        string start = string.Join("\n", "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
+            "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600),
+            "uc1234", "aievent 32 0", Wait(5), "call NpcQuestController#3.IsHaveQuest", "call NpcMoveController#3.GetCurrentPosition") + "\n";
+        bool giver = false;
+        using (ChildPlayer player = new ChildPlayer())
+        {
+            string output = player.Run(frames, new string('\n', 200) + start, line =>
+            {
+                giver |= line == "[player] NpcQuestController.IsHaveQuest returned True";
+                Match at = Regex.Match(line, @"NpcMoveController\.GetCurrentPosition returned \((.*), (.*), (.*)\)");
+                return !at.Success ? null : string.Join("\n", Talk(at.Groups.Cast<Group>().Skip(1).Select(g => float.Parse(g.Value, CultureInfo.InvariantCulture)).ToArray()).Concat(after)) + "\n";
+            });
+            Assert.True(giver, output);
+            Assert.Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"Talk to ", output);
+            return output;
+        }
+    }
+
+    // The first colonist put three blocks west of the visitor, selected, sent to talk to it; the
+    // talk's second answer (the task) chosen.
+    static string[] Talk(float[] at)
+    {
+        int x = (int)Math.Floor(at[0]), y = (int)Math.Floor(at[1]), z = (int)Math.Floor(at[2]);
+        return new[] { $"npc t 0 {x - 3} {y} {z}", $"goto {x} {y} {z}", Wait(3), Aim(x - 3 + 0.5f, y + 0.5f, z + 0.5f), "click 0", "",
+            Aim(at[0], at[1] + 0.5f, at[2]), "click 1", "", "show UINpcActionJobSelectPanelScript", "call UINpcActionJobSelectPanelScript.ButtonActionJob 0", Wait(300),
+            "show UIEventInfoPanelScript", "call UIEventInfoOptionSlotPanelScript#1.ButtonActionSelect", Wait(5), "show UIEventInfoPanelScript" };
+    }
+
+    static string Aim(float x, float y, float z) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", x, y, z);
+
+    static string Wait(int frames) => new string('\n', frames - 1);
+}
