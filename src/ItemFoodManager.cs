@@ -210,6 +210,7 @@ public class ItemFoodManager : MonoBehaviour
             }
             return;
         }
+        Log.Writeln(Log.INFO, npc.CreatureControlInfo.GetFullName() + " eats at " + buildComponent.ItemBuildComponent.PSIItem.Title + " at " + buildComponent.TerrainBlock.TerrainBlockIndex);
         if (itemFood == null || itemFood.PSIFood.PrefabTableSlot == null)
         {
             return;

@@ -136,24 +136,27 @@ namespace PlayerStandIn
             ["UIBuildComponentCraftJobSetPanelScript.uiItemSlotPanelScripts"] = 4,
             ["BCI.BCItemSlots"] = 3,
             ["BuildComponentBed.BedSlots"] = 1,
+            ["TableSlotController.TableNpcSlots"] = 1,
             ["UIMPControlPanelScript.UIMPPlayerSlots"] = 4,
             ["AnimalLookController.colliders"] = 1,
             ["NpcLookController.colliders"] = 1,
         };
         // and the kind of engine component a field's part holds (a creature's body: a box standing
         // on its feet), and the parts a prefab holds on its root (a creature's status controller,
-        // which a hit on its body finds in the body's parents)
+        // which a hit on its body finds in the body's parents; a table's seats, which find the table
+        // beside them)
         static readonly Dictionary<string, Type> s_PartKinds = new Dictionary<string, Type>
         {
             ["AnimalLookController.colliders[]"] = typeof(BoxCollider),
             ["NpcLookController.colliders[]"] = typeof(BoxCollider),
         };
-        static readonly string[] s_RootParts = { "Animal.AnimalStatusController", "Npc.NpcStatusController" };
+        static readonly string[] s_RootParts = { "Animal.AnimalStatusController", "Npc.NpcStatusController", "BuildComponentTable.TableSlotController" };
         // and where a part sits in its prefab (a creature's hands, which hold its weapon, at the
-        // height it aims from)
+        // height it aims from; a table's seat, on the ground block in front of it)
         static readonly Dictionary<string, Vector3> s_PartPositions = new Dictionary<string, Vector3>
         {
             ["ItemHolder.Transform"] = new Vector3(0f, 0.5f, 0f),
+            ["TableNpcSlot.TransformSeat"] = new Vector3(0.5f, -0.5f, -0.5f),
         };
         // and the parts that lie outside the component in the scene (the parents a panel is moved under)
         static readonly string[] s_OuterParts = { "UITopSettingsPanelScript.parentIngame", "UITopSettingsPanelScript.parentMainMenu" };
@@ -178,6 +181,7 @@ namespace PlayerStandIn
             ["build_craft_butchertable"] = "BuildComponentCraft",
             ["build_bed"] = "BuildComponentBed",
             ["build_grave"] = "BuildComponentGrave",
+            ["build_table_dining"] = "BuildComponentTable",
             ["build_wall"] = "BuildComponentWall",
             ["build_wall_pre"] = "BuildComponentPreWall",
             ["build_interaction_markettable"] = "BuildComponentInteraction",

@@ -44,7 +44,7 @@ public class GraveTests : IDisposable
 
     static string[] Bury(int killed) => Enumerable.Range(0, 3).SelectMany(i => Enumerable.Range(6, 3).Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} WORK"))
         .Concat(new[] { "item 100 20 96 40 99", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture", "",
-            "call UIItemSelectionSlotPanelScript#1.ButtonActionItem", "aim 99.5 24 96.5", "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose", Wait(500),
+            "call UIItemSelectionSlotPanelScript#2.ButtonActionItem", "aim 99.5 24 96.5", "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose", Wait(500),
             "kill " + killed, "npc id", Wait(20), "aim 99.5 24 96.5", "click 0", "", "call UIBuildComponentGravePanelScript.ButtonActionLink", "",
             "show UINpcSelectionPanelScript", "uiclick UINpcSelectionSlotPanelScript 0", "", "show UIBuildComponentGravePanelScript", "call NpcMoveController#2.GetCurrentPosition",
             "npc t 0 97 24 96", "npc t 1 97 24 96", Wait(800), "call NpcMoveController#2.GetCurrentPosition" }).ToArray();

@@ -1,0 +1,39 @@
+using System;
+using System.Linq;
+using Xunit;
+
+// Furniture that colonists use (a dining table), in a world of its own: the player as a child
+// process (ChildPlayer).
+public class FurnitureTests : IDisposable
+{
+    readonly ChildPlayer player = new ChildPlayer();
+
+    public void Dispose() => player.Dispose();
+
+    // In a new game of a fixed world, a dining table is placed from the build menu's furniture
+    // beside the start and built by the colonists, their hours from 6 to 9 at work. A colonist,
+    // selected by a click, is ordered to eat the berries the console put down: it carries them to
+    // the table's seat (the block in front of it) and eats there.
+    [Fact]
+    public void AColonistEatsAtTheDiningTablesSeat()
+    {
+        string output = player.Run(2200, Start(Furniture(1, "99.5 24 96.5"), Wait(500), "item 110 20 97 24 96", "npc t 0 97 24 94", Wait(5),
+            "aim 97.5 24 94.5", "click 0", "", "aim 97.5 24 96.5", "click 1", "", "show UINpcActionJobSelectPanelScript",
+            "call UINpcActionJobSelectPanelScript.ButtonActionJob 2", Wait(200)));
+        Assert.Contains("Built build_table_dining at (99, 24, 96)", output);
+        Assert.Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"Eat\"", output);
+        Assert.Contains(" eats at build_table_dining at (99, 24, 96)", output);
+    }
+
+    // The README's start of a fixed world, the colonists' hours from 6 to 9 at work, then the lines.
+    static string Start(params string[] lines) => string.Join("\n", new[] { Wait(200), "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
+        "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234" }
+        .Concat(Enumerable.Range(0, 3).SelectMany(i => Enumerable.Range(6, 3).Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} WORK")))
+        .Concat(new[] { "item 100 20 96 40 99" }).Concat(lines)) + "\n";
+
+    // The build menu's furniture tab's Nth item placed on the block and the menu closed.
+    static string Furniture(int slot, string at) => string.Join("\n", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture", "",
+        "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", "aim " + at, "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose");
+
+    static string Wait(int frames) => new string('\n', frames - 1);
+}
