@@ -25,6 +25,22 @@ public class FurnitureTests : IDisposable
         Assert.Contains(" eats at build_table_dining at (99, 24, 96)", output);
     }
 
+    // A colony stone and a card table (an entertainment piece) are placed from the build menu's
+    // furniture and built (the stone's init runs: it stands). A colonist, selected by a click, is
+    // ordered to the card table from its orders there: it walks to the block in front of it and
+    // spends its time there.
+    [Fact]
+    public void TheColonyStoneStandsAndAColonistIsEntertainedAtTheCardTable()
+    {
+        string output = player.Run(2900, Start(Furniture(4, "103.5 24 96.5"), Furniture(7, "101.5 24 96.5"), Wait(1200), "npc t 0 97 24 94", Wait(5),
+            "aim 97.5 24 94.5", "click 0", "", "aim 101.5 24.5 96.5", "click 1", "", "show UINpcActionJobSelectPanelScript",
+            "call UINpcActionJobSelectPanelScript.ButtonActionJob 0", Wait(400), "call NpcMoveController#0.GetCurrentPosition"));
+        Assert.Contains("Built build_colonystone at (103, 24, 96)", output);
+        Assert.Contains("Built build_entertainment_cardtable at (101, 24, 96)", output);
+        Assert.Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"colonist_job_bcaction_entertainment_command\"", output);
+        Assert.Contains("NpcMoveController.GetCurrentPosition returned (101.50, 24.00, 95.50)", output);
+    }
+
     // The README's start of a fixed world, the colonists' hours from 6 to 9 at work, then the lines.
     static string Start(params string[] lines) => string.Join("\n", new[] { Wait(200), "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
         "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234" }
