@@ -682,6 +682,10 @@ public class BuildingManager : MonoBehaviour
                 BuildReactorManager.NTSendBuildComponentReactorComponentConnectClient(buildComponent, reactor);
             }
         }
+        if (buildComponent.ItemBuildComponent is ItemBuildComponentGatheringPoint)
+        {
+            AICF.TryResetTerrainBlocksGatheringPoint(buildComponent.NTIdentity.OwnerID);
+        }
         return buildComponent;
     }
 

@@ -41,6 +41,20 @@ public class FurnitureTests : IDisposable
         Assert.Contains("NpcMoveController.GetCurrentPosition returned (101.50, 24.00, 95.50)", output);
     }
 
+    // Wanderers come (`aievent 32 0`; the colony has no gathering point yet) and wait at the colony;
+    // a gathering point is placed from the build menu's furniture and built: the waiting group is
+    // sent beside it. The next wanderers are placed for the gathering point from the start.
+    [Fact]
+    public void WanderersWaitAtTheGatheringPoint()
+    {
+        string output = player.Run(2800, Start("aievent 32 0", Furniture(9, "99.5 24 93.5"), Wait(1500), "aievent 32 0", Wait(20)));
+        int built = output.IndexOf("Built build_gatheringpoint at (99, 24, 93)");
+        Assert.True(built > 0);
+        Assert.Contains("AIControllerNpcGroup: New Location point set!(99, 23, 93)", output);
+        Assert.Contains("AIEvent started: Wanderers (32) ID 1", output);
+        Assert.DoesNotContain("AIMF GP = null", output.Substring(built));
+    }
+
     // The README's start of a fixed world, the colonists' hours from 6 to 9 at work, then the lines.
     static string Start(params string[] lines) => string.Join("\n", new[] { Wait(200), "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
         "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234" }
