@@ -212,6 +212,7 @@ namespace PlayerStandIn
         {
             ["build_power_switch_timer"] = new[] { "Type", "TIMER" },
             ["build_craft_stove"] = new[] { "ComponentType", "KITCHEN" },
+            ["build_noticeboard_medical"] = new[] { "DefineType", "MEDICAL" },
             ["build_craft_butchertable"] = new[] { "ComponentType", "BUTCHER" },
             // a shot's flight speed (units a second): past its longest range (a bow's 15 and 10 more)
             // in under 5 s, the time it lives, and faster than a creature walks away from it

@@ -41,6 +41,17 @@ public class FurnitureTests : IDisposable
         Assert.Contains("NpcMoveController.GetCurrentPosition returned (101.50, 24.00, 95.50)", output);
     }
 
+    // A medical notice board placed from the build menu's furniture and built is the colony's
+    // medical board, around which a doctor looks for patients (AIMedicalManager.GetMedicalBoard,
+    // which NpcJobMedicate's search of others asks).
+    [Fact]
+    public void TheMedicalNoticeBoardIsTheDoctorsBoard()
+    {
+        string output = player.Run(2300, Start(Furniture(6, "99.5 24 93.5"), Wait(1000), "call AIMedicalManager.GetMedicalBoard 0"));
+        Assert.Contains("Built build_noticeboard_medical at (99, 24, 93)", output);
+        Assert.Contains("AIMedicalManager.GetMedicalBoard returned build_noticeboard_medical(Clone) (BuildComponentNoticeBoard)", output);
+    }
+
     // Wanderers come (`aievent 32 0`; the colony has no gathering point yet) and wait at the colony;
     // a gathering point is placed from the build menu's furniture and built: the waiting group is
     // sent beside it. The next wanderers are placed for the gathering point from the start.
