@@ -682,6 +682,10 @@ public class BuildingManager : MonoBehaviour
                 BuildReactorManager.NTSendBuildComponentReactorComponentConnectClient(buildComponent, reactor);
             }
         }
+        if (buildComponent.ItemBuildComponent is ItemBuildComponentGatheringPoint)
+        {
+            AICF.TryResetTerrainBlocksGatheringPoint(buildComponent.NTIdentity.OwnerID);
+        }
         return buildComponent;
     }
 
@@ -762,6 +766,7 @@ public class BuildingManager : MonoBehaviour
             ((BuildComponentBed)buildComponent).InitBuildComponentBed();
         }
         (buildComponent as BuildComponentTurret)?.InitBuildComponentTurret();
+        (buildComponent as BuildComponentColonyStone)?.InitBuildComponentColonyStone();
         BuildMoveManager.TryUpdateNTS_MoveBuildComponentInfo(buildComponent, ntsMove, timeStamp);
         ResetWalkablesFromList(buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected, false);
         Log.Writeln(Log.INFO, "Built " + itemBuildComponent.PSIItem.Title + " at " + terrainBlock.TerrainBlockIndex);
