@@ -762,6 +762,7 @@ public class BuildingManager : MonoBehaviour
             ((BuildComponentBed)buildComponent).InitBuildComponentBed();
         }
         (buildComponent as BuildComponentTurret)?.InitBuildComponentTurret();
+        (buildComponent as BuildComponentArtillery)?.InitBuildComponentArtillery();
         BuildMoveManager.TryUpdateNTS_MoveBuildComponentInfo(buildComponent, ntsMove, timeStamp);
         ResetWalkablesFromList(buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected, false);
         Log.Writeln(Log.INFO, "Built " + itemBuildComponent.PSIItem.Title + " at " + terrainBlock.TerrainBlockIndex);

@@ -42,6 +42,7 @@ public static partial class ItemLoader {
 			psiweaponArtilleryInfo.AimingTime = j.AimingTime;
 			psiweaponArtilleryInfo.ReloadingTime = j.ReloadingTime;
 			psiweaponArtilleryInfo.ShootAccuracy = j.ShootAccuracy;
+			psiweaponArtilleryInfo.ShootSpeed = j.ShootSpeed;
 			// The shot sound goes through the shared audio converter, which has no null check. The
 			// shot block must therefore be present for every artillery weapon.
 			psiweaponArtilleryInfo.PSIAudioInfoShot = JsonPSI.Convert(j.PSIAudioInfoShot);

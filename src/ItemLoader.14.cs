@@ -814,6 +814,7 @@ public static partial class ItemLoader
             public float AimingTime;
             public float ReloadingTime;
             public float ShootAccuracy;
+            public float ShootSpeed;
             public JsonPSIAudioInfo PSIAudioInfoShot = new JsonPSIAudioInfo();
         }
 

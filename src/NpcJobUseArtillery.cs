@@ -115,7 +115,7 @@ public class NpcJobUseArtillery : CreatureJob
     /// <summary>
     /// The gun's ammo module, or null when it has none.
     /// </summary>
-    private static BCMFuelController GetAmmoController(BuildComponent buildComponent)
+    public static BCMFuelController GetAmmoController(BuildComponent buildComponent)
     {
         foreach (BCMFuelController fuelController in buildComponent.BCM.BCMFuelControllers)
         {

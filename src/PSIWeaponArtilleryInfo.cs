@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Artillery: aiming and reloading time, accuracy and the shot sound.
+/// Artillery: aiming and reloading time, accuracy (degrees), the shell's speed and the shot sound.
 /// </summary>
 [System.Serializable]
 public class PSIWeaponArtilleryInfo
@@ -9,5 +9,6 @@ public class PSIWeaponArtilleryInfo
     public float AimingTime;
     public float ReloadingTime;
     public float ShootAccuracy;
+    public float ShootSpeed;
     public PSIAudioInfo PSIAudioInfoShot = new PSIAudioInfo();
 }

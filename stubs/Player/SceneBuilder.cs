@@ -158,8 +158,8 @@ namespace PlayerStandIn
         // and the parts that lie outside the component in the scene (the parents a panel is moved under)
         static readonly string[] s_OuterParts = { "UITopSettingsPanelScript.parentIngame", "UITopSettingsPanelScript.parentMainMenu" };
         // and the serializable objects the code makes itself that a prefab fills (a craft table's
-        // or a reactor's item slots, a bed's renderers, a grave's slot)
-        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentReactorComponent.BCI", "BuildComponentGrave.BCI" };
+        // or a reactor's item slots, a bed's renderers, a grave's slot, an artillery gun's shells)
+        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentReactorComponent.BCI", "BuildComponentGrave.BCI", "BuildComponentArtillery.BCI" };
         // and the entries a prefab's list holds (a blueprint's footprint: its own block over the
         // ground, built and used from the ground in front of it)
         static readonly Dictionary<string, object[]> s_ListValues = new Dictionary<string, object[]>
@@ -194,6 +194,9 @@ namespace PlayerStandIn
             ["projectile_arrow"] = "PoolObjectProjectile",
             ["build_turret"] = "BuildComponentTurret",
             ["projectile_bullet"] = "PoolObjectProjectile",
+            ["build_artillery"] = "BuildComponentArtillery",
+            ["projectile_artillery_shell"] = "PoolObjectProjectileCurve",
+            ["explosion_artillery_shell"] = "POExplosion",
             ["build_reactor"] = "BuildComponentReactorComponent",
             ["build_reactor_cooling"] = "BuildComponentReactorComponent",
             ["build_reactor_console"] = "BuildComponentReactorComponent",

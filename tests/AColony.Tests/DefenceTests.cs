@@ -1,0 +1,43 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// Defence in a world of its own (raiders come): the player as a child process (ChildPlayer).
+public class DefenceTests : IDisposable
+{
+    readonly ChildPlayer player = new ChildPlayer();
+
+    public void Dispose() => player.Dispose();
+
+    // In a new game of a fixed world, an artillery gun is placed from the build menu's defence tab
+    // beside the start and built by the colonists, their hours from 6 to 9 at work. Raiders come
+    // (`aievent 27 0 0 103`, the fourth creature of the world); a colonist, selected, is ordered
+    // to use the gun by a right click on it. Manned, the gun fires its shells at the raider as it
+    // comes near, and the shells land and hurt it.
+    [Fact]
+    public void AMannedArtilleryGunShellsRaiders()
+    {
+        string output = player.Run(8200, string.Join("\n", Start().Concat(new[] {
+            "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsDefense", "", "show UIBuildMenuPanelScript",
+            "call UIItemSelectionSlotPanelScript#1.ButtonActionItem", "aim 99.5 24 96.5", "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose", Wait(500),
+            "npc id", "call NpcMoveController#0.GetCurrentPosition", "aievent 27 0 0 103", Wait(20), "npc t 0 99 24 98", Wait(3), "aim 99.5 24.5 98.5", "click 0", "",
+            "aim 99.5 24.5 96.5", "click 1", "", "show UINpcActionJobSelectPanelScript", "call UINpcActionJobSelectPanelScript.ButtonActionJob 0" })
+            .Concat(Enumerable.Repeat(new[] { Wait(250), "call NpcStatusController#3.GetHealthValue01" }, 24).SelectMany(l => l))) + "\n");
+        Assert.Contains("Built build_artillery at (99, 24, 96)", output);
+        Assert.Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"colonist_job_artillery_use_command\"", output);
+        Assert.Matches(@"Artillery build_artillery fired at .* \(Npc\) landing at", output);
+        string[] health = Regex.Matches(output, @"GetHealthValue01 returned (.*)").Select(m => m.Groups[1].Value.Trim()).ToArray();
+        Assert.Equal("1", health[0]);
+        Assert.Contains(health, h => float.Parse(h, System.Globalization.CultureInfo.InvariantCulture) < 1f);
+    }
+
+    // The README's new game in a fixed world (the random state set before it), the console open,
+    // the colonists' hours from 6 to 9 at work and wood for building beside the start.
+    static string[] Start() => new[] { Wait(200), "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
+        "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234" }
+        .Concat(Enumerable.Range(0, 3).SelectMany(i => Enumerable.Range(6, 3).Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} WORK")))
+        .Append("item 100 20 96 40 99").ToArray();
+
+    static string Wait(int frames) => new string('\n', frames - 1);
+}
