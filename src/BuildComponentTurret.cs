@@ -50,6 +50,23 @@ public class BuildComponentTurret : BuildComponent
         SetSearchState(nts.IsSearchNpcsMain, nts.IsSearchNpcsHostile, nts.IsSearchAnimalMain, nts.IsSearchAnimalsHostile);
     }
 
+    /// <summary>
+    /// The owner's choice from the turret's menu: set here and sent to the others as the turret's
+    /// state update (the sender's own game does not apply it again).
+    /// </summary>
+    public void SetSearchStateClient(bool npcsMain, bool npcsHostile, bool animalsMain, bool animalsHostile)
+    {
+        MainManager.NetworkMainManager.NetworkStateUpdateManager.NTStateUpdateContollerBuildComponentTurret.AddStateUpdate(this.NTIdentity.ID, new NTS_StateUpdateBuildComponentTurret
+        {
+            NTIdentityIDBuildComponent = this.NTIdentity.ID,
+            IsSearchNpcsMain = npcsMain,
+            IsSearchNpcsHostile = npcsHostile,
+            IsSearchAnimalMain = animalsMain,
+            IsSearchAnimalsHostile = animalsHostile,
+        });
+        SetSearchState(npcsMain, npcsHostile, animalsMain, animalsHostile);
+    }
+
     private void SetSearchState(bool npcsMain, bool npcsHostile, bool animalsMain, bool animalsHostile)
     {
         SetWantBool(this.WantBoolShootNpcsMain, npcsMain);
@@ -123,6 +140,7 @@ public class BuildComponentTurret : BuildComponent
     /// </summary>
     private void Fire(StatusController target, long timeStamp)
     {
+        Log.Writeln(Log.INFO, "Turret " + this.ItemBuildComponent.PSIItem.Title + " fired at " + target.ReferencedObject);
         PSIWeaponGunInfo psi = this.ItemBuildComponentTurret.PSIWeaponGunInfo;
         Vector3 output = this.BuildComponentStatusController.GetAimMiddlePosition();
         for (int i = 0; i < psi.BulletsPerShot; i++)

@@ -131,6 +131,7 @@ public class PlayerBuildComponentController : MonoBehaviour
         uiBuildComponent.UIBuildComponentPowerSwitchPanelScript.gameObject.SetActive(CurrentBuildComponent is BuildComponentPowerSwitch);
         uiBuildComponent.UIBuildComponentBedPanelScript.ReInit(CurrentBuildComponent as BuildComponentBed);
         uiBuildComponent.UIBuildComponentGravePanelScript.ReInit(CurrentBuildComponent as BuildComponentGrave);
+        uiBuildComponent.UIBuildComponentTurretPanelScript.ReInit(CurrentBuildComponent as BuildComponentTurret);
         uiBuildComponent.UIBuildComponentRadioPanelScript.gameObject.SetActive(CurrentBuildComponent is BuildComponentRadioComponent);
         if (CurrentBuildComponent is BuildComponentRadioComponent)
         {

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Menu of a selected build component (opened and closed through its shift hider); holds the
 /// craft part for crafting stations, the switch part for power switches, the bed's and the
-/// grave's parts and the radio part for radios.
+/// grave's parts, the radio part for radios and the turret's part.
 /// </summary>
 public class UIBuildComponentPanelScript : MonoBehaviour
 {
@@ -19,6 +19,8 @@ public class UIBuildComponentPanelScript : MonoBehaviour
 	public UIBuildComponentGravePanelScript UIBuildComponentGravePanelScript;
 	[SerializeField]
 	public UIBuildComponentRadioPanelScript UIBuildComponentRadioPanelScript;
+	[SerializeField]
+	public UIBuildComponentTurretPanelScript UIBuildComponentTurretPanelScript;
 
 	/// <summary>
 	/// The craft part is activated before its Init, as UIMainActionMenusPanelScript does with its

@@ -32,6 +32,28 @@ public class DefenceTests : IDisposable
         Assert.Contains(health, h => float.Parse(h, System.Globalization.CultureInfo.InvariantCulture) < 1f);
     }
 
+    // In a new game of a fixed world, a turret is placed from the build menu's defence tab beside
+    // the start and built; a click on it opens its menu, whose turret part turns its hostile
+    // animals off (`ButtonActionTarget 3`). An attacking pack (`aievent 56 0 0`) and raiders
+    // (`aievent 27 0 0 103`) come for the colonists, kept beside the turret: it fires at the raider
+    // and never at the pack.
+    [Fact]
+    public void ATurretSetNotToShootHostileAnimalsLetsThePackPassAndFiresAtRaiders()
+    {
+        string output = player.Run(6000, string.Join("\n", Start().Concat(new[] {
+            "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsDefense", "",
+            "call UIItemSelectionSlotPanelScript#0.ButtonActionItem", "aim 99.5 24 96.5", "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose", Wait(500),
+            "aim 99.5 24.5 96.5", "click 0", "", "call UIBuildComponentTurretPanelScript.ButtonActionTarget 3", "", "show UIBuildComponentTurretPanelScript",
+            "aievent 56 0 0", "aievent 27 0 0 103" })
+            .Concat(Enumerable.Repeat(new[] { Wait(250), "npc t 0 99 24 98", "npc t 1 100 24 98", "npc t 2 98 24 98" }, 16).SelectMany(l => l))) + "\n");
+        Assert.Contains("Built build_turret at (99, 24, 96)", output);
+        Assert.Contains("UIBuildComponentTurretPanelScript.textNpcsHostile: \"ON\"", output);
+        Assert.Contains("UIBuildComponentTurretPanelScript.textAnimalsHostile: \"OFF\"", output);
+        Assert.Matches(@"AIEvent started: Animal attack .*\(56\)", output);
+        Assert.Matches(@"Turret build_turret fired at .* \(Npc\)", output);
+        Assert.DoesNotMatch(@"Turret build_turret fired at .* \(Animal\)", output);
+    }
+
     // The README's new game in a fixed world (the random state set before it), the console open,
     // the colonists' hours from 6 to 9 at work and wood for building beside the start.
     static string[] Start() => new[] { Wait(200), "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
