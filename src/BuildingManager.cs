@@ -767,6 +767,7 @@ public class BuildingManager : MonoBehaviour
         }
         (buildComponent as BuildComponentTurret)?.InitBuildComponentTurret();
         (buildComponent as BuildComponentColonyStone)?.InitBuildComponentColonyStone();
+        (buildComponent as BuildComponentArtillery)?.InitBuildComponentArtillery();
         BuildMoveManager.TryUpdateNTS_MoveBuildComponentInfo(buildComponent, ntsMove, timeStamp);
         ResetWalkablesFromList(buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected, false);
         Log.Writeln(Log.INFO, "Built " + itemBuildComponent.PSIItem.Title + " at " + terrainBlock.TerrainBlockIndex);
