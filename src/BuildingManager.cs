@@ -747,6 +747,9 @@ public class BuildingManager : MonoBehaviour
         (buildComponent as BuildComponentPowerGenerator)?.InitBuildComponentPowerGenerator(ModifiedTerrainBlocksConnector);
         (buildComponent as BuildComponentPowerStorage)?.InitBuildComponentPowerStorage(ModifiedTerrainBlocksConnector);
         (buildComponent as BuildComponentPowerSwitch)?.InitBuildComponentPowerSwitch(timeStamp);
+        (buildComponent as BuildComponentPowerSolarGenerator)?.InitBuildComponentSolarGenerator();
+        (buildComponent as BuildComponentPowerWindTurbine)?.InitBuildComponentPowerWindTurbine();
+        (buildComponent as BuildComponentPowerCableMPConnector)?.InitBuildComponentPowerCableMPConnector();
         ClearModifiedTerrainBlocks();
         foreach (TerrainBlock footprintBlock in buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected)
         {

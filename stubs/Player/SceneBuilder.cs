@@ -136,6 +136,7 @@ namespace PlayerStandIn
             ["UIBuildComponentCraftJobSetPanelScript.uiItemSlotPanelScripts"] = 4,
             ["BCI.BCItemSlots"] = 3,
             ["BuildComponentBed.BedSlots"] = 1,
+            ["BuildComponentPowerSolarGenerator.bcmEffectsSolarPanels"] = 1,
             ["UIMPControlPanelScript.UIMPPlayerSlots"] = 4,
             ["AnimalLookController.colliders"] = 1,
             ["NpcLookController.colliders"] = 1,
@@ -158,8 +159,8 @@ namespace PlayerStandIn
         // and the parts that lie outside the component in the scene (the parents a panel is moved under)
         static readonly string[] s_OuterParts = { "UITopSettingsPanelScript.parentIngame", "UITopSettingsPanelScript.parentMainMenu" };
         // and the serializable objects the code makes itself that a prefab fills (a craft table's
-        // or a reactor's item slots, a bed's renderers, a grave's slot)
-        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentReactorComponent.BCI", "BuildComponentGrave.BCI" };
+        // or a reactor's item slots, a bed's renderers, a grave's slot, the sun's light)
+        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentReactorComponent.BCI", "BuildComponentGrave.BCI", "WeatherManager.SunManager" };
         // and the entries a prefab's list holds (a blueprint's footprint: its own block over the
         // ground, built and used from the ground in front of it)
         static readonly Dictionary<string, object[]> s_ListValues = new Dictionary<string, object[]>
@@ -182,6 +183,9 @@ namespace PlayerStandIn
             ["build_wall_pre"] = "BuildComponentPreWall",
             ["build_interaction_markettable"] = "BuildComponentInteraction",
             ["build_power_generator"] = "BuildComponentPowerGenerator",
+            ["build_power_solar_generator"] = "BuildComponentPowerSolarGenerator",
+            ["build_power_wind_turbine"] = "BuildComponentPowerWindTurbine",
+            ["build_power_mpconnector"] = "BuildComponentPowerCableMPConnector",
             ["build_power_battery"] = "BuildComponentPowerStorage",
             ["build_power_switch"] = "BuildComponentPowerSwitch",
             ["build_power_cable"] = "BuildComponentPowerCable",

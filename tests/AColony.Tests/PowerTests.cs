@@ -13,9 +13,10 @@ public class PowerTests
 
     public PowerTests(ChangedGame changed) => game = changed.Game;
 
-    // The power tab's items in load order: lamp (consumer), switch, timer switch, cable, generator,
-    // battery.
-    const int LAMP = 0, SWITCH = 1, TIMER_SWITCH = 2, CABLE = 3, GENERATOR = 4, BATTERY = 5;
+    // The power tab's items, found by their titles: lamp (consumer), switch, timer switch, cable,
+    // generator, battery.
+    const string LAMP = "build_power_lamp", SWITCH = "build_power_switch", TIMER_SWITCH = "build_power_switch_timer", CABLE = "build_power_cable",
+        GENERATOR = "build_power_generator", BATTERY = "build_power_battery";
 
     // Five free blocks in a row (generator, battery, switch, cable, lamp), the nearest to the view
     // point at least dz blocks north (south if negative) of it, where the camera sees them.
@@ -44,7 +45,8 @@ public class PowerTests
                 || MainManager.BuildingManager.BuildPreManager.GetBuildComponentPrePowerCableAtTerrainBlock(t, BuildingManager.DIRECTION_TYPE.TOP) != null));
     }
 
-    static string Slot(int n) => "call UIItemSelectionSlotPanelScript#" + n + ".ButtonActionItem";
+    static string Slot(string title) => "call UIItemSelectionSlotPanelScript#" + System.Array.FindIndex(Object.FindObjectsOfType(typeof(UIItemSelectionSlotPanelScript)),
+        s => ((Component)s).GetComponentsInChildren<TMPro.TextMeshProUGUI>().Any(t => t.text == title)) + ".ButtonActionItem";
 
     static T At<T>(TerrainBlock ground) where T : BuildComponent => MainManager.TerrainBlockInfoDataBase.GetEntryAsType<T>(TF.TerrainBlockTopBlock(ground));
 
@@ -57,13 +59,14 @@ public class PowerTests
     }
 
     // Places the line from the build menu and lets the colonists build it; the line's system.
-    BuildPowerManager.PowerSystem BuildLine(TerrainBlock[] row, int switchKind = SWITCH)
+    BuildPowerManager.PowerSystem BuildLine(TerrainBlock[] row, string switchKind = SWITCH)
     {
-        var lines = new List<string> { "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower" };
-        int[] kinds = { GENERATOR, BATTERY, switchKind, -1, LAMP };
+        game.Play(3, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower", null);
+        var lines = new List<string>();
+        string[] kinds = { GENERATOR, BATTERY, switchKind, null, LAMP };
         for (int i = 0; i < row.Length; i++)
         {
-            if (kinds[i] >= 0) lines.AddRange(new[] { Slot(kinds[i]), BuildTests.AimAt(row[i]), "click 0", null });
+            if (kinds[i] != null) lines.AddRange(new[] { Slot(kinds[i]), BuildTests.AimAt(row[i]), "click 0", null });
             lines.AddRange(new[] { Slot(CABLE), BuildTests.AimAt(row[i]), "click 0", null });
         }
         lines.Add("call UIBuildMenuPanelScript.ButtonActionClose");
