@@ -189,7 +189,7 @@ public class MultiplayerTests : IDisposable
     }
 
     // The host creates a lobby, invites the second user, who accepts; both ready and create the world.
-    static readonly string[] NewWorld =
+    internal static readonly string[] NewWorld =
     {
         "call UIMainPanelScript.ButtonActionNewGame",
         "call UINetworkSteamPanelScript.ButtonActionCreateLobby",

@@ -17,23 +17,28 @@ public class PowerMachineTests : IDisposable
 
     static string Wait(int frames) => new string('\n', frames - 1);
 
-    // The start, the power tab opened and its titles shown; then the lines, given the slot of a title.
-    string Play(int frames, Func<Func<string, int>, IEnumerable<string>> lines)
+    static readonly string[] NewGame = { "call UIMainPanelScript.ButtonActionNewGame", Wait(250), "call UINewGameScenarioPanelScript.SelectColonists 0",
+        "call UINewGamePanelScript.ButtonActionReady", Wait(600) };
+
+    // The start (the new game's lines, for each player: "" the host, "@2 " the client), the power
+    // tab opened and its titles shown; then the lines, given the slot of a title.
+    string Play(int frames, Func<Func<string, int>, IEnumerable<string>> lines, string[] newGame = null, params string[] players)
     {
-        string start = string.Join("\n", "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
-            "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234",
+        players = players.Length == 0 ? new[] { "" } : players;
+        string start = string.Join("\n", new[] { "call UnityEngine.Random.InitState 7" }.Concat(newGame ?? NewGame).Concat(players.SelectMany(who => new[] { "uc1234",
             string.Join("\n", Enumerable.Range(0, 21).Select(i => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i / 7} {6 + i % 7} WORK")),
-            "item 100 20 96 40 99", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower", "",
-            "show UIBuildMenuTabGeneralPanelScript", "call NTTimeManager.get_TimeAndDateString") + "\n";
+            "item 100 20 93 40 99", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower" }
+            .Select(l => string.Join("\n", l.Split('\n').Select(p => who + p))))).Concat(new[] { "", "show UIBuildMenuTabGeneralPanelScript", "call NTTimeManager.get_TimeAndDateString" })) + "\n";
         var titles = new List<string>();
         return player.Run(frames, new string('\n', 200) + start, line =>
         {
-            if (line.Contains("UIItemSelectionSlotPanelScript.textTitle: ")) titles.Add(line.Split('"')[1]);
+            if (line.StartsWith("[player]   UIItemSelectionSlotPanelScript.textTitle: ")) titles.Add(line.Split('"')[1]);
             return line.Contains("get_TimeAndDateString returned") ? string.Join("\n", lines(t => titles.IndexOf(t))) + "\n" : null;
-        });
+        }, players.Length > 1 ? new[] { "--players", "2" } : new string[0]);
     }
 
-    static IEnumerable<string> Place(int slot, int x) => new[] { $"call UIItemSelectionSlotPanelScript#{slot}.ButtonActionItem", $"aim {x}.5 24 96.5", "click 0", "" };
+    static IEnumerable<string> Place(int slot, int x, string who = "") => new[] { $"call UIItemSelectionSlotPanelScript#{slot}.ButtonActionItem", $"aim {x}.5 24 96.5", "click 0", "" }
+        .Select(l => l == "" ? l : who + l);
 
     // A cable from (97, 24, 96) to (101, 24, 96), the generator on its first block and a lamp on its
     // last, placed from the power tab.
@@ -68,5 +73,21 @@ public class PowerMachineTests : IDisposable
         Assert.Contains("Built build_power_lamp at (101, 24, 96)", output);
         Assert.NotEmpty(Producing(output));
         Assert.All(Producing(output), p => Assert.Equal(10f, p));
+    }
+
+    // In the two-player run the host lays a cable on (97, 24, 96) and (98, 24, 96) with a connector
+    // on the second, the client one on (99, 24, 96): cables of two owners form one system only
+    // through a connector, and once all are built the three are one system on both games.
+    [Fact]
+    public void AConnectorJoinsTheTwoPlayersSystems()
+    {
+        string output = Play(4200, slot => Place(slot("build_power_cable"), 97).Concat(Place(slot("build_power_mpconnector"), 98)).Concat(Place(slot("build_power_cable"), 98))
+            .Concat(Place(slot("build_power_cable"), 99, "@2 ")).Append("call UIBuildMenuPanelScript.ButtonActionClose").Append("@2 call UIBuildMenuPanelScript.ButtonActionClose")
+            .Concat(Watch(6)).Concat(Enumerable.Repeat("@2 power", 1)), MultiplayerTests.NewWorld, "", "@2 ");
+        Assert.Equal(2, Regex.Matches(output, @"Built build_power_mpconnector at \(98, 24, 96\)").Count);
+        Assert.Equal(2, Regex.Matches(output, @"Built build_power_cable at \(99, 24, 96\)").Count);
+        string[] systems = Regex.Matches(output, @"PowerSystem \d+ on: \w+ cables: (\d+)").Select(m => m.Groups[1].Value).ToArray();
+        Assert.Contains("3", systems);
+        Assert.Equal("3", systems.Last());
     }
 }
