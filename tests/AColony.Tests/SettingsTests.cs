@@ -56,7 +56,7 @@ public class SettingsTests : IDisposable
         Directory.CreateDirectory(Path.GetDirectoryName(init));
         File.WriteAllText(init, "{\"Language\": \"de\", \"SaveSettings\": {");
 
-        string output = Start(200);
+        string output = Start(300);
         Assert.Contains("MainManager.IS_MAIN_LOADED = True", output);
         Assert.Contains("init.json was corrupt", output);
         Assert.Equal("en", ItemLoader.LoadInit<ItemLoader.JsonInit>(init).Language);
