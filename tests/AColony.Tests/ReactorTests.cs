@@ -87,3 +87,45 @@ public class ReactorTests
 
     static Npc Poisoned() => NpcManager.NpcsMainPlayer.FirstOrDefault(n => n.NpcStatusController.GetMedicatePoisoningValue(CreatureStatusController.SE_ID_RADIATION) > 0f);
 }
+
+// A reactor's links in a saved game, in a world of its own (the player as a child process: the
+// game is saved, left and loaded).
+public class ReactorSaveTests : System.IDisposable
+{
+    readonly ChildPlayer player = new ChildPlayer();
+
+    public void Dispose() => player.Dispose();
+
+    // In a new game of a fixed world, a reactor, its cooling east of it and its console west are
+    // placed from the power tab and built (hours 6-12 at work, wood by the console); each knows the
+    // other two. The game is saved from the settings page, left for the main menu and loaded from
+    // it: the three parts come back and still know each other.
+    [Fact]
+    public void AReactorsPartsStayLinkedAfterASaveAndALoad()
+    {
+        string[] links = Enumerable.Range(0, 3).SelectMany(i => new[] { "get_name", "GetReactor", "GetCooling", "GetConsole" }.Select(m => $"call BuildComponentReactorComponent#{i}.{m}")).ToArray();
+        string input = string.Join("\n", new[] { Wait(200), "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
+            "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234" }
+            .Concat(Enumerable.Range(0, 3).SelectMany(i => Enumerable.Range(6, 7).Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} WORK")))
+            .Concat(new[] { "item 100 20 96 40 99", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower", "" })
+            .Concat(new[] { (9, 99), (10, 100), (11, 98) }.SelectMany(p => new[] { $"call UIItemSelectionSlotPanelScript#{p.Item1}.ButtonActionItem", $"aim {p.Item2}.5 24 93.5", "click 0", "", "" }))
+            .Concat(new[] { "call UIBuildMenuPanelScript.ButtonActionClose", Wait(2500) }).Concat(links)
+            .Concat(new[] { "key Escape", "call UITopSettingsPanelScript.ButtonActionSaveGame", "call SaveAndLoadManager.TryCreateSaveName \"Reactor Day\"", "call UISaveLoadPanelScript.ButtonActionInputFieldSaveName",
+                "call UISaveLoadPanelScript.ButtonActionSave", "", "key Escape", "", "call UITopSettingsPanelScript.ButtonActionExitToMainMenu", Wait(100),
+                "call UIMainPanelScript.ButtonActionLoadGame", "", "call UISaveLoadSlotPanelScript#1.ButtonActionSelect", "", "", "call UINetworkReadyPanelScript#2.ButtonActionReady", Wait(400) })
+            .Concat(links)) + "\n";
+        string output = player.Run(4400, input);
+        Assert.Contains("Load build components: 3, blueprints 0, reactor components 3", output);
+        // (the player's lines before the load and after it; the game's log follows them)
+        string[] parts = output.Split("[player] frame count reached")[0].Split("input: call UIMainPanelScript.ButtonActionLoadGame");
+        Assert.Equal(2, parts.Length);
+        foreach (string part in parts)
+        {
+            Assert.Equal(3, part.Split("GetReactor returned build_reactor(Clone)").Length - 1);
+            Assert.Equal(3, part.Split("GetCooling returned build_reactor_cooling(Clone)").Length - 1);
+            Assert.Equal(3, part.Split("GetConsole returned build_reactor_console(Clone)").Length - 1);
+        }
+    }
+
+    static string Wait(int frames) => new string('\n', frames - 1);
+}
