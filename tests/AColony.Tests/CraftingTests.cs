@@ -39,6 +39,8 @@ public class CraftingTests
     // work hours meanwhile (free time is spent on entertainment), put back after.
     string PlayWorking(int rounds, Func<bool> done, params string[] first)
     {
+        // (the colonists fed first: a hungry one of the long shared game eats the berries given for the meal)
+        NpcManager.NpcsMainPlayer.ForEach(n => n.NpcStatusController.StatusFoodController.AchievedValue = n.NpcStatusController.StatusFoodController.FinalValue);
         var (hours, back) = StartedGame.WorkHours(24);
         var work = new List<string>(first);
         work.AddRange(hours);

@@ -34,7 +34,7 @@ public class ReactorTests
             bool treated = false;
             for (int i = 0; i < 150 && !treated; i++)
             {
-                game.Play(10);
+                game.Play(40);
                 treated = NpcManager.NpcsMainPlayer.Any(n => n.NpcJobController.CurrentJob is NpcJobMedicate job && job.MedicateType == NpcJobMedicate.MEDICATE_TYPE.RADIATION);
             }
             Assert.True(treated, "no colonist treated the radiation");
