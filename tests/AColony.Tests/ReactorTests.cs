@@ -17,6 +17,9 @@ public class ReactorTests
     [Fact]
     public void ColonistByARadioactivePileIsPoisonedAndTreated()
     {
+        // (the colonists brought back whole first: a colonist hurt in an earlier fight is treated for
+        // its injury before its radiation, NpcJobMedicate.CreateJobSelectInfoSelfServer)
+        AnimalTests.BringBack(game, NpcManager.NpcsMainPlayer.ToArray());
         Npc npc = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];
         Vector3Int at = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
         var (hours, back) = WorkHours(3);
