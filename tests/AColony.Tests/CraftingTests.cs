@@ -39,8 +39,11 @@ public class CraftingTests
     // work hours meanwhile (free time is spent on entertainment), put back after.
     string PlayWorking(int rounds, Func<bool> done, params string[] first)
     {
-        // (the colonists fed first: a hungry one of the long shared game eats the berries given for the meal)
+        // (the colonists fed first: a hungry one of the long shared game eats the berries given for the
+        // meal; and those hurt in earlier fights brought back, who would keep to their beds)
         NpcManager.NpcsMainPlayer.ForEach(n => n.NpcStatusController.StatusFoodController.AchievedValue = n.NpcStatusController.StatusFoodController.FinalValue);
+        Npc[] hurt = NpcManager.NpcsMainPlayer.Where(n => n.NpcStatusController.CurrentHealth < n.NpcStatusController.MaxHealth).ToArray();
+        if (hurt.Length > 0) AnimalTests.BringBack(game, hurt);
         var (hours, back) = StartedGame.WorkHours(24);
         var work = new List<string>(first);
         work.AddRange(hours);
