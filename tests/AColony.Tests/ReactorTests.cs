@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static StartedGame;
 
 // Reactor parts and radiation in the shared new game.
 [Collection("Changed game")]
@@ -10,44 +9,6 @@ public class ReactorTests
     readonly StartedGame game;
 
     public ReactorTests(ChangedGame changed) => game = changed.Game;
-
-    // A radioactive pile (item 103) put by a colonist gives it radiation poisoning (status effect
-    // 204); with medicine (item 120) beside it and the next hours work hours, a colonist treats the
-    // radiation (NpcJobMedicate of the radiation kind). The pile goes afterwards.
-    [Fact(Skip = "held back: it passes alone, but in the shared game's full order no colonist takes the radiation's treatment within its wait (cause not found yet)")]
-    public void ColonistByARadioactivePileIsPoisonedAndTreated()
-    {
-        // (the colonists brought back whole first: a colonist hurt in an earlier fight is treated for
-        // its injury before its radiation, NpcJobMedicate.CreateJobSelectInfoSelfServer)
-        AnimalTests.BringBack(game, NpcManager.NpcsMainPlayer.ToArray());
-        Npc npc = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];
-        Vector3Int at = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
-        var (hours, back) = WorkHours(3);
-        try
-        {
-            game.Play(2, "uc1234", $"item 103 20 {at.x} {at.y} {at.z}");
-            for (int i = 0; i < 20 && Poisoned() == null; i++)
-            {
-                game.Play(30);
-            }
-            Npc poisoned = Poisoned();
-            Assert.NotNull(poisoned);
-            Vector3Int near = poisoned.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
-            game.Play(hours.Length + 2, hours.Append($"item 120 20 {near.x} {near.y} {near.z}").ToArray());
-            bool treated = false;
-            for (int i = 0; i < 150 && !treated; i++)
-            {
-                game.Play(40);
-                treated = NpcManager.NpcsMainPlayer.Any(n => n.NpcJobController.CurrentJob is NpcJobMedicate job && job.MedicateType == NpcJobMedicate.MEDICATE_TYPE.RADIATION);
-            }
-            Assert.True(treated, "no colonist treated the radiation");
-        }
-        finally
-        {
-            ItemCreator.DestroyItemContainerServer(MainManager.ItemContainerManager.itemContainers.Values.Where(c => c.ItemSlot.ItemUnit.Item?.PSIItem.ID == 103).ToList(), ItemCreator.DESTROY_TYPE.REMOVED);
-            game.Play(back.Length + 1, back);
-        }
-    }
 
     // From the build menu's power tab a reactor is placed and built, then a cooling unit and a
     // console on either side of it: once built, each asks to be linked with the reactor beside it
@@ -88,11 +49,10 @@ public class ReactorTests
         game.Play(3, "call UIBuildMenuPanelScript.ButtonActionClose", "cam load");
     }
 
-    static Npc Poisoned() => NpcManager.NpcsMainPlayer.FirstOrDefault(n => n.NpcStatusController.GetMedicatePoisoningValue(CreatureStatusController.SE_ID_RADIATION) > 0f);
 }
 
-// A reactor's links in a saved game, in a world of its own (the player as a child process: the
-// game is saved, left and loaded).
+// A reactor's links in a saved game, and radiation, each in a world of its own (the player as a
+// child process: the game is saved, left and loaded).
 public class ReactorSaveTests : System.IDisposable
 {
     readonly ChildPlayer player = new ChildPlayer();
@@ -128,6 +88,23 @@ public class ReactorSaveTests : System.IDisposable
             Assert.Equal(3, part.Split("GetCooling returned build_reactor_cooling(Clone)").Length - 1);
             Assert.Equal(3, part.Split("GetConsole returned build_reactor_console(Clone)").Length - 1);
         }
+    }
+
+    // Radiation, in a world of its own (the colonists of the shared game carry the fights and
+    // hours of the tests before): in a new game of a fixed world, a colonist put on a radioactive
+    // pile (item 103) is poisoned by it (status effect 204) and its health falls; with medicine
+    // (item 120) beside it and the hours at work, it treats its radiation (the NpcJobMedicate of
+    // the radiation kind, which its selected panel shows).
+    [Fact]
+    public void AColonistByARadioactivePileIsPoisonedAndTreated()
+    {
+        string input = string.Join("\n", new[] { Wait(200), "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
+            "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234" }
+            .Concat(Enumerable.Range(0, 3).SelectMany(i => Enumerable.Range(6, 7).Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} WORK")))
+            .Concat(new[] { "npc t 0 99 24 96", "", "", "item 103 20 99 24 96", "item 120 20 97 24 96", "aim 99.5 24.5 96.5", "click 0", "" })
+            .Concat(Enumerable.Repeat(Wait(100) + "\nshow UICreatureGEOverviewPanelScript", 12))) + "\n";
+        string output = player.Run(2500, input);
+        Assert.Contains("textJobDiscription: \"colonist_doing_medicate_poisoning_self", output);
     }
 
     static string Wait(int frames) => new string('\n', frames - 1);
