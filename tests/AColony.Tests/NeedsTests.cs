@@ -13,38 +13,32 @@ public class NeedsTests
     public NeedsTests(ChangedGame changed) => game = changed.Game;
 
     // Food falls with game time; a hungry colonist walks to the berries a console line put beside
-    // it, eats one (its food rises, the berries get fewer) and feels the berries' mood.
-    [Fact(Skip = "held back: it passes in some full runs and alone, but in others a colonist's food rose by 20 without its being under a third in the window before (cause not found yet)")]
+    // it, eats one (the berries get fewer, its food rises from under a third) and feels the
+    // berries' mood. (Its food rises while it eats, so its lowest food is followed all the while.)
+    [Fact]
     public void HungryColonistEatsBerriesOnTheGround()
     {
         Npc npc = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0];
         Vector3Int at = npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
-        float food = npc.NpcStatusController.StatusFoodController.AchievedValue;
+        float food = Food(npc);
         game.Play(2, "uc1234", $"item 110 20 {at.x} {at.y} {at.z}");
-        Assert.True(npc.NpcStatusController.StatusFoodController.AchievedValue < food);
+        Assert.True(Food(npc) < food);
         int berries = Items(110);
-        for (int i = 0; i < 60; i++)
+        Dictionary<Npc, float> lowest = NpcManager.NpcsMainPlayer.ToDictionary(c => c, Food);
+        for (int i = 0; i < 600 && Items(110) == berries; i++)
         {
-            var lowest = new Dictionary<Npc, float>();
-            foreach (Npc colonist in NpcManager.NpcsMainPlayer)
+            game.Play(200);
+            foreach (Npc colonist in lowest.Keys.ToList())
             {
-                lowest[colonist] = colonist.NpcStatusController.StatusFoodController.AchievedValue;
-            }
-            game.Play(2000);
-            foreach (Npc colonist in NpcManager.NpcsMainPlayer)
-            {
-                if (colonist.NpcStatusController.StatusFoodController.AchievedValue > lowest[colonist] + 20f)
-                {
-                    // It was hungry (under 30 %) within the last 2,000 frames.
-                    Assert.True(lowest[colonist] < 33f);
-                    Assert.True(Items(110) < berries);
-                    Assert.True(MoodManager.HasSM(colonist.NpcStatusController, 303));
-                    return;
-                }
+                lowest[colonist] = Mathf.Min(lowest[colonist], Food(colonist));
             }
         }
-        Assert.Fail("no colonist ate");
+        Assert.True(Items(110) < berries, "no colonist ate");
+        game.Play(2000);
+        Assert.Contains(lowest.Keys, c => lowest[c] < 33f && Food(c) > lowest[c] + 20f && MoodManager.HasSM(c.NpcStatusController, 303));
     }
+
+    static float Food(Npc colonist) => colonist.NpcStatusController.StatusFoodController.AchievedValue;
 
     // With its meal levels all taken off in its settings panel (each colonist selected by a click),
     // a hungry colonist finds no food: it says so, and searches again only when the want timer's
