@@ -669,6 +669,63 @@ public class NetworkBuildComponentManager : MonoBehaviour
 
     #endregion Craft
 
+    #region Resource burner
+
+    /// <summary>
+    /// Client: asks to add a burn job to a resource burner's queue.
+    /// </summary>
+    public void SendBuildComponentRecouceBurnAddRBJob(NTS_BuildComponentRecouceBurnAddRBJob nts)
+    {
+        NetworkMsgManager.SendMsgToHost(new NTMC_BuildComponentRecouceBurnAddRBJob { NTS_BuildComponentRecouceBurnAddRBJob = nts });
+    }
+
+    public void OnNTMC_BuildComponentRecouceBurnAddRBJob(NTMC_BuildComponentRecouceBurnAddRBJob ntMsg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogServer(msgInfo);
+        NTS_BuildComponentRecouceBurnAddRBJob nts = ntMsg.NTS_BuildComponentRecouceBurnAddRBJob;
+        BuildComponentResourceBurner burner = GetBuildComponent<BuildComponentResourceBurner>(nts.NTIdentityIDBuildComponent);
+        if (burner == null || burner.NTIdentity.OwnerID != msgInfo.ID)
+        {
+            return;
+        }
+        burner.SetAddRBJob(nts);
+        NetworkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_BuildComponentRecouceBurnAddRBJob { SequenzID = NTSequenzedController.CreateSequenzID(), NTS_BuildComponentRecouceBurnAddRBJob = nts });
+    }
+
+    public void OnNTMS_BuildComponentRecouceBurnAddRBJob(NTMS_BuildComponentRecouceBurnAddRBJob ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_BuildComponentRecouceBurnAddRBJobAction);
+    }
+
+    private void OnNTMS_BuildComponentRecouceBurnAddRBJobAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        NTS_BuildComponentRecouceBurnAddRBJob nts = ((NTMS_BuildComponentRecouceBurnAddRBJob)msg).NTS_BuildComponentRecouceBurnAddRBJob;
+        GetBuildComponent<BuildComponentResourceBurner>(nts.NTIdentityIDBuildComponent)?.SetAddRBJob(nts);
+    }
+
+    /// <summary>
+    /// Server: a burn job was finished (NTFinishRBJob applied it).
+    /// </summary>
+    public void SendBuildComponentRecouceBurnFinishRBJob(NTS_BuildComponentRecouceBurnFinishRBJob nts)
+    {
+        NetworkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_BuildComponentRecouceBurnFinishRBJob { SequenzID = NTSequenzedController.CreateSequenzID(), NTS_BuildComponentRecouceBurnFinishRBJob = nts });
+    }
+
+    public void OnNTMS_BuildComponentRecouceBurnFinishRBJob(NTMS_BuildComponentRecouceBurnFinishRBJob ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_BuildComponentRecouceBurnFinishRBJobAction);
+    }
+
+    private void OnNTMS_BuildComponentRecouceBurnFinishRBJobAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        NTS_BuildComponentRecouceBurnFinishRBJob nts = ((NTMS_BuildComponentRecouceBurnFinishRBJob)msg).NTS_BuildComponentRecouceBurnFinishRBJob;
+        GetBuildComponent<BuildComponentResourceBurner>(nts.NTIdentityIDBuildComponent)?.NTFinishRBJob(nts);
+    }
+
+    #endregion Resource burner
+
     #region Power and reactor
 
     /// <summary>

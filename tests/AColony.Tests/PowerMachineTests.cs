@@ -20,14 +20,14 @@ public class PowerMachineTests : IDisposable
     static readonly string[] NewGame = { "call UIMainPanelScript.ButtonActionNewGame", Wait(250), "call UINewGameScenarioPanelScript.SelectColonists 0",
         "call UINewGamePanelScript.ButtonActionReady", Wait(600) };
 
-    // The start (the new game's lines, for each player: "" the host, "@2 " the client), the power
-    // tab opened and its titles shown; then the lines, given the slot of a title.
-    string Play(int frames, Func<Func<string, int>, IEnumerable<string>> lines, string[] newGame = null, params string[] players)
+    // The start (the new game's lines, for each player: "" the host, "@2 " the client), the build
+    // menu's tab (the power tab unless told) opened and its titles shown; then the lines, given the slot of a title.
+    string Play(int frames, Func<Func<string, int>, IEnumerable<string>> lines, string[] newGame = null, string tab = "Power", params string[] players)
     {
         players = players.Length == 0 ? new[] { "" } : players;
         string start = string.Join("\n", new[] { "call UnityEngine.Random.InitState 7" }.Concat(newGame ?? NewGame).Concat(players.SelectMany(who => new[] { "uc1234",
             string.Join("\n", Enumerable.Range(0, 21).Select(i => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i / 7} {6 + i % 7} WORK")),
-            "item 100 20 93 40 99", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower" }
+            "item 100 20 93 40 99", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponents" + tab }
             .Select(l => string.Join("\n", l.Split('\n').Select(p => who + p))))).Concat(new[] { "", "show UIBuildMenuTabGeneralPanelScript", "call NTTimeManager.get_TimeAndDateString" })) + "\n";
         var titles = new List<string>();
         return player.Run(frames, new string('\n', 200) + start, line =>
@@ -83,11 +83,24 @@ public class PowerMachineTests : IDisposable
     {
         string output = Play(4200, slot => Place(slot("build_power_cable"), 97).Concat(Place(slot("build_power_mpconnector"), 98)).Concat(Place(slot("build_power_cable"), 98))
             .Concat(Place(slot("build_power_cable"), 99, "@2 ")).Append("call UIBuildMenuPanelScript.ButtonActionClose").Append("@2 call UIBuildMenuPanelScript.ButtonActionClose")
-            .Concat(Watch(6)).Concat(Enumerable.Repeat("@2 power", 1)), MultiplayerTests.NewWorld, "", "@2 ");
+            .Concat(Watch(6)).Concat(Enumerable.Repeat("@2 power", 1)), MultiplayerTests.NewWorld, "Power", "", "@2 ");
         Assert.Equal(2, Regex.Matches(output, @"Built build_power_mpconnector at \(98, 24, 96\)").Count);
         Assert.Equal(2, Regex.Matches(output, @"Built build_power_cable at \(99, 24, 96\)").Count);
         string[] systems = Regex.Matches(output, @"PowerSystem \d+ on: \w+ cables: (\d+)").Select(m => m.Groups[1].Value).ToArray();
         Assert.Contains("3", systems);
         Assert.Equal("3", systems.Last());
+    }
+
+    // The craft tab's burner (stone burnt into iron, wood its fuel) built, the player's burn job of
+    // three pieces given to it (it has no panel of its own): a colonist fills it with wood, carries
+    // the stone in and works it, and it makes the three, which finishes the job.
+    [Fact]
+    public void ABurnerFilledWithFuelProducesItsBurnJob()
+    {
+        string output = Play(6000, slot => Place(slot("build_machine_burner"), 99).Concat(new[] { "call UIBuildMenuPanelScript.ButtonActionClose", Wait(1500),
+            "call BuildComponentResourceBurner.SendAddRBJob 101 102 3" }), tab: "CraftTables");
+        Assert.Contains("Built build_machine_burner at (99, 24, 96)", output);
+        Assert.Contains("Burner build_machine_burner produced item 102: 3 of 10", output);
+        Assert.Contains("Burn job 0 of build_machine_burner finished", output);
     }
 }
