@@ -28,9 +28,12 @@ public sealed class ChildPlayer : IDisposable
     /// </summary>
     public string Run(int frames, string input, params string[] arguments) => Run(frames, input, null, arguments);
 
+    public const string More = "\u0001";
+
     /// <summary>
     /// As Run, the further input (when answer gives one for a line the player said) fed after it:
-    /// the player waits for it.
+    /// the player waits for it. An answer that ends in More is not the last: the answer is asked
+    /// again of the lines after it.
     /// </summary>
     public string Run(int frames, string input, Func<string, string> answer, params string[] arguments)
     {
@@ -54,6 +57,12 @@ public sealed class ChildPlayer : IDisposable
                 string more = answer?.Invoke(e.Data);
                 lock (output) output.AppendLine(e.Data);
                 if (more == null) return;
+                if (more.EndsWith(More, StringComparison.Ordinal))
+                {
+                    p.StandardInput.Write(more.Substring(0, more.Length - More.Length));
+                    p.StandardInput.Flush();
+                    return;
+                }
                 answer = null;
                 p.StandardInput.Write(more);
                 p.StandardInput.Close();

@@ -42,13 +42,24 @@ public class QuestTests
             "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600),
             "uc1234", "aievent 32 0", Wait(5), "call NpcQuestController#3.IsHaveQuest", "call NpcMoveController#3.GetCurrentPosition") + "\n";
         bool giver = false;
+        int job = 0;
         using (ChildPlayer player = new ChildPlayer())
         {
             string output = player.Run(frames, new string('\n', 200) + start, line =>
             {
                 giver |= line == "[player] NpcQuestController.IsHaveQuest returned True";
                 Match at = Regex.Match(line, @"NpcMoveController\.GetCurrentPosition returned \((.*), (.*), (.*)\)");
-                return !at.Success ? null : string.Join("\n", Talk(at.Groups.Cast<Group>().Skip(1).Select(g => float.Parse(g.Value, CultureInfo.InvariantCulture)).ToArray()).Concat(after)) + "\n";
+                if (at.Success)
+                {
+                    return string.Join("\n", Talk(at.Groups.Cast<Group>().Skip(1).Select(g => float.Parse(g.Value, CultureInfo.InvariantCulture)).ToArray())) + "\n" + ChildPlayer.More;
+                }
+                // (the talk's order chosen where the order panel lists it)
+                if (!line.StartsWith("[player]   UINpcActionJobSelectPanelScript.textsJobs[]: ") || !line.Contains("Talk to ") && ++job > 0)
+                {
+                    return null;
+                }
+                return string.Join("\n", new[] { $"call UINpcActionJobSelectPanelScript.ButtonActionJob {job}", Wait(300), "show UIEventInfoPanelScript",
+                    "call UIEventInfoOptionSlotPanelScript#1.ButtonActionSelect", Wait(5), "show UIEventInfoPanelScript" }.Concat(after)) + "\n";
             });
             Assert.True(giver, output);
             Assert.Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"Talk to ", output);
@@ -56,14 +67,13 @@ public class QuestTests
         }
     }
 
-    // The first colonist put three blocks west of the visitor, selected, sent to talk to it; the
-    // talk's second answer (the task) chosen.
+    // The first colonist put three blocks west of the visitor, selected, its orders at the visitor
+    // listed (the talk is chosen from them, then the talk's second answer, the task).
     static string[] Talk(float[] at)
     {
         int x = (int)Math.Floor(at[0]), y = (int)Math.Floor(at[1]), z = (int)Math.Floor(at[2]);
         return new[] { $"npc t 0 {x - 3} {y} {z}", $"goto {x} {y} {z}", Wait(3), Aim(x - 3 + 0.5f, y + 0.5f, z + 0.5f), "click 0", "",
-            Aim(at[0], at[1] + 0.5f, at[2]), "click 1", "", "show UINpcActionJobSelectPanelScript", "call UINpcActionJobSelectPanelScript.ButtonActionJob 0", Wait(300),
-            "show UIEventInfoPanelScript", "call UIEventInfoOptionSlotPanelScript#1.ButtonActionSelect", Wait(5), "show UIEventInfoPanelScript" };
+            Aim(at[0], at[1] + 0.5f, at[2]), "click 1", "", "show UINpcActionJobSelectPanelScript" };
     }
 
     static string Aim(float x, float y, float z) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", x, y, z);
