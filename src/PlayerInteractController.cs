@@ -204,9 +204,11 @@ public class PlayerInteractController : MonoBehaviour
             return;
         }
         Creature creature = GetCreatureHit(hit);
+        BuildComponent buildComponent = GetBuildComponentHit(hit) as BuildComponent;
+        // in combat a building is a target as a creature is (a test target to train at)
         MainManager.NpcJobManager.ReInitNpcJobsSelectInfo(npc, MainManager.TerrainManager.IsHitTerrainBlockOnChunk(hit),
-            creature == null || creature == npc ? null : Creature.TryGetStatusControllerOfCreature(creature),
-            GetBuildComponentHit(hit) as BuildComponent, BuildComponentPre.IsHitBuildComponentPre(hit), TerrainTree.IsHitTerrainTree(hit.collider));
+            creature != null && creature != npc ? Creature.TryGetStatusControllerOfCreature(creature) : npc.CreatureCombatController.IsInCombatState && buildComponent != null ? buildComponent.BuildComponentStatusController : null,
+            buildComponent, BuildComponentPre.IsHitBuildComponentPre(hit), TerrainTree.IsHitTerrainTree(hit.collider));
     }
 
     /// <summary>

@@ -145,13 +145,13 @@ namespace PlayerStandIn
         // and the kind of engine component a field's part holds (a creature's body: a box standing
         // on its feet), and the parts a prefab holds on its root (a creature's status controller,
         // which a hit on its body finds in the body's parents; a table's seats, which find the table
-        // beside them)
+        // beside them; a test target's status controller, which a shot at its block finds)
         static readonly Dictionary<string, Type> s_PartKinds = new Dictionary<string, Type>
         {
             ["AnimalLookController.colliders[]"] = typeof(BoxCollider),
             ["NpcLookController.colliders[]"] = typeof(BoxCollider),
         };
-        static readonly string[] s_RootParts = { "Animal.AnimalStatusController", "Npc.NpcStatusController", "BuildComponentTable.TableSlotController" };
+        static readonly string[] s_RootParts = { "Animal.AnimalStatusController", "Npc.NpcStatusController", "BuildComponentTable.TableSlotController", "BuildComponentTestTarget.BuildComponentStatusController" };
         // and where a part sits in its prefab (a creature's hands, which hold its weapon, at the
         // height it aims from; a table's seat, on the ground block in front of it)
         static readonly Dictionary<string, Vector3> s_PartPositions = new Dictionary<string, Vector3>

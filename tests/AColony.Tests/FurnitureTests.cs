@@ -66,6 +66,21 @@ public class FurnitureTests : IDisposable
         Assert.DoesNotContain("AIMF GP = null", output.Substring(built));
     }
 
+    // A test target is placed from the build menu's furniture and built; a colonist, selected by a
+    // click, equips a bow the console put down (its order there), is put in combat (its panel's
+    // watch button) and is ordered to shoot the target from its orders there (its own colony's
+    // target, which its shots do not damage).
+    [Fact]
+    public void AColonistWithABowTrainsAtTheTestTarget()
+    {
+        string output = player.Run(3000, Start(Furniture(3, "103.5 24 96.5"), Wait(1200), "npc t 0 97 24 94", "item 131 1 97 24 95", Wait(5),
+            "aim 97.5 24 94.5", "click 0", "", "aim 97.5 24 95.5", "click 1", "", "call UINpcActionJobSelectPanelScript.ButtonActionJob 1", Wait(300),
+            "npc t 0 98 24 93", Wait(5), "aim 98.5 24 93.5", "click 0", "", "call UICreatureCSActionsPanelScript.ButtonActionSetWatchState null", Wait(5),
+            "aim 103.5 24.5 96.5", "click 1", "", "show UINpcActionJobSelectPanelScript", "call UINpcActionJobSelectPanelScript.ButtonActionJob 0", Wait(600)));
+        Assert.Contains("Built build_testtarget at (103, 24, 96)", output);
+        Assert.Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"colonist_job_combatrange_shoot_command\"", output);
+    }
+
     // The README's start of a fixed world, the colonists' hours from 6 to 9 at work, then the lines.
     static string Start(params string[] lines) => string.Join("\n", new[] { Wait(200), "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
         "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234" }
