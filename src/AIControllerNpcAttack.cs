@@ -297,6 +297,23 @@ public class AIControllerNpcAttack : AIControllerBase
                 return;
             }
 
+            // With no building to attack, the raider walks on the target player's colonists as the
+            // group's attack walks on its target (AIControllerNpcGroup, LEAVEMAP): watching, so that
+            // its walk's attack search (AICF_TrySearchAttackJobWalkingServer) fights those in range.
+            if (AIPlayerTarget != null)
+            {
+                foreach (Npc colonist in NpcManager.GetAllAliveNpcsOfOwner(AIPlayerTarget.OwnerID))
+                {
+                    JobSelectInfo job = CreatureJobGoToTerrainBlock.CreateJobSelectInfoNpcTarget(npc, colonist.NpcMoveController.GetCurrentTerrainBlock(), CreatureJobGoToTerrainBlock.COMMAND_TYPE.WATCH,
+                        (byte)CreatureJobGoToTerrainBlock.TigerShotType.ATTACK, CreatureJobGoToTerrainBlock.DEFAULT_RADIUS, null);
+                    if (!job.IsInvalid())
+                    {
+                        MainManager.NetworkMainManager.NetworkNpcJobManager.SendJobGoToTerrainBlock(job.NTS);
+                        return;
+                    }
+                }
+            }
+
             AICF.AICF_CreateDefaultJob(npc, PREPARE_RANGE, PREPARE_WAITTIME, CreatureJobGoToTerrainBlock.COMMAND_TYPE.WATCH);
             return;
         }

@@ -54,6 +54,22 @@ public class DefenceTests : IDisposable
         Assert.DoesNotMatch(@"Turret build_turret fired at .* \(Animal\)", output);
     }
 
+    // In a new game of a fixed world with nothing built, raiders come (`aievent 27 0 0 103`, the
+    // fourth creature of the world, gathering far off at the map's corner): with no building to
+    // attack, the raider walks on the colonists once the attack starts and fights them there, until
+    // it falls.
+    [Fact]
+    public void RaidersWithNoBuildingToAttackComeForTheColonists()
+    {
+        string output = player.Run(6500, string.Join("\n", Start().Concat(new[] { "aievent 27 0 0 103" })
+            .Concat(Enumerable.Repeat(new[] { Wait(250), "call NpcMoveController#3.GetCurrentPosition" }, 21).SelectMany(l => l))) + "\n");
+        Assert.Matches(@"AIEvent started: Raiders \(27\) ID 1", output);
+        float[] near = Regex.Matches(output, @"NpcMoveController\.GetCurrentPosition returned \((.*), (.*), (.*)\)")
+            .Select(m => Math.Abs(float.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) - 96f) + Math.Abs(float.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture) - 92f)).ToArray();
+        Assert.True(near.First() > 100f && near.Last() < 25f, string.Join(" ", near));
+        Assert.Contains("LogInfo: Raiders: completed", output);
+    }
+
     // The README's new game in a fixed world (the random state set before it), the console open,
     // the colonists' hours from 6 to 9 at work and wood for building beside the start.
     static string[] Start() => new[] { Wait(200), "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
