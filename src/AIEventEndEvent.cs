@@ -20,7 +20,8 @@ public class AIEventEndEvent : AIEvent
     {
         NULL,
         OKAY,
-        EXECUTE
+        EXECUTE,
+        CHOOSE_CREW
     }
 
     public AIEndEventManager.SP_STATE State = AIEndEventManager.SP_STATE.NULL;
@@ -43,14 +44,25 @@ public class AIEventEndEvent : AIEvent
     }
 
     /// <summary>
-    /// Takes the current step of the owner's space program and, in the demo, of his monument.
+    /// Takes the current step of the owner's space program and, in the demo, of his monument; the
+    /// event panel showing it shows a new step with its options.
     /// </summary>
     private void UpdateStates()
     {
+        AIEndEventManager.SP_STATE state = State;
         BuildComponentSpaceProgram buildComponentSpaceProgram = AIEndEventManager.GetBuildComponentSpaceProgram(GetOwnerIDSingle());
         if (buildComponentSpaceProgram != null)
         {
+            buildComponentSpaceProgram.RecalculateState();
             State = buildComponentSpaceProgram.State;
+        }
+        if (State != state)
+        {
+            Log.Writeln(Log.INFO, "Space program: " + State);
+            if (MainManager.UIManager.UIEventInfoPanelScript.IsSelected(this))
+            {
+                MainManager.UIManager.UIEventInfoPanelScript.ReInit(this);
+            }
         }
 
         DemoState = DEMO_STATE.IDLE;
@@ -77,8 +89,41 @@ public class AIEventEndEvent : AIEvent
             return false;
         }
 
+        BuildComponentSpaceProgram buildComponentSpaceProgram = AIEndEventManager.GetBuildComponentSpaceProgram(GetOwnerIDSingle());
+        if (type == (byte)COMMAND_TYPE.CHOOSE_CREW && buildComponentSpaceProgram != null)
+        {
+            // The colonist chosen is asked for at the host, as a grave's is.
+            MainManager.UIManager.UINpcSelectionPanelScript.ReInit(npc => MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildComponentLinkNpcClient(
+                new NTS_BuildComponentLinkNpc { NTIdentityIDBuildComponent = buildComponentSpaceProgram.NTIdentity.ID, NTIdentityIDNpc = npc.NTIdentity.ID }),
+                new UnityEngine.Vector3(0f, 0f, 400f), UINpcSelectionPanelScript.TYPE.SPACE_PROGRAM, GetOwnerIDSingle(), buildComponentSpaceProgram);
+            return false;
+        }
+
         MarkWFSV();
         return true;
+    }
+
+    /// <summary>
+    /// Execute runs the test of a test step once it is valid, and launches the ship once its crew
+    /// sits in it.
+    /// </summary>
+    public override void MakeOwnerTypeActionServer(int ownerID, byte type)
+    {
+        BuildComponentSpaceProgram buildComponentSpaceProgram = AIEndEventManager.GetBuildComponentSpaceProgram(GetOwnerIDSingle());
+        if (type == (byte)COMMAND_TYPE.EXECUTE && buildComponentSpaceProgram != null)
+        {
+            if (State >= AIEndEventManager.SP_STATE.START_TEST_0 && State <= AIEndEventManager.SP_STATE.START_TEST_2 && buildComponentSpaceProgram.SPTestPrepareInfoAll.IsStartTestPhaseValid())
+            {
+                buildComponentSpaceProgram.SPTestPrepareInfoAll.TestsDone++;
+            }
+            else if (State == AIEndEventManager.SP_STATE.CHOOSE_CREW && buildComponentSpaceProgram.SPNpcsInfoAll.IsLaunchSpaceShipValid())
+            {
+                buildComponentSpaceProgram.IsLaunched = true;
+            }
+            UpdateStates();
+        }
+
+        base.MakeOwnerTypeActionServer(ownerID, type);
     }
 
     public override void UpdateClient()

@@ -1085,6 +1085,29 @@ public static class AIEventManager
         return npc != null;
     }
 
+    // ---------------------------------------------------------------- end event
+
+    /// <summary>
+    /// Event kind of the end event, which follows a player's space program.
+    /// </summary>
+    public const int ITEMID_ENDEVENT = 70;
+
+    /// <summary>
+    /// Server: the owner's space program was built; his end event starts (once).
+    /// </summary>
+    public static bool TryAddAIEventEndEventServer(int ownerID)
+    {
+        ItemAIEvent itemAIEvent = GetItemAIEventByID(ITEMID_ENDEVENT);
+        if (itemAIEvent == null || GetAIEventsOfOwner<AIEventEndEvent>(ownerID).Count > 0)
+        {
+            return false;
+        }
+
+        long timeStamp = NTTimeManager.NTTimeGame;
+        AddAIEvent(new AIEventEndEvent(), GetNextEventIDServer(), itemAIEvent, CreateOwnerList(ownerID), timeStamp).AfterInit(timeStamp);
+        return true;
+    }
+
     // ---------------------------------------------------------------- interactions
 
     /// <summary>

@@ -317,7 +317,7 @@ public class BuildComponentSpaceProgram : BuildComponent
 
     /// <summary>
     /// Fresh program: the modules, refuelling and tests from the item, the seats from the prefab,
-    /// then the owner's registration and the first step.
+    /// then the owner's registration, the first step and (host) the owner's end event.
     /// </summary>
     public void InitBuildComponentSpaceProgram()
     {
@@ -333,6 +333,26 @@ public class BuildComponentSpaceProgram : BuildComponent
 
         AIEndEventManager.RegisterBuildComponentSpaceProgram(this.NTIdentity.OwnerID, this);
         RecalculateState();
+        if (NTSettings.IsServer())
+        {
+            AIEventManager.TryAddAIEventEndEventServer(this.NTIdentity.OwnerID);
+        }
+    }
+
+    /// <summary>
+    /// Host: the colonist chosen in the end event's crew pop-up takes the first free seat (his
+    /// spaceship off state, sent to all).
+    /// </summary>
+    public void LinkNpcServer(NTS_BuildComponentLinkNpc nts)
+    {
+        Npc npc = NTIdentityManager.GetObjectAs<Npc>(nts.NTIdentityIDNpc);
+        SPNpcsInfo seat = this.SPNpcsInfoAll.SPNpcsInfos.Find(x => !x.IsLinked());
+        if (npc == null || seat == null || npc.NpcStatusController.SPNpcSlot != null)
+        {
+            return;
+        }
+        CreatureJobOffState.SendCreateJobServer(npc, this, seat.Index, CreatureJobOffState.TYPE.SPACESHIP);
+        Log.Writeln(Log.INFO, npc.CreatureControlInfo.GetFullName() + " sits in seat " + seat.Index + " of " + this.ItemBuildComponent.PSIItem.Title);
     }
 
     /// <summary>

@@ -771,6 +771,7 @@ public class BuildingManager : MonoBehaviour
         (buildComponent as BuildComponentTurret)?.InitBuildComponentTurret();
         (buildComponent as BuildComponentColonyStone)?.InitBuildComponentColonyStone();
         (buildComponent as BuildComponentArtillery)?.InitBuildComponentArtillery();
+        (buildComponent as BuildComponentSpaceProgram)?.InitBuildComponentSpaceProgram();
         BuildMoveManager.TryUpdateNTS_MoveBuildComponentInfo(buildComponent, ntsMove, timeStamp);
         ResetWalkablesFromList(buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected, false);
         Log.Writeln(Log.INFO, "Built " + itemBuildComponent.PSIItem.Title + " at " + terrainBlock.TerrainBlockIndex);

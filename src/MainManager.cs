@@ -399,6 +399,7 @@ public class MainManager : MonoBehaviour {
         NpcTraitManager.UpdateNpcTraitManager();
         TerrainManager.UpdateTerrainManager();
         TutorialManager.UpdateTutorialManager();        
+        UIManager.UIEventInfoPanelScript.UpdateInfoPanel();
     }
 
     #endregion

@@ -275,6 +275,12 @@ public class NetworkBuildComponentManager : MonoBehaviour
             grave.LinkNpcServer(nts);
             return;
         }
+        BuildComponentSpaceProgram buildComponentSpaceProgram = NTIdentityManager.GetObjectAs<BuildComponentSpaceProgram>(nts.NTIdentityIDBuildComponent);
+        if (buildComponentSpaceProgram != null)
+        {
+            buildComponentSpaceProgram.LinkNpcServer(nts);
+            return;
+        }
         BuildComponentBed bed = GetBuildComponent<BuildComponentBed>(nts.NTIdentityIDBuildComponent);
         if (bed == null)
         {

@@ -138,6 +138,7 @@ namespace PlayerStandIn
             ["BuildComponentBed.BedSlots"] = 1,
             ["TableSlotController.TableNpcSlots"] = 1,
             ["BuildComponentPowerSolarGenerator.bcmEffectsSolarPanels"] = 1,
+            ["SPNpcsInfoAllInfo.SPNpcsInfos"] = 1,
             ["UIMPControlPanelScript.UIMPPlayerSlots"] = 4,
             ["AnimalLookController.colliders"] = 1,
             ["NpcLookController.colliders"] = 1,
@@ -163,7 +164,7 @@ namespace PlayerStandIn
         static readonly string[] s_OuterParts = { "UITopSettingsPanelScript.parentIngame", "UITopSettingsPanelScript.parentMainMenu" };
         // and the serializable objects the code makes itself that a prefab fills (a craft table's
         // or a reactor's item slots, a bed's renderers, a grave's slot, an artillery gun's shells, the sun's light)
-        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentReactorComponent.BCI", "BuildComponentGrave.BCI", "BuildComponentArtillery.BCI", "WeatherManager.SunManager" };
+        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentReactorComponent.BCI", "BuildComponentGrave.BCI", "BuildComponentArtillery.BCI", "WeatherManager.SunManager", "BuildComponentSpaceProgram.SPNpcsInfoAll" };
         // and the entries a prefab's list holds (a blueprint's footprint: its own block over the
         // ground, built and used from the ground in front of it)
         static readonly Dictionary<string, object[]> s_ListValues = new Dictionary<string, object[]>
@@ -213,6 +214,7 @@ namespace PlayerStandIn
             ["build_reactor"] = "BuildComponentReactorComponent",
             ["build_reactor_cooling"] = "BuildComponentReactorComponent",
             ["build_reactor_console"] = "BuildComponentReactorComponent",
+            ["build_spaceprogram"] = "BuildComponentSpaceProgram",
         };
         // and the values set on it
         static readonly Dictionary<string, string[]> s_PrefabValues = new Dictionary<string, string[]>
