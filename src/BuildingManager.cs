@@ -594,7 +594,7 @@ public class BuildingManager : MonoBehaviour
         foreach (TerrainBlock footprintBlock in footprint)
         {
             TerrainBlock ground = TF.TerrainBlockBottomBlock(footprintBlock);
-            if (ground == null || !ground.IsWalkable || MainManager.TerrainBlockInfoDataBase.ContainsTerrainBlockAnything(footprintBlock)
+            if (ground == null || !ground.IsWalkable || (itemBuildComponent.PSIBuildGeneral.FurnitureType == BUILD_FURNITURE_TYPE.ON_WALL ? !IsWallSlotFree(footprintBlock) : MainManager.TerrainBlockInfoDataBase.ContainsTerrainBlockAnything(footprintBlock))
                 || MainManager.TerrainBlockInfoDataBase.ContainsTerrainBlockAnything(ground) || MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(ground) != null)
             {
                 isValid = false;
@@ -624,6 +624,16 @@ public class BuildingManager : MonoBehaviour
         BuildPreManager.AddBuildComponentPre(buildComponentPre);
         Log.Writeln(Log.INFO, "Blueprint " + itemBuildComponent.PSIItem.Title + " placed at " + terrainBlock.TerrainBlockIndex + " of owner " + ownerID);
         return buildComponentPre;
+    }
+
+    /// <summary>
+    /// A piece hung on a wall (ON_WALL) goes into a built wall's block that holds no other piece or
+    /// blueprint.
+    /// </summary>
+    private static bool IsWallSlotFree(TerrainBlock terrainBlock)
+    {
+        return MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentWall>(terrainBlock) != null && MainManager.TerrainBlockInfoDataBase.GetEntryAsType<BuildComponentOnWall>(terrainBlock) == null
+            && MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(terrainBlock) == null;
     }
 
     /// <summary>
@@ -771,6 +781,7 @@ public class BuildingManager : MonoBehaviour
         (buildComponent as BuildComponentTurret)?.InitBuildComponentTurret();
         (buildComponent as BuildComponentColonyStone)?.InitBuildComponentColonyStone();
         (buildComponent as BuildComponentArtillery)?.InitBuildComponentArtillery();
+        (buildComponent as BuildComponentOnWall)?.InitBuildComponentOnWall();
         BuildMoveManager.TryUpdateNTS_MoveBuildComponentInfo(buildComponent, ntsMove, timeStamp);
         ResetWalkablesFromList(buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected, false);
         Log.Writeln(Log.INFO, "Built " + itemBuildComponent.PSIItem.Title + " at " + terrainBlock.TerrainBlockIndex);

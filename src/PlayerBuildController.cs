@@ -88,7 +88,8 @@ public class PlayerBuildController : MonoBehaviour
 
     /// <summary>
     /// Placing: a release of the left button over the ground places the chosen furniture's
-    /// (or power cable's) blueprint on the block above the one clicked (where a colonist stands);
+    /// (or power cable's) blueprint on the block above the one clicked (where a colonist stands),
+    /// a piece hung on a wall's in the block of the wall clicked;
     /// a wall's blueprints go on every block of the line dragged from the press to the release. A
     /// component to move goes to the blueprint placed. The server places them, a client's placement
     /// is its order to the server (BuildingManager.NTSendBuildFurnitureInfoTotalClient).
@@ -107,6 +108,13 @@ public class PlayerBuildController : MonoBehaviour
             return;
         }
         TerrainBlock terrainBlock = MainManager.MainPlayer.PlayerInteractController.TerrainBlockUp;
+        if (CurrentItemBuildComponent.PSIBuildGeneral.FurnitureType == BuildingManager.BUILD_FURNITURE_TYPE.ON_WALL)
+        {
+            // a piece hung on a wall goes into the block of the wall under the mouse (over its ground)
+            RaycastHit hit;
+            BuildComponentWall buildComponentWall = Physics.Raycast(MainManager.MainCamera.Camera.ScreenPointToRay(Input.mousePosition), out hit, PlayerInteractController.RAY_LENGTH) ? StatusController.IsHitBuildComponentBase(hit) as BuildComponentWall : null;
+            terrainBlock = buildComponentWall == null ? null : TF.TerrainBlockBottomBlock(buildComponentWall.TerrainBlock);
+        }
         BuildingManager.BUILD_TYPE_TYPE buildTypeArea = CurrentItemBuildComponent.PSIBuildGeneral.BuildTypeArea;
         if (terrainBlock == null || buildTypeArea != BuildingManager.BUILD_TYPE_TYPE.POWER_CABLE && buildTypeArea != BuildingManager.BUILD_TYPE_TYPE.FURNITURE && buildTypeArea != BuildingManager.BUILD_TYPE_TYPE.CONSTRUCTION)
         {

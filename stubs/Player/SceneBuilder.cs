@@ -162,8 +162,8 @@ namespace PlayerStandIn
         // and the parts that lie outside the component in the scene (the parents a panel is moved under)
         static readonly string[] s_OuterParts = { "UITopSettingsPanelScript.parentIngame", "UITopSettingsPanelScript.parentMainMenu" };
         // and the serializable objects the code makes itself that a prefab fills (a craft table's
-        // or a reactor's item slots, a bed's renderers, a grave's slot, an artillery gun's shells, the sun's light)
-        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentReactorComponent.BCI", "BuildComponentGrave.BCI", "BuildComponentArtillery.BCI", "WeatherManager.SunManager" };
+        // or a reactor's item slots, a bed's renderers, a grave's slot, an artillery gun's shells, a picture's renderer, the sun's light)
+        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentReactorComponent.BCI", "BuildComponentGrave.BCI", "BuildComponentArtillery.BCI", "BuildComponentOnWall.PictureController", "WeatherManager.SunManager" };
         // and the entries a prefab's list holds (a blueprint's footprint: its own block over the
         // ground, built and used from the ground in front of it)
         static readonly Dictionary<string, object[]> s_ListValues = new Dictionary<string, object[]>
@@ -190,6 +190,8 @@ namespace PlayerStandIn
             ["build_colonystone"] = "BuildComponentColonyStone",
             ["build_wall"] = "BuildComponentWall",
             ["build_wall_pre"] = "BuildComponentPreWall",
+            ["build_picture"] = "BuildComponentOnWall",
+            ["build_picture_pre"] = "BuildComponentPreOnWall",
             ["build_interaction_markettable"] = "BuildComponentInteraction",
             ["build_power_generator"] = "BuildComponentPowerGenerator",
             ["build_power_solar_generator"] = "BuildComponentPowerSolarGenerator",

@@ -58,7 +58,7 @@ public class FurnitureTests : IDisposable
     [Fact]
     public void WanderersWaitAtTheGatheringPoint()
     {
-        string output = player.Run(2800, Start("aievent 32 0", Furniture(9, "99.5 24 93.5"), Wait(1500), "aievent 32 0", Wait(20)));
+        string output = player.Run(2800, Start("aievent 32 0", Furniture(10, "99.5 24 93.5"), Wait(1500), "aievent 32 0", Wait(20)));
         int built = output.IndexOf("Built build_gatheringpoint at (99, 24, 93)");
         Assert.True(built > 0);
         Assert.Contains("AIControllerNpcGroup: New Location point set!(99, 23, 93)", output);

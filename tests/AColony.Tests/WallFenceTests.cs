@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using Xunit;
+
+// Pieces that stand in or on the lines of walls and fences, in a world of its own: the player as a
+// child process (ChildPlayer).
+public class WallFenceTests : IDisposable
+{
+    readonly ChildPlayer player = new ChildPlayer();
+
+    public void Dispose() => player.Dispose();
+
+    // In a new game of a fixed world, a wall is drawn from the build menu's construction tab and
+    // built by the colonists; a picture chosen from the furniture tab (found by its title) is
+    // placed by a click on the wall: its blueprint goes into the wall's block, and it is built
+    // there (its init sets the picture).
+    [Fact]
+    public void APictureHangsInAWall()
+    {
+        string output = Run(2700, Start(Construction(0, "101.5 24 93.5", "103.5 24 93.5"), Wait(800)), "build_picture",
+            slot => Furniture(slot, "102.5 24 93.5") + Wait(800));
+        Assert.Contains("Built build_wall at (102, 24, 93)", output);
+        Assert.Contains("Blueprint build_picture placed at (102, 24, 93) of owner 0", output);
+        Assert.Contains("Built build_picture at (102, 24, 93)", output);
+    }
+
+    // Runs the player on the lines; the furniture tab's titles shown, the slot titled title is
+    // given to then for the lines that follow.
+    string Run(int frames, string lines, string title, Func<int, string> then)
+    {
+        int count = 0;
+        return player.Run(frames, lines + "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu\ncall UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture\n\nshow UIBuildMenuTabGeneralPanelScript\n",
+            line =>
+            {
+                if (!line.Contains("UIItemSelectionSlotPanelScript.textTitle:")) return null;
+                if (line.Contains("\"" + title + "\"")) return then(count);
+                count++;
+                return null;
+            });
+    }
+
+    // The README's start of a fixed world, the colonists' hours from 6 to 9 at work, then the lines.
+    static string Start(params string[] lines) => string.Join("\n", new[] { Wait(200), "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
+        "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234" }
+        .Concat(Enumerable.Range(0, 3).SelectMany(i => Enumerable.Range(6, 3).Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} WORK")))
+        .Concat(new[] { "item 100 20 96 40 99" }).Concat(lines)) + "\n";
+
+    // The furniture tab's Nth item placed by a click over the point and the menu closed (the tab
+    // is open).
+    static string Furniture(int slot, string at) => string.Join("\n", "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", "aim " + at, "click 0", "",
+        "call UIBuildMenuPanelScript.ButtonActionClose") + "\n";
+
+    // The construction tab's Nth item dragged from one point to another and the menu closed.
+    static string Construction(int slot, string from, string to) => string.Join("\n", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsConstruction", "",
+        "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", "aim " + from, "press 0", "", "aim " + to, "", "release 0", "", "call UIBuildMenuPanelScript.ButtonActionClose");
+
+    static string Wait(int frames) => new string('\n', frames - 1);
+}
