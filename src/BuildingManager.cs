@@ -782,6 +782,8 @@ public class BuildingManager : MonoBehaviour
         (buildComponent as BuildComponentColonyStone)?.InitBuildComponentColonyStone();
         (buildComponent as BuildComponentArtillery)?.InitBuildComponentArtillery();
         (buildComponent as BuildComponentOnWall)?.InitBuildComponentOnWall();
+        (buildComponent as BuildComponentFence)?.InitBuildComponentFence();
+        (buildComponent as BuildComponentFenceDoor)?.InitBuildComponentFenceDoor();
         BuildMoveManager.TryUpdateNTS_MoveBuildComponentInfo(buildComponent, ntsMove, timeStamp);
         ResetWalkablesFromList(buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected, false);
         Log.Writeln(Log.INFO, "Built " + itemBuildComponent.PSIItem.Title + " at " + terrainBlock.TerrainBlockIndex);

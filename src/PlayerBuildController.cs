@@ -90,7 +90,7 @@ public class PlayerBuildController : MonoBehaviour
     /// Placing: a release of the left button over the ground places the chosen furniture's
     /// (or power cable's) blueprint on the block above the one clicked (where a colonist stands),
     /// a piece hung on a wall's in the block of the wall clicked;
-    /// a wall's blueprints go on every block of the line dragged from the press to the release. A
+    /// a wall's (a fence's) blueprints go on every block of the line dragged from the press to the release. A
     /// component to move goes to the blueprint placed. The server places them, a client's placement
     /// is its order to the server (BuildingManager.NTSendBuildFurnitureInfoTotalClient).
     /// After every Update, so the block at the release is this frame's.
@@ -116,12 +116,13 @@ public class PlayerBuildController : MonoBehaviour
             terrainBlock = buildComponentWall == null ? null : TF.TerrainBlockBottomBlock(buildComponentWall.TerrainBlock);
         }
         BuildingManager.BUILD_TYPE_TYPE buildTypeArea = CurrentItemBuildComponent.PSIBuildGeneral.BuildTypeArea;
-        if (terrainBlock == null || buildTypeArea != BuildingManager.BUILD_TYPE_TYPE.POWER_CABLE && buildTypeArea != BuildingManager.BUILD_TYPE_TYPE.FURNITURE && buildTypeArea != BuildingManager.BUILD_TYPE_TYPE.CONSTRUCTION)
+        if (terrainBlock == null || buildTypeArea != BuildingManager.BUILD_TYPE_TYPE.POWER_CABLE && buildTypeArea != BuildingManager.BUILD_TYPE_TYPE.FURNITURE && buildTypeArea != BuildingManager.BUILD_TYPE_TYPE.CONSTRUCTION
+            && buildTypeArea != BuildingManager.BUILD_TYPE_TYPE.FENCE)
         {
             return;
         }
-        // a wall on the line from the press, a cable or a piece of furniture on the block alone
-        TF.RecalculateTerrainBlocksZoneLine(terrainBlocksLine, buildTypeArea == BuildingManager.BUILD_TYPE_TYPE.CONSTRUCTION ? MainManager.MainPlayer.PlayerInteractController.TerrainBlockDown : terrainBlock, terrainBlock, 25, 25, BuildingManager.DIRECTION_TYPE.TOP);
+        // a wall or a fence on the line from the press, a cable or a piece of furniture on the block alone
+        TF.RecalculateTerrainBlocksZoneLine(terrainBlocksLine, buildTypeArea == BuildingManager.BUILD_TYPE_TYPE.CONSTRUCTION || buildTypeArea == BuildingManager.BUILD_TYPE_TYPE.FENCE ? MainManager.MainPlayer.PlayerInteractController.TerrainBlockDown : terrainBlock, terrainBlock, 25, 25, BuildingManager.DIRECTION_TYPE.TOP);
         if (MainManager.BuildingManager.NTSendBuildFurnitureInfoTotalClient(CurrentItemBuildComponent, terrainBlocksLine, BuildComponentMove))
         {
             BuildComponentMove = null;

@@ -192,6 +192,8 @@ namespace PlayerStandIn
             ["build_wall_pre"] = "BuildComponentPreWall",
             ["build_picture"] = "BuildComponentOnWall",
             ["build_picture_pre"] = "BuildComponentPreOnWall",
+            ["build_fence"] = "BuildComponentFence",
+            ["build_fence_door"] = "BuildComponentFenceDoor",
             ["build_interaction_markettable"] = "BuildComponentInteraction",
             ["build_power_generator"] = "BuildComponentPowerGenerator",
             ["build_power_solar_generator"] = "BuildComponentPowerSolarGenerator",

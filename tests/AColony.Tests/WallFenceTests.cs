@@ -17,19 +17,33 @@ public class WallFenceTests : IDisposable
     [Fact]
     public void APictureHangsInAWall()
     {
-        string output = Run(2700, Start(Construction(0, "101.5 24 93.5", "103.5 24 93.5"), Wait(800)), "build_picture",
-            slot => Furniture(slot, "102.5 24 93.5") + Wait(800));
+        string output = Run(2700, Start(Tab("Construction", 0, "101.5 24 93.5", "103.5 24 93.5"), Wait(800)), "build_picture",
+            slot => Tab("Furniture", slot, "102.5 24 93.5", "102.5 24 93.5") + "\n" + Wait(800));
         Assert.Contains("Built build_wall at (102, 24, 93)", output);
         Assert.Contains("Blueprint build_picture placed at (102, 24, 93) of owner 0", output);
         Assert.Contains("Built build_picture at (102, 24, 93)", output);
     }
 
-    // Runs the player on the lines; the furniture tab's titles shown, the slot titled title is
-    // given to then for the lines that follow.
-    string Run(int frames, string lines, string title, Func<int, string> then)
+    // A fence line is drawn from the build menu's doors tab (the fence, found by its title: the
+    // item the loader makes from the fence template and the fence material) and a fence door
+    // placed by a click between its ends; the colonists build the fences and the door (their inits
+    // join them to their neighbours).
+    [Fact]
+    public void AFenceLineWithADoorIsBuilt()
+    {
+        string output = Run(2300, Start(), "build_fence", slot => Tab("Doors", slot, "101.5 24 91.5", "102.5 24 91.5") + "\n" + Tab("Doors", slot + 1, "103.5 24 91.5", "103.5 24 91.5") + "\n" + Wait(1000), "Doors");
+        Assert.Contains("Blueprint build_fence placed at (102, 24, 91) of owner 0", output);
+        Assert.Contains("Built build_fence at (101, 24, 91)", output);
+        Assert.Contains("Built build_fence at (102, 24, 91)", output);
+        Assert.Contains("Built build_fence_door at (103, 24, 91)", output);
+    }
+
+    // Runs the player on the lines; the build menu tab's titles shown (the furniture tab's unless
+    // another is named), the slot titled title is given to then for the lines that follow.
+    string Run(int frames, string lines, string title, Func<int, string> then, string tab = "Furniture")
     {
         int count = 0;
-        return player.Run(frames, lines + "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu\ncall UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture\n\nshow UIBuildMenuTabGeneralPanelScript\n",
+        return player.Run(frames, lines + "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu\ncall UIBuildMenuPanelScript.ButtonActionBuildComponents" + tab + "\n\nshow UIBuildMenuTabGeneralPanelScript\ncall UIBuildMenuPanelScript.ButtonActionClose\n",
             line =>
             {
                 if (!line.Contains("UIItemSelectionSlotPanelScript.textTitle:")) return null;
@@ -45,13 +59,9 @@ public class WallFenceTests : IDisposable
         .Concat(Enumerable.Range(0, 3).SelectMany(i => Enumerable.Range(6, 3).Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} WORK")))
         .Concat(new[] { "item 100 20 96 40 99" }).Concat(lines)) + "\n";
 
-    // The furniture tab's Nth item placed by a click over the point and the menu closed (the tab
-    // is open).
-    static string Furniture(int slot, string at) => string.Join("\n", "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", "aim " + at, "click 0", "",
-        "call UIBuildMenuPanelScript.ButtonActionClose") + "\n";
-
-    // The construction tab's Nth item dragged from one point to another and the menu closed.
-    static string Construction(int slot, string from, string to) => string.Join("\n", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsConstruction", "",
+    // The build menu tab's Nth item dragged from one point to another (a click where they are
+    // the same) and the menu closed.
+    static string Tab(string tab, int slot, string from, string to) => string.Join("\n", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponents" + tab, "",
         "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", "aim " + from, "press 0", "", "aim " + to, "", "release 0", "", "call UIBuildMenuPanelScript.ButtonActionClose");
 
     static string Wait(int frames) => new string('\n', frames - 1);
