@@ -784,6 +784,7 @@ public class BuildingManager : MonoBehaviour
         (buildComponent as BuildComponentOnWall)?.InitBuildComponentOnWall();
         (buildComponent as BuildComponentFence)?.InitBuildComponentFence();
         (buildComponent as BuildComponentFenceDoor)?.InitBuildComponentFenceDoor();
+        (buildComponent as BuildComponentChimney)?.InitBuildComponentChimney();
         BuildMoveManager.TryUpdateNTS_MoveBuildComponentInfo(buildComponent, ntsMove, timeStamp);
         ResetWalkablesFromList(buildComponent.TerrainBlockBuildResultInfo.TerrainBlocksAffected, false);
         Log.Writeln(Log.INFO, "Built " + itemBuildComponent.PSIItem.Title + " at " + terrainBlock.TerrainBlockIndex);
