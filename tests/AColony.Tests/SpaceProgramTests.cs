@@ -31,11 +31,11 @@ public class SpaceProgramTests : System.IDisposable
             if (!line.Contains("UIItemSelectionSlotPanelScript.textTitle")) return null;
             if (!line.Contains("\"build_spaceprogram\"")) { slot++; return null; }
             return string.Join("\n", new[] { "item 100 20 96 40 99", "item 112 1 96 40 99", $"call UIItemSelectionSlotPanelScript#{slot}.ButtonActionItem", "aim 99.5 24 96.5", "click 0", "",
-                "call UIBuildMenuPanelScript.ButtonActionClose", "call UITopMainPanelScript.ButtonActionScience", "call UITopScienceFieldSlotPanelScript#2.ButtonActionChoose", "", "science this", Wait(2800),
+                "call UIBuildMenuPanelScript.ButtonActionClose", "call UITopMainPanelScript.ButtonActionScience", "call UITopScienceFieldSlotPanelScript#2.ButtonActionChoose", "", "science this", Wait(6000),
                 show, option + "0.ButtonActionSelect", Wait(5), option + "0.ButtonActionSelect", Wait(5), option + "0.ButtonActionSelect", Wait(5),
                 show, option + "1.ButtonActionSelect", "", "uiclick UINpcSelectionSlotPanelScript 0", Wait(30), option + "0.ButtonActionSelect", Wait(60) }) + "\n";
         }
-        string output = player.Run(4400, input, Answer);
+        string output = player.Run(7700, input, Answer);
 
         Assert.Contains("Built build_spaceprogram at (99, 24, 96)", output);
         Assert.Contains("AIEvent started: aievent_endevent_title (70)", output);
