@@ -30,6 +30,9 @@ public sealed class ChildPlayer : IDisposable
 
     public const string More = "\u0001";
 
+    // The input lines of that many frames of waiting (blank lines: the next line ends the last).
+    public static string Wait(int frames) => new string('\n', frames - 1);
+
     /// <summary>
     /// As Run, the further input (when answer gives one for a line the player said) fed after it:
     /// the player waits for it. An answer that ends in More is not the last: the answer is asked

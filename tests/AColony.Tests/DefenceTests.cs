@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static ChildPlayer;
 
 // Defence in a world of its own (raiders come): the player as a child process (ChildPlayer).
 public class DefenceTests : IDisposable
@@ -76,6 +77,4 @@ public class DefenceTests : IDisposable
         "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234" }
         .Concat(Enumerable.Range(0, 3).SelectMany(i => Enumerable.Range(6, 3).Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} WORK")))
         .Append("item 100 20 96 40 99").ToArray();
-
-    static string Wait(int frames) => new string('\n', frames - 1);
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Xunit;
+using static ChildPlayer;
 
 // Furniture that colonists use (a dining table), in a world of its own: the player as a child
 // process (ChildPlayer).
@@ -90,6 +91,4 @@ public class FurnitureTests : IDisposable
     // The build menu's furniture tab's Nth item placed on the block and the menu closed.
     static string Furniture(int slot, string at) => string.Join("\n", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture", "",
         "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", "aim " + at, "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose");
-
-    static string Wait(int frames) => new string('\n', frames - 1);
 }

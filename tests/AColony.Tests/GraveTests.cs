@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static ChildPlayer;
 
 // The dead and their graves, in a world of its own (a colonist is killed): the player as a child
 // process (ChildPlayer).
@@ -48,6 +49,4 @@ public class GraveTests : IDisposable
             "kill " + killed, "npc id", Wait(20), "aim 99.5 24 96.5", "click 0", "", "call UIBuildComponentGravePanelScript.ButtonActionLink", "",
             "show UINpcSelectionPanelScript", "uiclick UINpcSelectionSlotPanelScript 0", "", "show UIBuildComponentGravePanelScript", "call NpcMoveController#2.GetCurrentPosition",
             "npc t 0 97 24 96", "npc t 1 97 24 96", Wait(800), "call NpcMoveController#2.GetCurrentPosition" }).ToArray();
-
-    static string Wait(int frames) => new string('\n', frames - 1);
 }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static ChildPlayer;
 
 // Two players on this machine: the player (stubs/Player) as a child process with --players 2, each game
 // in a load context of its own and signed in to the Steam stand-in as its own user, in a folder of its
@@ -241,8 +242,6 @@ public class MultiplayerTests : IDisposable
         float[] p = said.Trim('(', ')').Split(", ").Select(f => float.Parse(f, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
         return new Vector3(p[0], p[1], p[2]);
     }
-
-    static string Wait(int frames) => new string('\n', frames - 1);
 
     // What the player said after each "[PLAYER] WHAT ", the rest of its line.
     static string[] Said(string output, string player, string what) =>

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static ChildPlayer;
 
 // The power tab's generators of their own kind and the machines, each in a world of its own (the
 // player as a child process, ChildPlayer): a fixed world (the random state set before the new game),
@@ -14,8 +15,6 @@ public class PowerMachineTests : IDisposable
     readonly ChildPlayer player = new ChildPlayer();
 
     public void Dispose() => player.Dispose();
-
-    static string Wait(int frames) => new string('\n', frames - 1);
 
     static readonly string[] NewGame = { "call UIMainPanelScript.ButtonActionNewGame", Wait(250), "call UINewGameScenarioPanelScript.SelectColonists 0",
         "call UINewGamePanelScript.ButtonActionReady", Wait(600) };

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static ChildPlayer;
 
 // Quests, in worlds of their own (the player as a child process, ChildPlayer): a visitor offers a
 // quest in the talk's event panel, and the taken quest ends with it.
@@ -77,6 +78,4 @@ public class QuestTests
     }
 
     static string Aim(float x, float y, float z) => string.Format(CultureInfo.InvariantCulture, "aim {0} {1} {2}", x, y, z);
-
-    static string Wait(int frames) => new string('\n', frames - 1);
 }

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static ChildPlayer;
 
 // Reactor parts and radiation in the shared new game.
 [Collection("Changed game")]
@@ -106,6 +107,4 @@ public class ReactorSaveTests : System.IDisposable
         string output = player.Run(2500, input);
         Assert.Contains("textJobDiscription: \"colonist_doing_medicate_poisoning_self", output);
     }
-
-    static string Wait(int frames) => new string('\n', frames - 1);
 }

@@ -1,5 +1,6 @@
 using System.Linq;
 using Xunit;
+using static ChildPlayer;
 
 // Research in a world of its own (the player as a child process, ChildPlayer): the top bar's
 // research panel chooses a field, a colonist set to research works at a science table built from
@@ -45,6 +46,4 @@ public class ScienceTests : System.IDisposable
         Assert.Contains("Built build_science_table_advanced at (101, 24, 96)", log);
         Assert.Equal(2, tabs[1].Split("show UITopSciencePanelScript")[2].Split("textState: \"researched\"").Length - 1);
     }
-
-    static string Wait(int frames) => new string('\n', frames - 1);
 }

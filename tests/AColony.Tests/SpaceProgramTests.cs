@@ -1,5 +1,6 @@
 using System.Linq;
 using Xunit;
+using static ChildPlayer;
 
 // The space program in a world of its own (the player as a child process, ChildPlayer): built from
 // the build menu, its modules' field researched, its end event's stages in the event panel, the
@@ -53,6 +54,4 @@ public class SpaceProgramTests : System.IDisposable
         Assert.True(seat > at[6] && at[7] > seat, output);
         Assert.Contains("aievent_endevent_title: ui_ingame_logmsg_aievent_ended_wa", output.Substring(at[7]));
     }
-
-    static string Wait(int frames) => new string('\n', frames - 1);
 }

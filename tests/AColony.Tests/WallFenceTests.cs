@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Xunit;
+using static ChildPlayer;
 
 // Pieces that stand in or on the lines of walls and fences, in a world of its own: the player as a
 // child process (ChildPlayer).
@@ -68,6 +69,4 @@ public class WallFenceTests : IDisposable
     // the same) and the menu closed.
     static string Tab(string tab, int slot, string from, string to) => string.Join("\n", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponents" + tab, "",
         "call UIItemSelectionSlotPanelScript#" + slot + ".ButtonActionItem", "aim " + from, "press 0", "", "aim " + to, "", "release 0", "", "call UIBuildMenuPanelScript.ButtonActionClose");
-
-    static string Wait(int frames) => new string('\n', frames - 1);
 }
