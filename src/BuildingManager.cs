@@ -666,15 +666,16 @@ public class BuildingManager : MonoBehaviour
     /// Server: a blueprint whose build progress is complete becomes its component on the same
     /// block and rotation, for the same owner; the blueprint is removed. The component blocks its
     /// footprint and runs its kind's own init. A move's blueprint takes the place of the component
-    /// moved, which goes, and keeps its settings. The clients build it too, under the same id.
+    /// moved, which goes, and keeps its settings. The clients build it too, under the same id. The
+    /// builder (none for a loaded one) gains its construction skill value.
     /// </summary>
-    public BuildComponent BuildBuildComponentServer(BuildComponentPre buildComponentPre)
+    public BuildComponent BuildBuildComponentServer(BuildComponentPre buildComponentPre, Npc npc = null)
     {
         int ntIdentityIDPre = buildComponentPre.NTIdentity.ID;
         int ntIdentityID = -1;
         BuildComponent buildComponent = BuildBuildComponent(buildComponentPre, ref ntIdentityID);
         NTS_NTIdentity ntsNTIdentity = new NTS_NTIdentity { ID = ntIdentityID, OwnerID = buildComponent.NTIdentity.OwnerID };
-        MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildBuildComponentServer(new NTS_BuildBuildComponent { TimeStamp = NTTimeManager.NTTimeGame, NTIdentidyIDsPre = new int[] { ntIdentityIDPre }, NTS_NTIdentities = new NTS_NTIdentity[] { ntsNTIdentity } });
+        MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildBuildComponentServer(new NTS_BuildBuildComponent { TimeStamp = NTTimeManager.NTTimeGame, NTIdentidyIDsPre = new int[] { ntIdentityIDPre }, NTS_NTIdentities = new NTS_NTIdentity[] { ntsNTIdentity }, NTS_NpcSkillSyncInfo = NpcAttributeManager.ASV_Construction(npc, buildComponent.ItemBuildComponent.PSIBuildInfo.SkillValue) });
         if (buildComponent is BuildComponentReactorComponent)
         {
             foreach (BuildComponent reactor in new List<BuildComponent>(BuildReactorManager.GetReactorsToConnectList((BuildComponentReactorComponent)buildComponent)))
@@ -703,6 +704,7 @@ public class BuildingManager : MonoBehaviour
                 BuildBuildComponent(buildComponentPre, ref ntIdentityID);
             }
         }
+        NpcAttributeManager.NTAddSkillToNpcCheckServerToClient(nts.NTS_NpcSkillSyncInfo);
     }
 
     private BuildComponent BuildBuildComponent(BuildComponentPre buildComponentPre, ref int ntIdentityID)

@@ -85,6 +85,25 @@ public class NetworkNpcManager : MonoBehaviour
         NetworkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_CreatureEquipItem { SequenzID = NTSequenzedController.CreateSequenzID(), NTS_CreatureEquipItem = nts });
     }
 
+    /// <summary>
+    /// Server: a skill attribute of an npc unlocked (NpcAttributeManager).
+    /// </summary>
+    public void SendNpcSkillAttributeSetServer(NTS_NpcSkillAttributeSet nts)
+    {
+        NetworkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_NpcSkillAttributeSet { SequenzID = NTSequenzedController.CreateSequenzID(), NTS_NpcSkillAttributeSet = nts });
+    }
+
+    public void OnNTMS_NpcSkillAttributeSet(NTMS_NpcSkillAttributeSet ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_NpcSkillAttributeSetAction);
+    }
+
+    private void OnNTMS_NpcSkillAttributeSetAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        NpcAttributeManager.NTSetNpcSkillAttribute(((NTMS_NpcSkillAttributeSet)msg).NTS_NpcSkillAttributeSet);
+    }
+
     public void OnNTMS_CreatureEquipItem(NTMS_CreatureEquipItem ntMsg, NTMsgInfo msgInfo)
     {
         NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_CreatureEquipItemAction);

@@ -164,6 +164,7 @@ public class NetworkStatusManager : MonoBehaviour
         {
             StatusManager.NTMedicate(statusController, nts.MedicateValue, nts.MedicatePoisoningValue, nts.SEID);
         }
+        NpcAttributeManager.NTAddSkillToNpcCheckServerToClient(nts.NTS_NpcSkillSyncInfo);
     }
 
     /// <summary>

@@ -36,6 +36,11 @@ public class NpcAttributeManager : MonoBehaviour {
     public const float TALENT_GAIN_PER_LEVEL = 0.5f;
 
     /// <summary>
+    /// Skill value a cut tree, a mined rock or a harvested plant gives (their data names none).
+    /// </summary>
+    public const int SKILL_VALUE_TERRAIN_WORK = 25;
+
+    /// <summary>
     /// Work units per second a connected worker adds to a progress controller by kind of work.
     /// </summary>
     public const float NTP_UNITS_PER_SECOND_CONSUME = 1f;
@@ -267,12 +272,52 @@ public class NpcAttributeManager : MonoBehaviour {
         NpcAttributeController.NpcSkill npcSkill = npc.NpcAttributeController.GetSkill(skillType);
         int gained = Mathf.Max(1, Mathf.RoundToInt(value * (1f + npcSkill.TalentLevel * TALENT_GAIN_PER_LEVEL)));
         npcSkill.SetValue(Mathf.Min(npcSkill.Value + gained, GetSkillValueOfLevel(MAX_SKILL_LEVEL)));
+        TryUnlockSkillAttributesServer(npc, npcSkill);
 
         return new NTS_NpcSkillSyncInfo() {
             NTIdentityIDNpc = npc.NTIdentity.ID,
             Type = (byte)skillType,
             Value = npcSkill.Value
         };
+    }
+
+    /// <summary>
+    /// Server: unlocks the skill attributes (perks) whose level the skill has reached and whose
+    /// required attributes are unlocked, here and on the clients.
+    /// </summary>
+    private static void TryUnlockSkillAttributesServer(Npc npc, NpcAttributeController.NpcSkill npcSkill) {
+        foreach (NpcSkillInfoAttribute npcSkillInfoAttribute in GetNpcSkillInfo(npcSkill.SkillType).NpcSkillInfoAttributes) {
+            if (npcSkill.Level < npcSkillInfoAttribute.RequiredPoints || Array.IndexOf(npcSkill.Types, npcSkillInfoAttribute.ID) != -1
+                || Array.Exists(npcSkillInfoAttribute.RequiredNpcSkillInfos, id => Array.IndexOf(npcSkill.Types, id) == -1)) {
+                continue;
+            }
+            NTS_NpcSkillAttributeSet nts = new NTS_NpcSkillAttributeSet() {
+                NTIdentityIDNpc = npc.NTIdentity.ID,
+                SkillType = (byte)npcSkill.SkillType,
+                AttributeID = npcSkillInfoAttribute.ID,
+                Value = true
+            };
+            NTSetNpcSkillAttribute(nts);
+            MainManager.NetworkMainManager.NetworkNpcManager.SendNpcSkillAttributeSetServer(nts);
+        }
+    }
+
+    /// <summary>
+    /// Server and clients: turns the skill attribute on or off in the colonist's skill types.
+    /// </summary>
+    public static void NTSetNpcSkillAttribute(NTS_NpcSkillAttributeSet nts) {
+        Npc npc = NTIdentityManager.GetObjectAs<Npc>(nts.NTIdentityIDNpc);
+        if (npc == null) {
+            return;
+        }
+        NpcAttributeController.NpcSkill npcSkill = npc.NpcAttributeController.GetSkill((SKILL_TYPE)nts.SkillType);
+        List<byte> types = new List<byte>(npcSkill.Types);
+        types.Remove(nts.AttributeID);
+        if (nts.Value) {
+            types.Add(nts.AttributeID);
+        }
+        npcSkill.Types = types.ToArray();
+        Log.Writeln("Skill attribute " + nts.AttributeID + " of " + (SKILL_TYPE)nts.SkillType + " of " + npc.CreatureControlInfo.GetFullName() + ": " + nts.Value);
     }
 
     public static NTS_NpcSkillSyncInfo ASV_CombatMelee(Npc npc, int value) {
@@ -293,6 +338,26 @@ public class NpcAttributeManager : MonoBehaviour {
 
     public static NTS_NpcSkillSyncInfo ASV_Charism(Npc npc, int value) {
         return AddSkillValueServer(npc, SKILL_TYPE.CHARISM, value);
+    }
+
+    public static NTS_NpcSkillSyncInfo ASV_Construction(Npc npc, int value) {
+        return AddSkillValueServer(npc, SKILL_TYPE.CONSTRUCTION, value);
+    }
+
+    public static NTS_NpcSkillSyncInfo ASV_Medicine(Npc npc, int value) {
+        return AddSkillValueServer(npc, SKILL_TYPE.MEDICINE, value);
+    }
+
+    public static NTS_NpcSkillSyncInfo ASV_Forester(Npc npc, int value) {
+        return AddSkillValueServer(npc, SKILL_TYPE.FORESTER, value);
+    }
+
+    public static NTS_NpcSkillSyncInfo ASV_Miner(Npc npc, int value) {
+        return AddSkillValueServer(npc, SKILL_TYPE.MINER, value);
+    }
+
+    public static NTS_NpcSkillSyncInfo ASV_Farmer(Npc npc, int value) {
+        return AddSkillValueServer(npc, SKILL_TYPE.FARMER, value);
     }
 
     /// <summary>

@@ -135,7 +135,7 @@ public class NpcJobBuildBuildComponentPre : CreatureJob
         if (NTSettings.IsServer())
         {
             CurrentBuildComponentPre.SetLockedNT(CurrentNpc, false, CurrentNpc.NTIdentity.OwnerID);
-            MainManager.BuildingManager.BuildBuildComponentServer(CurrentBuildComponentPre);
+            MainManager.BuildingManager.BuildBuildComponentServer(CurrentBuildComponentPre, CurrentNpc);
         }
         CurrentIndex++;
         if (CurrentBuildComponentPre == null)

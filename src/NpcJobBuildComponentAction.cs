@@ -542,6 +542,7 @@ public class NpcJobBuildComponentAction : CreatureJob
 				AIEventTriggerManager.TryAddTreeCutValue(this.CurrentCreature.NTIdentity.OwnerID, 1f, terrainTree.TerrainBlock);
 				List<PSIItemUnit> woodUnits = terrainTree.GetPSITerrainTreeObjectObjectGrowStage().ItemUnitsSpawn;
 				MainManager.TerrainManager.TerrainTreeManager.DestroyTerrainTreeServer(terrainTree);
+				NpcAttributeManager.ASV_Forester(this.CurrentNpc, NpcAttributeManager.SKILL_VALUE_TERRAIN_WORK);
 				SpawnItemUnits(woodUnits, terrainTree.TerrainBlock, this.CurrentCreature.NTIdentity.OwnerID);
 				return true;
 			case TYPE.MINE_BLOCKS:
@@ -553,6 +554,7 @@ public class NpcJobBuildComponentAction : CreatureJob
 				this.StopWork();
 				TerrainJobsMineBlock.Remove(terrainRock);
 				TerrainRockManager.DestroyTerrainRockServer(terrainRock);
+				NpcAttributeManager.ASV_Miner(this.CurrentNpc, NpcAttributeManager.SKILL_VALUE_TERRAIN_WORK);
 				SpawnItemUnits(terrainRock.ItemTerrainRock.PSITerrainRock.ItemUnitsSpawn, terrainRock.TerrainBlock, this.CurrentCreature.NTIdentity.OwnerID);
 				return true;
 			case TYPE.DESTROY_BUILDCOMPONENT:

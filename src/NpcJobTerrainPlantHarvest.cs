@@ -103,6 +103,7 @@ public class NpcJobTerrainPlantHarvest : CreatureJob
             }
             ItemCreator.TrySpawnItemUnitServer(itemUnits, TerrainBlockTarget, CurrentNpc.NTIdentity.OwnerID);
             AIStatisticsManager.AddAIPlayerStatisticPlantFromObject(CurrentNpc, TerrainPlant.ItemTerrainPlant.PSIItem.ID, 1, 0);
+            NpcAttributeManager.ASV_Farmer(CurrentNpc, NpcAttributeManager.SKILL_VALUE_TERRAIN_WORK);
             RemovePlant();
         }
         if (ProgressState == PROGESSSTATE.FINISHED)

@@ -440,7 +440,7 @@ public static class StatusManager
 			return;
 		}
 		NTMedicate(patient, medicineValue, radiationRemoveValue, seIDRadiation);
-		MainManager.NetworkMainManager.NetworkStatusManager.SendSEMedicateServer(new NTS_SEMedicate { TimeStamp = NTTimeManager.NTTimeGame, NTIdentityIDObject = NTIdentityManager.GetIDOfObject(patient.ReferencedObject), MedicateValue = medicineValue, MedicatePoisoningValue = radiationRemoveValue, SEID = seIDRadiation, NTS_NpcSkillSyncInfo = NTS_NpcSkillSyncInfo.Null() });
+		MainManager.NetworkMainManager.NetworkStatusManager.SendSEMedicateServer(new NTS_SEMedicate { TimeStamp = NTTimeManager.NTTimeGame, NTIdentityIDObject = NTIdentityManager.GetIDOfObject(patient.ReferencedObject), MedicateValue = medicineValue, MedicatePoisoningValue = radiationRemoveValue, SEID = seIDRadiation, NTS_NpcSkillSyncInfo = NpcAttributeManager.ASV_Medicine(doctor, Mathf.RoundToInt(medicineValue)) });
 	}
 
 	/// <summary>
