@@ -11,10 +11,13 @@ public class ColonistLifeTests : IDisposable
 
     public void Dispose() => player.Dispose();
 
+    // The colonists at work all day (the work panel's schedule).
+    static readonly string WorkAllDay = string.Join("\n", Enumerable.Range(0, 3).SelectMany(i => Enumerable.Range(0, 24).Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} WORK")));
+
     // A new game of a fixed world, its colonists at work all day and the console open.
     static readonly string Start = new string('\n', 200) + string.Join("\n", "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
         "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234")
-        + "\n" + string.Join("\n", Enumerable.Range(0, 3).SelectMany(i => Enumerable.Range(0, 24).Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} WORK"))) + "\n";
+        + "\n" + WorkAllDay + "\n";
 
     static string Wait(int frames) => new string('\n', frames - 1);
 
@@ -48,5 +51,43 @@ public class ColonistLifeTests : IDisposable
         Assert.Matches(@"Skill attribute 1 of CONSTRUCTION of .*: True", parts[1]);
         foreach (string skill in new[] { "FORESTER", "MINER", "CONSTRUCTION", "FARMER" })
             Assert.True(Sum(output, skill) > Sum(parts[0], skill), skill + ": " + Sum(parts[0], skill) + " -> " + Sum(output, skill));
+    }
+
+    // The new game's colonists saved as a preset (the colonists page's pattern), and the first one's
+    // traits in the file set to the pacifist's alone (a trait no new game draws), then a new game
+    // with the preset loaded. Each colonist in turn put beside a sword and selected: its traits
+    // show, and the pacifist's order to equip the sword is refused with its trait's name, the
+    // others' not. Their hospital expectation shows unmet, and met once a bed built beside the
+    // start is made a hospital bed.
+    [Fact]
+    public void APacifistRefusesToEquipAndAnExpectationIsMetByAHospitalBed()
+    {
+        string menu = new string('\n', 200) + string.Join("\n", "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
+            "call UINewGameScenarioPanelScript.SelectColonists 0", "", "call UINewGameColonistsPanelScript.ButtonActionPattern {0}", "");
+        player.Run(470, string.Format(menu, "false") + "\n" + string.Join("\n", "call TMP_InputField#0.set_text pacifist", "call UIMainSavePatternPanelScript.InputFieldSet",
+            "call UIMainSavePatternPanelScript.ButtonActionSaveLoad", "") + "\n");
+        string file = System.IO.Path.Combine(player.Folder, "run", "saves", "savepatterns", "pacifist.acpcol");
+        string preset = SaveAndLoadManager.Decompress(System.IO.File.ReadAllBytes(file));
+        System.IO.File.WriteAllBytes(file, SaveAndLoadManager.Compress(new Regex(@"""Traits"":\[[^\]]*\]").Replace(preset, @"""Traits"":[1,-1,-1]", 1)));
+
+        string select = string.Join("\n", "npc t {0} 97 24 96", "", "aim 97.5 24 96.5", "click 0", "", "show UICreatureGEOverviewPanelScript",
+            "uiclick UINpcExpectationValuePanelScript 0", "", "show UINpcExpectationInfoPanelScript", "aim 98.5 24 96.5", "click 1", "", "show UINpcActionJobSelectPanelScript", "key Escape", "npc t {0} 90 24 90", "");
+        string output = player.Run(2400, string.Format(menu, "true") + "\n" + string.Join("\n", new[] { "call UIMainSavePatternSlotPanelScript.ButtonActionSelect",
+            "call UIMainSavePatternPanelScript.ButtonActionSaveLoad", "", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234", WorkAllDay,
+            "item 131 1 98 24 96", "item 100 20 96 40 99", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu",
+            "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture", "", "call UIItemSelectionSlotPanelScript#0.ButtonActionItem", "aim 99.5 24 96.5", "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose" }
+            .Concat(Enumerable.Range(0, 3).Select(i => string.Format(select, i))).Append(Wait(900)).Concat(new[] { "aim 99.5 24 96.5", "click 0", "", "call UIBuildComponentBedPanelScript.ButtonActionType 2", Wait(20),
+            "key Escape", "", string.Format(select, 0) })) + "\n");
+        Assert.Contains("Built build_bed at (99, 24, 96)", output);
+        string[] colonists = output.Split("[player] input: npc t ").Skip(1).Where(c => !c.Substring(2).StartsWith("90")).ToArray();
+        Assert.Equal(4, colonists.Length);
+        for (int i = 0; i < 4; i++)
+        {
+            Assert.Equal(i % 3 == 0, colonists[i].Contains("UINpcTraitValuePanelScript.textTitle: \"trait_pacifist\""));
+            Assert.Equal(i % 3 == 0, colonists[i].Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"Equip (trait_pacifist)\""));
+            Assert.Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"Equip", colonists[i]);
+            Assert.Contains("UINpcExpectationInfoPanelScript.textTitle: \"expectation_hospital\"", colonists[i]);
+            Assert.Contains("UINpcExpectationInfoPanelScript.textState: \"" + (i < 3 ? "-" : "+") + "\"", colonists[i]);
+        }
     }
 }
