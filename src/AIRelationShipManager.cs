@@ -662,6 +662,7 @@ public static class AIRelationShipManager
 			}
 			SetBreakUpBoth(npc0, npc1, timeStamp, TIME_BREAKUP_WAIT);
 			AddSR(GetOrAddRelationShipInfo(npc0, npc1, timeStamp), ID_BREAKUP, VALUE_BREAKUP, timeStamp, TIME_SR_LONG);
+			MoodFunctions.AddRelationShipMood(npc0, npc1, MoodIDs.ID_RELATIONSHIP_BREAKUP, timeStamp);
 			return true;
 		}
 		if (type == AIEventRelationShip.TYPE.PARTNER || !isPartners || !npc1.NpcRelationShipController.NpcRelationShipPartnerController.IsNpcLoveRelationPartner(npc0))
@@ -684,6 +685,7 @@ public static class AIRelationShipManager
 			npc1.NpcRelationShipController.NpcRelationShipPartnerController.SetMarried(timeStamp);
 			GetOrAddRelationShipInfo(npc0, npc1, timeStamp).BaseValue += 20f;
 		}
+		MoodFunctions.AddRelationShipMood(npc0, npc1, type == AIEventRelationShip.TYPE.MARRIAGE ? MoodIDs.ID_RELATIONSHIP_MARRIAGE : MoodIDs.ID_RELATIONSHIP_PARTNER, timeStamp);
 		return true;
 	}
 	#endregion

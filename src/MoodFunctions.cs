@@ -88,6 +88,20 @@ public static class MoodFunctions
 			return;
 		}
 		AddMoodToOthers(npc.NTIdentity.OwnerID, npc, MoodIDs.ID_COLONIST_DIED, timeStamp, SMBase.CAUSEOBJECTTYPE.CREATURE, npc.NTIdentity.ID);
+		NpcRelationShipPartnerController.LoveReleationShipInfo partner = npc.NpcRelationShipController.NpcRelationShipPartnerController.GetLoveReleationShipInfo();
+		if (partner != null)
+		{
+			AddMood(partner.Npc, MoodIDs.ID_RELATIONSHIP_PARTNER_DIED, timeStamp, SMBase.CAUSEOBJECTTYPE.CREATURE, npc.NTIdentity.ID);
+		}
+	}
+
+	/// <summary>
+	/// Two colonists became partners, married or broke up: both get the mood of it.
+	/// </summary>
+	public static void AddRelationShipMood(Npc npc0, Npc npc1, int smID, long timeStamp)
+	{
+		AddMood(npc0, smID, timeStamp, SMBase.CAUSEOBJECTTYPE.CREATURE, npc1.NTIdentity.ID);
+		AddMood(npc1, smID, timeStamp, SMBase.CAUSEOBJECTTYPE.CREATURE, npc0.NTIdentity.ID);
 	}
 
 	/// <summary>

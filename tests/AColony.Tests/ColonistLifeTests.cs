@@ -90,4 +90,20 @@ public class ColonistLifeTests : IDisposable
             Assert.Contains("UINpcExpectationInfoPanelScript.textState: \"" + (i < 3 ? "-" : "+") + "\"", colonists[i]);
         }
     }
+
+    // The first colonist selected (its panel's mood, the debug line): `sr love` makes it and the
+    // second partners (their mood rises), `sr marriage` marries them (it rises again), `sr
+    // breakup` ends it (it falls); partners again, the second's death lowers it by more than a
+    // colonist's death alone (sm_colonist_died, -10): the partner's death.
+    [Fact]
+    public void RelationshipsGiveTheirMoods()
+    {
+        string show = "show UICreatureGEOverviewPanelScript";
+        string output = player.Run(1300, Start + "call NTIdentityManager.GetNTIdentityID_SERVER\n", WithIds(ids => new[] { "npc t 0 97 24 96", "", "aim 97.5 24 96.5", "click 0", "", show,
+            "sr love", "", show, "sr marriage", "", show, "sr breakup", "", show, "sr love", "", show, "kill " + ids[1], "", "", show, "" }));
+        Assert.Contains("RelationShip BREAKUP", output);
+        float[] moods = Regex.Matches(output, @"UICreatureGEOverviewPanelScript\.textDebug: "".*?\\nMood: (-?[\d.]+)\|").Select(m => float.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        Assert.Equal(6, moods.Length);
+        Assert.True(moods[1] > moods[0] && moods[2] > moods[1] && moods[3] < moods[2] && moods[5] < moods[4] - 10, string.Join(" ", moods));
+    }
 }
