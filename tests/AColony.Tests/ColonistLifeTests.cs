@@ -106,4 +106,21 @@ public class ColonistLifeTests : IDisposable
         Assert.Equal(6, moods.Length);
         Assert.True(moods[1] > moods[0] && moods[2] > moods[1] && moods[3] < moods[2] && moods[5] < moods[4] - 10, string.Join(" ", moods));
     }
+
+    // The fly's data locks the fly wing until explored: a stockpile made beside the start, its
+    // menu's sections opened, lists the materials without it; once a pile of it lies in the world
+    // (the console's item), the menu lists it.
+    [Fact]
+    public void AnItemAnAnimalLocksShowsInTheZoneFilterOnceExplored()
+    {
+        string output = player.Run(1300, Start + string.Join("\n", new[] { "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
+            "aim 99.5 24 96.5", "press 0", "", "aim 100.5 24 97.5", "release 0", "", "call UIZoneMenuItemsPanelScript.ButtonActionClose", "", "aim 99.5 24 96.5", "click 0", "" }
+            .Concat(Enumerable.Range(0, 6).Select(n => "uiclick UIZoneMenuItemDictionarySectionHead " + n))
+            .Concat(new[] { "", "show UIZoneMenuItemsPanelScript", "item 190 1 96 24 96", "", "", "show UIZoneMenuItemsPanelScript", "" })) + "\n");
+        string[] shown = output.Split("[player] input: show UIZoneMenuItemsPanelScript").Skip(1).ToArray();
+        Assert.Equal(2, shown.Length);
+        Assert.Contains("UIZoneMenuItemDictionaryEntry.textTitle: \"item_wood\"", shown[0]);
+        Assert.DoesNotContain("\"item_fly_wing\"", shown[0]);
+        Assert.Contains("UIZoneMenuItemDictionaryEntry.textTitle: \"item_fly_wing\"", shown[1]);
+    }
 }
