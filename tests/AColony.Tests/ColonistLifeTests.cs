@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static ChildPlayer;
 
 // Colonists' lives in worlds of their own (the player as a child process, ChildPlayer): skills
 // that grow by work and unlock perks, traits, expectations, relationship moods, explored items.
@@ -18,8 +19,6 @@ public class ColonistLifeTests : IDisposable
     static readonly string Start = new string('\n', 200) + string.Join("\n", "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
         "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234")
         + "\n" + WorkAllDay + "\n";
-
-    static string Wait(int frames) => new string('\n', frames - 1);
 
     // The lines fed once the colonists' ids are known: the last three objects the world's start made
     // (the next free id asked for after it).
