@@ -55,8 +55,13 @@ public class QuestTests
                     return string.Join("\n", Talk(at.Groups.Cast<Group>().Skip(1).Select(g => float.Parse(g.Value, CultureInfo.InvariantCulture)).ToArray())) + "\n" + ChildPlayer.More;
                 }
                 // (the talk's order chosen where the order panel lists it)
-                if (!line.StartsWith("[player]   UINpcActionJobSelectPanelScript.textsJobs[]: ") || !line.Contains("Talk to ") && ++job > 0)
+                if (!line.StartsWith("[player]   UINpcActionJobSelectPanelScript.textsJobs[]: "))
                 {
+                    return null;
+                }
+                if (!line.Contains("Talk to "))
+                {
+                    job++;
                     return null;
                 }
                 return string.Join("\n", new[] { $"call UINpcActionJobSelectPanelScript.ButtonActionJob {job}", Wait(300), "show UIEventInfoPanelScript",

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -68,9 +69,7 @@ public class ReactorSaveTests : System.IDisposable
     public void AReactorsPartsStayLinkedAfterASaveAndALoad()
     {
         string[] links = Enumerable.Range(0, 3).SelectMany(i => new[] { "get_name", "GetReactor", "GetCooling", "GetConsole" }.Select(m => $"call BuildComponentReactorComponent#{i}.{m}")).ToArray();
-        string input = string.Join("\n", new[] { Wait(200), "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
-            "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234" }
-            .Concat(Enumerable.Range(0, 3).SelectMany(i => Enumerable.Range(6, 7).Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} WORK")))
+        string input = string.Join("\n", Start
             .Concat(new[] { "item 100 20 96 40 99", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower", "" })
             .Concat(new[] { (9, 99), (10, 100), (11, 98) }.SelectMany(p => new[] { $"call UIItemSelectionSlotPanelScript#{p.Item1}.ButtonActionItem", $"aim {p.Item2}.5 24 93.5", "click 0", "", "" }))
             .Concat(new[] { "call UIBuildMenuPanelScript.ButtonActionClose", Wait(2500) }).Concat(links)
@@ -99,12 +98,16 @@ public class ReactorSaveTests : System.IDisposable
     [Fact]
     public void AColonistByARadioactivePileIsPoisonedAndTreated()
     {
-        string input = string.Join("\n", new[] { Wait(200), "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
-            "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234" }
-            .Concat(Enumerable.Range(0, 3).SelectMany(i => Enumerable.Range(6, 7).Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} WORK")))
+        string input = string.Join("\n", Start
             .Concat(new[] { "npc t 0 99 24 96", "", "", "item 103 20 99 24 96", "item 120 20 97 24 96", "aim 99.5 24.5 96.5", "click 0", "" })
             .Concat(Enumerable.Repeat(Wait(100) + "\nshow UICreatureGEOverviewPanelScript", 12))) + "\n";
         string output = player.Run(2500, input);
         Assert.Contains("textJobDiscription: \"colonist_doing_medicate_poisoning_self", output);
     }
+
+    // The README's new game in a fixed world (the random state set before it), the console open,
+    // the colonists' hours from 6 to 12 at work.
+    static IEnumerable<string> Start => new[] { Wait(200), "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
+        "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234" }
+        .Concat(Enumerable.Range(0, 3).SelectMany(i => Enumerable.Range(6, 7).Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} WORK")));
 }
