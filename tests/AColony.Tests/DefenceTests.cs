@@ -37,7 +37,8 @@ public class DefenceTests : IDisposable
     // the start and built; a click on it opens its menu, whose turret part turns its hostile
     // animals off (`ButtonActionTarget 3`). An attacking pack (`aievent 56 0 0`) and raiders
     // (`aievent 27 0 0 103`) come for the colonists, kept beside the turret: it fires at the raider
-    // and never at the pack.
+    // and never at the pack, and its bullets hurt the raider while it is still out of the
+    // colonists' reach.
     [Fact]
     public void ATurretSetNotToShootHostileAnimalsLetsThePackPassAndFiresAtRaiders()
     {
@@ -46,13 +47,18 @@ public class DefenceTests : IDisposable
             "call UIItemSelectionSlotPanelScript#0.ButtonActionItem", "aim 99.5 24 96.5", "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose", Wait(500),
             "aim 99.5 24.5 96.5", "click 0", "", "call UIBuildComponentTurretPanelScript.ButtonActionTarget 3", "", "show UIBuildComponentTurretPanelScript",
             "aievent 56 0 0", "aievent 27 0 0 103" })
-            .Concat(Enumerable.Repeat(new[] { Wait(250), "npc t 0 99 24 98", "npc t 1 100 24 98", "npc t 2 98 24 98" }, 16).SelectMany(l => l))) + "\n");
+            .Concat(Enumerable.Repeat(new[] { Wait(250), "npc t 0 99 24 98", "npc t 1 100 24 98", "npc t 2 98 24 98", "call NpcMoveController#3.GetCurrentPosition", "call NpcStatusController#3.GetHealthValue01" }, 16).SelectMany(l => l))) + "\n");
         Assert.Contains("Built build_turret at (99, 24, 96)", output);
         Assert.Contains("UIBuildComponentTurretPanelScript.textNpcsHostile: \"ON\"", output);
         Assert.Contains("UIBuildComponentTurretPanelScript.textAnimalsHostile: \"OFF\"", output);
         Assert.Matches(@"AIEvent started: Animal attack .*\(56\)", output);
         Assert.Matches(@"Turret build_turret fired at .* \(Npc\)", output);
         Assert.DoesNotMatch(@"Turret build_turret fired at .* \(Animal\)", output);
+        // the raider's distance from the colonists when its health is first seen below full
+        float[] at = Regex.Matches(output, @"GetCurrentPosition returned \(([^,]*), [^,]*, ([^)]*)\).*?GetHealthValue01 returned (\S+)", RegexOptions.Singleline)
+            .Where(m => float.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture) < 1f)
+            .Select(m => Math.Abs(float.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) - 99f) + Math.Abs(float.Parse(m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture) - 98f)).ToArray();
+        Assert.True(at.Length > 0 && at[0] > 4f, string.Join(" ", at));
     }
 
     // In a new game of a fixed world with nothing built, raiders come (`aievent 27 0 0 103`, the
