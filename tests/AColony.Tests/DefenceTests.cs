@@ -61,6 +61,24 @@ public class DefenceTests : IDisposable
         Assert.True(at.Length > 0 && at[0] > 4f, string.Join(" ", at));
     }
 
+    // In a new game of a fixed world, a colonist, selected by a click, equips a bow the console put
+    // down (its order there) and, put 11 blocks from a grazing herd animal, is set to watch and to
+    // shoot animals (its panel's buttons): its arrows hurt the animal while it is still far off.
+    [Fact]
+    public void AColonistWithABowOnWatchShootsAnAnimalFromRange()
+    {
+        string output = player.Run(3400, string.Join("\n", Start().Concat(new[] { Wait(1200), "npc t 0 97 24 94", "item 131 1 97 24 95", Wait(5),
+            "aim 97.5 24 94.5", "click 0", "", "aim 97.5 24 95.5", "click 1", "", "call UINpcActionJobSelectPanelScript.ButtonActionJob 1", Wait(300),
+            "npc t 0 94 24 77", Wait(5), "aim 94.5 24 77.5", "click 0", "", "call UICreatureCSActionsPanelScript.ButtonActionSetWatchState null",
+            "call UICreatureCSActionsPanelScript.ButtonActionShootAnimals null" })
+            .Concat(Enumerable.Repeat(new[] { Wait(20), "call AnimalStatusController#0.GetAimMiddlePosition", "call AnimalStatusController#0.GetHealthValue01" }, 40).SelectMany(l => l))) + "\n");
+        // the animal's distance from the colonist when its health is first seen below full
+        float[] at = Regex.Matches(output, @"GetAimMiddlePosition returned \(([^,]*), [^,]*, ([^)]*)\).*?GetHealthValue01 returned (\S+)", RegexOptions.Singleline)
+            .Where(m => float.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture) < 1f)
+            .Select(m => Math.Abs(float.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) - 94.5f) + Math.Abs(float.Parse(m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture) - 77.5f)).ToArray();
+        Assert.True(at.Length > 0 && at[0] > 4f, string.Join(" ", at));
+    }
+
     // In a new game of a fixed world with nothing built, raiders come (`aievent 27 0 0 103`, the
     // fourth creature of the world, gathering far off at the map's corner): with no building to
     // attack, the raider walks on the colonists once the attack starts and fights them there, until
