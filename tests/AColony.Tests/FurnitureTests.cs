@@ -1,10 +1,11 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 using static ChildPlayer;
 
-// Furniture that colonists use (a dining table), in a world of its own: the player as a child
-// process (ChildPlayer).
+// Furniture that colonists use (a dining table, a bed, ...), in a world of its own: the player as
+// a child process (ChildPlayer).
 public class FurnitureTests : IDisposable
 {
     readonly ChildPlayer player = new ChildPlayer();
@@ -80,6 +81,30 @@ public class FurnitureTests : IDisposable
             "aim 103.5 24.5 96.5", "click 1", "", "show UINpcActionJobSelectPanelScript", "call UINpcActionJobSelectPanelScript.ButtonActionJob 0", Wait(600)));
         Assert.Contains("Built build_testtarget at (103, 24, 96)", output);
         Assert.Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"colonist_job_combatrange_shoot_command\"", output);
+    }
+
+    // A bed is placed from the build menu's furniture and built; a click on it opens its menu, where
+    // its type is changed (guest) and back, and it is given to the third colonist (the slot's
+    // button opens the pick-a-colonist pop-up, a click on the colonist's row links it: the menu
+    // names it). With the hours now and next set to sleep, that colonist walks to the bed and
+    // sleeps in it, and no other colonist does (unlinked, the first colonist takes it).
+    [Fact]
+    public void ABedGivenToAColonistInItsMenuIsSleptInByItAlone()
+    {
+        string output = player.Run(4800, Start(Furniture(0, "101.5 24 96.5"), Wait(1200), "aim 101.5 24.5 96.5", "click 0", "",
+            "call UIBuildComponentBedPanelScript.ButtonActionType 1", "", "show UIBuildComponentBedPanelScript", "call UIBuildComponentBedPanelScript.ButtonActionType 0",
+            "call UIBuildComponentBedPanelScript.ButtonActionSlot 0", "", "show UINpcSelectionSlotPanelScript 2", "uiclick UINpcSelectionSlotPanelScript 2", "", "show UIBuildComponentBedPanelScript",
+            string.Join("\n", Enumerable.Range(0, 3).SelectMany(i => new[] { 6, 7 }.Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} SLEEP"))),
+            string.Join("\n", Enumerable.Repeat(Wait(200) + "\n" + string.Join("\n", Enumerable.Range(0, 3).Select(n => $"call NpcMoveController#{n}.GetCurrentPosition")), 12)),
+            "aim 101.5 24.5 96.5", "click 0", "", "show UICreatureGEOverviewPanelScript"));
+        Assert.Contains("Built build_bed at (101, 24, 96)", output);
+        Assert.Contains("UIBuildComponentBedPanelScript.textType: \"GUEST\"", output);
+        string name = Regex.Match(output, "textNpcName: \"(.*)\"").Groups[1].Value;
+        Assert.Contains("UIBuildComponentBedPanelScript.textSlots: \"" + name, output);
+        string[] at = Regex.Matches(output, @"GetCurrentPosition returned (.*)").Select(m => m.Groups[1].Value.Trim()).ToArray();
+        Assert.Equal("(101.50, 24.00, 96.50)", at.Last());
+        Assert.DoesNotContain(at.Where((p, i) => i % 3 != 2), p => p == "(101.50, 24.00, 96.50)");
+        Assert.Contains("UICreatureGEOverviewPanelScript.textJobDiscription: \"colonist_doing_bed_sleep\"", output);
     }
 
     // The README's start of a fixed world, the colonists' hours from 6 to 9 at work, then the lines.
