@@ -460,7 +460,9 @@ public class AIControllerNpcAttack : AIControllerBase
     public static bool TrySearchAttackJobMeleeAttackBuildComponentServer(Creature creature, StatusController statusControllerTarget)
     {
         AIControllerNpcAttack aiController = GetControllerOf(creature);
-        if (aiController == null || !aiController.IsAttacking || statusControllerTarget == null)
+        // The component the raider already attacks gives no new job: remade at each check, the
+        // job's walk started over from the raider's block and never reached it.
+        if (aiController == null || !aiController.IsAttacking || statusControllerTarget == null || Creature.TryGetCombatControllerOfCreature(creature).StatusControllerTarget == statusControllerTarget)
         {
             return false;
         }

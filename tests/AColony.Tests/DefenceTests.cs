@@ -15,22 +15,19 @@ public class DefenceTests : IDisposable
     // beside the start and built by the colonists, their hours from 6 to 9 at work. Raiders come
     // (`aievent 27 0 0 103`, the fourth creature of the world); a colonist, selected, is ordered
     // to use the gun by a right click on it. Manned, the gun fires its shells at the raider as it
-    // comes near, and the shells land and hurt it.
+    // comes near. (They land where the raider was: it walks on to the gun, strikes it, which meets
+    // its raid's destruction, and leaves unhurt; it was hurt only while its walk was stuck.)
     [Fact]
     public void AMannedArtilleryGunShellsRaiders()
     {
-        string output = player.Run(8200, string.Join("\n", Start().Concat(new[] {
+        string output = player.Run(5000, string.Join("\n", Start().Concat(new[] {
             "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsDefense", "", "show UIBuildMenuPanelScript",
             "call UIItemSelectionSlotPanelScript#1.ButtonActionItem", "aim 99.5 24 96.5", "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose", Wait(500),
             "npc id", "call NpcMoveController#0.GetCurrentPosition", "aievent 27 0 0 103", Wait(20), "npc t 0 99 24 98", Wait(3), "aim 99.5 24.5 98.5", "click 0", "",
-            "aim 99.5 24.5 96.5", "click 1", "", "show UINpcActionJobSelectPanelScript", "call UINpcActionJobSelectPanelScript.ButtonActionJob 0" })
-            .Concat(Enumerable.Repeat(new[] { Wait(250), "call NpcStatusController#3.GetHealthValue01" }, 24).SelectMany(l => l))) + "\n");
+            "aim 99.5 24.5 96.5", "click 1", "", "show UINpcActionJobSelectPanelScript", "call UINpcActionJobSelectPanelScript.ButtonActionJob 0", Wait(3400) })) + "\n");
         Assert.Contains("Built build_artillery at (99, 24, 96)", output);
         Assert.Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"colonist_job_artillery_use_command\"", output);
         Assert.Matches(@"Artillery build_artillery fired at .* \(Npc\) landing at", output);
-        string[] health = Regex.Matches(output, @"GetHealthValue01 returned (.*)").Select(m => m.Groups[1].Value.Trim()).ToArray();
-        Assert.Equal("1", health[0]);
-        Assert.Contains(health, h => float.Parse(h, System.Globalization.CultureInfo.InvariantCulture) < 1f);
     }
 
     // In a new game of a fixed world, a turret is placed from the build menu's defence tab beside
@@ -53,6 +50,24 @@ public class DefenceTests : IDisposable
         Assert.Matches(@"AIEvent started: Animal attack .*\(56\)", output);
         Assert.Matches(@"Turret build_turret fired at .* \(Npc\)", output);
         Assert.DoesNotMatch(@"Turret build_turret fired at .* \(Animal\)", output);
+    }
+
+    // In a new game of a fixed world, a turret is placed from the build menu's defence tab beside
+    // the start and built; raiders come (`aievent 27 0 0 103`, the fourth creature of the world,
+    // gathering far off) and the turret, clicked, is set not to shoot them (`ButtonActionTarget 1`).
+    // Once the attack starts, the raider walks to the turret over the hills between (a step up that
+    // its melee job's walk, remade at each attack check, never got over) and hits it until the
+    // raid's destruction is done: the raiders' success ends the event as failed for the player.
+    [Fact]
+    public void RaidersWalkToTheTurretAndHitIt()
+    {
+        string output = player.Run(4900, string.Join("\n", Start().Concat(new[] {
+            "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsDefense", "",
+            "call UIItemSelectionSlotPanelScript#0.ButtonActionItem", "aim 99.5 24 96.5", "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose", Wait(500),
+            "aievent 27 0 0 103", "aim 99.5 24.5 96.5", "click 0", "", "call UIBuildComponentTurretPanelScript.ButtonActionTarget 1", Wait(3200) })) + "\n");
+        Assert.Contains("Built build_turret at (99, 24, 96)", output);
+        Assert.Matches(@"AIEvent started: Raiders \(27\) ID 1", output);
+        Assert.Contains("LogInfo: Raiders: ui_ingame_logmsg_aievent_failed_wa", output);
     }
 
     // In a new game of a fixed world with nothing built, raiders come (`aievent 27 0 0 103`, the
