@@ -145,13 +145,15 @@ public class AIEventInteraction : AIEvent
     }
 
     /// <summary>
-    /// The host ends the visitor's talk with its event (e.g. the trade panel was closed).
+    /// The host ends the visitor's talk with its event (e.g. the trade panel was closed). A talk
+    /// whose job ends first (the visitor's group sends it away) removes the event from the job's
+    /// own FinishJob, when the interactor no longer interacts: its job is not finished twice.
     /// </summary>
     public override void DestroyBoth(long timeStamp)
     {
         base.DestroyBoth(timeStamp);
         CreatureJobInteract job = NpcInteractor == null ? null : NpcInteractor.NpcJobController.CurrentJob as CreatureJobInteract;
-        if (NTSettings.IsServer() && job != null && job.EventID == EventID)
+        if (NTSettings.IsServer() && job != null && job.EventID == EventID && NpcInteractor.NpcInteractController.IsInteracting)
         {
             NpcJobManager.FinishJobServer(NpcInteractor, JobBase.JOB_FINISHREASON_FINISHED);
         }

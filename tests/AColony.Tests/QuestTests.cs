@@ -75,7 +75,7 @@ public class QuestTests
 
     // The first colonist put three blocks west of the visitor, selected, its orders at the visitor
     // listed (the talk is chosen from them, then the talk's second answer, the task).
-    static string[] Talk(float[] at)
+    internal static string[] Talk(float[] at)
     {
         int x = (int)Math.Floor(at[0]), y = (int)Math.Floor(at[1]), z = (int)Math.Floor(at[2]);
         return new[] { $"npc t 0 {x - 3} {y} {z}", $"goto {x} {y} {z}", Wait(3), Aim(x - 3 + 0.5f, y + 0.5f, z + 0.5f), "click 0", "",
