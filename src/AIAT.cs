@@ -615,7 +615,7 @@ public static class AIAT
 	#endregion
 
 	/// <summary>
-	/// Share of the target's buildings a destruction raid sets out to destroy.
+	/// Share of the health of the target's buildings a destruction raid sets out to destroy.
 	/// </summary>
 	private const float OBJECTIVE_DESTRUCTION_SHARE = 0.25f;
 
@@ -655,8 +655,8 @@ public static class AIAT
 	}
 
 	/// <summary>
-	/// Destruction points a raid on the player aims for: a share of the player's buildings
-	/// (each counts one point), at least 1.
+	/// Destruction points a raid on the player aims for: a share of the health of the player's
+	/// buildings (the raiders' damage to them counts, CombatManager's objective count), at least 1.
 	/// </summary>
 	public static float AIC_ObjectiveDestruction_TryCalculateDestructionValueServer(AIPlayer aiPlayerTarget)
 	{
@@ -664,12 +664,12 @@ public static class AIAT
 		{
 			return 1f;
 		}
-		int count = 0;
+		float count = 0f;
 		foreach (BuildComponent buildComponent in MainManager.BuildingManager.BuildComponentsAll)
 		{
-			if (buildComponent.NTIdentity.OwnerID == aiPlayerTarget.OwnerID)
+			if (buildComponent.NTIdentity.OwnerID == aiPlayerTarget.OwnerID && buildComponent.BuildComponentStatusController != null)
 			{
-				count++;
+				count += buildComponent.BuildComponentStatusController.MaxHealth;
 			}
 		}
 		return Mathf.Max(1f, (float)System.Math.Ceiling(count * OBJECTIVE_DESTRUCTION_SHARE));

@@ -80,18 +80,21 @@ public class DefenceTests : IDisposable
     // the start and built; raiders come (`aievent 27 0 0 103`, the fourth creature of the world,
     // gathering far off) and the turret, clicked, is set not to shoot them (`ButtonActionTarget 1`).
     // Once the attack starts, the raider walks to the turret over the hills between (a step up that
-    // its melee job's walk, remade at each attack check, never got over) and hits it until the
-    // raid's destruction is done: the raiders' success ends the event as failed for the player.
+    // its melee job's walk, remade at each attack check, never got over) and hits it: the turret's
+    // health falls.
     [Fact]
     public void RaidersWalkToTheTurretAndHitIt()
     {
-        string output = player.Run(4900, string.Join("\n", Start().Concat(new[] {
+        string output = player.Run(5000, string.Join("\n", Start().Concat(new[] {
             "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsDefense", "",
             "call UIItemSelectionSlotPanelScript#0.ButtonActionItem", "aim 99.5 24 96.5", "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose", Wait(500),
-            "aievent 27 0 0 103", "aim 99.5 24.5 96.5", "click 0", "", "call UIBuildComponentTurretPanelScript.ButtonActionTarget 1", Wait(3200) })) + "\n");
+            "aievent 27 0 0 103", "aim 99.5 24.5 96.5", "click 0", "", "call UIBuildComponentTurretPanelScript.ButtonActionTarget 1" })
+            .Concat(Enumerable.Repeat(new[] { Wait(300), "call BuildComponentStatusController#0.GetHealthValue01" }, 11).SelectMany(l => l))) + "\n");
         Assert.Contains("Built build_turret at (99, 24, 96)", output);
         Assert.Matches(@"AIEvent started: Raiders \(27\) ID 1", output);
-        Assert.Contains("LogInfo: Raiders: ui_ingame_logmsg_aievent_failed_wa", output);
+        string[] health = Regex.Matches(output, @"GetHealthValue01 returned (.*)").Select(m => m.Groups[1].Value.Trim()).ToArray();
+        Assert.Equal("1", health[0]);
+        Assert.True(float.Parse(health.Last(), System.Globalization.CultureInfo.InvariantCulture) < 1f, string.Join(" ", health));
     }
 
     // In a new game of a fixed world with nothing built, raiders come (`aievent 27 0 0 103`, the

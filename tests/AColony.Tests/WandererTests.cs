@@ -9,9 +9,9 @@ public class WandererTests
 {
     // In a new game of a fixed world, wanderers come (the console's event 32) and reach the
     // colony; a colonist put beside the first one is sent to talk to it (QuestTests.Talk) and the
-    // talk opens in the event panel. The wanderers' time ends during the talk (their event removed
-    // as its timeout removes it): the group sends the visitor away, which ends the talk, and both
-    // wanderers walk to the map's edge and leave it; none is left in the world.
+    // talk opens in the event panel. The wanderers' time (their event's four minutes) ends during
+    // the talk: the group sends the visitor away, which ends the talk, and both wanderers walk to
+    // the map's edge and leave it; none is left in the world.
     [Fact]
     public void AWandererSentAwayDuringATalkLeavesTheMap()
     {
@@ -21,7 +21,7 @@ public class WandererTests
         int job = 0;
         using (ChildPlayer player = new ChildPlayer())
         {
-            string output = player.Run(6500, new string('\n', 200) + start, line =>
+            string output = player.Run(20000, new string('\n', 200) + start, line =>
             {
                 Match at = Regex.Match(line, @"NpcMoveController\.GetCurrentPosition returned \((.*), (.*), (.*)\)");
                 if (at.Success)
@@ -39,10 +39,10 @@ public class WandererTests
                     return string.Join("\n", $"call UINpcActionJobSelectPanelScript.ButtonActionJob {job}", Wait(300), "show UIEventInfoPanelScript") + "\n" + More;
                 }
                 return !line.StartsWith("[player]   UIEventInfoPanelScript.textTitle: \"Talk - ") ? null
-                    : string.Join("\n", "call AIEventManager.NT_AIEventRemoveServer 0 TIMEOUT", Wait(3000), "npc id") + "\n";
+                    : string.Join("\n", Wait(16000), "npc id") + "\n";
             });
             Assert.Contains("AIEvent started: Talk - ", output);
-            string after = output.Substring(output.IndexOf("input: call AIEventManager.NT_AIEventRemoveServer"));
+            string after = output.Substring(output.IndexOf("UIEventInfoPanelScript.textTitle: \"Talk - "));
             Assert.Equal(2, Regex.Matches(after, " leaved the world").Count);
             Assert.DoesNotContain("[oid:102]", after.Substring(after.LastIndexOf("input: npc id")));
         }
