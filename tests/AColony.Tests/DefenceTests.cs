@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static ChildPlayer;
 
-// Defence in a world of its own (raiders come): the player as a child process (ChildPlayer).
+// Defence in a world of its own (raiders and packs come): the player as a child process (ChildPlayer).
 public class DefenceTests : IDisposable
 {
     readonly ChildPlayer player = new ChildPlayer();
@@ -95,6 +95,22 @@ public class DefenceTests : IDisposable
         string[] health = Regex.Matches(output, @"GetHealthValue01 returned (.*)").Select(m => m.Groups[1].Value.Trim()).ToArray();
         Assert.Equal("1", health[0]);
         Assert.True(float.Parse(health.Last(), System.Globalization.CultureInfo.InvariantCulture) < 1f, string.Join(" ", health));
+    }
+
+    // In a new game of a fixed world, with medicine (item 120) put down beside the start, an
+    // attacking pack (`aievent 56 0 0`) comes for the colonists and hurts the first; once the pack
+    // has gone, it treats itself with the medicine: its health is whole again and the pile (a
+    // click on it, its item panel) holds fewer. (Without the medicine it dies of its wounds.)
+    [Fact]
+    public void AColonistHurtByAPackTreatsItselfWithTheMedicineOnTheGround()
+    {
+        string output = player.Run(8000, string.Join("\n", Start().Concat(new[] { "item 120 20 97 24 94", "aievent 56 0 0" })
+            .Concat(Enumerable.Repeat(new[] { Wait(250), "call NpcStatusController#0.GetHealthValue01" }, 26).SelectMany(l => l))
+            .Concat(new[] { "aim 97.5 24 94.5", "click 0", "", "show UIItemInfoMenuPanelScript" })) + "\n");
+        float[] health = Regex.Matches(output, @"GetHealthValue01 returned (.*)").Select(m => float.Parse(m.Groups[1].Value.Trim(), System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        Assert.True(health.Min() < 0.5f && health.Last() == 1f, string.Join(" ", health));
+        Assert.Contains("UIItemInfoMenuPanelScript.textTitle: \"item_medicine\"", output);
+        Assert.True(int.Parse(Regex.Match(output, "UIItemInfoMenuPanelScript.textCountValue: \"(.*)\"").Groups[1].Value) < 20);
     }
 
     // In a new game of a fixed world with nothing built, raiders come (`aievent 27 0 0 103`, the

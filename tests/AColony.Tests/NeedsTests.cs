@@ -142,43 +142,6 @@ public class NeedsTests
         return bed;
     }
 
-    // A colonist ordered to hunt a herd animal (as the combat test orders it, after a meal of the
-    // berries put beside one) is hurt by the herd fighting back; with medicine (item 120) put
-    // beside it and the next hours work hours, it treats itself once the fight lets it: the
-    // medicine gets fewer and its injury damage goes down. Afterwards it is knocked down (`immo`,
-    // so the herd's attack ends) and brought back (`alive`) where it stood.
-    [Fact(Skip = "held back: passes alone, but in the shared game's full order since this session's merges the ordered hunt that hurts the colonist does not start (cause not found yet)")]
-    public void InjuredColonistIsMedicatedWithMedicineOnTheGround()
-    {
-        Vector3Int food = NpcManager.GetAllAliveNpcsOfOwner(NTSettings.MAIN_OWNER_ID)[0].NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
-        game.Play(2, "uc1234", $"item 110 20 {food.x} {food.y} {food.z}");
-        (Npc npc, Animal animal, int index, Vector3Int home) hunt = default;
-        CombatTests.InFreeTime(game, () => hunt = CombatTests.OrderToHunt(game));
-        CreatureStatusController status = hunt.npc.NpcStatusController;
-        Vector3Int at = hunt.npc.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
-        int medicine = Items(120) + 20;
-        var (hours, back) = StartedGame.WorkHours(3);
-        game.Play(hours.Length + 2, hours.Append($"item 120 20 {at.x} {at.y} {at.z}").ToArray());
-        try
-        {
-            // (a fall of a point or more: the damage kinds' float sum is trimmed to the health
-            // missing by a hair now and then)
-            float hurt = 0f;
-            for (int i = 0; i < 150 && status.DamageByInjury > hurt - 1f; i++)
-            {
-                hurt = status.DamageByInjury;
-                game.Play(20);
-            }
-            Assert.True(status.DamageByInjury <= hurt - 1f);
-            Assert.True(Items(120) < medicine);
-        }
-        finally
-        {
-            game.Play(32, "uc1234", "immo " + hunt.npc.NTIdentity.ID);
-            game.Play(back.Length + 4, back.Concat(new[] { "alive " + hunt.npc.NTIdentity.ID, $"npc t {hunt.index} {hunt.home.x} {hunt.home.y} {hunt.home.z}", "cam load" }).ToArray());
-        }
-    }
-
     static bool SleepsIn(Npc npc, BuildComponentBed bed) => npc.NpcJobController.CurrentJob is CreatureJobOffState job && job.IsSleep()
         && npc.NpcStatusController.BedNpcSlotCurrent?.BuildComponent == bed;
 
