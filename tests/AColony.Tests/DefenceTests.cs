@@ -51,11 +51,8 @@ public class DefenceTests : IDisposable
         Assert.Matches(@"AIEvent started: Animal attack .*\(56\)", output);
         Assert.Matches(@"Turret build_turret fired at .* \(Npc\)", output);
         Assert.DoesNotMatch(@"Turret build_turret fired at .* \(Animal\)", output);
-        // the raider's distance from the colonists when its health is first seen below full
-        float[] at = Regex.Matches(output, @"GetCurrentPosition returned \(([^,]*), [^,]*, ([^)]*)\).*?GetHealthValue01 returned (\S+)", RegexOptions.Singleline)
-            .Where(m => float.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture) < 1f)
-            .Select(m => Math.Abs(float.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) - 99f) + Math.Abs(float.Parse(m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture) - 98f)).ToArray();
-        Assert.True(at.Length > 0 && at[0] > 4f, string.Join(" ", at));
+        // (the raider's distance from the colonists)
+        Assert.True(FirstHurtAt(output, "GetCurrentPosition", 99f, 98f) > 4f);
     }
 
     // In a new game of a fixed world, a colonist, selected by a click, equips a bow the console put
@@ -69,11 +66,8 @@ public class DefenceTests : IDisposable
             "npc t 0 94 24 77", Wait(5), "aim 94.5 24 77.5", "click 0", "", "call UICreatureCSActionsPanelScript.ButtonActionSetWatchState null",
             "call UICreatureCSActionsPanelScript.ButtonActionShootAnimals null" })
             .Concat(Enumerable.Repeat(new[] { Wait(20), "call AnimalStatusController#0.GetAimMiddlePosition", "call AnimalStatusController#0.GetHealthValue01" }, 40).SelectMany(l => l))) + "\n");
-        // the animal's distance from the colonist when its health is first seen below full
-        float[] at = Regex.Matches(output, @"GetAimMiddlePosition returned \(([^,]*), [^,]*, ([^)]*)\).*?GetHealthValue01 returned (\S+)", RegexOptions.Singleline)
-            .Where(m => float.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture) < 1f)
-            .Select(m => Math.Abs(float.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) - 94.5f) + Math.Abs(float.Parse(m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture) - 77.5f)).ToArray();
-        Assert.True(at.Length > 0 && at[0] > 4f, string.Join(" ", at));
+        // (the animal's distance from the colonist)
+        Assert.True(FirstHurtAt(output, "GetAimMiddlePosition", 94.5f, 77.5f) > 4f);
     }
 
     // In a new game of a fixed world, a turret is placed from the build menu's defence tab beside
@@ -128,6 +122,13 @@ public class DefenceTests : IDisposable
         Assert.True(near.First() > 100f && near.Last() < 25f, string.Join(" ", near));
         Assert.Contains("LogInfo: Raiders: completed", output);
     }
+
+    // How far (x and z blocks) from the point a creature was, by the position call's answers each
+    // followed by its health's, when its health was first seen below full; 0 when it never was.
+    static float FirstHurtAt(string output, string call, float x, float z) => Regex.Matches(output, call + @" returned \(([^,]*), [^,]*, ([^)]*)\).*?GetHealthValue01 returned (\S+)", RegexOptions.Singleline)
+        .Where(m => Number(m.Groups[3].Value) < 1f).Select(m => Math.Abs(Number(m.Groups[1].Value) - x) + Math.Abs(Number(m.Groups[2].Value) - z)).FirstOrDefault();
+
+    static float Number(string text) => float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 
     // The README's new game in a fixed world (the random state set before it), the console open,
     // the colonists' hours from 6 to 9 at work and wood for building beside the start.
