@@ -4,7 +4,8 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static ChildPlayer;
 
-// Defence in a world of its own (raiders and packs come): the player as a child process (ChildPlayer).
+// Defence in a world of its own (raiders and packs come): the player as a child process
+// (ChildPlayer).
 public class DefenceTests : IDisposable
 {
     readonly ChildPlayer player = new ChildPlayer();
@@ -15,8 +16,8 @@ public class DefenceTests : IDisposable
     // beside the start and built by the colonists, their hours from 6 to 9 at work. Raiders come
     // (`aievent 27 0 0 103`, the fourth creature of the world); a colonist, selected, is ordered
     // to use the gun by a right click on it. Manned, the gun fires its shells at the raider as it
-    // comes near. (They land where the raider was: it walks on to the gun, strikes it, which meets
-    // its raid's destruction, and leaves unhurt; it was hurt only while its walk was stuck.)
+    // comes near, and they land. (They land where the walking raider was: it was hurt by them only
+    // while its walk was stuck.)
     [Fact]
     public void AMannedArtilleryGunShellsRaiders()
     {
@@ -86,9 +87,9 @@ public class DefenceTests : IDisposable
             .Concat(Enumerable.Repeat(new[] { Wait(300), "call BuildComponentStatusController#0.GetHealthValue01" }, 11).SelectMany(l => l))) + "\n");
         Assert.Contains("Built build_turret at (99, 24, 96)", output);
         Assert.Matches(@"AIEvent started: Raiders \(27\) ID 1", output);
-        string[] health = Regex.Matches(output, @"GetHealthValue01 returned (.*)").Select(m => m.Groups[1].Value.Trim()).ToArray();
-        Assert.Equal("1", health[0]);
-        Assert.True(float.Parse(health.Last(), System.Globalization.CultureInfo.InvariantCulture) < 1f, string.Join(" ", health));
+        float[] health = Healths(output);
+        Assert.Equal(1f, health[0]);
+        Assert.True(health.Last() < 1f, string.Join(" ", health));
     }
 
     // In a new game of a fixed world, with medicine (item 120) put down beside the start, an
@@ -101,7 +102,7 @@ public class DefenceTests : IDisposable
         string output = player.Run(8000, string.Join("\n", Start().Concat(new[] { "item 120 20 97 24 94", "aievent 56 0 0" })
             .Concat(Enumerable.Repeat(new[] { Wait(250), "call NpcStatusController#0.GetHealthValue01" }, 26).SelectMany(l => l))
             .Concat(new[] { "aim 97.5 24 94.5", "click 0", "", "show UIItemInfoMenuPanelScript" })) + "\n");
-        float[] health = Regex.Matches(output, @"GetHealthValue01 returned (.*)").Select(m => float.Parse(m.Groups[1].Value.Trim(), System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        float[] health = Healths(output);
         Assert.True(health.Min() < 0.5f && health.Last() == 1f, string.Join(" ", health));
         Assert.Contains("UIItemInfoMenuPanelScript.textTitle: \"item_medicine\"", output);
         Assert.True(int.Parse(Regex.Match(output, "UIItemInfoMenuPanelScript.textCountValue: \"(.*)\"").Groups[1].Value) < 20);
@@ -127,6 +128,9 @@ public class DefenceTests : IDisposable
     // followed by its health's, when its health was first seen below full; 0 when it never was.
     static float FirstHurtAt(string output, string call, float x, float z) => Regex.Matches(output, call + @" returned \(([^,]*), [^,]*, ([^)]*)\).*?GetHealthValue01 returned (\S+)", RegexOptions.Singleline)
         .Where(m => Number(m.Groups[3].Value) < 1f).Select(m => Math.Abs(Number(m.Groups[1].Value) - x) + Math.Abs(Number(m.Groups[2].Value) - z)).FirstOrDefault();
+
+    // The health values the calls of GetHealthValue01 answered, in order.
+    static float[] Healths(string output) => Regex.Matches(output, @"GetHealthValue01 returned (.*)").Select(m => Number(m.Groups[1].Value.Trim())).ToArray();
 
     static float Number(string text) => float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 

@@ -39,22 +39,31 @@ public class QuestTests
     // The start, the wanderers and the talk in which the quest is taken, then the lines after.
     static string Play(int frames, params string[] after)
     {
-        string start = string.Join("\n", "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
-            "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600),
-            "uc1234", "aievent 32 0", Wait(5), "call NpcQuestController#3.IsHaveQuest", "call NpcMoveController#3.GetCurrentPosition") + "\n";
-        bool giver = false;
+        string output = TalkToTheFirstWanderer(frames, new[] { Wait(5), "call NpcQuestController#3.IsHaveQuest" },
+            new[] { "call UIEventInfoOptionSlotPanelScript#1.ButtonActionSelect", Wait(5), "show UIEventInfoPanelScript" }.Concat(after).ToArray());
+        Assert.Matches(@"(?m)^\[player\] NpcQuestController\.IsHaveQuest returned True\r?$", output);
+        return output;
+    }
+
+    // A new game of a fixed world and its wanderers (the console's event 32); after the lines
+    // before, the first colonist is sent to talk to the first wanderer where it stands (Talk, its
+    // talk order chosen where the order panel lists it) and the talk's event panel is shown, then
+    // the lines after.
+    internal static string TalkToTheFirstWanderer(int frames, string[] before, params string[] after)
+    {
+        string start = string.Join("\n", new[] { "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
+            "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234", "aievent 32 0" }
+            .Concat(before).Append("call NpcMoveController#3.GetCurrentPosition")) + "\n";
         int job = 0;
         using (ChildPlayer player = new ChildPlayer())
         {
             string output = player.Run(frames, new string('\n', 200) + start, line =>
             {
-                giver |= line == "[player] NpcQuestController.IsHaveQuest returned True";
                 Match at = Regex.Match(line, @"NpcMoveController\.GetCurrentPosition returned \((.*), (.*), (.*)\)");
                 if (at.Success)
                 {
                     return string.Join("\n", Talk(at.Groups.Cast<Group>().Skip(1).Select(g => float.Parse(g.Value, CultureInfo.InvariantCulture)).ToArray())) + "\n" + ChildPlayer.More;
                 }
-                // (the talk's order chosen where the order panel lists it)
                 if (!line.StartsWith("[player]   UINpcActionJobSelectPanelScript.textsJobs[]: "))
                 {
                     return null;
@@ -64,10 +73,8 @@ public class QuestTests
                     job++;
                     return null;
                 }
-                return string.Join("\n", new[] { $"call UINpcActionJobSelectPanelScript.ButtonActionJob {job}", Wait(300), "show UIEventInfoPanelScript",
-                    "call UIEventInfoOptionSlotPanelScript#1.ButtonActionSelect", Wait(5), "show UIEventInfoPanelScript" }.Concat(after)) + "\n";
+                return string.Join("\n", new[] { $"call UINpcActionJobSelectPanelScript.ButtonActionJob {job}", Wait(300), "show UIEventInfoPanelScript" }.Concat(after)) + "\n";
             });
-            Assert.True(giver, output);
             Assert.Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"Talk to ", output);
             return output;
         }
@@ -75,7 +82,7 @@ public class QuestTests
 
     // The first colonist put three blocks west of the visitor, selected, its orders at the visitor
     // listed (the talk is chosen from them, then the talk's second answer, the task).
-    internal static string[] Talk(float[] at)
+    static string[] Talk(float[] at)
     {
         int x = (int)Math.Floor(at[0]), y = (int)Math.Floor(at[1]), z = (int)Math.Floor(at[2]);
         return new[] { $"npc t 0 {x - 3} {y} {z}", $"goto {x} {y} {z}", Wait(3), Aim(x - 3 + 0.5f, y + 0.5f, z + 0.5f), "click 0", "",
