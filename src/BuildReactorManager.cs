@@ -151,8 +151,8 @@ public static class BuildReactorManager
     }
 
     /// <summary>
-    /// Finds unlinked reactors next to any connector block of this component, in four directions.
-    /// Each reactor appears at most once.
+    /// Finds unlinked reactors next to any connector block of this component, in four directions;
+    /// for a reactor, the unlinked parts next to it. Each appears at most once.
     /// </summary>
     public static List<BuildComponent> GetReactorsToConnectList(BuildComponentReactorComponent buildComponent)
     {
@@ -173,7 +173,7 @@ public static class BuildReactorManager
                 // A cast is used because any entry found as BuildComponentReactorComponent is
                 // expected to carry this item type.
                 ItemBuildComponentReactorComponent ibcf = (ItemBuildComponentReactorComponent)bcfinfo.ItemBuildComponent;
-                if (ibcf.PSIBuildComponentReactorComponent.ComponentType != COMPONENT_TYPE.REACTOR)
+                if ((ibcf.PSIBuildComponentReactorComponent.ComponentType == COMPONENT_TYPE.REACTOR) == (buildComponent.GetReactor() == buildComponent))
                 {
                     continue;
                 }

@@ -677,7 +677,8 @@ public class BuildingManager : MonoBehaviour
     /// block and rotation, for the same owner; the blueprint is removed. The component blocks its
     /// footprint and runs its kind's own init. A move's blueprint takes the place of the component
     /// moved, which goes, and keeps its settings. The clients build it too, under the same id. The
-    /// builder (none for a loaded one) gains its construction skill value.
+    /// builder (none for a loaded one) gains its construction skill value. A reactor part asks to be
+    /// linked with the other parts of its plant beside it (a loaded one is linked by the load).
     /// </summary>
     public BuildComponent BuildBuildComponentServer(BuildComponentPre buildComponentPre, Npc npc = null)
     {
@@ -686,11 +687,13 @@ public class BuildingManager : MonoBehaviour
         BuildComponent buildComponent = BuildBuildComponent(buildComponentPre, ref ntIdentityID);
         NTS_NTIdentity ntsNTIdentity = new NTS_NTIdentity { ID = ntIdentityID, OwnerID = buildComponent.NTIdentity.OwnerID };
         MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildBuildComponentServer(new NTS_BuildBuildComponent { TimeStamp = NTTimeManager.NTTimeGame, NTIdentidyIDsPre = new int[] { ntIdentityIDPre }, NTS_NTIdentities = new NTS_NTIdentity[] { ntsNTIdentity }, NTS_NpcSkillSyncInfo = NpcAttributeManager.ASV_Construction(npc, buildComponent.ItemBuildComponent.PSIBuildInfo.SkillValue) });
-        if (buildComponent is BuildComponentReactorComponent)
+        if (buildComponent is BuildComponentReactorComponent && NTSettings.IS_SCENE_LOADED)
         {
-            foreach (BuildComponent reactor in new List<BuildComponent>(BuildReactorManager.GetReactorsToConnectList((BuildComponentReactorComponent)buildComponent)))
+            foreach (BuildComponentReactorComponent reactor in new List<BuildComponent>(BuildReactorManager.GetReactorsToConnectList((BuildComponentReactorComponent)buildComponent)))
             {
-                BuildReactorManager.NTSendBuildComponentReactorComponentConnectClient(buildComponent, reactor);
+                // A new reactor links with the parts beside it: the part is named first, as for a new part.
+                bool isReactor = reactor.GetReactor() == reactor;
+                BuildReactorManager.NTSendBuildComponentReactorComponentConnectClient(isReactor ? buildComponent : reactor, isReactor ? reactor : buildComponent);
             }
         }
         if (buildComponent.ItemBuildComponent is ItemBuildComponentGatheringPoint)

@@ -12,21 +12,21 @@ public class ReactorTests
 
     public ReactorTests(ChangedGame changed) => game = changed.Game;
 
-    // From the build menu's power tab a reactor is placed and built, then a cooling unit and a
-    // console on either side of it: once built, each asks to be linked with the reactor beside it
-    // and the three know each other.
+    // From the build menu's power tab a cooling unit and a console are placed and built, then a
+    // reactor between them: once built, it asks to be linked with the parts beside it and the
+    // three know each other.
     [Fact]
     public void CoolingAndConsoleBuiltBesideAReactorAreLinkedToIt()
     {
         TerrainBlock first = BuildTests.FreeGround(5, 3);
         Vector3Int at = first.TerrainBlockIndex;
         TerrainBlock console = first, reactorAt = BuildTests.Ground(at.x + 1, at.z), cooling = BuildTests.Ground(at.x + 2, at.z);
+        Place(("build_reactor_cooling", cooling), ("build_reactor_console", console));
+        BuildTests.PlayWorkHours(game, 3, BuildTests.FreeGround(8), () => At(cooling) != null && At(console) != null);
         Place(("build_reactor", reactorAt));
         BuildTests.PlayWorkHours(game, 3, BuildTests.FreeGround(8), () => At(reactorAt) != null);
         BuildComponentReactorComponent reactor = At(reactorAt);
         Assert.NotNull(reactor);
-        Place(("build_reactor_cooling", cooling), ("build_reactor_console", console));
-        BuildTests.PlayWorkHours(game, 3, BuildTests.FreeGround(8), () => At(cooling) != null && At(console) != null);
         game.Play(3);
         Assert.Same(reactor, At(cooling).GetReactor());
         Assert.Same(reactor, At(console).GetReactor());
@@ -62,31 +62,32 @@ public class ReactorSaveTests : System.IDisposable
     public void Dispose() => player.Dispose();
 
     // In a new game of a fixed world, a reactor, its cooling east of it and its console west are
-    // placed from the power tab and built (hours 6-12 at work, wood by the console); each knows the
-    // other two. The game is saved from the settings page, left for the main menu and loaded from
-    // it: the three parts come back and still know each other.
+    // placed from the power tab and built (hours 6-12 at work, wood by the console), and three blocks
+    // south another reactor and its console; each knows the others of its set. The game is saved
+    // from the settings page, left for the main menu and loaded from it: the parts come back and
+    // still know their own set only (the second has no cooling).
     [Fact]
     public void AReactorsPartsStayLinkedAfterASaveAndALoad()
     {
-        string[] links = Enumerable.Range(0, 3).SelectMany(i => new[] { "get_name", "GetReactor", "GetCooling", "GetConsole" }.Select(m => $"call BuildComponentReactorComponent#{i}.{m}")).ToArray();
+        string[] links = Enumerable.Range(0, 5).SelectMany(i => new[] { "get_name", "GetReactor", "GetCooling", "GetConsole" }.Select(m => $"call BuildComponentReactorComponent#{i}.{m}")).ToArray();
         string input = string.Join("\n", Start
             .Concat(new[] { "item 100 20 96 40 99", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsPower", "" })
-            .Concat(new[] { (9, 99), (10, 100), (11, 98) }.SelectMany(p => new[] { $"call UIItemSelectionSlotPanelScript#{p.Item1}.ButtonActionItem", $"aim {p.Item2}.5 24 93.5", "click 0", "", "" }))
+            .Concat(new[] { (9, 99, 93), (10, 100, 93), (11, 98, 93), (9, 99, 90), (11, 98, 90) }.SelectMany(p => new[] { $"call UIItemSelectionSlotPanelScript#{p.Item1}.ButtonActionItem", $"aim {p.Item2}.5 24 {p.Item3}.5", "click 0", "", "" }))
             .Concat(new[] { "call UIBuildMenuPanelScript.ButtonActionClose", Wait(2500) }).Concat(links)
             .Concat(new[] { "key Escape", "call UITopSettingsPanelScript.ButtonActionSaveGame", "call SaveAndLoadManager.TryCreateSaveName \"Reactor Day\"", "call UISaveLoadPanelScript.ButtonActionInputFieldSaveName",
                 "call UISaveLoadPanelScript.ButtonActionSave", "", "key Escape", "", "call UITopSettingsPanelScript.ButtonActionExitToMainMenu", Wait(100),
                 "call UIMainPanelScript.ButtonActionLoadGame", "", "call UISaveLoadSlotPanelScript#1.ButtonActionSelect", "", "", "call UINetworkReadyPanelScript#2.ButtonActionReady", Wait(400) })
             .Concat(links)) + "\n";
         string output = player.Run(4400, input);
-        Assert.Contains("Load build components: 3, blueprints 0, reactor components 3", output);
+        Assert.Contains("Load build components: 5, blueprints 0, reactor components 5", output);
         // (the player's lines before the load and after it; the game's log follows them)
         string[] parts = output.Split("[player] frame count reached")[0].Split("input: call UIMainPanelScript.ButtonActionLoadGame");
         Assert.Equal(2, parts.Length);
         foreach (string part in parts)
         {
-            Assert.Equal(3, part.Split("GetReactor returned build_reactor(Clone)").Length - 1);
+            Assert.Equal(5, part.Split("GetReactor returned build_reactor(Clone)").Length - 1);
             Assert.Equal(3, part.Split("GetCooling returned build_reactor_cooling(Clone)").Length - 1);
-            Assert.Equal(3, part.Split("GetConsole returned build_reactor_console(Clone)").Length - 1);
+            Assert.Equal(5, part.Split("GetConsole returned build_reactor_console(Clone)").Length - 1);
         }
     }
 
