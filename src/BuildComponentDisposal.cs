@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Disposal (e.g. a corpse pit): special items such as bodies are put into its slots and decay
-/// there DecayMultiplier times faster. Each slot remembers when its item came in, so the item's
-/// decay can be worked out at any time. The owner chooses per item kind whether it may be put in
+/// Disposal (e.g. a corpse pit): a body carried in is destroyed (NTDestroyItemServer); special
+/// items put into its slots otherwise decay there DecayMultiplier times faster. Each slot remembers
+/// when its item came in, so the item's decay can be worked out at any time. The owner chooses per item kind whether it may be put in
 /// (IsValids) and below which value it is taken (UnderValues).
 /// </summary>
 public class BuildComponentDisposal : BuildComponent
@@ -70,6 +70,32 @@ public class BuildComponentDisposal : BuildComponent
         this.BCI.BCItemSlots[index].SetNull();
         this.timeStampsAdded.Remove(index);
         OnRemoveItem(itemUnit, nts.TimeStamp);
+    }
+
+    /// <summary>
+    /// Server: the body put in is destroyed, on the clients too.
+    /// </summary>
+    public void NTDestroyItemServer(int index)
+    {
+        NTS_BuildComponentDisposalDestroyItem nts = new NTS_BuildComponentDisposalDestroyItem { TimeStamp = NTTimeManager.NTTimeGame, NTIdentityIDBuildComponent = this.NTIdentity.ID, Index = index };
+        NTDestroyItem(nts);
+        MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildComponentDisposalDestroyItemServer(nts);
+    }
+
+    /// <summary>
+    /// The slot is emptied and the creature it held (a body) is destroyed.
+    /// </summary>
+    public void NTDestroyItem(NTS_BuildComponentDisposalDestroyItem nts)
+    {
+        Creature creature = this.BCI.BCItemSlots[nts.Index].ItemUnit.ReferencedObject as Creature;
+        this.BCI.BCItemSlots[nts.Index].SetNull();
+        this.timeStampsAdded.Remove(nts.Index);
+        if (creature != null)
+        {
+            Log.Writeln(Log.INFO, "Disposed " + creature.CreatureControlInfo.GetFullName() + " in " + this.ItemBuildComponent.PSIItem.Title + " at " + this.TerrainBlock.TerrainBlockIndex);
+            MainManager.NpcManager.DestroyCreature(creature, nts.TimeStamp);
+        }
+        PlayerBuildComponentController.TryReInitBuildComponent(this);
     }
 
     public void NTStateUpdateFromNTS(NTS_StateUpdateBuildComponentDisposal nts)

@@ -314,6 +314,15 @@ public class CreatureStatusController : StatusController
 	}
 
 	/// <summary>
+	/// Server: the body decomposes, on the clients too.
+	/// </summary>
+	public void SetDecomposingServer()
+	{
+		this.SetDecomposing(true);
+		MainManager.NetworkMainManager.NetworkStatusManager.SendSEDecayUpdateServer(new NTS_SEDecayUpdate { TimeStamp = NTTimeManager.NTTimeGame, NTIdentityIDObject = this.GetNTIdentity().ID, IsDecomposing = true });
+	}
+
+	/// <summary>
 	/// True when the creature has the cannibal trait; only colonists have traits.
 	/// </summary>
 	public bool IsCannibal()

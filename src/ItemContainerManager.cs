@@ -144,6 +144,12 @@ public class ItemContainerManager : MonoBehaviour
             {
                 itemContainersToDestroy.Add(itemContainer);
             }
+            // a body whose decay reached its decompose stage decomposes (the disposal's job takes it)
+            CreatureStatusController statusController = Creature.TryGetStatusControllerOfCreature(itemContainer.ItemSlot.ItemUnit.ReferencedObject);
+            if (statusController != null && statusController.IsDead() && !statusController.IsDecomposing() && itemContainer.GetCurrentPSIDecayInfo().DecayRotType == DECAY_ROT_TYPE.DECOMPOSE)
+            {
+                statusController.SetDecomposingServer();
+            }
         }
         foreach (ItemContainer itemContainer in itemContainersToDestroy)
         {

@@ -379,6 +379,30 @@ public class NetworkBuildComponentManager : MonoBehaviour
 
     #endregion Grave
 
+    #region Disposal
+
+    /// <summary>
+    /// Server: a disposal destroyed the item in a slot (NTDestroyItemServer applied it).
+    /// </summary>
+    public void SendBuildComponentDisposalDestroyItemServer(NTS_BuildComponentDisposalDestroyItem nts)
+    {
+        NetworkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_BuildComponentDisposalDestroyItem { SequenzID = NTSequenzedController.CreateSequenzID(), NTS_BuildComponentDisposalDestroyItem = nts });
+    }
+
+    public void OnNTMS_BuildComponentDisposalDestroyItem(NTMS_BuildComponentDisposalDestroyItem ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_BuildComponentDisposalDestroyItemAction);
+    }
+
+    private void OnNTMS_BuildComponentDisposalDestroyItemAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        NTS_BuildComponentDisposalDestroyItem nts = ((NTMS_BuildComponentDisposalDestroyItem)msg).NTS_BuildComponentDisposalDestroyItem;
+        GetBuildComponent<BuildComponentDisposal>(nts.NTIdentityIDBuildComponent)?.NTDestroyItem(nts);
+    }
+
+    #endregion Disposal
+
     #region Craft
 
     /// <summary>

@@ -143,6 +143,30 @@ public class NetworkStatusManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Server: a body's decay reached its decompose stage.
+    /// </summary>
+    public void SendSEDecayUpdateServer(NTS_SEDecayUpdate nts)
+    {
+        NetworkMsgManager.SendMsgToAllClientsExceptMain(new NTMS_SEDecayUpdate { SequenzID = NTSequenzedController.CreateSequenzID(), NTS_SEDecayUpdate = nts });
+    }
+
+    public void OnNTMS_SEDecayUpdate(NTMS_SEDecayUpdate ntMsg, NTMsgInfo msgInfo)
+    {
+        NTSequenzedController.Execute(ntMsg.SequenzID, ntMsg, msgInfo, OnNTMS_SEDecayUpdateAction);
+    }
+
+    private void OnNTMS_SEDecayUpdateAction(NTMessageBase msg, NTMsgInfo msgInfo)
+    {
+        NetworkMsgManager.PrintMsgLogClient(msgInfo);
+        NTS_SEDecayUpdate nts = ((NTMS_SEDecayUpdate)msg).NTS_SEDecayUpdate;
+        CreatureStatusController statusController = Creature.TryGetStatusControllerOfCreature(NTIdentityManager.GetObjectAs<Creature>(nts.NTIdentityIDObject));
+        if (statusController != null)
+        {
+            statusController.SetDecomposing(nts.IsDecomposing);
+        }
+    }
+
+    /// <summary>
     /// Server: a doctor treated a patient.
     /// </summary>
     public void SendSEMedicateServer(NTS_SEMedicate nts)

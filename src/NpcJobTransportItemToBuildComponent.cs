@@ -6,8 +6,8 @@ using UnityEngine;
 /// collector, walks to the component and puts them in, by type: repair material into the repair
 /// slot (BCR), a downed colonist into a bed (laid in it immobilized), everything else (craft
 /// ingredients, fuel, bodies for a grave, waste, space program parts, shells) into the component's
-/// item slot (BCI; items that carry an object, like bodies, as special items, but a body for a
-/// butcher table as it is, which the table butchers).
+/// item slot (BCI; items that carry an object, like bodies, as special items, which a disposal
+/// destroys, but a body for a butcher table as it is, which the table butchers).
 /// </summary>
 public class NpcJobTransportItemToBuildComponent : CreatureJob
 {
@@ -186,6 +186,10 @@ public class NpcJobTransportItemToBuildComponent : CreatureJob
 		else if (itemUnit.ReferencedObject != null && !(this.BuildComponent is BuildComponentCraft))
 		{
 			this.BuildComponent.BCI.NTAddItemSpecialServer(this.SlotIndex, ref itemUnit);
+			if (this.Type == TYPE.DISPOSAL)
+			{
+				((BuildComponentDisposal)this.BuildComponent).NTDestroyItemServer(this.SlotIndex);
+			}
 		}
 		else
 		{
@@ -648,7 +652,7 @@ public class NpcJobTransportItemToBuildComponent : CreatureJob
 	}
 
 	/// <summary>
-	/// Server: decaying bodies of the owner's land go into a disposal, nearest first.
+	/// Server: decomposing bodies (colonists' and animals') of the owner go into a disposal, nearest first.
 	/// </summary>
 	public static JobSelectInfo SearchNpcJobDisposal(Npc npc)
 	{
@@ -657,7 +661,7 @@ public class NpcJobTransportItemToBuildComponent : CreatureJob
 		{
 			return JobSelectInfo.Null();
 		}
-		List<ItemContainer> itemContainers = new List<ItemContainer>(MainManager.ItemContainerManager.CreateSortedItemContainerListOfItemsIC(terrainBlock, ItemDataBase.GetAnimalItemListSL(), npc.NTIdentity.OwnerID, ItemContainerManager.ICValidFunctionAll));
+		List<ItemContainer> itemContainers = new List<ItemContainer>(MainManager.ItemContainerManager.CreateSortedItemContainerListOfItemsIC(terrainBlock, ItemDataBase.GetResourceItemListSL(ItemFunctions.ITEM_RESOURCE_TYPE.CORPSE), npc.NTIdentity.OwnerID, ItemContainerManager.ICValidFunctionAll));
 		foreach (ItemContainer itemContainer in itemContainers)
 		{
 			if (itemContainer.IsLocked() || !itemContainer.ItemSlot.ItemUnit.IsDecomposing())
@@ -887,7 +891,8 @@ public class NpcJobTransportItemToBuildComponent : CreatureJob
 	//
 
 	/// <summary>
-	/// The player's orders with a creature: a downed colonist into a bed, a dead one into its grave.
+	/// The player's orders with a creature: a downed colonist into a bed (a dead one's grave and
+	/// disposal are its body's pile's orders).
 	/// </summary>
 	public static List<JobSelectInfo> CreateJobSelectInfos(Npc npc, StatusController statusController)
 	{
@@ -901,15 +906,6 @@ public class NpcJobTransportItemToBuildComponent : CreatureJob
 		if (!jobSelectInfo.IsNull)
 		{
 			result.Add(jobSelectInfo);
-		}
-		ItemContainer itemContainer = MainManager.ItemContainerManager.GetItemContainerWithSpecialItem(npcTarget);
-		if (npcTarget.NpcStatusController.IsDead() && itemContainer != null)
-		{
-			jobSelectInfo = CreateJobSelectInfoGraveDirectJob(npc, itemContainer);
-			if (!jobSelectInfo.IsNull)
-			{
-				result.Add(jobSelectInfo);
-			}
 		}
 		return result;
 	}

@@ -205,8 +205,10 @@ public class PlayerInteractController : MonoBehaviour
         }
         Creature creature = GetCreatureHit(hit);
         BuildComponent buildComponent = GetBuildComponentHit(hit) as BuildComponent;
+        // a dead creature is its body's pile: the orders of the pile's block (the disposal, the grave)
+        ItemContainer body = creature != null && Creature.TryGetStatusControllerOfCreature(creature).IsDead() ? MainManager.ItemContainerManager.GetItemContainerWithSpecialItem(creature) : null;
         // in combat a building is a target as a creature is (a test target to train at)
-        MainManager.NpcJobManager.ReInitNpcJobsSelectInfo(npc, MainManager.TerrainManager.IsHitTerrainBlockOnChunk(hit),
+        MainManager.NpcJobManager.ReInitNpcJobsSelectInfo(npc, body != null ? body.TerrainBlock : MainManager.TerrainManager.IsHitTerrainBlockOnChunk(hit),
             creature != null && creature != npc ? Creature.TryGetStatusControllerOfCreature(creature) : npc.CreatureCombatController.IsInCombatState && buildComponent != null ? buildComponent.BuildComponentStatusController : null,
             buildComponent, BuildComponentPre.IsHitBuildComponentPre(hit), TerrainTree.IsHitTerrainTree(hit.collider));
     }

@@ -163,8 +163,8 @@ namespace PlayerStandIn
         // and the parts that lie outside the component in the scene (the parents a panel is moved under)
         static readonly string[] s_OuterParts = { "UITopSettingsPanelScript.parentIngame", "UITopSettingsPanelScript.parentMainMenu" };
         // and the serializable objects the code makes itself that a prefab fills (a craft table's
-        // or a reactor's item slots, a bed's renderers, a grave's slot, an artillery gun's shells, a picture's renderer, the sun's light)
-        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentReactorComponent.BCI", "BuildComponentGrave.BCI", "BuildComponentArtillery.BCI", "BuildComponentResourceBurner.BCI", "BuildComponentOnWall.PictureController", "WeatherManager.SunManager", "BuildComponentSpaceProgram.SPNpcsInfoAll" };
+        // or a reactor's item slots, a bed's renderers, a grave's or a disposal's slot, an artillery gun's shells, a picture's renderer, the sun's light)
+        static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentReactorComponent.BCI", "BuildComponentGrave.BCI", "BuildComponentDisposal.BCI", "BuildComponentArtillery.BCI", "BuildComponentResourceBurner.BCI", "BuildComponentOnWall.PictureController", "WeatherManager.SunManager", "BuildComponentSpaceProgram.SPNpcsInfoAll" };
         // and the entries a prefab's list holds (a blueprint's footprint: its own block over the
         // ground, built and used from the ground in front of it)
         static readonly Dictionary<string, object[]> s_ListValues = new Dictionary<string, object[]>

@@ -107,6 +107,29 @@ public class FurnitureTests : IDisposable
         Assert.Contains("UICreatureGEOverviewPanelScript.textJobDiscription: \"colonist_doing_bed_sleep\"", output);
     }
 
+    // A disposal is placed from the build menu's furniture and built; the console kills the first
+    // and the third colonist (the last objects made before the start's wood pile), their bodies
+    // side by side. The second, selected by a click, lists its orders with a right click over the
+    // first one's body: its disposal order has it carry the body into the disposal, which destroys
+    // it. The other body, left lying, decomposes (two minutes after death, its data's first decay
+    // stage) and the colonist at work carries it to the disposal on its own.
+    [Fact]
+    public void BodiesAreCarriedIntoTheDisposalWhichDestroysThem()
+    {
+        int last = -1;
+        string output = player.Run(2700, Start("call NTIdentityManager.GetNTIdentityID_SERVER"), line => !line.StartsWith("[player] NTIdentityManager.GetNTIdentityID_SERVER returned ") ? null
+            : string.Join("\n", Furniture(5, "101.5 24 92.5"), Wait(900), "npc t 2 97 24 95", "npc t 0 99 24 95", "", "kill " + (last = int.Parse(line.Split(' ').Last()) - 2),
+                "kill " + (last - 2), "npc id", Wait(30), "npc t 1 97 24 94", Wait(5), "aim 97.5 24 94.5", "click 0", "", "aim 99.5 24 95.5", "click 1", "",
+                "show UINpcActionJobSelectPanelScript", "call UINpcActionJobSelectPanelScript.ButtonActionJob 1", Wait(600)) + "\n");
+        Assert.Contains("Built build_disposal at (101, 24, 92)", output);
+        Assert.Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"colonist_job_transport_tobc_command\"", output);
+        string[] names = new[] { last - 2, last }.Select(id => Regex.Match(output, @"\[INFO\] (.*) \[id: " + id + @"\]").Groups[1].Value).ToArray();
+        int ordered = output.IndexOf("Disposed " + names[0] + " in build_disposal at (101, 24, 92)");
+        Assert.True(ordered > 0);
+        Assert.True(output.IndexOf("Disposed " + names[1] + " in build_disposal at (101, 24, 92)") > ordered);
+        Assert.All(names, name => Assert.Contains("Npc destroyed " + name, output));
+    }
+
     // The README's start of a fixed world, the colonists' hours from 6 to 9 at work, then the lines.
     static string Start(params string[] lines) => string.Join("\n", new[] { Wait(200), "call UnityEngine.Random.InitState 7", "call UIMainPanelScript.ButtonActionNewGame", Wait(250),
         "call UINewGameScenarioPanelScript.SelectColonists 0", "call UINewGamePanelScript.ButtonActionReady", Wait(600), "uc1234" }
