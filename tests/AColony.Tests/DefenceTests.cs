@@ -111,13 +111,15 @@ public class DefenceTests : IDisposable
     // In a new game of a fixed world with nothing built, raiders come (`aievent 27 0 0 103`, the
     // fourth creature of the world, gathering far off at the map's corner): with no building to
     // attack, the raider walks on the colonists once the attack starts and fights them there, until
-    // it falls.
+    // it falls. Its club's blows hurt them.
     [Fact]
     public void RaidersWithNoBuildingToAttackComeForTheColonists()
     {
         string output = player.Run(6500, string.Join("\n", Start().Concat(new[] { "aievent 27 0 0 103" })
-            .Concat(Enumerable.Repeat(new[] { Wait(250), "call NpcMoveController#3.GetCurrentPosition" }, 21).SelectMany(l => l))) + "\n");
+            .Concat(Enumerable.Repeat(new[] { Wait(250), "call NpcMoveController#3.GetCurrentPosition", "call NpcStatusController#0.GetHealthValue01",
+                "call NpcStatusController#1.GetHealthValue01", "call NpcStatusController#2.GetHealthValue01" }, 21).SelectMany(l => l))) + "\n");
         Assert.Matches(@"AIEvent started: Raiders \(27\) ID 1", output);
+        Assert.True(Healths(output).Min() < 1f, string.Join(" ", Healths(output)));
         float[] near = Regex.Matches(output, @"NpcMoveController\.GetCurrentPosition returned \((.*), (.*), (.*)\)")
             .Select(m => Math.Abs(float.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) - 96f) + Math.Abs(float.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture) - 92f)).ToArray();
         Assert.True(near.First() > 100f && near.Last() < 25f, string.Join(" ", near));
