@@ -178,6 +178,7 @@ public class PlayerInteractController : MonoBehaviour
         }
         else if (buildComponentPre != null)
         {
+            player.PlayerBuildComponentController.CurrentBuildComponent = buildComponentPre;
             player.PlayerBuildComponentController.CurrentBuildComponentPre = buildComponentPre;
             PlayerBuildComponentController.TryReInitBuildComponentOpen(buildComponentPre);
         }
@@ -185,6 +186,7 @@ public class PlayerInteractController : MonoBehaviour
         {
             player.PlayerBuildComponentController.CurrentBuildComponent = buildComponent;
             player.PlayerBuildComponentController.CurrentBuildComponentCraft = buildComponent as BuildComponentCraft;
+            player.PlayerBuildComponentController.CurrentBuildComponentPre = buildComponent as BuildComponentPre;
             PlayerBuildComponentController.TryReInitBuildComponentOpen(buildComponent);
         }
         else if (hit.collider != null)
