@@ -43,9 +43,10 @@ public class BuildComponentDoor : BuildComponent
     }
 
     /// <summary>
-    /// The nodes walked on through the door are those of the blocks under its blocks.
+    /// The nodes walked on through the door are those of the blocks under its blocks (set again
+    /// whenever the navigation grid is built).
     /// </summary>
-    private void ApplyTPNLToTerrainNavLevels(uint tpnl)
+    public void ApplyTPNLToTerrainNavLevels(uint tpnl)
     {
         if (this.TerrainBlock != null)
         {

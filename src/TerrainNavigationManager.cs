@@ -68,12 +68,16 @@ public static class TerrainNavigationManager
         {
             CreateLinks(terrainNavLevel);
         }
+        foreach (BuildComponentDoor buildComponentDoor in MainManager.BuildingManager.BuildComponentsDoor)
+        {
+            buildComponentDoor.ApplyTPNLToTerrainNavLevels(buildComponentDoor.TPNL);
+        }
 
         CreateHighLevels();
     }
 
     /// <summary>
-    /// Walkable, and the blocks a creature's body fills above it are air.
+    /// Walkable, and the blocks a creature's body fills above it are air and not blocked.
     /// </summary>
     private static bool IsStandable(TerrainBlock terrainBlock)
     {
@@ -86,7 +90,7 @@ public static class TerrainNavigationManager
 
     /// <summary>
     /// True when the blocks from yFrom to yTo above the index (both inclusive) are air or above
-    /// the top of the world.
+    /// the top of the world, and none is blocked for walking.
     /// </summary>
     private static bool IsFree(Vector3Int index, int yFrom, int yTo)
     {
@@ -94,12 +98,23 @@ public static class TerrainNavigationManager
         {
             // Above the top of the world there is no block, which counts as air.
             TerrainBlock terrainBlock = TF.GetTerrainBlockAtIndex(new Vector3Int(index.x, index.y + y, index.z));
-            if (terrainBlock != null && terrainBlock.IsActive)
+            if (terrainBlock != null && (terrainBlock.IsActive || IsBlockedForWalking(terrainBlock)))
             {
                 return false;
             }
         }
         return true;
+    }
+
+    /// <summary>
+    /// A built wall or fence piece marked the block blocked (an item pile marks its block too but is
+    /// walked over, and a bed or a gathering point is walked into); a door's block is walked through.
+    /// </summary>
+    private static bool IsBlockedForWalking(TerrainBlock terrainBlock)
+    {
+        TerrainBlockInfoDataBase dataBase = MainManager.TerrainBlockInfoDataBase;
+        return dataBase.IsBlockedTerrainBlock(terrainBlock) && (dataBase.GetEntryAsType<BuildComponentConstructionWall>(terrainBlock) != null || dataBase.GetEntryAsType<BuildComponentFence>(terrainBlock) != null)
+            && dataBase.GetEntryAsType<BuildComponentDoor>(terrainBlock) == null;
     }
 
     /// <summary>

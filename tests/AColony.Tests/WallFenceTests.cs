@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 using static ChildPlayer;
 
@@ -28,19 +29,23 @@ public class WallFenceTests : IDisposable
     // A fence line is drawn from the build menu's doors tab (the fence, found by its title: the
     // item the loader makes from the fence template and the fence material) and a fence door
     // placed by a click between its ends; the colonists build the fences and the door (their inits
-    // join them to their neighbours). A colonist in front of the door, selected by a click, is
-    // ordered to the block behind it: it passes the door.
+    // join them to their neighbours). A colonist in front of a fence piece, selected by a click, is
+    // ordered to the block behind it: it walks around the line, never through a piece (its place
+    // read every other frame); put in front of the door and ordered behind it, it passes the door.
     [Fact]
     public void AFenceLineWithADoorIsBuiltAndTheDoorPassesAColonist()
     {
-        string output = Run(2900, Start(), "build_fence", slot => Tab("Doors", slot, "101.5 24 91.5", "102.5 24 91.5") + "\n" + Tab("Doors", slot + 1, "103.5 24 91.5", "103.5 24 91.5") + "\n" + Wait(1400)
-            + string.Join("\n", "call BuildComponentFenceDoor.RecalculateMesh", "npc t 0 103 24 89", Wait(5), "aim 103.5 24 89.5", "click 0", "", "aim 103.5 24 93.5", "click 1", "", "call UINpcActionJobSelectPanelScript.ButtonActionJob 0", Wait(200),
+        string output = Run(3200, Start(), "build_fence", slot => Tab("Doors", slot, "101.5 24 91.5", "102.5 24 91.5") + "\n" + Tab("Doors", slot + 1, "103.5 24 91.5", "103.5 24 91.5") + "\n" + Wait(1400)
+            + string.Join("\n", "call BuildComponentFenceDoor.RecalculateMesh", "npc t 0 101 24 89", Wait(5), "aim 101.5 24 89.5", "click 0", "", "aim 101.5 24 93.5", "click 1", "", "call UINpcActionJobSelectPanelScript.ButtonActionJob 0",
+                string.Concat(Enumerable.Repeat("call NpcMoveController#0.GetCurrentPosition\n\n", 100)) + "npc t 0 103 24 89", Wait(5), "aim 103.5 24 93.5", "click 1", "", "call UINpcActionJobSelectPanelScript.ButtonActionJob 0", Wait(200),
                 "call NpcMoveController#0.GetCurrentPosition") + "\n", "Doors");
         Assert.Contains("Blueprint build_fence placed at (102, 24, 91) of owner 0", output);
         Assert.Contains("Built build_fence at (101, 24, 91)", output);
         Assert.Contains("Built build_fence at (102, 24, 91)", output);
         Assert.Contains("Built build_fence_door at (103, 24, 91)", output);
         Assert.Contains("calling BuildComponentFenceDoor.RecalculateMesh", output);
+        Assert.Contains("NpcMoveController.GetCurrentPosition returned (101.50, 24.00, 93.50)", output);
+        Assert.DoesNotContain(output.Split('\n'), line => Regex.IsMatch(line, @"GetCurrentPosition returned \(10[12]\.\d+, 24\.00, 91\.\d+\)"));
         Assert.Contains("NpcMoveController.GetCurrentPosition returned (103.50, 24.00, 93.50)", output);
     }
 
