@@ -856,7 +856,7 @@ public static class MainCommandManager
 				}
 				// This is a position in NpcsMainPlayer, not an identity id.
 				Npc npc = NpcManager.NpcsMainPlayer[index];
-				npc.NpcMoveController.SetTerrainBlockCurrent(terrainBlockAtIndex);
+				npc.NpcMoveController.SetInstantForcedAt(terrainBlockAtIndex);
 				// The current job is cleared with the player-command reason so the colonist does
 				// not go on with work from its old position.
 				npc.NpcJobController.SetNewNpcJob(null, JobBase.JOB_FINISHREASON_PLAYERCOMMAND);

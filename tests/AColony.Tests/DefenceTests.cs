@@ -56,17 +56,21 @@ public class DefenceTests : IDisposable
         Assert.True(FirstHurtAt(output, "GetCurrentPosition", 99f, 98f) > 4f);
     }
 
-    // In a new game of a fixed world, a colonist, selected by a click, equips a bow the console put
-    // down (its order there) and, put 11 blocks from a grazing herd animal, is set to watch and to
-    // shoot animals (its panel's buttons): its arrows hurt the animal while it is still far off.
+    // In a new game of a fixed world, a colonist, put by the console behind a bow it put down (seen
+    // from the camera, so the click on the bow does not hit the colonist), selected by a click,
+    // equips the bow (its order there) and goes on working. Put 11 blocks from a grazing herd animal,
+    // its body goes with it: a click where it worked selects nobody. Set to watch and to shoot
+    // animals (its panel's buttons), its arrows hurt the animal while it is still far off.
     [Fact]
     public void AColonistWithABowOnWatchShootsAnAnimalFromRange()
     {
-        string output = player.Run(3400, string.Join("\n", Start().Concat(new[] { Wait(1200), "npc t 0 97 24 94", "item 131 1 97 24 95", Wait(5),
-            "aim 97.5 24 94.5", "click 0", "", "aim 97.5 24 95.5", "click 1", "", "call UINpcActionJobSelectPanelScript.ButtonActionJob 1", Wait(300),
-            "npc t 0 94 24 77", Wait(5), "aim 94.5 24 77.5", "click 0", "", "call UICreatureCSActionsPanelScript.ButtonActionSetWatchState null",
+        string output = player.Run(3400, string.Join("\n", Start().Concat(new[] { Wait(1200), "npc t 0 97 24 96", "item 131 1 97 24 95", Wait(5),
+            "aim 97.5 24 96.5", "click 0", "", "aim 97.5 24 95.5", "click 1", "", "call UINpcActionJobSelectPanelScript.ButtonActionJob 1", Wait(300),
+            "npc t 0 94 24 77", Wait(5), "aim 101.5 24 92.5", "click 0", "", "show UICreatureGEOverviewPanelScript",
+            "aim 94.5 24 77.5", "click 0", "", "call UICreatureCSActionsPanelScript.ButtonActionSetWatchState null",
             "call UICreatureCSActionsPanelScript.ButtonActionShootAnimals null" })
             .Concat(Enumerable.Repeat(new[] { Wait(20), "call AnimalStatusController#0.GetAimMiddlePosition", "call AnimalStatusController#0.GetHealthValue01" }, 40).SelectMany(l => l))) + "\n");
+        Assert.Contains("no UICreatureGEOverviewPanelScript #0 in the scene", output);
         // (the animal's distance from the colonist)
         Assert.True(FirstHurtAt(output, "GetAimMiddlePosition", 94.5f, 77.5f) > 4f);
     }
