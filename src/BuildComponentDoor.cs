@@ -7,7 +7,8 @@ using UnityEngine;
 public class BuildComponentDoor : BuildComponent
 {
     /// <summary>
-    /// Path groups allowed through the door; everybody by default.
+    /// Path groups allowed through the door; everybody until the built door takes its owner's
+    /// colony (BuildComponentFenceDoor.InitBuildComponentFenceDoor).
     /// </summary>
     public uint TPNL = Settings.TPNL_ALL;
 
@@ -35,7 +36,7 @@ public class BuildComponentDoor : BuildComponent
         SetTPNL(tpnl);
     }
 
-    private void SetTPNL(uint tpnl)
+    protected void SetTPNL(uint tpnl)
     {
         this.TPNL = tpnl;
         ApplyTPNLToTerrainNavLevels(tpnl);

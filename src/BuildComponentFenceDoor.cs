@@ -44,6 +44,7 @@ public class BuildComponentFenceDoor : BuildComponentDoor
 		this.TerrainBlockFront = TerrainHelper.GetTerrainBlockAtIndex(BuildingManager.GetRotatetTerrainBlockIndex(new Vector3Int(0, 0, 1), this.RotationType) + this.TerrainBlock.TerrainBlockIndex);
 		BuildModeFence.SetUpBuildModeInfoFenceDoorSingle(ref this.BuildFenceDoorInfoSingle, this);
 		this.RecalculateMesh();
+		this.SetTPNL(this.NTIdentity.GetAIPlayer().TPNL);
 
 		// All three pieces get the same material looked up from the item.
 		this.meshRendererLeft.sharedMaterial = this.BuildWallManager.GetFenceDoorMaterial(this.ItemBuildComponent);
