@@ -60,19 +60,22 @@ public class DefenceTests : IDisposable
     // from the camera, so the click on the bow does not hit the colonist), selected by a click,
     // equips the bow (its order there) and goes on working. Put 11 blocks from a grazing herd animal,
     // its body goes with it: a click where it worked selects nobody. Set to watch and to shoot
-    // animals (its panel's buttons), its arrows hurt the animal while it is still far off.
+    // animals (its panel's buttons), its arrows hurt the animal while it is still far off; once the
+    // hurt animal stands beside it, the bow's close strikes hurt it again.
     [Fact]
     public void AColonistWithABowOnWatchShootsAnAnimalFromRange()
     {
-        string output = player.Run(3400, string.Join("\n", Start().Concat(new[] { Wait(1200), "npc t 0 97 24 96", "item 131 1 97 24 95", Wait(5),
+        string output = player.Run(3700, string.Join("\n", Start().Concat(new[] { Wait(1200), "npc t 0 97 24 96", "item 131 1 97 24 95", Wait(5),
             "aim 97.5 24 96.5", "click 0", "", "aim 97.5 24 95.5", "click 1", "", "call UINpcActionJobSelectPanelScript.ButtonActionJob 1", Wait(300),
             "npc t 0 94 24 77", Wait(5), "aim 101.5 24 92.5", "click 0", "", "show UICreatureGEOverviewPanelScript",
             "aim 94.5 24 77.5", "click 0", "", "call UICreatureCSActionsPanelScript.ButtonActionSetWatchState null",
             "call UICreatureCSActionsPanelScript.ButtonActionShootAnimals null" })
-            .Concat(Enumerable.Repeat(new[] { Wait(20), "call AnimalStatusController#0.GetAimMiddlePosition", "call AnimalStatusController#0.GetHealthValue01" }, 40).SelectMany(l => l))) + "\n");
+            .Concat(Enumerable.Repeat(new[] { Wait(20), "call AnimalStatusController#0.GetAimMiddlePosition", "call AnimalStatusController#0.GetHealthValue01" }, 50).SelectMany(l => l))) + "\n");
         Assert.Contains("no UICreatureGEOverviewPanelScript #0 in the scene", output);
         // (the animal's distance from the colonist)
         Assert.True(FirstHurtAt(output, "GetAimMiddlePosition", 94.5f, 77.5f) > 4f);
+        float[] beside = Samples(output, "GetAimMiddlePosition", 94.5f, 77.5f).Where(s => s.distance <= 1.5f).Select(s => s.health).ToArray();
+        Assert.True(beside.Length > 0 && beside.Last() < beside.First(), string.Join(" ", beside));
     }
 
     // In a new game of a fixed world, a turret is placed from the build menu's defence tab beside
@@ -132,8 +135,11 @@ public class DefenceTests : IDisposable
 
     // How far (x and z blocks) from the point a creature was, by the position call's answers each
     // followed by its health's, when its health was first seen below full; 0 when it never was.
-    static float FirstHurtAt(string output, string call, float x, float z) => Regex.Matches(output, call + @" returned \(([^,]*), [^,]*, ([^)]*)\).*?GetHealthValue01 returned (\S+)", RegexOptions.Singleline)
-        .Where(m => Number(m.Groups[3].Value) < 1f).Select(m => Math.Abs(Number(m.Groups[1].Value) - x) + Math.Abs(Number(m.Groups[2].Value) - z)).FirstOrDefault();
+    static float FirstHurtAt(string output, string call, float x, float z) => Samples(output, call, x, z).Where(s => s.health < 1f).Select(s => s.distance).FirstOrDefault();
+
+    // Each place the call answered (its distance from x, z along the axes) with the health answered after it.
+    static (float distance, float health)[] Samples(string output, string call, float x, float z) => Regex.Matches(output, call + @" returned \(([^,]*), [^,]*, ([^)]*)\).*?GetHealthValue01 returned (\S+)", RegexOptions.Singleline)
+        .Select(m => (Math.Abs(Number(m.Groups[1].Value) - x) + Math.Abs(Number(m.Groups[2].Value) - z), Number(m.Groups[3].Value))).ToArray();
 
     // The health values the calls of GetHealthValue01 answered, in order.
     static float[] Healths(string output) => Regex.Matches(output, @"GetHealthValue01 returned (.*)").Select(m => Number(m.Groups[1].Value.Trim())).ToArray();
