@@ -19,8 +19,8 @@ public class FurnitureTests : IDisposable
     [Fact]
     public void AColonistEatsAtTheDiningTablesSeat()
     {
-        string output = player.Run(2200, Start(Furniture(1, "99.5 24 96.5"), Wait(500), "item 110 20 97 24 96", "npc t 0 97 24 94", Wait(5),
-            "aim 97.5 24 94.5", "click 0", "", "aim 97.5 24 96.5", "click 1", "", "show UINpcActionJobSelectPanelScript",
+        string output = player.Run(2200, Start(Furniture(1, "99.5 24 96.5"), Wait(500), "item 110 20 97 24 96", "npc t 0 98 24 98", Wait(5),
+            "aim 98.5 24 98.5", "click 0", "", "aim 97.5 24 96.5", "click 1", "", "show UINpcActionJobSelectPanelScript",
             "call UINpcActionJobSelectPanelScript.ButtonActionJob 2", Wait(200)));
         Assert.Contains("Built build_table_dining at (99, 24, 96)", output);
         Assert.Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"Eat\"", output);
@@ -75,8 +75,8 @@ public class FurnitureTests : IDisposable
     [Fact]
     public void AColonistWithABowTrainsAtTheTestTarget()
     {
-        string output = player.Run(3000, Start(Furniture(3, "103.5 24 96.5"), Wait(1200), "npc t 0 97 24 94", "item 131 1 97 24 95", Wait(5),
-            "aim 97.5 24 94.5", "click 0", "", "aim 97.5 24 95.5", "click 1", "", "call UINpcActionJobSelectPanelScript.ButtonActionJob 1", Wait(300),
+        string output = player.Run(3000, Start(Furniture(3, "103.5 24 96.5"), Wait(1200), "npc t 0 97 24 96", "item 131 1 97 24 95", Wait(5),
+            "aim 97.5 24 96.5", "click 0", "", "aim 97.5 24 95.5", "click 1", "", "call UINpcActionJobSelectPanelScript.ButtonActionJob 1", Wait(300),
             "npc t 0 98 24 93", Wait(5), "aim 98.5 24 93.5", "click 0", "", "call UICreatureCSActionsPanelScript.ButtonActionSetWatchState null", Wait(5),
             "aim 103.5 24.5 96.5", "click 1", "", "show UINpcActionJobSelectPanelScript", "call UINpcActionJobSelectPanelScript.ButtonActionJob 0", Wait(600)));
         Assert.Contains("Built build_testtarget at (103, 24, 96)", output);
