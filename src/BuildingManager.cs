@@ -689,11 +689,11 @@ public class BuildingManager : MonoBehaviour
         MainManager.NetworkMainManager.NetworkBuildComponentManager.SendBuildBuildComponentServer(new NTS_BuildBuildComponent { TimeStamp = NTTimeManager.NTTimeGame, NTIdentidyIDsPre = new int[] { ntIdentityIDPre }, NTS_NTIdentities = new NTS_NTIdentity[] { ntsNTIdentity }, NTS_NpcSkillSyncInfo = NpcAttributeManager.ASV_Construction(npc, buildComponent.ItemBuildComponent.PSIBuildInfo.SkillValue) });
         if (buildComponent is BuildComponentReactorComponent && NTSettings.IS_SCENE_LOADED)
         {
-            foreach (BuildComponentReactorComponent reactor in new List<BuildComponent>(BuildReactorManager.GetReactorsToConnectList((BuildComponentReactorComponent)buildComponent)))
+            // A new reactor links with the parts beside it: the part is named first, as for a new part.
+            bool isReactor = ((BuildComponentReactorComponent)buildComponent).GetReactor() == buildComponent;
+            foreach (BuildComponent reactor in new List<BuildComponent>(BuildReactorManager.GetReactorsToConnectList((BuildComponentReactorComponent)buildComponent)))
             {
-                // A new reactor links with the parts beside it: the part is named first, as for a new part.
-                bool isReactor = reactor.GetReactor() == reactor;
-                BuildReactorManager.NTSendBuildComponentReactorComponentConnectClient(isReactor ? buildComponent : reactor, isReactor ? reactor : buildComponent);
+                BuildReactorManager.NTSendBuildComponentReactorComponentConnectClient(isReactor ? reactor : buildComponent, isReactor ? buildComponent : reactor);
             }
         }
         if (buildComponent.ItemBuildComponent is ItemBuildComponentGatheringPoint)
