@@ -1159,7 +1159,7 @@ public class NetworkMainLoadManager : MonoBehaviour
                     if (usedTerrainBlocks.Contains(checkTerrainBlock))
                         continue;
 
-                    if (MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(checkTerrainBlock) != null)
+                    if (MainManager.ItemContainerManager.GetItemContainerAtTerrainBlock(checkTerrainBlock) != null || checkTerrainBlock.TerrainNavLevel == null)
                         continue;
                     
                     sbc = checkTerrainBlock;

@@ -751,8 +751,10 @@ public class NpcJobBuildComponentAction : CreatureJob
 		}
 		else if (target is TerrainJobMineBlock)
 		{
-			TerrainBlock terrainBlockRock = ((TerrainJobMineBlock)target).TerrainRock.TerrainBlock;
-			terrainBlockWork = AIPathManager.GetFirstTerrainBlockWithValidFunction(terrainBlockRock, moveController.TPNL, 2, IsTerrainBlockFree, creature.NTIdentity.OwnerID, false);
+			// The rock's block is off the walking grid, so the search starts on a block beside it.
+			Vector3 direction = Vector3.zero;
+			TerrainBlock terrainBlockRock = TF.SearchTerrainBlocksAroundTerrainBlockForMoveControllerOnNav(moveController, ((TerrainJobMineBlock)target).TerrainRock.TerrainBlock, ref direction);
+			terrainBlockWork = AIPathManager.GetFirstTerrainBlockWithValidFunction(terrainBlockRock, moveController.TPNL, 1, IsTerrainBlockFree, creature.NTIdentity.OwnerID, true);
 		}
 		else if (target is Animal)
 		{

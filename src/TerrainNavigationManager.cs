@@ -107,13 +107,15 @@ public static class TerrainNavigationManager
     }
 
     /// <summary>
-    /// A built wall or fence piece marked the block blocked (an item pile marks its block too but is
-    /// walked over, and a bed or a gathering point is walked into); a door's block is walked through.
+    /// A tree, a rock or a built wall or fence piece marked the block blocked (an item pile marks its
+    /// block too but is walked over, and a bed or a gathering point is walked into); a door's block is
+    /// walked through.
     /// </summary>
     private static bool IsBlockedForWalking(TerrainBlock terrainBlock)
     {
         TerrainBlockInfoDataBase dataBase = MainManager.TerrainBlockInfoDataBase;
-        return dataBase.IsBlockedTerrainBlock(terrainBlock) && (dataBase.GetEntryAsType<BuildComponentConstructionWall>(terrainBlock) != null || dataBase.GetEntryAsType<BuildComponentFence>(terrainBlock) != null)
+        return dataBase.IsBlockedTerrainBlock(terrainBlock) && (dataBase.GetEntryAsType<BuildComponentConstructionWall>(terrainBlock) != null || dataBase.GetEntryAsType<BuildComponentFence>(terrainBlock) != null
+            || dataBase.GetEntryAsType<TerrainTree>(terrainBlock) != null || dataBase.GetEntryAsType<TerrainRock>(terrainBlock) != null)
             && dataBase.GetEntryAsType<BuildComponentDoor>(terrainBlock) == null;
     }
 

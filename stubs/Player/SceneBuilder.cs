@@ -166,12 +166,13 @@ namespace PlayerStandIn
         // or a reactor's item slots, a bed's renderers, a grave's or a disposal's slot, an artillery gun's shells, a picture's renderer, the sun's light)
         static readonly string[] s_PrefabFilled = { "BuildComponentCraft.BCI", "BuildComponentBed.BuildBedTypeController", "BuildComponentReactorComponent.BCI", "BuildComponentGrave.BCI", "BuildComponentDisposal.BCI", "BuildComponentArtillery.BCI", "BuildComponentResourceBurner.BCI", "BuildComponentOnWall.PictureController", "WeatherManager.SunManager", "BuildComponentSpaceProgram.SPNpcsInfoAll" };
         // and the entries a prefab's list holds (a blueprint's footprint: its own block over the
-        // ground, built and used from the ground in front of it)
+        // ground, built from the ground on any of its four sides, facing it, and used from the
+        // ground in front of it)
         static readonly Dictionary<string, object[]> s_ListValues = new Dictionary<string, object[]>
         {
             ["TerrainBlockBuildInfo.TerrainBlocksBlocked"] = new object[] { new Vector3Int(0, 0, 0) },
-            ["TerrainBlockBuildInfo.TerrainBlocksNpcBuild"] = new object[] { new Vector3Int(0, -1, -1) },
-            ["TerrainBlockBuildInfo.TerrainDirectionNpcBuild"] = new object[] { new Vector3Int(0, 0, 1) },
+            ["TerrainBlockBuildInfo.TerrainBlocksNpcBuild"] = new object[] { new Vector3Int(0, -1, -1), new Vector3Int(0, -1, 1), new Vector3Int(-1, -1, 0), new Vector3Int(1, -1, 0) },
+            ["TerrainBlockBuildInfo.TerrainDirectionNpcBuild"] = new object[] { new Vector3Int(0, 0, 1), new Vector3Int(0, 0, -1), new Vector3Int(1, 0, 0), new Vector3Int(-1, 0, 0) },
             ["TerrainBlockBuildInfo.TerrainBlocksNpcJob"] = new object[] { new Vector3Int(0, -1, -1) },
             ["TerrainBlockBuildInfo.TerrainDirectionNpcJob"] = new object[] { new Vector3(0, 0, 1) },
         };
