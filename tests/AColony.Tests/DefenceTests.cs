@@ -15,16 +15,17 @@ public class DefenceTests : IDisposable
     // In a new game of a fixed world, an artillery gun is placed from the build menu's defence tab
     // beside the start and built by the colonists, their hours from 6 to 9 at work. Raiders come
     // (`aievent 27 0 0 103`, the fourth creature of the world); a colonist, selected, is ordered
-    // to use the gun by a right click on it. Manned, the gun fires its shells at the raider as it
-    // comes near, and they land. (They land where the walking raider was: it was hurt by them only
-    // while its walk was stuck.)
+    // to use the gun by a right click on it (the colonist that built it from its front, seen from
+    // the camera, put behind it first). Manned, the gun fires its shells at the raider as it comes
+    // near, and they land. (They land where the walking raider was: it was hurt by them only while
+    // its walk was stuck.)
     [Fact]
     public void AMannedArtilleryGunShellsRaiders()
     {
         string output = player.Run(5000, string.Join("\n", Start().Concat(new[] {
             "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsDefense", "", "show UIBuildMenuPanelScript",
             "call UIItemSelectionSlotPanelScript#1.ButtonActionItem", "aim 99.5 24 96.5", "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose", Wait(500),
-            "npc id", "call NpcMoveController#0.GetCurrentPosition", "aievent 27 0 0 103", Wait(20), "npc t 0 99 24 98", Wait(3), "aim 99.5 24.5 98.5", "click 0", "",
+            "npc id", "call NpcMoveController#0.GetCurrentPosition", "aievent 27 0 0 103", Wait(20), "npc t 0 99 24 98", "npc t 1 100 24 98", Wait(3), "aim 99.5 24.5 98.5", "click 0", "",
             "aim 99.5 24.5 96.5", "click 1", "", "show UINpcActionJobSelectPanelScript", "call UINpcActionJobSelectPanelScript.ButtonActionJob 0", Wait(3400) })) + "\n");
         Assert.Contains("Built build_artillery at (99, 24, 96)", output);
         Assert.Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"colonist_job_artillery_use_command\"", output);
@@ -32,8 +33,9 @@ public class DefenceTests : IDisposable
     }
 
     // In a new game of a fixed world, a turret is placed from the build menu's defence tab beside
-    // the start and built; a click on it opens its menu, whose turret part turns its hostile
-    // animals off (`ButtonActionTarget 3`). An attacking pack (`aievent 56 0 0`) and raiders
+    // the start and built; a click on it opens its menu (the colonist that built it from its front,
+    // seen from the camera, put behind it first), whose turret part turns its hostile animals off
+    // (`ButtonActionTarget 3`). An attacking pack (`aievent 56 0 0`) and raiders
     // (`aievent 27 0 0 103`) come for the colonists, kept beside the turret: it fires at the raider
     // and never at the pack, and its bullets hurt the raider while it is still out of the
     // colonists' reach.
@@ -43,7 +45,7 @@ public class DefenceTests : IDisposable
         string output = player.Run(6000, string.Join("\n", Start().Concat(new[] {
             "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsDefense", "",
             "call UIItemSelectionSlotPanelScript#0.ButtonActionItem", "aim 99.5 24 96.5", "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose", Wait(500),
-            "aim 99.5 24.5 96.5", "click 0", "", "call UIBuildComponentTurretPanelScript.ButtonActionTarget 3", "", "show UIBuildComponentTurretPanelScript",
+            "npc t 1 100 24 98", "", "aim 99.5 24.5 96.5", "click 0", "", "call UIBuildComponentTurretPanelScript.ButtonActionTarget 3", "", "show UIBuildComponentTurretPanelScript",
             "aievent 56 0 0", "aievent 27 0 0 103" })
             .Concat(Enumerable.Repeat(new[] { Wait(250), "npc t 0 99 24 98", "npc t 1 100 24 98", "npc t 2 98 24 98", "call NpcMoveController#3.GetCurrentPosition", "call NpcStatusController#3.GetHealthValue01" }, 16).SelectMany(l => l))) + "\n");
         Assert.Contains("Built build_turret at (99, 24, 96)", output);
@@ -80,7 +82,8 @@ public class DefenceTests : IDisposable
 
     // In a new game of a fixed world, a turret is placed from the build menu's defence tab beside
     // the start and built; raiders come (`aievent 27 0 0 103`, the fourth creature of the world,
-    // gathering far off) and the turret, clicked, is set not to shoot them (`ButtonActionTarget 1`).
+    // gathering far off) and the turret, clicked (the colonist that built it from its front, seen
+    // from the camera, put behind it first), is set not to shoot them (`ButtonActionTarget 1`).
     // Once the attack starts, the raider walks to the turret over the hills between (a step up that
     // its melee job's walk, remade at each attack check, never got over) and hits it: the turret's
     // health falls.
@@ -90,7 +93,7 @@ public class DefenceTests : IDisposable
         string output = player.Run(5000, string.Join("\n", Start().Concat(new[] {
             "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsDefense", "",
             "call UIItemSelectionSlotPanelScript#0.ButtonActionItem", "aim 99.5 24 96.5", "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose", Wait(500),
-            "aievent 27 0 0 103", "aim 99.5 24.5 96.5", "click 0", "", "call UIBuildComponentTurretPanelScript.ButtonActionTarget 1" })
+            "aievent 27 0 0 103", "npc t 1 100 24 98", "aim 99.5 24.5 96.5", "click 0", "", "call UIBuildComponentTurretPanelScript.ButtonActionTarget 1" })
             .Concat(Enumerable.Repeat(new[] { Wait(300), "call BuildComponentStatusController#0.GetHealthValue01" }, 11).SelectMany(l => l))) + "\n");
         Assert.Contains("Built build_turret at (99, 24, 96)", output);
         Assert.Matches(@"AIEvent started: Raiders \(27\) ID 1", output);
