@@ -67,14 +67,14 @@ public class DefenceTests : IDisposable
     {
         string output = player.Run(3700, string.Join("\n", Start().Concat(new[] { Wait(1200), "npc t 0 97 24 96", "item 131 1 97 24 95", Wait(5),
             "aim 97.5 24 96.5", "click 0", "", "aim 97.5 24 95.5", "click 1", "", "call UINpcActionJobSelectPanelScript.ButtonActionJob 1", Wait(300),
-            "npc t 0 94 24 77", Wait(5), "aim 101.5 24 92.5", "click 0", "", "show UICreatureGEOverviewPanelScript",
-            "aim 94.5 24 77.5", "click 0", "", "call UICreatureCSActionsPanelScript.ButtonActionSetWatchState null",
+            "npc t 0 113 24 79", Wait(5), "aim 101.5 24 92.5", "click 0", "", "show UICreatureGEOverviewPanelScript",
+            "aim 113.5 24 79.5", "click 0", "", "call UICreatureCSActionsPanelScript.ButtonActionSetWatchState null",
             "call UICreatureCSActionsPanelScript.ButtonActionShootAnimals null" })
             .Concat(Enumerable.Repeat(new[] { Wait(20), "call AnimalStatusController#0.GetAimMiddlePosition", "call AnimalStatusController#0.GetHealthValue01" }, 50).SelectMany(l => l))) + "\n");
         Assert.Contains("no UICreatureGEOverviewPanelScript #0 in the scene", output);
         // (the animal's distance from the colonist)
-        Assert.True(FirstHurtAt(output, "GetAimMiddlePosition", 94.5f, 77.5f) > 4f);
-        float[] beside = Samples(output, "GetAimMiddlePosition", 94.5f, 77.5f).Where(s => s.distance <= 1.5f).Select(s => s.health).ToArray();
+        Assert.True(FirstHurtAt(output, "GetAimMiddlePosition", 113.5f, 79.5f) > 4f);
+        float[] beside = Samples(output, "GetAimMiddlePosition", 113.5f, 79.5f).Where(s => s.distance <= 1.5f).Select(s => s.health).ToArray();
         Assert.True(beside.Length > 0 && beside.Last() < beside.First(), string.Join(" ", beside));
     }
 
@@ -100,13 +100,14 @@ public class DefenceTests : IDisposable
     }
 
     // In a new game of a fixed world, with medicine (item 120) put down beside the start, an
-    // attacking pack (`aievent 56 0 0`) comes for the colonists and hurts the first; once the pack
+    // attacking pack (`aievent 56 0 0`) comes for the colonists and hurts the first (put by the
+    // console a few blocks south of the start, the side the pack comes from); once the pack
     // has gone, it treats itself with the medicine: its health is whole again and the pile (a
     // click on it, its item panel) holds fewer. (Without the medicine it dies of its wounds.)
     [Fact]
     public void AColonistHurtByAPackTreatsItselfWithTheMedicineOnTheGround()
     {
-        string output = player.Run(8000, string.Join("\n", Start().Concat(new[] { "item 120 20 97 24 94", "aievent 56 0 0" })
+        string output = player.Run(8000, string.Join("\n", Start().Concat(new[] { "item 120 20 97 24 94", "npc t 0 96 24 90", "aievent 56 0 0" })
             .Concat(Enumerable.Repeat(new[] { Wait(250), "call NpcStatusController#0.GetHealthValue01" }, 26).SelectMany(l => l))
             .Concat(new[] { "aim 97.5 24 94.5", "click 0", "", "show UIItemInfoMenuPanelScript" })) + "\n");
         float[] health = Healths(output);
