@@ -34,13 +34,13 @@ public class FurnitureTests : IDisposable
     [Fact]
     public void TheColonyStoneStandsAndAColonistIsEntertainedAtTheCardTable()
     {
-        string output = player.Run(2900, Start(Furniture(4, "103.5 24 96.5"), Furniture(7, "101.5 24 96.5"), Wait(1200), "npc t 0 97 24 94", Wait(5),
-            "aim 97.5 24 94.5", "click 0", "", "aim 101.5 24.5 96.5", "click 1", "", "show UINpcActionJobSelectPanelScript",
+        string output = player.Run(2900, Start(Furniture(4, "103.5 24 96.5"), Furniture(7, "102.5 24 96.5"), Wait(1200), "npc t 0 97 24 94", Wait(5),
+            "aim 97.5 24 94.5", "click 0", "", "aim 102.5 24.5 96.5", "click 1", "", "show UINpcActionJobSelectPanelScript",
             "call UINpcActionJobSelectPanelScript.ButtonActionJob 0", Wait(400), "call NpcMoveController#0.GetCurrentPosition"));
         Assert.Contains("Built build_colonystone at (103, 24, 96)", output);
-        Assert.Contains("Built build_entertainment_cardtable at (101, 24, 96)", output);
+        Assert.Contains("Built build_entertainment_cardtable at (102, 24, 96)", output);
         Assert.Contains("UINpcActionJobSelectPanelScript.textsJobs[]: \"colonist_job_bcaction_entertainment_command\"", output);
-        Assert.Contains("NpcMoveController.GetCurrentPosition returned (101.50, 24.00, 95.50)", output);
+        Assert.Contains("NpcMoveController.GetCurrentPosition returned (102.50, 24.00, 95.50)", output);
     }
 
     // A medical notice board placed from the build menu's furniture and built is the colony's

@@ -17,8 +17,9 @@ public class GraveTests : IDisposable
     // console kills the last colonist made (the world's last object at its start). The grave's menu
     // opens the pick-a-colonist pop-up, which lists the dead one; a click on its row keeps the grave
     // for it (the menu names it). A colonist carries the body there and buries it: the body, the
-    // third colonist's, lies in the grave (the living two are put beside it by the console, which
-    // ends their walks about: an idle walk lasts till seven).
+    // third colonist's, lies in the grave (the living two are put beside it by the console before
+    // the kill: that ends their walks about, an idle walk lasts till seven, and takes the grave's
+    // builder, left in front of it, from under the click on the grave).
     [Fact]
     public void AKilledColonistIsCarriedToItsGraveAndBuried()
     {
@@ -46,7 +47,7 @@ public class GraveTests : IDisposable
     static string[] Bury(int killed) => Enumerable.Range(0, 3).SelectMany(i => Enumerable.Range(6, 3).Select(h => $"call UITopWorkPanelScript.ButtonActionScheduleHour {i} {h} WORK"))
         .Concat(new[] { "item 100 20 96 40 99", "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture", "",
             "call UIItemSelectionSlotPanelScript#2.ButtonActionItem", "aim 99.5 24 96.5", "click 0", "", "call UIBuildMenuPanelScript.ButtonActionClose", Wait(500),
-            "kill " + killed, "npc id", Wait(20), "aim 99.5 24 96.5", "click 0", "", "call UIBuildComponentGravePanelScript.ButtonActionLink", "",
+            "npc t 0 97 24 96", "npc t 1 97 24 96", "kill " + killed, "npc id", Wait(20), "aim 99.5 24 96.5", "click 0", "", "call UIBuildComponentGravePanelScript.ButtonActionLink", "",
             "show UINpcSelectionPanelScript", "uiclick UINpcSelectionSlotPanelScript 0", "", "show UIBuildComponentGravePanelScript", "call NpcMoveController#2.GetCurrentPosition",
-            "npc t 0 97 24 96", "npc t 1 97 24 96", Wait(800), "call NpcMoveController#2.GetCurrentPosition" }).ToArray();
+            Wait(800), "call NpcMoveController#2.GetCurrentPosition" }).ToArray();
 }

@@ -100,7 +100,7 @@ public class ReactorSaveTests : System.IDisposable
     public void AColonistByARadioactivePileIsPoisonedAndTreated()
     {
         string input = string.Join("\n", Start
-            .Concat(new[] { "npc t 0 99 24 96", "", "", "item 103 20 99 24 96", "item 120 20 97 24 96", "aim 99.5 24.5 96.5", "click 0", "" })
+            .Concat(new[] { "npc t 0 99 24 96", "", "", "item 103 20 99 24 96", "item 120 20 97 24 96", "aim 99.5 24 96.5", "click 0", "" })
             .Concat(Enumerable.Repeat(Wait(100) + "\nshow UICreatureGEOverviewPanelScript", 12))) + "\n";
         string output = player.Run(2500, input);
         Assert.Contains("textJobDiscription: \"colonist_doing_medicate_poisoning_self", output);

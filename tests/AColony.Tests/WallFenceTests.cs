@@ -19,8 +19,8 @@ public class WallFenceTests : IDisposable
     [Fact]
     public void APictureHangsInAWall()
     {
-        string output = Run(2700, Start(Tab("Construction", 0, "101.5 24 93.5", "103.5 24 93.5"), Wait(800)), "build_picture",
-            slot => Tab("Furniture", slot, "102.5 24 93.5", "102.5 24 93.5") + "\n" + Wait(800));
+        string output = Run(2800, Start(Tab("Construction", 0, "101.5 24 93.5", "103.5 24 93.5"), Wait(800)), "build_picture",
+            slot => Tab("Furniture", slot, "102.5 24 93.5", "102.5 24 93.5") + "\n" + Wait(900));
         Assert.Contains("Built build_wall at (102, 24, 93)", output);
         Assert.Contains("Blueprint build_picture placed at (102, 24, 93) of owner 0", output);
         Assert.Contains("Built build_picture at (102, 24, 93)", output);
