@@ -63,11 +63,13 @@ public class TerrainJobTests
 
     // The cut-tree tool dragged over a tree marks it; in work hours a forester walks there and
     // cuts it: the tree is gone and the cut counts (info tcv, the statistics panel); its wood may be
-    // hauled off at once.
+    // hauled off at once. The tree's block is off the walking grid until it is cut.
     [Fact]
     public void CutTreeToolMarksATreeAndAForesterCutsIt()
     {
         TerrainTree tree = NearestTree();
+        TerrainBlock treeBlock = tree.TerrainBlock;
+        Assert.Null(treeBlock.TerrainNavLevel);
         int kind = tree.ItemTerrainTree.PSIItem.ID;
         float cutBefore = AIEventTriggerManager.TryGetreeCutValue(NTSettings.MAIN_OWNER_ID);
         string[] back = WorkHours().back;
@@ -77,6 +79,7 @@ public class TerrainJobTests
 
         for (int i = 0; i < 25 && tree != null; i++) game.Play(400);
         Assert.True(tree == null, "tree at " + tree?.TerrainBlock.TerrainBlockIndex + ", colonists' jobs: " + string.Join("; ", NpcManager.NpcsMainPlayer.Select(n => n.NpcJobController.CurrentJob?.GetType().Name)));
+        Assert.NotNull(treeBlock.TerrainNavLevel);
         string text = game.Play(3 + back.Length, back.Append("info tcv " + NTSettings.MAIN_OWNER_ID).ToArray());
         Assert.Contains("Tree Cut Value: " + (cutBefore + 1), text);
         // the statistics button shows the colony's cut trees of the kind (the world's total beside)
