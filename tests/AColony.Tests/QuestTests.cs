@@ -80,12 +80,13 @@ public class QuestTests
         }
     }
 
-    // The first colonist put three blocks west of the visitor, selected, its orders at the visitor
-    // listed (the talk is chosen from them, then the talk's second answer, the task).
+    // The first colonist put three blocks north of the visitor (on its level: the ground west of it
+    // climbs), selected, its orders at the visitor listed (the talk is chosen from them, then the
+    // talk's second answer, the task).
     static string[] Talk(float[] at)
     {
         int x = (int)Math.Floor(at[0]), y = (int)Math.Floor(at[1]), z = (int)Math.Floor(at[2]);
-        return new[] { $"npc t 0 {x - 3} {y} {z}", $"goto {x} {y} {z}", Wait(3), Aim(x - 3 + 0.5f, y + 0.5f, z + 0.5f), "click 0", "",
+        return new[] { $"npc t 0 {x} {y} {z + 3}", $"goto {x} {y} {z}", Wait(3), Aim(x + 0.5f, y + 0.5f, z + 3 + 0.5f), "click 0", "",
             Aim(at[0], at[1] + 0.5f, at[2]), "click 1", "", "show UINpcActionJobSelectPanelScript" };
     }
 
