@@ -116,7 +116,7 @@ public class CombatTests
 
     // The herd animal nearest to a colonist, grazing where the view sees it on level ground (the
     // hunt tool's drag marks the level of its corners, which a click must reach: nothing stands on
-    // them); seen ground dx blocks or more east of it.
+    // them); seen ground on the walking grid (no tree's or rock's block) dx blocks or more east of it.
     static Animal Prey(Npc npc) => NpcManager.Animals.Where(a => a.AnimalStatusController.IsAlive() && a.AIController is AIControllerAnimalHerd h && h.State == AIControllerAnimalHerd.STATE.DEFAULT
         && BuildTests.IsSeen(Creature.TryGetMoveControllerOfCreature(a).GetCurrentTerrainBlock()) && IsLevel(Creature.TryGetMoveControllerOfCreature(a).GetCurrentTerrainBlock().TerrainBlockIndex))
         .OrderBy(a => Vector3.Distance(At(a), At(npc))).First();
@@ -127,7 +127,7 @@ public class CombatTests
     static TerrainBlock Near(Animal animal, int dx)
     {
         Vector3Int a0 = Creature.TryGetMoveControllerOfCreature(animal).GetCurrentTerrainBlock().TerrainBlockIndex;
-        return Enumerable.Range(dx, 8).Select(x => BuildTests.Ground(a0.x + x, a0.z)).First(g => BuildTests.IsSeen(g) && BuildTests.IsSeen(BuildTests.Ground(g.TerrainBlockIndex.x + 1, a0.z)));
+        return Enumerable.Range(dx, 8).Select(x => BuildTests.Ground(a0.x + x, a0.z)).First(g => g.TerrainNavLevel != null && BuildTests.IsSeen(g) && BuildTests.IsSeen(BuildTests.Ground(g.TerrainBlockIndex.x + 1, a0.z)));
     }
 
     static string Goto(Animal animal)

@@ -23,8 +23,9 @@ public class PointingTests
 
     static TerrainBlock Ground(int x, int z) => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
 
-    // A left click on a colonist selects it and opens its panel; a right click on a block lists
-    // its orders there, and the first ("go there") moves it to the block.
+    // A left click on a colonist selects it and opens its panel; a right click on a block (4 or more
+    // east, on the walking grid: no tree's or rock's block; no creature near it) lists its orders
+    // there, and the first ("go there") moves it to the block.
     [Fact]
     public void ClickSelectsAColonistAndRightClickOrdersIt()
     {
@@ -35,7 +36,7 @@ public class PointingTests
         Assert.True(npc.UITopNpcSectionMainPanelScript.IsSelected); // its row, with its name
 
         TerrainBlock here = npc.NpcMoveController.GetCurrentTerrainBlock();
-        TerrainBlock target = Ground(here.TerrainBlockIndex.x + 4, here.TerrainBlockIndex.z);
+        TerrainBlock target = Enumerable.Range(4, 8).Select(dx => Ground(here.TerrainBlockIndex.x + dx, here.TerrainBlockIndex.z)).First(b => b.TerrainNavLevel != null && !Occupied(b));
         string text = game.Play(4, Aim(TF.GetTerrainBlockGlobalTopMiddlePosition(target)), "click 1", null, "show UINpcActionJobSelectPanelScript");
         Assert.Contains("textsJobs[]: \"Go there\"", text);
         Assert.Same(npc, MainManager.NpcJobManager.NpcJobsSelectInfo.Npc);
