@@ -57,13 +57,14 @@ public class AIGroupTests
         Npc visitor = group.Npcs[0];
         try
         {
-            // the colonist put three blocks from the visitor, towards the colony, once the view over
-            // the visitor sees both (not behind a hill)
+            // the colonist put three blocks from the visitor (two or four where a tree or rock stands
+            // there), towards the colony, once the view over the visitor sees both (not behind a hill)
             for (int i = 0; i == 0 || i < 40 && !(Seen(npc) && Seen(visitor)); i++)
             {
                 Vector3Int at = visitor.NpcMoveController.GetCurrentTerrainBlock().TerrainBlockIndex;
                 Vector3Int to = group.AICLocationController.TerrainBlockTarget.TerrainBlockIndex;
-                Vector3Int near = TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[at.x + 3 * System.Math.Sign(to.x - at.x), 40, at.z + 3 * System.Math.Sign(to.z - at.z)]).TerrainBlockIndex;
+                Vector3Int near = new[] { 3, 2, 4 }.Select(d => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[at.x + d * System.Math.Sign(to.x - at.x), 40, at.z + d * System.Math.Sign(to.z - at.z)]))
+                    .First(b => b.TerrainNavLevel != null).TerrainBlockIndex;
                 game.Play(i == 0 ? 4 : 100, "uc1234", $"npc t {index} {near.x} {near.y} {near.z}", $"goto {at.x} {at.y} {at.z}");
             }
             string text = game.Play(7, Aim(npc.NpcStatusController.GetAimMiddlePosition()), "click 0", null, Aim(visitor.NpcStatusController.GetAimMiddlePosition()), "click 1", null, "show UINpcActionJobSelectPanelScript");
