@@ -68,7 +68,10 @@ public class AIGroupTests
                 game.Play(i == 0 ? 4 : 100, "uc1234", $"npc t {index} {near.x} {near.y} {near.z}", $"goto {at.x} {at.y} {at.z}");
             }
             string text = game.Play(7, Aim(npc.NpcStatusController.GetAimMiddlePosition()), "click 0", null, Aim(visitor.NpcStatusController.GetAimMiddlePosition()), "click 1", null, "show UINpcActionJobSelectPanelScript");
-            int talk = text.Split('\n').Where(l => l.Contains("textsJobs[]")).ToList().FindIndex(l => l.Contains("\"Talk to " + visitor.CreatureControlInfo.GetFullName() + "\""));
+            // (another wanderer standing by may take the click: it is the one talked to then)
+            List<string> jobs = text.Split('\n').Where(l => l.Contains("textsJobs[]")).ToList();
+            visitor = group.Npcs.FirstOrDefault(v => jobs.Any(l => l.Contains("\"Talk to " + v.CreatureControlInfo.GetFullName() + "\""))) ?? visitor;
+            int talk = jobs.FindIndex(l => l.Contains("\"Talk to " + visitor.CreatureControlInfo.GetFullName() + "\""));
             Assert.True(talk >= 0, text);
 
             game.Play(2, "call UINpcActionJobSelectPanelScript.ButtonActionJob " + talk);
