@@ -517,6 +517,11 @@ public class NpcJobBuildComponentAction : CreatureJob
 				{
 					return true;
 				}
+				// A body put in while the butcher works starts the progress over without its worker.
+				if (!progress.IsWorkerConnected)
+				{
+					progress.AddWorker(UNITS_PER_SECOND, timeStamp);
+				}
 				if (!progress.IsFinished())
 				{
 					return false;
