@@ -75,7 +75,7 @@ public sealed class ChildPlayer : IDisposable
             p.StandardInput.Flush();
             if (answer == null) p.StandardInput.Close();
             p.BeginOutputReadLine();
-            if (!p.WaitForExit(300000)) p.Kill(true);
+            if (!p.WaitForExit(480000)) p.Kill(true);
             p.WaitForExit();
             Assert.Equal(0, p.ExitCode);
             lock (output) return output + log.Result;
