@@ -652,7 +652,8 @@ public class NpcJobTransportItemToBuildComponent : CreatureJob
 	}
 
 	/// <summary>
-	/// Server: decomposing bodies (colonists' and animals') of the owner go into a disposal, nearest first.
+	/// Server: decomposing bodies (colonists' and animals') of the owner go into a disposal, nearest first;
+	/// a colonist's body that a grave is kept for waits for its grave.
 	/// </summary>
 	public static JobSelectInfo SearchNpcJobDisposal(Npc npc)
 	{
@@ -664,7 +665,8 @@ public class NpcJobTransportItemToBuildComponent : CreatureJob
 		List<ItemContainer> itemContainers = new List<ItemContainer>(MainManager.ItemContainerManager.CreateSortedItemContainerListOfItemsIC(terrainBlock, ItemDataBase.GetResourceItemListSL(ItemFunctions.ITEM_RESOURCE_TYPE.CORPSE), npc.NTIdentity.OwnerID, ItemContainerManager.ICValidFunctionAll));
 		foreach (ItemContainer itemContainer in itemContainers)
 		{
-			if (itemContainer.IsLocked() || !itemContainer.ItemSlot.ItemUnit.IsDecomposing())
+			Npc npcDead = itemContainer.ItemSlot.ItemUnit.ReferencedObject as Npc;
+			if (itemContainer.IsLocked() || !itemContainer.ItemSlot.ItemUnit.IsDecomposing() || (npcDead != null && npcDead.NpcStatusController.GraveNpcSlot != null))
 			{
 				continue;
 			}
