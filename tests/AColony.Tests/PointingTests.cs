@@ -76,14 +76,16 @@ public class PointingTests
         Assert.Null(MainManager.MainPlayer.PlayerNpcController.CurrentCreature);
     }
 
-    // A click on a pile of medicine opens the item panel, which shows how its stages decay.
+    // A click on a pile of meat opens the item panel, which shows how its stages decay: meat rots
+    // wherever it lies.
     [Fact]
-    public void ClickOnAMedicinePileShowsIt()
+    public void ClickOnAMeatPileShowsIt()
     {
         TerrainBlock b = BuildTests.FreeGround(-5);
         Vector3Int at = b.TerrainBlockIndex;
-        string text = game.Play(7, "uc1234", $"item 120 1 {at.x} {at.y} {at.z}", null, BuildTests.AimAt(b), "click 0", null, "show UIItemInfoMenuPanelScript");
-        Assert.Contains("textTitle: \"item_medicine\"", text);
+        string text = game.Play(7, "uc1234", $"item 113 1 {at.x} {at.y} {at.z}", null, BuildTests.AimAt(b), "click 0", null, "show UIItemInfoMenuPanelScript");
+        Assert.Contains("textTitle: \"item_meat\"", text);
+        Assert.Contains("textDecayTitle: \"ui_ingame_iteminfomenu_title_rots_not\"", text);
         game.Play(3, "call UIItemInfoMenuPanelScript.ButtonActionClose", null);
     }
 
