@@ -534,6 +534,17 @@ public class AIControllerAnimalHerd : AIControllerBase
         {
             return;
         }
+        // A hungry animal feeds on the ground near it before any other job.
+        if (Creature.TryGetStatusControllerOfCreature(creature).StatusFoodController.IsHungry())
+        {
+            JobSelectInfo jobFood = CreatureJobConsume.SearchAnimalJobAI(creature, Creature.TryGetMoveControllerOfCreature(creature).GetCurrentTerrainBlock());
+            if (jobFood.IsValid)
+            {
+                MainManager.NetworkMainManager.NetworkNpcJobManager.SendCreatureJobConsumeInit((NTS_CreatureJobConsumeInit)jobFood.NTS);
+                return;
+            }
+        }
+
         AIHerdSpawnInfo info = GetAIInfo();
         Vector2 waitTimeJump = info == null ? new Vector2(120f, 240f) : info.WaitTimeJobJump;
         int rangeBetas = info == null ? 3 : TRandom.Range(info.RangeBetas, true);

@@ -30,6 +30,37 @@ public class AnimalTests
         Assert.Contains(animals, a => a.AnimalStatusController.StatusFoodController.AchievedValue < food[a]);
     }
 
+    // A herd animal whose food falls under its hungry mark (taken to just above it, as most of a day
+    // of game time would, and let fall the rest) feeds on the ground at its next job: its panel, the
+    // animal clicked, says so, and its food rises by its data's ground value; the fed animals go on
+    // roaming.
+    [Fact]
+    public void HungryHerdAnimalFeedsOnTheGround()
+    {
+        static List<Animal> Herds() => AIAnimalManager.aiControllersAnimalHerd.OfType<AIControllerAnimalHerd>().SelectMany(h => h.Creatures).OfType<Animal>().Where(a => a.AnimalStatusController.IsAlive()).ToList();
+        static bool Feeds(Animal a) => Creature.TryGetCreatureJobController(a).CurrentJob is CreatureJobConsume job && job.Type == CreatureJobConsume.TYPE.ANIMAL_FOOD_GROUND;
+        Animal animal = Herds().First(a => !a.IsStatic() && !Feeds(a));
+        StatusFoodController food = animal.AnimalStatusController.StatusFoodController;
+        food.AchievedValue = food.FinalValue * StatusFoodController.UNDER_FOOD_VALUE01 + 0.2f;
+        for (int i = 0; i < 60 && !Feeds(animal); i++)
+        {
+            game.Play(100);
+        }
+        Assert.True(Feeds(animal));
+        Assert.True(food.IsHungry());
+        float hungry = food.AchievedValue;
+        Vector3Int at = BlockOf(animal);
+        string text = game.Play(8, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", StartedGame.Aim(animal.AnimalStatusController.GetAimMiddlePosition()), "click 0", null, "show UICreatureGEOverviewPanelScript", "cam load");
+        Assert.Contains("textJobDiscription: \"creature_doing_animal_food_ground_default0", text);
+        for (int i = 0; i < 20 && Feeds(animal); i++)
+        {
+            game.Play(100);
+        }
+        float ground = ((ItemAnimal)animal.ItemCreature).PSIAnimalFoodInfo.ConsumeValueGround * StatusManager.MS_PER_MINUTE * StatusFoodController.DECREASE_PER_MS;
+        Assert.Equal(Mathf.Min(hungry + ground, food.FinalValue), food.AchievedValue, 0.5f);
+        Assert.Contains(Herds(), a => !a.AnimalStatusController.StatusFoodController.IsHungry() && Creature.TryGetCreatureJobController(a).CurrentJob is CreatureJobGoToTerrainBlock);
+    }
+
     // A nest event of the console settles a nest of flies by the colony with more than the
     // slot's minimum (up to the slot's MaxUnitsAllowed), and animalcmd sends them to a block.
     [Fact]
