@@ -75,7 +75,9 @@ public class AnimalTests
 
         Creature fly = nest.Creatures[0];
         Vector3Int from = BlockOf(fly);
-        Vector3Int to = TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[from.x + 6, 40, from.z]).TerrainBlockIndex;
+        // (a block of the walking grid on the fly's level, so that its way there is not one around a rise)
+        Vector3Int to = Enumerable.Range(6, 8).SelectMany(d => new[] { d, -d }).Select(d => TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[from.x + d, 40, from.z]))
+            .First(b => b.TerrainBlockIndex.y == from.y && b.TerrainNavLevel != null).TerrainBlockIndex;
         game.Play(3, $"animalcmd 1100 {to.x} {to.y} {to.z}");
         Assert.IsType<CreatureJobGoToTerrainBlock>(Creature.TryGetCreatureJobController(fly).CurrentJob);
         // (once there it may fly back to its nest)
