@@ -15,7 +15,7 @@ namespace UnityEngine
         {
             hit = default(RaycastHit);
             Mesh mesh = sharedMesh;
-            if (mesh == null) return false;
+            if (mesh == null || mesh.VertexList.Count == 0) return false;
 
             ShapeMath.ToLocal(ray, transform, out Vector3 o, out Vector3 d);
             if (!ShapeMath.SlabRange(o, d, mesh.bounds, out float enter, out float exit, out _) || exit < 0f || enter > maxDistance)

@@ -29,9 +29,11 @@ namespace UnityEngine
         {
             hitInfo = default(RaycastHit);
             bool found = false;
-            foreach (Collider c in LiveColliders(layerMask))
+            // (the shape is tested before the object's state, which walks up the hierarchy: of the
+            // thousands of colliders in a world, a ray misses nearly all)
+            foreach (Collider c in Registered())
             {
-                if (c.RaycastShape(ray, maxDistance, out RaycastHit hit) && (!found || hit.distance < hitInfo.distance))
+                if (c.enabled && c.RaycastShape(ray, maxDistance, out RaycastHit hit) && (!found || hit.distance < hitInfo.distance) && IsLive(c, layerMask))
                 {
                     hit.collider = c;
                     hitInfo = hit;
@@ -46,9 +48,9 @@ namespace UnityEngine
         {
             if (results == null) return 0;
             List<RaycastHit> hits = new List<RaycastHit>();
-            foreach (Collider c in LiveColliders(layerMask))
+            foreach (Collider c in Registered())
             {
-                if (c.RaycastShape(ray, maxDistance, out RaycastHit hit))
+                if (c.enabled && c.RaycastShape(ray, maxDistance, out RaycastHit hit) && IsLive(c, layerMask))
                 {
                     hit.collider = c;
                     hits.Add(hit);
@@ -80,23 +82,28 @@ namespace UnityEngine
 
         // ---- registry ----
 
-        /// <summary>A snapshot of the colliders queries should test; destroyed ones are dropped for good.</summary>
-        private static List<Collider> LiveColliders(int layerMask)
+        /// <summary>A snapshot of the registered colliders; destroyed ones are dropped for good.</summary>
+        private static List<Collider> Registered()
         {
-            List<Collider> live = new List<Collider>();
             lock (registryLock)
             {
-                colliders.RemoveAll(c => c == null);
-                foreach (Collider c in colliders)
-                {
-                    if (!c.enabled) continue;
-                    GameObject go = c.gameObject;
-                    if (go == null || !go.activeInHierarchy) continue;
-                    if ((layerMask & (1 << go.layer)) == 0) continue;
-                    live.Add(c);
-                }
+                colliders.RemoveAll(c => !Object.IsAlive(c));
+                return new List<Collider>(colliders);
             }
-            return live;
+        }
+
+        /// <summary>Whether queries test the collider: enabled, on an active object, on a layer in the mask.</summary>
+        private static bool IsLive(Collider c, int layerMask)
+        {
+            if (!c.enabled) return false;
+            GameObject go = c.gameObject;
+            return go != null && go.activeInHierarchy && (layerMask & (1 << go.layer)) != 0;
+        }
+
+        /// <summary>A snapshot of the colliders queries should test.</summary>
+        private static List<Collider> LiveColliders(int layerMask)
+        {
+            return Registered().FindAll(c => IsLive(c, layerMask));
         }
     }
 }
