@@ -14,7 +14,7 @@ public class MultiplayerTests : IDisposable
 
     public void Dispose() => player.Dispose();
 
-    // The host opens a new game's network panel and creates a lobby; alone there it waits (it does not
+    // In a fixed world, the host opens a new game's network panel and creates a lobby; alone there it waits (it does not
     // ready itself and leave the panel); it invites the second user from the panel's friends, who
     // accepts in the Steam overlay, joins as the host's client and sees the panel; both ready, the
     // host readies the new game and both create the world, the same on both; the client clicks its own
@@ -29,6 +29,7 @@ public class MultiplayerTests : IDisposable
     public void SecondPlayerJoinsTheHostsLobbyAndBothCreateTheWorld()
     {
         string output = Start(8100,
+            "call Random.InitState 424242",
             string.Join("\n", NewWorld),
             // the client's colonists stand by its start, at the left of the middle of its view, until they wander off
             string.Join("\n", new[] { 0, 30, 60, -30 }.SelectMany(y => new[] { -40, -80, -120 }.Select(x =>
