@@ -518,7 +518,7 @@ public class AIControllerNpcGroup : AIControllerBase
 
                 // ci still holds the index of the last trader, so a captive takes the keep-icon
                 // flag from the trader that owns it.
-                isKeep = aiInfo.AINpcGroupTraderInfos[ci].IsKeepIconAfterEvent;
+                isKeep = interacts[ci].AINpcTradeInfo.IsKeepIconAfterEvent;
 
                 countCaptives--;
                 indexOffSetForPromt++;
