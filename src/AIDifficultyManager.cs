@@ -147,7 +147,7 @@ public static partial class AIDifficultyManager
 		},
 		new AIDifficultyManager.LIGHTINGSTRIKE_HIT_PROBABILITY
 		{
-			VALUE_NONE = 0.85f,
+			VALUE_NONE = 0.845f,
 			VALUE_BUILDCOMPONENT = 0.07f,
 			VALUE_TERRAINPLANT = 0.05f,
 			VALUE_ANIMAL = 0.025f,
