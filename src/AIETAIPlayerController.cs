@@ -235,6 +235,11 @@ public class AIETAIPlayerController
         //ITEM TRADER
         else if (a.EventType == EVENT_TYPE.TRADER)
         {
+            if (itemAIEventPeace == null)
+            {
+                return EXECUTE_RETURN.BLOCKED;
+            }
+
             AIRadioMessageManager.AIPlayerRadioMessageInfo aIPlayerRadioMessageInfo = AIRadioMessageManager.IsEventCallDonw(itemAIEventPeace.ID, AIPlayer.OwnerID);
             List<Npc> npcs = NpcManager.GetAllAliveNpcsOfOwner(AIPlayer.OwnerID);
 
