@@ -558,9 +558,8 @@ public static class AINpcCreateManager
             TChance.Clear();
             if (itemUnitsToSpawn.Count == 0)
             {
-                // This returns from the whole method, not just this player. Any later players get
-                // nothing once one player's list comes out empty.
-                return;
+                // This skips only this player. Later players still get their own roll.
+                continue;
             }
 
             ItemCreator.TrySpawnItemUnitServer(itemUnitsToSpawn, b.TerrainBlock, item.AIPlayer.OwnerID);
