@@ -395,6 +395,8 @@ public static class AINpcManager
     // same network id as on the server.
     NTIdentityManager.SetNTIdentityID_CLIENT(nts.NTIdentiyIDInitCLIENT);
     Npc npc = NTAISpawnNpc(nts);
+    if (npc == null)
+      return;
     NetworkAISpawnManager.SendAISpawnCreaturesFinishedClient(npc.NTIdentity.ID);
   }
 
@@ -609,6 +611,8 @@ public static class AINpcManager
     TerrainBlock tTarget = NTIdentityManager.GetObjectAs<TerrainBlock>(nts.NTS_AIIS.TerrainBlockTarget);
     AIIS aiis = AIIS.ConvertTo(nts.NTS_AIIS);
     AIControllerNpcAttack aiControllerAttack = CreateNpcAttackGroup(ItemDataBase.GetItemByID<ItemCreature>(nts.ItemCreatureID), tStart, nts.AIInfoContainerKey, nts.AIInfoIndex, nts.PrepareType, nts.AttackType, nts.AttackImmoType, nts.AIPlayerIDThis, nts.AIPlayerIDTarget, nts.TimeStamp, aiis);
+    if (aiControllerAttack == null)
+      return null;
     
     // DEFAULT attacks aim at the start block; SIEGE attacks first place items and blueprints and
     // then aim at the target block.
