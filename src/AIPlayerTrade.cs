@@ -50,6 +50,7 @@ public class AIPlayerTradeController
             ItemResource item = ItemDataBase.GetItemByID<ItemResource>( option.ID );
 
             if( item == null ){ continue; }
+            if( AITradeManager.GetAITradePriceInfo( item.PSIItem.ID ) == null ){ continue; }
 
             int count = option.Count;
             AIPlayerTradeItem playerTradeItem = new AIPlayerTradeItem();
@@ -236,8 +237,8 @@ public class AIPlayerTradeController
             //Get price modifiers per count of item
             if ( aiItemTrade.Item != null )
             {
-                // Throws if the item has no price info. Items are only added with price info in
-                // ReInitFromAIPlayerTradeOffer, but not on the npc paths.
+                // Throws if the item has no price info. Item rows are only added with price info,
+                // on both the offer and the npc paths.
                 decimal price = decimal.Round( (decimal)AITradeManager.GetAITradePriceInfo( aiItemTrade.Item.PSIItem.ID ).Price, 2);
 
                 aiItemTrade.PriceModPerYou = decimal.Round( price * priceModYou, 2);
@@ -269,8 +270,8 @@ public class AIPlayerTradeController
             PriceFullTradeValue = PriceFullTradeValue + System.Math.Abs(aiItemTrade.PriceYou);
         }
 
-        CurrencyCountYou = decimal.Round( (decimal)( (float)currencyCountYou / 100f ), 2);
-        CurrencyCountTrader = decimal.Round( (decimal)( (float)currencyCountTrader / 100f ), 2);
+        CurrencyCountYou = decimal.Round( (decimal)currencyCountYou / 100m, 2);
+        CurrencyCountTrader = decimal.Round( (decimal)currencyCountTrader / 100m, 2);
     }
 
     /// <summary>
@@ -603,8 +604,8 @@ public class AIPlayerTradeController
             PriceFullTradeValue = PriceFullTradeValue + System.Math.Abs(aiItemTrade.PriceYou);
         }
 
-        CurrencyCountYou = decimal.Round( (decimal)( (float)currencyCountYou / 100f ), 2);
-        CurrencyCountTrader = decimal.Round( (decimal)( (float)currencyCountTrader / 100f ), 2);
+        CurrencyCountYou = decimal.Round( (decimal)currencyCountYou / 100m, 2);
+        CurrencyCountTrader = decimal.Round( (decimal)currencyCountTrader / 100m, 2);
     }
 
     /// <summary>
