@@ -103,7 +103,7 @@ public static partial class AITF
             aiPlayerTradeItemsCheck.Add(tradeItem);
         }
 
-        if (aiPlayerTradeItemsCheck.Count > MAX_DIFF_ITEMS_PER_TRADE) { return default(NTS_AIEventTradeActionFromClient); }
+        if (aiPlayerTradeItemsCheck.Count > MAX_DIFF_ITEMS_PER_TRADE) { return new NTS_AIEventTradeActionFromClient() { NTS_ItemCountInfos = new NTS_ItemCountInfo[0] }; }
 
         NTS_AIEventTradeActionFromClient nts = new NTS_AIEventTradeActionFromClient()
         {
