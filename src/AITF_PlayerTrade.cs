@@ -348,7 +348,7 @@ public static partial class AITF
             aiPlayerTradeItemsCheck.Add(tradeItem);
         }
 
-        if (aiPlayerTradeItemsCheck.Count > MAX_DIFF_ITEMS_PER_TRADE) { return default(NTS_AIEventPlayerTradeActionFromClient); }
+        if (aiPlayerTradeItemsCheck.Count > MAX_DIFF_ITEMS_PER_TRADE) { return new NTS_AIEventPlayerTradeActionFromClient() { NTS_ItemCountInfos = new NTS_ItemCountInfo[0] }; }
 
         NTS_AIEventPlayerTradeActionFromClient nts = new NTS_AIEventPlayerTradeActionFromClient()
         {
@@ -412,7 +412,7 @@ public static partial class AITF
             }
 
             if (aiInfo.AIPlayerOffer.OwnerID != nts.AIPlayerIDOffer || aiInfo.AIPlayerReceive.OwnerID != nts.AIPlayerIDReceive
-                || (aiPlayerID != nts.AIPlayerIDOffer && aiPlayerID != nts.AIPlayerIDReceive))
+                || aiPlayerID != nts.AIPlayerIDReceive)
             {
                 SendAIEventPlayerTradeActionFromServerInvalid(aiPlayerOffer, aiPlayerReceive, aiPlayerID, PLAYER_TRADE_INVALID.UNKNOWN);
                 return;
