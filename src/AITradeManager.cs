@@ -256,11 +256,12 @@ public static class AITradeManager
         // Fixed options are put in front, in their given order. One that fails the tech check is
         // skipped, which shifts the later ones forward one slot. Each fixed ID must exist as a key
         // in AITradeBarterActions.
+        int insertIndex = 0;
         for (int i = 0; i < fixedOptions.Count; i++)
         {
             if (AIPlayerManager.IsAITechKeyValid(AIPlayerManager.GetAIPlayer(aiPlayerID), barterInfo.AITradeBarterActions[fixedOptions[i]].AITechKeys))
             {
-                itemRealList.Insert(i, barterInfo.AITradeBarterActions[fixedOptions[i]]);
+                itemRealList.Insert(insertIndex++, barterInfo.AITradeBarterActions[fixedOptions[i]]);
             }
         }
 
