@@ -9,9 +9,9 @@ public static class AUF
     /// </summary>
     public static float TryCaluclateNearestForest(Vector3 position)
     {
-        // Chunks are 16 units wide and 3 tall; int division truncates toward zero, so negative
-        // coordinates map one chunk off, e.g. x = -5 gives 0, not -1.
-        Vector3Int origin = new Vector3Int((int)position.x / 16, (int)position.y / 3, (int)position.z / 16);
+        // Chunks are 16 units wide and 3 tall; flooring maps negative coordinates to the
+        // correct chunk, e.g. x = -5 gives -1.
+        Vector3Int origin = new Vector3Int(Mathf.FloorToInt(position.x / 16f), Mathf.FloorToInt(position.y / 3f), Mathf.FloorToInt(position.z / 16f));
 
         float smallestDistSq = float.MaxValue;
 
