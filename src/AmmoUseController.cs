@@ -104,8 +104,9 @@ public class AmmoUseController
             }
             ItemUnitAmmo.Item = itemUnit.Item;
             // The drain so far is applied first, so adding fuel while firing does not bring back
-            // what was spent. timeStampStartFuel is not reset here.
+            // what was spent. timeStampStartFuel is then moved to timeStamp.
             currentUnitsFuel = GetCurrentUnitsAtTimeStamp(timeStamp);
+            timeStampStartFuel = timeStamp;
             currentUnitsFuel = Mathf.Clamp(currentUnitsFuel + itemUnit.Count, 0, maxCount);
             ItemUnitAmmo.Status = itemUnit.Status;
         }
