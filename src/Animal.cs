@@ -118,7 +118,7 @@ public class Animal : Creature
     /// </summary>
     public override void UpdateCreatureClient()
     {
-        base.UpdateCreatureServer();
+        base.UpdateCreatureClient();
 
         AnimalMoveController.UpdateNpcMoveController();
         AnimalAttributeController.UpdateAttributeController();
