@@ -137,7 +137,7 @@ public class AnimalAnimationContoller : CreatureAnimationController
 
     public void SetInstantFromUnderGround(int index)
     {
-        Animator.Play(STATE_HATCH + index, 0, 0f);
+        Animator.Play(STATE_FROM_UNDERGROUND + index, 0, 0f);
     }
 
     /// <summary>
