@@ -28,10 +28,9 @@ public class AnimationController : MonoBehaviour
 			{
 				return;
 			}
-			// Rising adds Speed each call while falling scales it by DELTA, so the two rates
-			// differ. Neither direction clamps: the exact 0 and 1 checks stop it only if steps
-			// land on them.
-			this.CurrentTransition += ((!this.IsUp) ? (-this.Speed * NTTimeManager.DELTA) : this.Speed);
+			// Rising and falling both scale Speed by DELTA, so the two rates match. The result
+			// is clamped, so the exact 0 and 1 checks stop it once it reaches either end.
+			this.CurrentTransition = Mathf.Clamp01(this.CurrentTransition + ((!this.IsUp) ? (-this.Speed * NTTimeManager.DELTA) : (this.Speed * NTTimeManager.DELTA)));
 		}
 
 		public int Layer;
