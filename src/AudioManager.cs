@@ -320,7 +320,7 @@ public partial class AudioManager : MonoBehaviour
 
     public static void PlayTSfxInfoWithOutRandom(string key, Vector3 position)
     {
-        if (!TSfxInfos.ContainsKey(key))
+        if (!TSfxInfos.ContainsKey(key) || TSfxInfos[key].PSIAudioInfo.TAudioClips.Count == 0)
             return;
         TSfxInfo sfxInfo = TSfxInfos[key];
         PlayTAudioClipAt(sfxInfo.PSIAudioInfo.TAudioClips[0], sfxInfo.PSIAudioInfo, position);
