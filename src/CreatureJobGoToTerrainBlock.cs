@@ -675,7 +675,7 @@ public class CreatureJobGoToTerrainBlock : CreatureJob
 		JobSelectInfo jobSelectInfo = new JobSelectInfo(CreatureJobGoToTerrainBlock.JobInfo);
 		TerrainBlock terrainBlockTarget = null;
 		MoveController moveController = Creature.TryGetMoveControllerOfCreature(creature);
-		AIPathManager.SearchFleeingPath(moveController.GetCurrentTerrainBlock(), out terrainBlockTarget, terrainBlockFleeingFrom, moveController.TPNL, range, null);
+		AIPathManager.SearchFleeingPath(moveController.GetCurrentTerrainBlock(), out terrainBlockTarget, terrainBlockFleeingFrom, moveController.TPNL, range, blockedPathBlocks);
 		return CreatureJobGoToTerrainBlock.CreateJobSelectInfo(creature, terrainBlockTarget, commandType, 0, waitTime);
 	}
 
