@@ -378,11 +378,11 @@ public class CreatureJobOffState : CreatureJob
 	}
 
 	/// <summary>
-	/// JobInfo names CreatureJobGoToTerrainBlock as its job type and uses the go-there icon.
+	/// JobInfo names CreatureJobOffState as its job type and uses the go-there icon.
 	/// </summary>
 	public static JobInfo JobInfo = new JobInfo
 	{
-		TypeJob = typeof(CreatureJobGoToTerrainBlock),
+		TypeJob = typeof(CreatureJobOffState),
 		NpcJobIconType = NpcJobManager.NPCJOB_ICONTYPE.GO_THERE
 	};
 
