@@ -556,7 +556,7 @@ public partial class DestroyBuildComponentsInfoTotal
         foreach (KeyValuePair<TerrainBlock, BuildWallInfoSingle> windowFrameEntry in BuildWallInfosWindowFrame)
         {
             BuildWallInfoSingle windowFrameInfo = windowFrameEntry.Value;
-            RecheckVisibilityWall(ref windowFrameInfo, BMF.WALL_TYPE.WALL);
+            RecheckVisibilityWall(ref windowFrameInfo, BMF.WALL_TYPE.WIN);
             bsCheck.Add(windowFrameInfo);
         }
         for (int i = 0; i < bsCheck.Count; i++)
@@ -567,7 +567,7 @@ public partial class DestroyBuildComponentsInfoTotal
         foreach (KeyValuePair<TerrainBlock, BuildWallInfoSingle> doorFrameEntry in BuildWallInfosDoorFrame)
         {
             BuildWallInfoSingle doorFrameInfo = doorFrameEntry.Value;
-            RecheckVisibilityWall(ref doorFrameInfo, BMF.WALL_TYPE.WALL);
+            RecheckVisibilityWall(ref doorFrameInfo, BMF.WALL_TYPE.DOOR);
             bsCheck.Add(doorFrameInfo);
         }
         for (int i = 0; i < bsCheck.Count; i++)
