@@ -136,7 +136,7 @@ public class ItemContainerDecayController
         for (int i = itemUnit.Item.PSIDecay.PSIDecaySingleInfos.Count - 1; i >= 0; i--)
         {
             float cicrRotting = itemUnit.Item.PSIDecay.PSIDecaySingleInfos[i].TimeRotting;
-            if (status >= cicrRotting)
+            if (i > 0 && status >= cicrRotting)
             {
                 status -= cicrRotting;
             }
