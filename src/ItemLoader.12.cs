@@ -140,7 +140,7 @@ public static partial class ItemLoader
 			record.BleedingTime = json.BleedingTime;
 			record.RecoverTime = json.RecoverTime;
 			record.MedicateValue = json.MedicateValue;
-			if (record.BleedingDamagePerMinute <= 0F && record.BleedingDamagePerMinute > 0F || record.BleedingDamagePerMinute > 0F && record.BleedingDamagePerMinute <= 0F)
+			if (record.BleedingDamagePerMinute <= 0F && record.BleedingTime > 0F || record.BleedingDamagePerMinute > 0F && record.BleedingTime <= 0F)
 			{
 				throw new System.Exception("Load Bleeding invalid! ");
 			}
