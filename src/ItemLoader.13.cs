@@ -671,7 +671,7 @@ public static partial class ItemLoader {
 				BuryTime = j.BuryTime,
 				SkillValueKill = j.SkillValueKill,
 				SkillValueMeleeHitMultiplier = j.SkillValueMeleeHitMultiplier,
-				SkillValueRangeHitMultiplier = j.SkillValueMeleeHitMultiplier,
+				SkillValueRangeHitMultiplier = j.SkillValueRangeHitMultiplier,
 				Schedules = j.Schedules,
 				RadiationResistance = j.RadiationResistance,
 				RadiationHealingTimeMultiplier = j.RadiationHealingTimeMultiplier,
