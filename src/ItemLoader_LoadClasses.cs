@@ -331,14 +331,14 @@ public static partial class ItemLoader {
     }
 
     /// <summary>
-    /// Each sprite that fails to load becomes a null entry, so the result always has the same count
-    /// and order as paths.
+    /// Unless isThrowException is true, each sprite that fails to load becomes a null entry, so the
+    /// result always has the same count and order as paths.
     /// </summary>
     static List<Sprite> LoadSprites(List<string> paths, bool isThrowException = false) {
         var sps = new List<Sprite>();
 
         foreach(string s in paths) {
-            sps.Add(LoadSprite(s));
+            sps.Add(LoadSprite(s, isThrowException));
         }
 
         return sps;
