@@ -28,7 +28,10 @@ public static class MainCommandManager
 			switch (parts[0])
 			{
 			case "weather":
-				TrySetWeather(parts);
+				if (IS_CONSOLE_LOCKED)
+				{
+					TrySetWeather(parts);
+				}
 				break;
 			case "test":
 				success = TryTest(parts);
@@ -77,13 +80,13 @@ public static class MainCommandManager
 					switch (args[0])
 					{
 					case "debug":
-						TryDebug(args);
+						success = TryDebug(args);
 						break;
 					case "immo":
 						TryImmo(args);
 						break;
 					case "info":
-						TryInfo(args);
+						success = TryInfo(args);
 						break;
 					case "kill":
 						TryKill(args);
@@ -95,7 +98,7 @@ public static class MainCommandManager
 						TrySpawnAIEvent(args);
 						break;
 					case "enable":
-						TryEnable(args);
+						success = TryEnable(args);
 						break;
 					case "animalcmd":
 						success = CommandAnimalGroupToPos(args);
@@ -263,8 +266,8 @@ public static class MainCommandManager
 	}
 
 	/// <summary>
-	/// Only the "upcomingevents" branch passes a result back. "tcv" logs its value but still falls
-	/// through to return false.
+	/// The "upcomingevents" branch passes its result back; "tcv" returns true once it has logged or
+	/// set the value.
 	/// </summary>
 	private static bool TryInfo(string[] cmds)
 	{
@@ -297,6 +300,7 @@ public static class MainCommandManager
 					int aiPlayerID2 = int.Parse(cmds[2]);
 					Log.Writeln("Tree Cut Value: " + AIEventTriggerManager.TryGetreeCutValue(aiPlayerID2));
 				}
+				return true;
 			}
 		}
 		catch

@@ -147,6 +147,8 @@ public class MultiplayerTests : IDisposable
         // the client's; the wall's blueprints placed and a power cable's on the host lie on the client
         // too, those torn down there go on both, and a wall the host's colonists built stands on both
         Assert.Equal(new[] { "weather_rain(Clone)", "weather_sunny(Clone)", "weather_rain(Clone)", "weather_sunny(Clone)" }, Said(output, "player 2", "Weather.get_name returned"));
+        // (the unlocked console carries out each weather line once: rain at once, then in front of the plan)
+        Assert.Equal(2, Regex.Matches(output, @"Weather settet to: ID: 1 \|").Count);
         var placed = Regex.Matches(output, @"Blueprint (build_wall|build_power_cable) placed at .*").GroupBy(m => m.Value);
         Assert.Equal(new[] { "build_power_cable", "build_wall" }, placed.Select(p => p.First().Groups[1].Value).Distinct().OrderBy(k => k));
         Assert.All(placed, p => Assert.Equal(2, p.Count()));
