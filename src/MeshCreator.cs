@@ -119,6 +119,9 @@ public class MeshCreator : MonoBehaviour {
 			if (clearMesh) {
 				mesh.Clear();
 			}
+			if (Vertices.Count > 65535) {
+				mesh.indexFormat = UnityEngine.Rendering.IndexFormat.UInt32;
+			}
 			mesh.SetVertices(Vertices);
 			mesh.SetNormals(Normals);
 			if (uvChannels >= 1) {

@@ -40,6 +40,9 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The width of the triangle indices; kept, nothing is uploaded.</summary>
+        public Rendering.IndexFormat indexFormat { get; set; }
+
         public Bounds bounds
         {
             get => meshBounds;
