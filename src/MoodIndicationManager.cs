@@ -65,9 +65,15 @@ public class MoodIndicationManager : MonoBehaviour
 			showIcon = true;
 		}
 		else if (miType == MI_TYPE.NO_BED)
+		{
 			miSprite = MISpriteNoBed;
+			showIcon = true;
+		}
 		else if (miType == MI_TYPE.EXPECTATIONS_RAISED)
+		{
 			miSprite = MISpriteExpectationsRaised;
+			showIcon = true;
+		}
 		else if (miType == MI_TYPE.ROTTEN_SMELL)
 		{
 			miSprite = MISpriteRottenSmell;
