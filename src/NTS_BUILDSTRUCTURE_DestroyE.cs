@@ -129,6 +129,7 @@ public partial struct NTS_BUILDSTRUCTURE_DestroyE
 
         nts.NTIdentiyIDInitCLIENT = ntsNew.NTIdentiyIDInitCLIENT;
         nts.TimeStamp = ntsNew.TimeStamp;
+        nts.NTIdentityIDDamageDealer = ntsNew.NTIdentityIDDamageDealer;
         nts.ExplosionPosition = ntsNew.ExplosionPosition;
         nts.ExplosionEffectID = ntsNew.ExplosionEffectID;
         // Every part overwrites the power changes, so only the last part's copy, the one carrying
