@@ -424,6 +424,8 @@ public class NetworkClientManager : MonoBehaviour
             return;
 
         NTClient ntClient = NetworkMainServer.NTClientPool.GetClientByID(msgInfo.ID);
+        if (ntClient == null)
+            return;
         ntClient.StatusReady = ntMsg.StatusReady;
 
         foreach (KeyValuePair<Int32, NTClient> ntClientOther in NetworkMainServer.NTClientPool.NTClients)
