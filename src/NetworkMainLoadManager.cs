@@ -1140,7 +1140,7 @@ public class NetworkMainLoadManager : MonoBehaviour
                 TF.GetWalkableTerrainBlockInRadius(MainManager.TerrainManager.TerrainBlocks[x, 40, z], 3);
 
             if (terrainBlocks.Count == 0)
-                return;
+                continue;
 
             TerrainBlock standard =
                 TF.GetWalkableTerrainBlockInYMinus(MainManager.TerrainManager.TerrainBlocks[x, 40, z]);
