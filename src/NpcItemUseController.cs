@@ -187,6 +187,10 @@ public class NpcItemUseController : MonoBehaviour
         // still switches stance.
         Npc.NpcAnimationController.SetModeWeaponArmed00(isArmed);
         Npc.NpcLookController.ResetLookController();
+        if (EquipmentBaseBlock != null)
+        {
+            EquipmentBaseBlock.SetArmed(isArmed);
+        }
         if (EquipmentBaseWeapon == null)
         {
             return;
