@@ -2374,7 +2374,7 @@ public partial class NpcJobManager : MonoBehaviour {
             return;
         }
 
-        // The slot loop below checks the same locked object each time, not per slot.
+        // The slot loop below checks the locked object of each slot.
         Creature npc = buildComponent.GetLockedObject() as Creature;
         CreatureJobController cJC = Creature.TryGetCreatureJobController(npc);
         if (npc != null &&
@@ -2385,7 +2385,7 @@ public partial class NpcJobManager : MonoBehaviour {
         }
 
         foreach (var item in buildComponent.BCR.BCIB.BCIBSlots) {
-            Creature npc2 = buildComponent.GetLockedObject() as Creature;
+            Creature npc2 = item.ProgressLock.GetReferencedObject() as Creature;
             CreatureJobController cJC2 = Creature.TryGetCreatureJobController(npc2);
             if (npc2 != null &&
                 cJC2.CurrentJob is NpcJobTransportItemToBuildComponent &&
