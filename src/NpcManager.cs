@@ -54,6 +54,7 @@ public class NpcManager : MonoBehaviour
 	public static void DestroyAllNpc(Npc npc)
 	{
 		MainManager.NpcManager.TryRemoveMainOwnerPanels(npc);
+		MainManager.UIManager.UIIconsOverviewPanel.DestroyUINpcNamePanel(npc);
 		npc.NpcJobController.OnDestroyCreature();
 		npc.NpcLookController.DestroyAll();
 		npc.NpcItemUseController.DestroyAll();
