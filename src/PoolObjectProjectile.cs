@@ -215,7 +215,10 @@ public class PoolObjectProjectile : PoolObject
                 // Past maxDistance, the hit is placed back on the range limit; with maxDistance 25
                 // and flightDistance 27, that is 2 units back along direction.
                 SetHit(transform.position - direction * (flightDistance - maxDistance));
-                CaluclateHitTrail();
+                if (IsActive)
+                {
+                    CaluclateHitTrail();
+                }
 
                 return;
             }
