@@ -82,6 +82,7 @@ public class PoolObjectStickProjectile : PoolObject
         if (ntTimerDespawn.CheckWithReset())
         {
             DeActivateObject();
+            return;
         }
 
         if (StickTransform == null)
