@@ -1033,6 +1033,7 @@ public class PSICreatureCombatInfo
     public PSIExplosion PSIExplosion = new PSIExplosion();
 }
 
+[System.Serializable]
 public class PSICreatureAIHitInfo
 {
     public float ChanceHCDefaultAttackBackSingle;
