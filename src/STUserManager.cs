@@ -36,22 +36,22 @@ public static class STUserManager {
         STUser stUser = TryGetSTUser(callback.m_ulSteamID);
         if (stUser == null) return;
 
-        if (callback.m_nChangeFlags == EPersonaChange.k_EPersonaChangeName || callback.m_nChangeFlags == EPersonaChange.k_EPersonaChangeStatus || callback.m_nChangeFlags == EPersonaChange.k_EPersonaChangeComeOnline || callback.m_nChangeFlags == EPersonaChange.k_EPersonaChangeGoneOffline) {
+        if ((callback.m_nChangeFlags & (EPersonaChange.k_EPersonaChangeName | EPersonaChange.k_EPersonaChangeStatus | EPersonaChange.k_EPersonaChangeComeOnline | EPersonaChange.k_EPersonaChangeGoneOffline)) != 0) {
             stUser.ReInitValues();
             ReInitSTUser(stUser, true);
         }
 
-        if (callback.m_nChangeFlags == EPersonaChange.k_EPersonaChangeName) {
+        if ((callback.m_nChangeFlags & EPersonaChange.k_EPersonaChangeName) != 0) {
             stUser.ReInitValues();
             ReInitSTUser(stUser, true);
         }
 
-        if (callback.m_nChangeFlags == EPersonaChange.k_EPersonaChangeAvatar) {
+        if ((callback.m_nChangeFlags & EPersonaChange.k_EPersonaChangeAvatar) != 0) {
             stUser.SpriteAvatarMedium = MainManager.Constants.SPRITE_AVATAR_DEFAULT;
             stUsersToCheckUpdate.Add(stUser);
         }
 
-        if (callback.m_nChangeFlags == EPersonaChange.k_EPersonaChangeName) {
+        if ((callback.m_nChangeFlags & EPersonaChange.k_EPersonaChangeName) != 0) {
             MainManager.NetworkMainManager.NetworkClientManager.TryUpdateNTClientServer(callback.m_ulSteamID, stUser.Name);
         }
     }
@@ -89,7 +89,7 @@ public static class STUserManager {
         stUser.Init(cSteamID);
         STUsers.Add(stUser.SteamID, stUser);
         MainManager.UIManager.UIMainPanelScript.UINetworkPanelScript.UINetworkSteamPanelScript.UINetworkSteamInvitePanelScript.AddSTUser(stUser);
-        UpdateSTUser(stUser);
+        if (UpdateSTUser(stUser)) stUsersToCheckUpdate.Add(stUser);
     }
 
     private static void RemoveSTUser(STUser stUser) {
@@ -161,8 +161,13 @@ public static class STUserManager {
             if (success) {
                 returnTexture.LoadRawTextureData(image);
                 returnTexture.Apply();
+            } else {
+                UnityEngine.Object.Destroy(returnTexture);
+                return null;
             }
-            return FlipTexture(returnTexture);
+            Texture2D flippedTexture = FlipTexture(returnTexture);
+            UnityEngine.Object.Destroy(returnTexture);
+            return flippedTexture;
         }
         return null;
     }
