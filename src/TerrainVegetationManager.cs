@@ -116,8 +116,15 @@ public class TerrainVegetationManager : MonoBehaviour
         yield return ReloadGrassShader();
     }
     private static Texture2DArray texArray = null;
+    private static List<Texture2DArray> texArrays = new List<Texture2DArray>();
     public static IEnumerator ReloadGrassShader()
     {
+        foreach (Texture2DArray oldArray in texArrays)
+        {
+            DestroyImmediate(oldArray);
+        }
+        texArrays.Clear();
+        texArray = null;
         List<Item> items = ItemDataBase.GetSpecificItemListSL(new System.Type[] { typeof(ItemTerrainGrass) });
         foreach (Item item in items)
         {
@@ -125,12 +132,8 @@ public class TerrainVegetationManager : MonoBehaviour
            
             if (item is ItemTerrainGrass)
             {
-                // Only one array is kept: each grass item frees the previous one, so earlier grass
-                // materials keep a reference to a texture that has been destroyed.
-                if (texArray != null)
-                {
-                    DestroyImmediate(texArray);
-                }
+                // Each grass item keeps its own array; the arrays of an earlier reload are freed
+                // when the next reload starts.
                 ItemTerrainGrass ps = (ItemTerrainGrass)item;
                 
                 // The array is 256x128 with mip maps. Every source texture must have this size for
@@ -144,6 +147,7 @@ public class TerrainVegetationManager : MonoBehaviour
                 }
                 texArray.Apply(); 
                 ps.PSITerrainGrass.MatPlant.SetTexture("_MainTexArray", texArray);
+                texArrays.Add(texArray);
             }
             yield return null;
         }
