@@ -114,7 +114,7 @@ public abstract partial class TerrainZone : MonoBehaviour
 	{
 		List<TerrainBlock> terrainBlocksList = GetTerrainZoneTerrainBlocksListSL();
 
-		Mesh tempZoneMesh = TerrainZoneMeshInfo.MeshFilterZone.mesh;
+		Mesh tempZoneMesh = TerrainZoneMeshInfo.MeshFilterZone.sharedMesh;
 		TerrainMeshCreator.CreateMeshForZoneFromTerrainBlocks(terrainBlocksList, ref tempZoneMesh);
 
 		// The border is rebuilt from TerrainBlockZoneAreaDict directly, not from the list above.
