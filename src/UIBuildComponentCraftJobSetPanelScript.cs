@@ -217,6 +217,8 @@ public class UIBuildComponentCraftJobSetPanelScript : MonoBehaviour
 				a.gameObject.SetActive(false);
 			}
 
+			lastCount = -1;
+
 			// Separate slot index, because skipped entries must not leave gaps in the pool.
 			int currentUISlotIndex = 0;
 			for (int i = 0; i < buildComponentCraft.CraftInfo.CraftJobSetT.CraftItem.ItemInfos.Count; i++)
