@@ -188,8 +188,7 @@ public class UIBuildMenuPanelScript : MonoBehaviour
 		else
 		{
 			// The doors, crafting, furniture, power and defence tabs share one general panel,
-			// which is told the section to fill itself with. Furniture has no title branch, so the
-			// previous title stays on screen.
+			// which is told the section to fill itself with.
 			if (buildTypeSection == BuildingManager.BUILD_TYPE_SECTION.DOORS)
 			{
 				textTitle.text = LanguageManager.GetEntry("ui_main_action_build_tab_doors_title");
@@ -197,6 +196,10 @@ public class UIBuildMenuPanelScript : MonoBehaviour
 			else if (buildTypeSection == BuildingManager.BUILD_TYPE_SECTION.CRAFT)
 			{
 				textTitle.text = LanguageManager.GetEntry("ui_main_action_build_tab_crafting_title");
+			}
+			else if (buildTypeSection == BuildingManager.BUILD_TYPE_SECTION.FURNITURE)
+			{
+				textTitle.text = LanguageManager.GetEntry("ui_main_action_build_tab_furniture_title");
 			}
 			else if (buildTypeSection == BuildingManager.BUILD_TYPE_SECTION.POWER)
 			{

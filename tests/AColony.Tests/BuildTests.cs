@@ -58,12 +58,15 @@ public class BuildTests
     {
         TerrainBlock target = FreeGround(0);
         Vector3Int at = target.TerrainBlockIndex;
-        string text = game.Play(16, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
+        string text = game.Play(18, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}", null, "call UIMainActionMenusPanelScript.ButtonActionSetBuildMenu",
+            "call UIBuildMenuPanelScript.ButtonActionBuildComponentsFurniture", "show UIBuildMenuPanelScript", "call UIBuildMenuPanelScript.ButtonActionBuildComponentsCraftTables",
             "call UIItemSelectionSlotPanelScript.ButtonActionItem", AimAt(target), "click 0", null, "call UIBuildMenuPanelScript.ButtonActionClose", AimAt(target), "click 0", null,
             "show UIBuildComponentPreInfoPanelScript", "cam load");
         BuildComponentPre pre = MainManager.TerrainBlockInfoDataBase.IsBlockByAnyBuildComponentPre(TF.TerrainBlockTopBlock(target));
         Assert.NotNull(pre);
         Assert.Same(ItemDataBase.GetItemByID(1400), pre.ItemBuildComponent);
+        // (the furniture tab, opened on the way, shows its own title)
+        Assert.Contains("UIBuildMenuPanelScript.textTitle: \"ui_main_action_build_tab_furniture_title\"", text);
         // (a click on the blueprint opens its panel)
         Assert.Contains("UIBuildComponentPreInfoPanelScript.textTitle: \"" + pre.GetName() + "\"", text);
         Assert.Contains("UIBuildComponentPreInfoPanelScript.textProgressValue: \"0.0%\"", text);
