@@ -176,6 +176,13 @@ public class UICreatureGEOverviewPanelScript : MonoBehaviour
 		}
 	}
 
+	private void LateUpdate()
+	{
+		// A slot's pointer-out and the next slot's pointer-in come in the same frame; the flag
+		// only carries between them.
+		inThisFrame = false;
+	}
+
 	public void UpdateActionGEPanel()
 	{
 		CreatureJobController creatureJobController = Creature.TryGetCreatureJobController(creature);
@@ -298,9 +305,10 @@ public class UICreatureGEOverviewPanelScript : MonoBehaviour
 	public void ButtonActionTraitSlotPointerIn(UINpcTraitValuePanelScript u)
 	{
 		// On pointer-in, the trait info is only shown after a previous pointer-out closed an open
-		// info panel. inThisFrame is never reset in this class.
+		// info panel in this same frame. inThisFrame is cleared in LateUpdate.
 		if (inThisFrame)
 		{
+			inThisFrame = false;
 			UINpcTraitInfoPanelScript.ReInit(u.NpcTraitInfo.Description, u.NpcTraitInfo.EffectPoints, u.NpcTraitInfo);
 		}
 	}
