@@ -93,8 +93,8 @@ public class UIItemSelectionPanelScript : MonoBehaviour
 
 	public void ButtonActionSlot(Item item)
 	{
-		// Clicks after SetNull still arrive here, so only the closing is skipped when no callback
-		// was ever set.
+		// Clicks after SetNull still arrive here, so nothing runs when no callback is currently
+		// set.
 		if (action != null)
 		{
 			action.Invoke(item);
@@ -112,6 +112,7 @@ public class UIItemSelectionPanelScript : MonoBehaviour
 	public void SetNull()
 	{
 		isActive = false;
+		action = null;
 		uiShiftHider.SetActive(false);
 	}
 }
