@@ -252,6 +252,11 @@ public class UISaveLoadPanelScript : MonoBehaviour
             textPlayTime.text = "-";
             UISaveLoadReadyPanelScript.UpdatePanelEnabled();
 
+            foreach (UIDropDownMenu uIDropDownMenu in uiDropDownMenusPlayerSelect)
+            {
+                uIDropDownMenu.gameObject.SetActive(false);
+            }
+
             foreach (TextMeshProUGUI text in textsPlayerSelect)
             {
                 text.text = string.Empty;

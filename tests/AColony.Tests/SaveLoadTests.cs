@@ -241,9 +241,17 @@ public class SaveLoadTests
         Assert.Contains(LanguageManager.GetEntry("ui_network_connectinfo_msg_error_loading"), text);
         Assert.False(NTSettings.IS_SCENE_LOADED);
 
-        // The save made on exit still loads: the game runs on.
+        // Deleted from the load page (selected, its players mapped; the delete button and yes), the
+        // corrupt save leaves no player mapping behind.
         var lines = new List<string> { "call UIMainPanelScript.ButtonActionLoadGame" };
         lines.AddRange(new string[250]);
+        lines.AddRange(new[] { "call UISaveLoadSlotPanelScript#1.ButtonActionSelect", null, "show UIDropDownMenu", "call UISaveLoadPanelScript.ButtonActionDelete", null, "call UIMainSurePanelScript.ButtonActionYes", null, "show UIDropDownMenu" });
+        string[] deleted = game.Play(lines.Count + 1, lines.ToArray()).Split("calling UIMainSurePanelScript.ButtonActionYes");
+        Assert.Contains("UIDropDownMenu.textCurrent", deleted[0]);
+        Assert.Contains("no UIDropDownMenu #0 in the scene (0 active)", deleted[1]);
+
+        // The save made on exit still loads: the game runs on.
+        lines.Clear();
         lines.Add("call UISaveLoadSlotPanelScript#0.ButtonActionSelect");
         lines.Add(null);
         lines.Add("call UINetworkReadyPanelScript#2.ButtonActionReady");
