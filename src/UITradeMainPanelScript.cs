@@ -954,12 +954,14 @@ public class UITradeMainPanelScript : MonoBehaviour
     {
         imageBackTarget.color = MainManager.Constants.COLOR_PANEL_DEFAULT_40;
         uiNpcFaceTarget.ReInitFromCreature(null, false);
+        textNpcTarget.text = AIPlayerManager.GetAIPlayer(AIPlayerIDTarget).Title;
         textNpcTargetDiplomacy.text = "[" + AIPlayerManager.GetMsgDiplomacyType(AIPlayerManager.GetDiplomacyType(AIPlayerIDThis, AIPlayerIDTarget)) + "]";
         textNpcTargetDiplomacy.color = AIPlayerManager.GetColorDiplomacyType(AIPlayerManager.GetDiplomacyType(AIPlayerIDThis, AIPlayerIDTarget));
         textNpcTargetCharism.text = string.Empty;
 
         imageBackInteractor.color = MainManager.Constants.COLOR_PANEL_DEFAULT_40;
         uiNpcFaceInteractor.ReInitFromCreature(null, false);
+        textNpcInteractor.text = AIPlayerManager.GetAIPlayer(AIPlayerIDThis).Title;
         textNpcInteractorDiplomacy.text = "[" + AIPlayerManager.GetMsgDiplomacyType(AIPlayerManager.GetDiplomacyType(AIPlayerIDThis, AIPlayerIDThis)) + "]";
         textNpcInteractorDiplomacy.color = AIPlayerManager.GetColorDiplomacyType(AIPlayerManager.GetDiplomacyType(AIPlayerIDThis, AIPlayerIDThis));
         textNpcInteractorCharism.text = string.Empty;
