@@ -1286,6 +1286,8 @@ public class NetworkMainLoadManager : MonoBehaviour
         if (ntMsg.NTS_NewGameStartPositionsUpdate.OwnerID != msgInfo.ID)
             return;
         NTClient ntClient = NetworkMainServer.NTClientPool.GetClientByID(msgInfo.ID);
+        if (ntClient == null)
+            return;
         ntClient.NTClientDataServer.TerrainMapStartPosition = ntMsg.NTS_NewGameStartPositionsUpdate.Position;
         ntMsg.NTS_NewGameStartPositionsUpdate.IsHost = NTSettings.MAIN_OWNER_ID == msgInfo.ID;
         NetworkMsgManager.SendMsgToAllClients(new NTMS_NewGameStartPositionsUpdate
