@@ -177,6 +177,7 @@ public class UINpcSelectionPanelScript : MonoBehaviour
 	public void SetNull()
 	{
 		isActive = false;
+		action = null;
 		uiShiftHider.SetActive(false);
 	}
 }
