@@ -485,8 +485,8 @@ public static class AITradeManager
     public static string ConvertToCurrencyString(int currencyCount)
     {
         // The int is in hundredths: 1234 is shown as 12.34.
-        float count = currencyCount / 100f;
-        return ((decimal)count).ToString("0.00") + CURRENCY_SIGN();
+        decimal count = (decimal)currencyCount / 100m;
+        return count.ToString("0.00") + CURRENCY_SIGN();
     }
 
     /// <summary>
@@ -495,7 +495,7 @@ public static class AITradeManager
     /// </summary>
     public static string ConvertToCurrencyStringResourceOverview(int currencyCount)
     {
-        decimal count = (decimal)(currencyCount / 100f);
+        decimal count = (decimal)currencyCount / 100m;
 
         if (count >= 10)
         {
@@ -511,7 +511,7 @@ public static class AITradeManager
 
     public static string ConvertToCurrencyStringItemPanel(int currencyCount)
     {
-        decimal count = (decimal)(currencyCount / 100f);
+        decimal count = (decimal)currencyCount / 100m;
 
         if (count >= 10)
         {
