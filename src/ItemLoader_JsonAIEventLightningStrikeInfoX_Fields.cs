@@ -8,7 +8,7 @@ public static partial class ItemLoader
         {
             /// <summary>
             /// The (min, max) ranges of a lightning strike as read from the file; the constructor
-            /// in ItemLoader.8.cs gives their defaults.
+            /// in ItemLoader_JsonAIDialogsQuestsTradesEvents.cs gives their defaults.
             /// </summary>
             public partial class JsonAIEventLightningStrikeInfoX
             {

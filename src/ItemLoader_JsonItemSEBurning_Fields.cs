@@ -6,7 +6,7 @@ public static partial class ItemLoader
     {
         /// <summary>
         /// The (min, max) shock and immobilized times of burning as read from the file; the
-        /// constructor in ItemLoader.10.cs starts both at (0, 0).
+        /// constructor in ItemLoader_JsonItemModifiersAndContainers.cs starts both at (0, 0).
         /// </summary>
         public partial class JsonItemSEBurning
         {

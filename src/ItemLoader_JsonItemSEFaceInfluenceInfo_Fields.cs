@@ -6,7 +6,7 @@ public static partial class ItemLoader
     {
         /// <summary>
         /// The (min, max) range of the face influence as read from the file; the constructor in
-        /// ItemLoader.10.cs gives its default of 0 to 1.
+        /// ItemLoader_JsonItemModifiersAndContainers.cs gives its default of 0 to 1.
         /// </summary>
         public partial class JsonItemSEFaceInfluenceInfo
         {

@@ -6,7 +6,7 @@ public static partial class ItemLoader
     {
         /// <summary>
         /// The (min, max) hearing distance of the sound as read from the file; the constructor in
-        /// ItemLoader.15.cs gives its default of 5 to 30, as PSIAudioInfo does.
+        /// ItemLoader_JsonBuildModulesTerrainCreatureTechnology.cs gives its default of 5 to 30, as PSIAudioInfo does.
         /// </summary>
         public partial class JsonPSIAudioInfo
         {

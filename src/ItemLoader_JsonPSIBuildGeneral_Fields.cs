@@ -6,7 +6,7 @@ public static partial class ItemLoader
     {
         /// <summary>
         /// The local positions of a building's icons as read from the file; the constructor in
-        /// ItemLoader.14.cs starts all four one unit up on Y.
+        /// ItemLoader_JsonItemPropertiesCombatBuild.cs starts all four one unit up on Y.
         /// </summary>
         public partial class JsonPSIBuildGeneral
         {

@@ -6,7 +6,7 @@ public static partial class ItemLoader
     {
         /// <summary>
         /// The (min, max) age span of this entry as read from the file; the constructor in
-        /// ItemLoader.15.cs gives its default of 1 to 2.
+        /// ItemLoader_JsonBuildModulesTerrainCreatureTechnology.cs gives its default of 1 to 2.
         /// </summary>
         public partial class JsonPSICreatureAgeSpanProbability
         {

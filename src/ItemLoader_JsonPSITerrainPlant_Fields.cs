@@ -6,7 +6,7 @@ public static partial class ItemLoader
     {
         /// <summary>
         /// The per-axis mesh scale of the plant as read from the file; the constructor in
-        /// ItemLoader.15.cs gives its default of 1.2 on each axis.
+        /// ItemLoader_JsonBuildModulesTerrainCreatureTechnology.cs gives its default of 1.2 on each axis.
         /// </summary>
         public partial class JsonPSITerrainPlant
         {
