@@ -579,7 +579,7 @@ public partial class GeneratedNetworkCode
         {
            NTIdentityID = (int)reader.ReadPackedUInt32(), FirstName = reader.ReadString(), LastName = reader.ReadString(), Type = (byte)reader.ReadPackedUInt32()        };
     }
-#if false // repeat of _WriteArrayBoolean_None, built once in GeneratedNetworkCode.4.cs (same bytes)
+#if false // repeat of _WriteArrayBoolean_None, built once in GeneratedNetworkCode_BuildComponentCraftBurnJobs.cs (same bytes)
     public static void _WriteArrayBoolean_None(NetworkWriter writer, bool[] value)
     {
         if (value == null)
