@@ -6,7 +6,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Saving the running game from its menu and loading it again from the main menu (issue 25). Each
+// Saving the running game from its menu and loading it again from the main menu. Each
 // test ends with a loaded game running, for the tests that follow on the shared game.
 [Collection("Loaded game")]
 public class SaveLoadTests
