@@ -115,7 +115,6 @@ public class TerrainVegetationManager : MonoBehaviour
         // step.
         yield return ReloadGrassShader();
     }
-    private static Texture2DArray texArray = null;
     private static List<Texture2DArray> texArrays = new List<Texture2DArray>();
     public static IEnumerator ReloadGrassShader()
     {
@@ -124,7 +123,6 @@ public class TerrainVegetationManager : MonoBehaviour
             DestroyImmediate(oldArray);
         }
         texArrays.Clear();
-        texArray = null;
         List<Item> items = ItemDataBase.GetSpecificItemListSL(new System.Type[] { typeof(ItemTerrainGrass) });
         foreach (Item item in items)
         {
@@ -138,7 +136,7 @@ public class TerrainVegetationManager : MonoBehaviour
                 
                 // The array is 256x128 with mip maps. Every source texture must have this size for
                 // SetPixels to copy its top mip into the slice.
-                texArray = new Texture2DArray(256, 128, ps.PSITerrainGrass.Textures.Count, TextureFormat.RGBA32, true, false);
+                Texture2DArray texArray = new Texture2DArray(256, 128, ps.PSITerrainGrass.Textures.Count, TextureFormat.RGBA32, true, false);
                 texArray.filterMode = FilterMode.Bilinear;
                 texArray.wrapMode = TextureWrapMode.Clamp;
                 for (int i = 0; i < ps.PSITerrainGrass.Textures.Count; i++)
