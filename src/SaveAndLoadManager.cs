@@ -10,7 +10,7 @@ using System.Collections;
 /// <summary>
 /// Static hub for save games, save patterns and the debounced settings and statistics writes. All
 /// members are used from the main thread except SaveThread, which only reads the thread* fields
-/// that SaveGame filled in before starting it.
+/// that SaveGame filled in before starting it, and drops threadSaveHead when the save fails.
 /// </summary>
 public static class SaveAndLoadManager
 {
@@ -546,24 +546,33 @@ public static class SaveAndLoadManager
     /// </summary>
     public static void SaveThread()
     {
-        // Save data file:
-        string destination = threadPath + LOC_SAVE_FILES + threadSaveName + END_SDATA;
-
-        string saveString = JsonUtility.ToJson(threadSaveData);
-        byte[] compressedSaveString = Compress(saveString);
-
-        using (var saveFile = new FileStream(destination, FileMode.Create))
+        try
         {
-            saveFile.Write(compressedSaveString, 0, compressedSaveString.Length);
+            // Save data file:
+            string destination = threadPath + LOC_SAVE_FILES + threadSaveName + END_SDATA;
+
+            string saveString = JsonUtility.ToJson(threadSaveData);
+            byte[] compressedSaveString = Compress(saveString);
+
+            using (var saveFile = new FileStream(destination, FileMode.Create))
+            {
+                saveFile.Write(compressedSaveString, 0, compressedSaveString.Length);
+            }
+
+            // Refresh threadSaveHead:
+            threadSaveHead.FileSizeC = compressedSaveString.Length;
+            threadSaveHead.FileSizeD = saveString.Length;
+
+            // Save head file:
+            destination = threadPath + LOC_SAVE_FILES + threadSaveName + END_SHEAD;
+            SaveT(threadSaveHead, destination);
         }
-
-        // Refresh threadSaveHead:
-        threadSaveHead.FileSizeC = compressedSaveString.Length;
-        threadSaveHead.FileSizeD = saveString.Length;
-
-        // Save head file:
-        destination = threadPath + LOC_SAVE_FILES + threadSaveName + END_SHEAD;
-        SaveT(threadSaveHead, destination);
+        catch (Exception e)
+        {
+            // A file that could not be written is no save: the head is dropped, so nothing is listed.
+            Log.Writeln(Log.ERROR, "Game could not be saved: " + e.Message);
+            threadSaveHead = null;
+        }
 
         treadIsSavingFinished = true;
     }
@@ -572,6 +581,13 @@ public static class SaveAndLoadManager
     {
         if (!treadIsSavingFinished || saveThread == null)
         {
+            return;
+        }
+
+        if (threadSaveHead == null)
+        {
+            IsSaving = false;
+            saveThread = null;
             return;
         }
 
@@ -951,9 +967,8 @@ public static class SaveAndLoadManager
 
     public static byte[] Compress(string str)
     {
-        // ASCII encoding turns every non-ASCII character into '?', so such text does not
-        // round-trip. Compress and Decompress must keep using the same encoding.
-        var bytes = Encoding.ASCII.GetBytes(str);
+        // Compress and Decompress must keep using the same encoding.
+        var bytes = Encoding.UTF8.GetBytes(str);
         using (var msi = new MemoryStream(bytes))
         using (var mso = new MemoryStream())
         {
@@ -976,7 +991,7 @@ public static class SaveAndLoadManager
             {
                 CopyTo(gs, mso);
             }
-            return Encoding.ASCII.GetString(mso.ToArray());
+            return Encoding.UTF8.GetString(mso.ToArray());
         }
     }
 

@@ -64,9 +64,9 @@ public class SaveLoadTests
     static string[] BuildComponents() => MainManager.BuildingManager.BuildComponentsAll
         .Select(b => b.NTIdentity.ID + " " + b.ItemBuildComponent.PSIItem.ID + " " + b.TerrainBlock.TerrainBlockIndex).OrderBy(s => s).ToArray();
 
-    // The stockpile and plant zones: identity, type, blocks and the items a stockpile refuses.
+    // The stockpile and plant zones: identity, name, type, blocks and the items a stockpile refuses.
     static string[] Zones() => MainManager.TerrainZoneManager.TerrainZonesItems.Cast<TerrainZone>().Concat(MainManager.TerrainZoneManager.TerrainZonesPlants)
-        .Select(z => z.NTIdentity.ID + " " + z.Type + " " + string.Join(",", z.TerrainBlockZoneAreaDict.Keys.Select(b => b.TerrainBlockIndex).OrderBy(i => i.x).ThenBy(i => i.z)) + " "
+        .Select(z => z.NTIdentity.ID + " " + z.Name + " " + z.Type + " " + string.Join(",", z.TerrainBlockZoneAreaDict.Keys.Select(b => b.TerrainBlockIndex).OrderBy(i => i.x).ThenBy(i => i.z)) + " "
             + string.Join(",", ((z as TerrainZoneItems)?.TerrainZoneItemAllowedInfos.Values.Where(a => !a.ATIs[0].IsAllowed) ?? Enumerable.Empty<TerrainZoneItemAllowedInfo>()).Select(a => a.ItemID).OrderBy(i => i)))
         .OrderBy(s => s).ToArray();
 
@@ -105,12 +105,16 @@ public class SaveLoadTests
     public void SavedGameLoadsFromTheMainMenuAsItWas()
     {
         string name = "Colony " + DateTime.Now.Ticks;
-        // A stockpile dragged with the zone menu over two free blocks that the view sees.
+        // A stockpile dragged with the zone menu over two free blocks that the view sees, and
+        // renamed (a name with a letter outside ASCII).
         TerrainBlock start = game.StartColonistBlocks[0], zone = BuildTests.FreeGround(-8, 2);
         Vector3Int at = zone.TerrainBlockIndex;
         game.Play(4, "uc1234", "cam save", $"goto {at.x} {at.y} {at.z}");
         game.Play(10, "call UIMainActionMenusPanelScript.ButtonActionSetZoneMenu", "call UIZoneMenuPanelScript.ButtonActionTerrainZoneItems",
             Aim(0, 0, zone), "press 0", null, Aim(1, 0, zone), "release 0", null, "call UIZoneMenuItemsPanelScript.ButtonActionClose", "cam load");
+        // The zone panel's name field hands its text to SendSetNewTerrainZoneName (the stand-in's
+        // scene shares one input field between the panels, so the test hands it on).
+        MainManager.TerrainZoneManager.SendSetNewTerrainZoneName(MainManager.TerrainZoneManager.GetTerrainZoneItemSlotOnTerrainBlock(zone).TerrainZoneItem, "Vorräte", null);
         // A tree, a rock and a plant marked with the terrain job menu's tools; wanderers come (the console's event 32).
         Mark(1, Unmarked<TerrainTree>(start, t => t.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsCutTree.ContainsKey));
         Mark(2, Unmarked<TerrainRock>(start, r => r.TerrainBlock, NpcJobBuildComponentAction.TerrainJobsMineBlock.ContainsKey));
@@ -143,7 +147,7 @@ public class SaveLoadTests
         Assert.Equal(piles, Piles());
         Assert.NotEmpty(buildComponents);
         Assert.Equal(buildComponents, BuildComponents());
-        Assert.NotEmpty(zones);
+        Assert.Contains(zones, z => z.Contains(" Vorräte "));
         Assert.Equal(zones, Zones());
         Assert.Equal(3, marks.Select(m => m.Split(' ')[1]).Distinct().Count());
         Assert.Equal(marks, Marks());
@@ -230,6 +234,15 @@ public class SaveLoadTests
     [Fact]
     public void CorruptSaveIsRefusedWithTheGamesMessage()
     {
+        // A save whose data file can't be written (a folder in its place) is not listed, and the
+        // game saves again.
+        string blocked = "Blocked " + DateTime.Now.Ticks;
+        Directory.CreateDirectory(Application.dataPath + SaveAndLoadManager.LOC_SAVE_FILES + blocked + SaveAndLoadManager.END_SDATA);
+        SaveFromMenu(blocked);
+        game.Play(30);
+        Assert.False(SaveAndLoadManager.IsSaving);
+        Assert.DoesNotContain(SaveAndLoadManager.SaveFileInfos, i => i.SaveHead.Name == blocked);
+
         string name = "Corrupt " + DateTime.Now.Ticks;
         SaveFromMenu(name);
         // Wait for the save thread to write both files, then spoil the data file.
