@@ -181,6 +181,7 @@ public class BuildComponentCraft : BuildComponentConsumer
 
 		NpcJobFinishController njf = NpcJobManager.NpcJobFinishControllerServer;
 		NpcJobManager.GetAllNpcsAffectedByPowerEmpty(this, njf);
+		NpcJobManager.ExecuteNpcJobFinishController(njf);
 
 		base.OnBCMPowerChangeAction(timeStamp);
 	}
@@ -1021,7 +1022,7 @@ public class BuildComponentCraft : BuildComponentConsumer
 		ItemContainerManager.ICVALID_ISLOOKINGFORTYPE = new ItemContainerManager.ICValidType
 		{
 			IsSpecial = false,
-			Type = craftJob.ItemInfos[itemIndex].Type
+			Type = typeIndex
 		};
 		MainManager.ItemContainerManager.TryCreateICC_1(npc.NpcMoveController.GetCurrentTerrainBlock(), itemsForFood, npc.NTIdentity.OwnerID, ItemContainerManager.ICValidFunctionAll);
 		//taking all
