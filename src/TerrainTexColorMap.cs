@@ -77,9 +77,8 @@ public class TerrainTexColorMap
     }
     /// <summary>
     /// Changed pixels keep their burn colour. Other pixels restart from the start colour and lerp
-    /// 1/8 toward each neighbour's wanted colour. The neighbour check skips changed neighbours, so
-    /// only unchanged ones, whose wanted colour is the default, are blended in. This does not
-    /// update TexColors or the texture.
+    /// 1/8 toward the wanted colour of each changed neighbour. This does not update TexColors or
+    /// the texture.
     /// </summary>
     public void InterPolate(int index)
     {
@@ -91,7 +90,7 @@ public class TerrainTexColorMap
         var souraundings = GetSouraundingTerrainMapPixel(index, terrainTexColorPixelsReturn1);
         for (int i = 0; i < souraundings.Count; i++)
         {
-            if (TexColorPixels[souraundings[i]].IsChanged)
+            if (!TexColorPixels[souraundings[i]].IsChanged)
             {
                 continue;
             }
