@@ -775,11 +775,12 @@ public class BuildingManager : MonoBehaviour
             MainManager.TerrainBlockInfoDataBase.AddEntry(footprintBlock, buildComponent);
             MainManager.TerrainBlockInfoDataBase.SetIsBlockedTerrainBlock(footprintBlock, true);
         }
-        if (buildComponent is BuildComponentCraft)
+        // A loaded craft station or bed is set up by its Load (LoadFunctions.LoadBuildComponents).
+        if (buildComponent is BuildComponentCraft && NTSettings.IS_SCENE_LOADED)
         {
             ((BuildComponentCraft)buildComponent).InitBuildComponentCraft();
         }
-        if (buildComponent is BuildComponentBed)
+        if (buildComponent is BuildComponentBed && NTSettings.IS_SCENE_LOADED)
         {
             ((BuildComponentBed)buildComponent).InitBuildComponentBed();
         }

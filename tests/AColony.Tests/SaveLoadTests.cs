@@ -147,6 +147,9 @@ public class SaveLoadTests
         Assert.Equal(piles, Piles());
         Assert.NotEmpty(buildComponents);
         Assert.Equal(buildComponents, BuildComponents());
+        // Each loaded craft station lists its recipes once.
+        Assert.All(MainManager.BuildingManager.BuildComponentsAll.OfType<BuildComponentCraft>(), c =>
+            Assert.Equal(((ItemBuildComponentCraft)c.ItemBuildComponent).PSIBuildCraftInfo.ItemIdsToCraft.Count, c.CraftInfo.CraftItemsCraft.Count));
         Assert.Contains(zones, z => z.Contains(" Vorräte "));
         Assert.Equal(zones, Zones());
         Assert.Equal(3, marks.Select(m => m.Split(' ')[1]).Distinct().Count());
