@@ -266,6 +266,7 @@ public static class STNetworkManager {
             Log.Writeln(Log.STEAM, "Failed to enter lobby: " + (EChatRoomEnterResponse)callback.m_EChatRoomEnterResponse);
             ReInitConnectionFailOnEnterLobby((EChatRoomEnterResponse)callback.m_EChatRoomEnterResponse);
             SetConnectionState(CONNECTION_STATE.OFFLINE);
+            SteamLobbyID = new CSteamID(0);
             return;
         }
         SteamLobbyID = new CSteamID(callback.m_ulSteamIDLobby);

@@ -240,6 +240,17 @@ public class MultiplayerTests : IDisposable
         "call UITerrainJobMenuPanelScript.ButtonActionMode 1", "mouse 100 100", "press 0", "mouse 1800 1000", unmark ? "press X" : null, "release 0", "",
         unmark ? "release X" : null, "call ModeChangeManager.SetModeNull" }.Where(l => l != null).Select(l => l == "" ? l : who + l)) + Wait(20);
 
+    // A third user invited to the host's lobby of two finds it full; answering the invite again
+    // tries to enter it again.
+    [Fact]
+    public void AThirdPlayerFindsTheLobbyFullAndMayAnswerAgain()
+    {
+        string output = player.Run(600, new string('\n', 200) + string.Join("\n", "call UIMainPanelScript.ButtonActionNewGame", "call UINetworkSteamPanelScript.ButtonActionCreateLobby",
+            Wait(30), "uiclick UIButton 3", "uiclick UIButton 4", "@2 steam accept 0", Wait(60), "@3 steam accept 0", Wait(60), "@3 steam accept 0", Wait(60)) + "\n", "--players", "3");
+        Assert.Equal(2, Regex.Matches(output, "Failed to enter lobby: k_EChatRoomEnterResponseFull").Count);
+        Assert.DoesNotContain("You are already in the lobby", output);
+    }
+
     static Vector3 Position(string said)
     {
         float[] p = said.Trim('(', ')').Split(", ").Select(f => float.Parse(f, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
