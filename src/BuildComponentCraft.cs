@@ -639,6 +639,7 @@ public class BuildComponentCraft : BuildComponentConsumer
 	public void SetAddCraftJobServer(ref NTS_BuildComponentCraftAddCraftJob nts)
 	{
 		SetIsWFSV(false);
+		JobIDCounter = Math.Max(JobIDCounter, nts.CraftJobID + 1);
 		CraftInfo.AddCraftJobFromNTS(nts);
 		AddCraftJob(nts);
 	}
@@ -646,6 +647,7 @@ public class BuildComponentCraft : BuildComponentConsumer
 	public void SetAddCraftJobClient(NTS_BuildComponentCraftAddCraftJob nts)
 	{
 		SetIsWFSV(false);
+		JobIDCounter = Math.Max(JobIDCounter, nts.CraftJobID + 1);
 		CraftInfo.AddCraftJobFromNTS(nts);
 		AddCraftJob(nts);
 	}
